@@ -1,0 +1,5 @@
+/// <summary>
+/// Has no members; it is an empty type.
+/// </summary>
+public class Binding
+{}

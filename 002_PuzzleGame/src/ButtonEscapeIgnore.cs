@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonEscapeIgnore : ButtonEscapeBase 
+{
+	public override void PressButton()
+	{
+		// 何もしない
+	}
+}

@@ -1,0 +1,933 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace PuzzleGame
+{
+	//---------------------------------------------------------------------------------------------
+	// class ScenePuzzle:パズル本編シーン
+	//---------------------------------------------------------------------------------------------
+	public partial class ScenePuzzle : ManageObject
+	{
+		// シーン開始時に１回呼ばれる
+		//=========================================================================================
+		private IEnumerator LoadStage()
+		{
+			ProgressbarParam progress = new ProgressbarParam();
+			progress.Init(ScoreCount);
+
+			m_AddScoreType			= new AddScoreType();
+			ConstPickelRestScore_	= 0;
+			PickelRestScore_		= 0;
+			m_bMustGoal				= false;
+
+			// ローディング画面を消すかどうか
+			if( CurrentScene_ == define.eScenes.Puzzle )
+			{
+				// 店→パズルの場合ローディング画面を消さない
+				SystemRoot.SetLoadingObjectActive( false );
+			}
+			else
+			{
+				// CurrentScene_ still holds the value from before the reassignment further down,
+				// so this choice depends on the scene the game was in when loading began. Only the
+				// Puzzle case keeps the loading object hidden, because the tips screen started
+				// below covers the wait instead.
+				SystemRoot.SetLoadingObjectActive( true );
+			}
+
+			// お店を聞いて、家具があったら初期化
+			if ((define.eScenes)sendMessage( SceneManager.eSendMessage.GetCurrent, null ) == define.eScenes.Shop)
+			{
+				Furniture.FurnitureDataMaker.Instance.RemoveCatalog();
+				Furniture.FurnitureDataMaker.Instance.CreateCatalogAll(this.getGameObject(), false);
+			}
+			setChildObjectList(ObjectArray);
+
+			/////////////////////////////////////////////////////////////
+			// ステージ情報取得
+			/////////////////////////////////////////////////////////////
+			GimmickDataBase_	= JsonLoad.Load<CgimmickList>("gimmick", "PUZZLE_JSON");
+			PickelDataBase_		= JsonLoad.Load<CpickelList>("pickel", "PUZZLE_JSON");
+			MaterialDataBase_	= JsonLoad.Load<Citem_materialList>("item_material", "PUZZLE_JSON");
+			ScoreMagDataBase_	= JsonLoad.Load<CscoreMAGList>("scoreMAG", "PUZZLE_JSON");
+			switch (UserInfo.PlayWorldType)
+			{
+			case WorldInfo.eWorldType.Normal:
+				WorldDataBase_	= MasterData.World.GetNormal(UserInfo.PlayWorld);
+				break;
+			case WorldInfo.eWorldType.Event:
+				if (EventInfo.sc_WeeklyEventID == UserInfo.PlayEvent) {
+					WorldDataBase_ = MasterData.World.GetWeekly(1);
+				} else {
+					WorldDataBase_ = MasterData.World.GetEvent(UserInfo.PlayEvent);
+				}
+				break;
+			case WorldInfo.eWorldType.WeeklyChallange:
+				WorldDataBase_ = MasterData.World.GetWeeklyChallange(UserInfo.PlayWorld);
+				break;
+			}
+			if ( WorldDataBase_ != null )
+			{
+				StageDatabase_		= WorldDataBase_.FindStage(UserInfo.PlayStage);
+				if (StageDatabase_ == null) {
+					//指定のステージデータがない場合は1ステージ目に移動
+					UserInfo.PlayStage = 1;
+					StageDatabase_	= WorldDataBase_.FindStage(UserInfo.PlayStage);
+				}
+				TreasureBoxRate_	= JsonLoad.Load<Ctreasure_box_ratioList>("treasure_box_ratio", "PUZZLE_JSON");
+				TreasureItemRateB_	= JsonLoad.Load<Cns_bronzList>(StageDatabase_.bronz_box, "PUZZLE_JSON");
+				TreasureItemRateS_	= JsonLoad.Load<Cns_bronzList>(StageDatabase_.silver_box, "PUZZLE_JSON");
+				TreasureItemRateG_	= JsonLoad.Load<Cns_bronzList>(StageDatabase_.gold_box, "PUZZLE_JSON");
+			}
+
+			//ExStarの抽選
+			if (WorldDataBase_ != null)
+			{
+				// Both ExStar objects are switched on first and then switched off again when the
+				// stage has no ExStar. With no world data they always end up off.
+				getChildObject(182).SetActive(true);
+				getChildObject(183).SetActive(true);
+				if (!StageDatabase_.IsExStar())
+				{
+					getChildObject(182).SetActive(false);
+					getChildObject(183).SetActive(false);
+				}
+			}
+			else
+			{
+				getChildObject(182).SetActive(false);
+				getChildObject(183).SetActive(false);
+			}
+
+			//////////////////////////////////
+			// データインスタンス化
+			//////////////////////////////////
+			UserPickel.mountPickelMasterDataList();
+			UserPickel.mountSkillList();
+			UserPickel.mountDigTable();
+			UserPickel.mountScoreMagTable();// 主にITEMスコー効果対象確認
+
+			//アトラスの切り替え
+			ChangeAtlas ();
+			//ギミックのアトラス切り替え
+			ChangeGimmickAtlas ();
+
+			//ゲームモード取得
+			CurrentScene_ = (define.eScenes)sendMessage( SceneManager.eSendMessage.GetCurrent, null );
+
+			// The Puzzle scene and the other scenes use different block column counts, and later
+			// block layout reads BlockColumn_. This must come after CurrentScene_ is refreshed
+			// just above.
+			BlockColumn_ = (CurrentScene_ == define.eScenes.Puzzle) ?  GameCommon.TOM_BLOCK_COLUMN_MAX : GameCommon.JERRY_BLOCK_COLUMN_MAX;
+
+			//ロードが遅いのでチップスで繋ぐ
+			if( CurrentScene_ == define.eScenes.Puzzle )
+			{
+				// A frame is yielded so the tips screen can draw before the slow InitData call
+				// blocks.
+				SystemRoot.TipsScript.StartTips( true, 100, TipsManager.eTipsKind.GoPuzzle);
+				yield return new WaitForEndOfFrame();
+			}
+			
+			//データ初期化
+			InitData();
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+
+			ScoreLabel_			= getChildObject(21).GetComponent<UILabel>();
+			ScoreLabel_.text	= ScoreCurrent_.ToString();
+			
+			ScoreEffectColor_	= getChildObject(21).GetComponent<TweenColor>();
+			ScoreEffectScale_	= getChildObject(21).GetComponent<TweenScale>();
+
+			// ボーナス時残ピッケル分ボーナス点
+			if (null != SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle)
+			{
+				Bonus_PickelRest_		= SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle.bonus_pickelrest;
+				// The server sends the bonus rate as a percentage, so 150 becomes 1.5. When no
+				// puzzle block is received, the defaults are 1000 points and a rate of 1.0.
+				BonusRate_PickelBonus_	= SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle.bonusrate_pickelbonus / 100f;
+			}
+			else
+			{
+				Bonus_PickelRest_		= 1000;
+				BonusRate_PickelBonus_	= 1.0;
+			}
+
+			GoldLabel_ = getChildObject( 24 ).GetComponent<UILabel>();
+			GoldLabel_.text = CurrentGold_.ToString();
+
+			FlyItemScroll_ = getChildObject( 132 );
+			FlyItemTop_	   = getChildObject( 133 );
+
+
+			JerryInDoorTop_ = new GameObject( "JerryInDoorTop" );
+			JerryInDoorTop_.transform.parent		= getChildObject( 5 ).transform;
+			JerryInDoorTop_.transform.localPosition = Vector3.zero;
+			JerryInDoorTop_.transform.localScale	= Vector3.one;
+
+			JerryOutDoorTop_ = new GameObject( "JerryOutDoorTop" );
+			JerryOutDoorTop_.transform.parent		= getChildObject( 5 ).transform;
+			JerryOutDoorTop_.transform.localPosition = Vector3.zero;
+			JerryOutDoorTop_.transform.localScale	= Vector3.one;
+			
+			// シーンに応じた設定
+			if( CurrentScene_ == define.eScenes.BonusStage )
+			{
+				getChildObject( 6  ).SetActive( false );	// ハイスピードゲージ削除
+				getChildObject( 61 ).SetActive( false );	// ピッケル詳細ボタン削除
+				
+				Vector3 vec = Vector3.one * 4;
+				getChildObject( ScoreCount ).transform.localScale = vec;
+				
+				
+				UIPanel panel		= getChildObject( 3 ).GetComponent<UIPanel>();
+				panel.clipOffset	= Vector2.zero;
+				panel.baseClipRegion= new Vector4( 0, 0, 640, 1138 );
+				
+				
+				ChangeLayer(getChildObject( 146 ) , "Cockpit");
+				PowTimer_ = new PowTimer( getChildObject( 146 ).transform.localPosition, -1, getChildObject( 57 ), getChildObject( 146 ) );
+				
+				// The coefficient is sent in thousandths, so 1500 becomes 1.5. Zero or a negative
+				// value is replaced by 1.0, so the Jerry score is never zeroed or inverted.
+				JerryScoreRatio_ = (float)SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle.jerry_score_coef / 1000.0f;
+				if( JerryScoreRatio_ <= 0 )
+				{
+					JerryScoreRatio_ = 1.0f;
+				}
+				
+			}
+			JerryStageTimer_	   = jerry_stage_time_;
+			JerryStagePowTimer_    = 0.0f;
+
+			IsAppearJerryDrink_		= TutorialManager.IsSee(eTutorialLabel.MAIN_GAME_JerryStage_Drink_01);
+			
+			IsGameOver_ = false;
+
+			//ゲームクリア後全体を見渡すとき用
+			ClipPanel_ = getChildObject( 3 ).GetComponent<UIPanel>();
+
+			DepthSprite_ = getChildObject( 168 ).GetComponent<UISprite>();
+			DepthGoalLabel_ = getChildObject( 169 ).GetComponent<UILabel>();
+
+			SetDepthUI (false);
+		
+			PickelCount100_ = getChildObject( 54 ).GetComponent<UISprite>();
+			PickelCount010_ = getChildObject( 55 ).GetComponent<UISprite>();
+			PickelCount001_ = getChildObject( 56 ).GetComponent<UISprite>();
+
+			DigCount100Tween_ = getChildObject( 54 ).GetComponent<TweenScale>();
+			DigCount010Tween_ = getChildObject( 55 ).GetComponent<TweenScale>();
+			DigCount001Tween_ = getChildObject( 56 ).GetComponent<TweenScale>();
+
+			PickelBonus_.Init(getChildObject( 193 ));
+
+			//コンティニュー関連
+			ContinueDialog_ = getChildObject( 31 );
+			ContinueDialog_.layer = getChildObject( 57 ).layer;
+			ContinueDialog_.layer = getChildObject( 61 ).layer;
+			getChildObject( 40 ).GetComponent<UILabel>().text = "" + UserInfo.GetNeedFreeJemNum_OnClient( UserInfo.eUseFreeJem_OnClient.RetryPuzzle );
+			ContinueDialog_.SetActive( false );
+
+			ContinueWindowTween_		= getChildObject( 32 ).GetComponent<TweenPosition>();
+
+			EventDelegate.Add(getChildObject( 33  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( 34 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( 35  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( 36 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+
+			EventDelegate.Add(ContinueWindowTween_.onFinished, new EventDelegate.Callback( ContDialogAnmEnd ));
+
+			GemWindowTween_ = getChildObject( 136 ).GetComponent<TweenPosition>();
+			EventDelegate.Add(getChildObject( 137  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( 138 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( 139 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			
+			// Child 89 also gets PauseMenuButton further down, so one click on it calls both
+			// onContButton and PauseMenuButton, in the order they were added.
+			EventDelegate.Add(getChildObject( 89 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+
+			UnityEngine.GameObject getFreeJem = this.getChildObject( 143 );
+			if (null != getFreeJem)
+			{
+				// The button is wired even while hidden, so turning the banner flag on later only
+				// needs SetActive.
+				EventDelegate.Add(getFreeJem.GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+				// フリージェムボタンを表示するか。
+				bool disp = Common.Flag.Get( Common.FlagName.FREEJEM_BANNER_DISPLAY );
+				getFreeJem.SetActive( disp );
+			}
+
+			EventDelegate.Add(getChildObject( 172 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( 173 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( 174 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( 175 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			
+
+            //マテリアルウィンドウ
+            getChildObject(86).SetActive(false);
+            getChildObject(88).SetActive(false);
+            MatWindowTween_ = getChildObject(88).GetComponent<TweenPosition>();
+
+			//ピックルシャッフルウィンドウ
+			GachaPWindowTween_ = getChildObject( 134 ).GetComponent<TweenPosition>();
+
+			PauseWindowTween_ = getChildObject( 87 ).GetComponent<TweenPosition>();
+			
+			FinalindorsementTween_ = getChildObject( 98 ).GetComponent<TweenPosition>();
+
+			EventDelegate.Add(getChildObject( 17 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 91 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 92 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 93 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 94 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 95 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 96 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( 89 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+
+			StarScoreBoardMove_ = getChildObject( 153 ).GetComponent<TweenPosition>();
+			if (null != StarScoreBoardMove_) {
+				// The star score board is shown only outside the Weekly and Kids play modes.
+				StarScoreBoardMove_.gameObject.SetActive(((ePlayMode.Weekly != UserInfo.PlayMode) && (ePlayMode.Kids != UserInfo.PlayMode)));
+			}
+
+			// 星の所で持ってくる。
+			this.getChildObject( 154 ).SetActive( true );
+			
+			UIButton SKillOpenButton = this.getChildObject( 154 ).GetComponent<UIButton>();
+			UIButton SkillWIndowButton = this.getChildObject( 160 ).GetComponent<UIButton>();
+			UIButton SkillWIndowPageL = this.getChildObject( 163 ).GetComponent<UIButton>();
+			UIButton SkillWIndowPageR = this.getChildObject( 164 ).GetComponent<UIButton>();
+			
+			SkillWindow_ = new SkillWindow( this.getChildObject( 159 ), this.getChildObject( 161 ), this.getChildObject( 162 ),
+				this.getChildObject( 163 ), this.getChildObject( 164 ) );
+			
+			EventDelegate.Add(SKillOpenButton.onClick , new EventDelegate.Callback(CallSkillWindow) );
+			EventDelegate.Add(SkillWIndowButton.onClick , new EventDelegate.Callback(CallSkillWindow) );
+			EventDelegate.Add(SkillWIndowPageL.onClick , new EventDelegate.Callback(CallSkillWindow) );
+			EventDelegate.Add(SkillWIndowPageR.onClick , new EventDelegate.Callback(CallSkillWindow) );
+
+			//ゲームスタート時の黒フィルター
+			BlackFilter_ = new GameObject( "BlackFilter" );
+			BlackFilter_.layer = getChildObject( 3 ).layer;
+			BlackFilter_.transform.parent = getChildObject( 3 ).transform;
+			BlackFilter_.transform.localPosition = Vector3.zero;
+			BlackFilter_.transform.localScale = Vector3.one;
+			// The black filter reuses the fade texture. It is sized to the clip panel so it covers
+			// the whole play area at depth 23, and it starts fully transparent and inactive.
+			UITexture btex = BlackFilter_.AddComponent<UITexture>();
+			btex.mainTexture = SystemRoot.FadeScript.texture.mainTexture;
+			btex.width = (Int32)ClipPanel_.width;
+			btex.height = (Int32)ClipPanel_.height;
+			btex.depth = 23;
+			btex.alpha = 0.0f;
+			BlackFilter_.SetActive( false );
+
+			getChildObject( 166 ).SetActive( false );
+
+			//残り回数警告フィルター
+			WarningFilter_ = new WarningFilter( getChildObject( 57 ) );
+
+			//ジェリーステージリザルト
+			JerryResultFilter_ = new GameObject( "JerryResultFilter" );
+			JerryResultFilter_.transform.parent = getChildObject( 57 ).transform;
+			JerryResultFilter_.transform.localPosition = Vector3.zero;
+			JerryResultFilter_.transform.localScale = Vector3.one;
+			// btex is reused here for the result filter's own texture. This one starts fully
+			// opaque at the fade texture's size.
+			btex = JerryResultFilter_.AddComponent<UITexture>();
+			btex.mainTexture = SystemRoot.FadeScript.texture.mainTexture;
+			btex.width = SystemRoot.FadeScript.texture.width;
+			btex.height = SystemRoot.FadeScript.texture.height;
+			btex.depth = 1;
+			btex.alpha = 1.0f;
+			JerryResultFilter_.SetActive( false );
+			
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			
+
+			//------------------------------------------
+			// 共通アトラスロードに変更
+			//------------------------------------------
+			TomPickelEffect_ = getChildObject( 62 );
+			TomPickelEffect_.SetActive( false );
+
+			//共通アトラスロード
+			LoadCommonAtlas();
+
+			//アイテムアトラスロード
+			switch ( UserInfo.PlayWorldType)
+			{
+			case WorldInfo.eWorldType.Event:
+				if (EventInfo.sc_WeeklyEventID == UserInfo.PlayEvent)
+				{
+					// ウィークリーの場合、ロードするアトラスを変更
+					LoadWeekItemAtlas();
+					// 行ける場合、Mapのボタンは表示しない
+					getChildObject( 75 ).SetActive( true );
+					getChildObject( 74 ).SetActive( false );
+				}
+				else
+				{
+					getChildObject( 75 ).SetActive( false );
+					getChildObject( 74 ).SetActive( true );
+				}
+				break;
+			case WorldInfo.eWorldType.Normal:
+				getChildObject( 75 ).SetActive( false );
+				getChildObject( 74 ).SetActive( true );
+				break;
+			case WorldInfo.eWorldType.Kids:
+				// イベント用のアイテムアトラス使用
+				ItemAtlas_ = normalBlockOrg_.transform.Find( "base" ).GetComponent<UISprite>().atlas;
+				getChildObject( 75 ).SetActive( false );
+				getChildObject( 74 ).SetActive( true );
+				break;
+			case WorldInfo.eWorldType.WeeklyChallange:
+				LoadWeeklyChallengeItemAtlas();
+				// 行ける場合、Mapのボタンは表示しない
+				getChildObject( 75 ).SetActive( true );
+				getChildObject( 74 ).SetActive( false );
+
+				break;
+			}
+
+
+			//スコアブロック作成
+			CreateBlockScore();
+
+			//チェイン終了の演出対象オブジェクトを非アクティブ化
+			getChildObject( 70 ).SetActive( false );
+			getChildObject( 71 ).SetActive( false );
+			getChildObject( 72 ).SetActive( false );
+
+			//リザルトのアレ
+			if (WorldDataBase_ != null)
+			{
+				GetStarSetting_ = new GetStarSetting( getChildObject( 73 ) , getChildObject( 176 ) , getChildObject( 177 ) , StageDatabase_);
+			}
+			else
+			{
+				GetStarSetting_ = new GetStarSetting( getChildObject( 73 ) , getChildObject( 176 ) , getChildObject( 177 ) , null);
+			}
+
+			//ゲーム中に日和りくんオブジェクト表示
+			getChildObject( 17 ).SetActive( true );
+
+			//アイテムアンロードされていない場合非表示状態にする
+			getChildObject( 93 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+			getChildObject( 94 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+			getChildObject( 154 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+
+			//ブロック上ギミック演出用
+			HitGimmickRoot_ = new GameObject( "HitGimmickRoot" );
+			HitGimmickRoot_.transform.parent		= getChildObject( 101 ).transform;
+			HitGimmickRoot_.transform.localPosition	= Vector3.zero;
+			HitGimmickRoot_.transform.localScale	= Vector3.one;
+			
+			//トラック演出用
+			TruckRoot_ = new GameObject( "TruckRoot" );
+			TruckRoot_.transform.parent				= getChildObject( 101 ).transform;
+			TruckRoot_.transform.localPosition		= Vector3.zero;
+			TruckRoot_.transform.localScale			= Vector3.one;
+			
+			//アイテム花火
+			ItemFireWorkRoot_ = new GameObject( "ItemFireWorkRoot" );
+			ItemFireWorkRoot_.transform.parent		= getChildObject( 5 ).transform;
+			ItemFireWorkRoot_.transform.localPosition = Vector3.zero;
+			ItemFireWorkRoot_.transform.localScale	= Vector3.one;
+			
+			//トレジャーボックス
+			TreasureRoot_ = new GameObject( "TreasureRoot" );
+			TreasureRoot_.transform.parent = getChildObject( 5 ).transform;
+			TreasureRoot_.transform.localPosition	= Vector3.zero;
+			TreasureRoot_.transform.localScale		= Vector3.one;
+			
+
+			RailOrgRoot_ = new GameObject( "RailOrgRoot" );
+			RailOrgRoot_.transform.parent = getChildObject( 5 ).transform;
+			RailOrgRoot_.transform.localPosition	= Vector3.zero;
+			RailOrgRoot_.transform.localScale		= Vector3.one;
+			
+			// The array has 7 slots so it can be indexed by rail number 1 to 6. Slot 0 is never
+			// filled and stays null.
+			RailOrgin_ = new GameObject[7];
+			for ( int i = 1 ; i <= 6 ; i += 1 )
+			{
+				GameObject org = Common.resourceLoad( "Prefabs/rail/rail" + i );
+				org.name = "rail" + i;
+				RailOrgin_[ i ] = org;
+			}
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			
+			//ジェリースタートボード演出
+			JerryStartBoardTween_	= getChildObject( 84 ).GetComponent<TweenRotation>();
+
+			// チェイン結果
+			ChainResultList_		= new List<ChainResult>();
+
+			// ジェリーステージReadyGoアニメ
+			if( UserInfo.PlayWorldType == WorldInfo.eWorldType.Kids )
+			{
+				LoadKidsStage();
+			}
+
+			// 週間は図鑑ボタンは表示しない
+			if (ePlayMode.Weekly == UserInfo.PlayMode)
+			{
+				this.getChildObject(147).SetActive(false);
+				this.getChildObject(93).SetActive(false);
+				Vector3 pmbpos = this.getChildObject(94).transform.localPosition;
+				// Moving child 94 left by 100 closes the gap left by hidden child 93. The endless
+				// event branch below shifts it again on its own, so if both conditions held, it
+				// would move 200 in total.
+				pmbpos.x -= 100;
+				this.getChildObject(94).transform.localPosition = pmbpos;
+			}
+
+			//エンドレスの場合、表示しない
+			EventInfo evInfo = EventListMng.GetEventInfo_WorldID( UserInfo.PlayWorld, UserInfo.PlayEvent );
+			if (null != evInfo)
+			{
+				// Only event IDs above the weekly event ID, outside weekly challenge worlds, are
+				// checked. The catalog is hidden for gift exchange kinds and for any event that is
+				// not a furniture event.
+				if (EventInfo.sc_WeeklyEventID < UserInfo.PlayEvent && evInfo != null && UserInfo.PlayWorldType != WorldInfo.eWorldType.WeeklyChallange)
+				{
+					bool catalogOff = false;
+					switch (evInfo.EventKind)
+					{
+					case eEventKind.GiftExchange:
+					case eEventKind.GiftExchangeRanking:
+						// 倉庫を非表示
+						catalogOff = true;
+						break;
+					}
+					if (!catalogOff && !evInfo.IsFurnitureEvent())
+					{
+						catalogOff = true;
+					}
+
+					if (catalogOff)
+					{
+						// 倉庫を非表示
+						this.getChildObject(93).SetActive(false);
+						Vector3 pmbpos = this.getChildObject(94).transform.localPosition;
+						pmbpos.x -= 100;
+						this.getChildObject(94).transform.localPosition = pmbpos;
+					}
+				}
+			}
+			//これからパズルに使うピックル(パズル内での表示に使うので、位置の並び順は「戦闘画面に出したピックルの並び」）
+
+			//まだ店画面で見てないので、取得する
+			PosstionPickelList_ = UserInfo.GetPuzzlePickel().ToArray();
+
+			// ピックルが所持していないとパズル画面で困るので、仮処置
+			if (PosstionPickelList_.Length <= 0)
+			{
+				if (UserInfo.Pickel.Count <= 0)
+				{
+					if (WorldInfo.eWorldType.Kids == UserInfo.PlayWorldType)
+					{// キッズではサンドイッチちゃん
+						UserInfo.Pickel.Add(new UserPickel(0, 13, 1));
+					}
+					else
+					{
+						UserInfo.Pickel.Add(new UserPickel(0, 14, 1)); //トムちゃん初期ピックル
+					}
+				}
+				UserInfo.GetPuzzlePickel().Add(UserInfo.Pickel[0]);
+
+				//今度こそ取得する
+				PosstionPickelList_ = UserInfo.GetPuzzlePickel().ToArray();
+			}
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			
+			//パズル用ピックルを宣言する。
+			PickelImageChara_ = getChildObject( 19 ).transform.Find( "pickel_main" ).gameObject.GetComponent<UITexture>();
+			PickelImageChara_.depth = 34;
+			PickelImageFrame_ = getChildObject( 58 ).transform.Find( "pickel_main" ).GetComponent<UITexture>();
+			
+			// Child 9 holds the characters of the Puzzle scene, and child ScoreCount holds them
+			// for other scenes. The check against 9 further down relies on this value.
+			int currentChara = (CurrentScene_ == define.eScenes.Puzzle) ? 9 : ScoreCount;
+			
+			Transform[] pickelObjects = getChildObject( currentChara ).GetComponentsInChildren< Transform >( true );
+			int pickelNum = pickelObjects.Length;
+			for ( int i = 0 ; i < pickelNum ; ++i )
+			{
+				Transform trs = pickelObjects[ i ];
+				
+				// Only transforms named exactly "pikel_0000" are collected as swappable character
+				// textures.
+				if ( trs.name.Equals( "pikel_0000" ) == true )
+				{
+					ChangePickel_.Add( trs.gameObject.GetComponent< UITexture >() );
+				}
+
+				// Progress here is i / pickelNum. For example, child 5 of 20 reports 0.25. A frame
+				// is yielded for every child transform, not only for the matches, so large
+				// hierarchies lengthen the load.
+				progress.SetProgress((1.0f * i) / pickelNum);
+				SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+				yield return new WaitForEndOfFrame();
+			}	
+			
+			//パズルシーンの場合
+			if( currentChara == 9 )
+			{
+				//他のシーンのピックルをポジションに従って変更していく
+				for ( int i = 0 ; i < ChangePickel_.Count ; ++i )
+				{
+
+					// Every collected texture shows the character in position 0, not the one for
+					// its own position.
+					GameCommon.ChangePickelImage( ChangePickel_[ i ] , PosstionPickelList_[ 0 ], AssetManager.ePicType.Puzzle , true );
+				}
+				
+				//下の枠やピッケルウィンドウのピックルの画像を変更(暫定的)
+				//１ポジションのピックルで変更する
+				GameCommon.ChangePickelImage( PickelImageChara_ , PosstionPickelList_[ 0 ], AssetManager.ePicType.Small , true);
+				GameCommon.ChangePickelImage( PickelImageFrame_ , PosstionPickelList_[ 0 ], AssetManager.ePicType.Small , true);
+
+			}
+			else
+			{
+				for ( int i = 0 ; i < ChangePickel_.Count ; ++i )
+				{
+					//ゲーム用のピックルにトムちゃんの画像
+					GameCommon.ChangePickelImage( ChangePickel_[ i ] , 1, AssetManager.ePicType.Puzzle, true );
+				}
+			}
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			
+			ChangeSpriteDepth( getChildObject( 115 ), 40 );
+			ChangeTextureDepth( getChildObject( 115 ), 40 );
+
+			ChangeSpriteDepth( getChildObject( 114 ), 40 );
+			ChangeTextureDepth( getChildObject( 114 ), 40 );
+			
+			AddSpriteDepth( getChildObject( 104 ), 15 );
+			AddTextureDepth( getChildObject( 104 ), 15 );
+
+			ChangeSpriteDepth( getChildObject( 103 ), 40 );
+			ChangeSpriteDepth( getChildObject( 102 ), 40 );
+			AddSpriteDepth( getChildObject( 113 ), 40 );
+			AddSpriteDepth( getChildObject( 116 ), 40 );
+			AddSpriteDepth( getChildObject( 5 ), 31 );
+			AddTextureDepth( getChildObject( 5 ), 31 );
+
+			AddSpriteDepth( getChildObject( 144 ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( 144 ), ItemPoolMax50 );
+			AddSpriteDepth( getChildObject( 145 ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( 145 ), ItemPoolMax50 );
+			AddSpriteDepth( getChildObject( 146 ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( 146 ), ItemPoolMax50 );
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+
+			// ジェリーによるボーナス枚数
+			getChildObject( 149 ).SetActive( false );
+			JerryStageScore_				= new JerryStageScore( getChildObject( 150 ) );
+			PickelRestBonus_				= new JerryStageScore( getChildObject( 151 ) );
+
+			// BGM再生
+			BgmName_ = string.Empty;
+			if( CurrentScene_ == define.eScenes.Puzzle )
+			{
+				// The first entry that matches world id, world type and event id all at once wins.
+				// If none match, "pzbgm_002" is used.
+				Cpz_bgmList bgmlist = JsonLoad.Load<Cpz_bgmList>("pz_bgm", "PUZZLE_JSON");
+				for (int i = 0; i < bgmlist.list.Count; i++)
+				{
+					var element = bgmlist.list[i];
+					if (UserInfo.PlayWorld == element.world_id && (int)UserInfo.PlayWorldType == element.world_type
+						&& UserInfo.PlayEvent == element.world_event)
+					{
+						BgmName_ = element.name;
+						break;
+					}
+					// Progress is only advanced on entries that do not match, because a match
+					// breaks out first.
+					progress.SetProgress(1.0f * i / bgmlist.list.Count);
+					yield return new WaitForEndOfFrame();
+				}
+				if (BgmName_.Length <= 0)
+					BgmName_ = "pzbgm_002";
+			}
+			else
+			{
+				BgmName_ = "pzbgm_001";
+			}
+
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+
+			// BGMアセットバンドルロード
+			SystemRoot.SoundManagerScript.BgmAssetbundleLoad( BgmName_ );
+			// ゲームクリアはゲームオーバーに比べてサイズが大きいのでストリームあり
+			SystemRoot.SoundManagerScript.BgmAssetbundleLoad(SoundManager.eBgm.RESULT_CLEAR);
+
+			string[] bgms = new string[]
+			{
+				"sound/bgm/" + BgmName_,
+				"sound/bgm/pzbgm_014"
+			};
+
+			// This loop has no time limit. It keeps yielding until every listed BGM reports
+			// loaded, and updates progress as the loaded count over the total, for example 1 of 2
+			// gives 0.5.
+			while(true)
+			{
+				int loadCount = 0;
+				for(int i=0; i<bgms.Length; ++i)
+				{
+					if(SystemRoot.AssetManagerScript.IsAssetLoaded( bgms[i]))	++loadCount;
+				}
+				
+				progress.SetProgress(1.0f * loadCount / bgms.Length);
+				yield return new WaitForEndOfFrame();
+				if(SystemRoot.AssetManagerScript.IsAssetsLoaded( bgms ))	break;
+			}
+			
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+
+			// キャラプリロード追加
+			List<string> charasList = new List<string>();
+			for (int iPP = 0; iPP < PosstionPickelList_.Length; ++iPP)
+			{
+				string[] onePickelAssetList = PosstionPickelList_[iPP].GetCosPlayAtlasAssetNameList();
+				for (int iOPA = 0; iOPA < onePickelAssetList.Length; ++iOPA)
+				{
+					// AddAssetNameToList gathers the costume atlas names of every character in the
+					// lineup into a single load request.
+					AssetManager.AddAssetNameToList(onePickelAssetList[iOPA], charasList);
+				}
+			}
+			string[] charas = charasList.ToArray();
+			charasList.Clear();
+			charasList = null;
+
+			SystemRoot.AssetManagerScript.AssetBandleDataLoad( charas ,false, true );
+			// With nothing to load, progress is set to full directly, which also avoids dividing
+			// by a zero length.
+			if(charas.Length > 0)
+			{
+				while(true)
+				{
+					int loadCount = 0;
+					for(int i=0; i<charas.Length; ++i)
+					{
+						if(SystemRoot.AssetManagerScript.IsAssetLoaded( charas[i]))	++loadCount;
+					}
+
+					progress.SetProgress(1.0f * loadCount / charas.Length);
+					yield return new WaitForEndOfFrame();
+					if(SystemRoot.AssetManagerScript.IsAssetsLoaded( charas ))	break;
+				}
+			}
+			else
+			{
+				progress.SetProgress(1.0f);
+			}
+
+			
+			progress.NextSection();
+			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			// The pools are built after character assets are loaded and before the debug objects
+			// are attached.
+			CreateBomEffectPool();
+			
+			CreateBlockScorePool();
+			
+			CreateItemPool();
+			
+			
+			GameObject obj = new GameObject("PuzzleDebug");
+			obj.transform.parent = SystemRoot.SceneManagerScript.DebugObject.transform;
+			puzzleDebug_ = obj.AddComponent<PuzzleGameDebug>();
+
+
+			puzzleDebug_.CurrentScene = CurrentScene_;
+			
+			skillDebug_ = obj.AddComponent<SkillDebug>();
+			
+			PuzzleSkill.DebugObj = skillDebug_;
+			
+			Fps_ = getChildObject(195).GetComponent<UILabel>();
+			Fps_.gameObject.SetActive(false);
+
+			switch (UserInfo.PlayWorldType)
+			{
+			case WorldInfo.eWorldType.Normal:
+				// StageDatabase_ is read without a null check in the Normal case and in the
+				// non-weekly Event case. The weekly event, Kids and weekly challenge cases set no
+				// star score border.
+				StarScore_ = StageDatabase_.scoreBorder;
+				break;
+			case WorldInfo.eWorldType.Event:
+				if (EventInfo.sc_WeeklyEventID == UserInfo.PlayEvent)
+				{
+					StarScore_ = 0;
+				}
+				else
+				{
+					StarScore_ = StageDatabase_.scoreBorder;
+				}
+				break;
+			case WorldInfo.eWorldType.Kids:
+				StarScore_ = 0;
+				break;
+			case WorldInfo.eWorldType.WeeklyChallange:
+				StarScore_ = 0;
+				break;
+			}
+
+			// When there is no stage data, one continue is allowed.
+			ContinueCount_ = (StageDatabase_ != null) ? (Int32)StageDatabase_.continue_count : 1;
+
+			if (currentChara == 9)
+			{
+				FindTomHeadSpriteList();
+				// The head change runs on the scene manager's coroutine runner, so it continues
+				// alongside the rest of this load rather than inside it.
+				SystemRoot.SceneManagerScript.StartCoroutine(ChangeTomHead(PosstionPickelList_[0], false));
+			}
+			PuzzleSkill.init(-1, CurrentScene_);
+
+			// PuzzleSkill.init must run first, so that EventPointBonus reflects this stage's
+			// skills when it is copied.
+			PuzzleResultSave.BonusEventPointRaito = PuzzleSkill.EventPointBonus;
+
+			progress.NextSection();
+            SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+
+            CurrentStage_	= UserInfo.PlayStage;	//現在地
+			
+            // ギミック情報
+			StageParam_		= new StageParam( CurrentScene_ );
+            // StageParam_ builds itself over several frames, and this waits for IsCreateEnd while
+            // mirroring its own progress.
+            while (!StageParam_.IsCreateEnd)
+            {
+                progress.SetProgress(StageParam_.Progress);
+                yield return new WaitForEndOfFrame();
+            }
+
+            progress.NextSection();
+            SystemRoot.TipsScript.LoadCnt = progress.Parcent;
+			
+            if( CurrentScene_ == define.eScenes.Puzzle )
+            {
+                // The counter is forced to 100 before tips stop, so the bar reads complete
+                // whatever the section math gave. The wait then lasts until the tips screen
+                // reports it has finished closing.
+                SystemRoot.TipsScript.LoadCnt = 100;
+                yield return true;
+                SystemRoot.TipsScript.StopTips();
+                while( SystemRoot.TipsScript.IsLoadEnd() == false )
+                {
+                    yield return new WaitForEndOfFrame();
+                }
+            }
+
+			// キッズと店舗とでTutorialの取得の仕方が違う
+			if (WorldInfo.eWorldType.Kids != UserInfo.PlayWorldType)
+			{
+				// Outside Kids worlds, the help list is the puzzle tutorials followed by the
+				// result scene help entries, in that order.
+				List< eTutorialLabel > helpList_ = new List< eTutorialLabel >();
+				for ( int i = 0 ; i < Tutorial_Define.puzzleTutorialList.Length ; ++i )
+				{
+					helpList_.Add( Tutorial_Define.puzzleTutorialList[ i ] );
+				}
+				for ( int i = 0 ; i < PuzzleResult.SceneResult.helpList_.Length ; ++i )
+				{
+					helpList_.Add( PuzzleResult.SceneResult.helpList_[ i ] );
+				}
+				//チュートリアルファイル読込後に現在のチュートリアル番号を決定するので、読込終了後に渡し直す
+
+				HelpManager.getInst().SetTutorialList( helpList_.ToArray() );
+			}
+			else
+			{
+				// キッズで必要なTutorial
+				HelpManager.getInst().SetTutorialList( helpList_Kids_ );
+			}
+
+            IsGetJerryItem_ = false;
+
+			IsAppearJerryCave_ = false;
+
+			// スペシャルイベント用のポイント
+			UserInfo_Event.EventPoint	= 0;
+
+			// In scenes other than Puzzle, the loading object turned on at the start stays visible
+			// until here.
+			if (CurrentScene_ != define.eScenes.Puzzle)
+			{
+				SystemRoot.SetLoadingObjectActive(false);
+			}
+
+			// ---------------------
+			// ピックル詳細ウィンドウ
+			m_PickelDetailObj = NGUITools.AddChild( getChildObject( 61 ), Common.resourceLoad( "Prefabs/stageselect/pickel_detail_window") );
+			// The close buttons of the detail window are moved onto child 61's layer, so the same
+			// camera as the rest of that window handles their input.
+			m_PickelDetailObj.transform.FindChild("information_subwin_btn_cls").gameObject.layer = getChildObject( 61 ).layer;
+			m_PickelDetailObj.transform.FindChild("pickel_detail_pk_cosplay_window/cosplay_window_btn_cls").gameObject.layer = getChildObject( 61 ).layer;
+			
+			m_PickelDetail = m_PickelDetailObj.GetComponent<PickelDetail>();
+			
+			m_PickelDetailObj.SetActive( false );
+			UIButton pickel_detail_btn = getChildObject( 170 ).GetComponent< UIButton >();
+			EventDelegate.Add(pickel_detail_btn.onClick , new EventDelegate.Callback(OnClickPickelDetail) );
+			// ---------------------
+
+			// 別ステージ第２目標のギミック個数及びブロック破壊を取得
+			m_ExStarGimmickNum = new AnotherStarManager.GimmickCnt();
+			m_BrokenList = new List<AnotherStarManager.BrokenBlock>();
+
+			//別ステージ　ギミック非表示取得
+			m_WorldMaterialList = M_MaterialWorldManager.GetMaterialWorldList(UserInfo.PlayWorld, UserInfo.PlayWorldType,UserInfo.PlayEvent, UserInfo.PlayStage );
+
+			if (WorldDataBase_ != null)
+			{
+				//別目標チェック
+				m_AnotherStarCheck = new AnotherStarManager.AnotherStarCheck(StageDatabase_);
+			}
+			else
+			{
+				//別目標チェック
+				m_AnotherStarCheck = new AnotherStarManager.AnotherStarCheck();
+			}
+
+			SetConnitueScoreLabel( ConnitueHiScoreText_ , 49 , "continue_info_highscore_num_label_" );
+			SetConnitueScoreLabel( ConnitueNowScoreText_	, 50 , "continue_info_nowscore_num_label_" );
+
+			// Phase_ is NET_INIT both before and after the skill UI is built, so the phase after
+			// this coroutine ends is NET_INIT.
+			this.Phase_ = ScenePuzzle.ePhase.NET_INIT;
+
+			// スキルユニットの構築
+			SkillUI_.Init( StageParam_, WorldDataBase_, UserInfo.GetPuzzlePickel(), SkillWindow_,
+				              getChildObject(188), getChildObject(189), getChildObject(186), getChildObject(187) );
+			this.Phase_ = ScenePuzzle.ePhase.NET_INIT;
+	
+		}
+	}
+}
