@@ -196,7 +196,7 @@ public class AsyncLoadJson<Type>
 		if( File.Exists( m_sFilePath ) == false )
 		{
 			//マスターデータフォルダが空ならzipが展開されていない可能性があるのでチェックする
-			MasterUnzipDataBase.UnZipFile( Path.GetFileName( m_sFilePath ), m_sZipFileName );
+			UnzipDataBase.UnZipFile( Path.GetFileName( m_sFilePath ), m_sZipFileName );
 		}
 
 		if( File.Exists( m_sFilePath ) == false )

@@ -146,7 +146,7 @@ public class BaseManager : MonoBehaviour{
 	public object sendMessage( object message , object value ){
 		return sendMessage( message , new object[] { value } );
 	}
-	public virtual object sendMessage( object message , object[] value ){
+	public virtual object sendMessage( object message , object[] value = null ){
 		return null;
 	}
 	

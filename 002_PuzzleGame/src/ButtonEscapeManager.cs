@@ -1,25 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using define;
-
-/**
-	@brief 投げやりクラス
-	@class ButtonEscapeBase
-**/
-public abstract class ButtonEscapeBase : MonoBehaviour
-{
-    /// <summary>
-    /// Called by ButtonEscapeManager.CallButton on the highest-priority active candidate when the
-    /// hardware back key is pressed.
-    /// </summary>
-    public abstract void PressButton();
-    /// <summary>
-    /// Set from an increasing counter on each AddButton, so the most recently registered button
-    /// wins the back key.
-    /// </summary>
-    public int ButtonPrio;
-}
+using static define;
 
 public class ButtonEscapeQuit : ButtonEscapeBase
 {

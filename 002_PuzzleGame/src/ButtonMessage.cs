@@ -4,6 +4,12 @@ using UnityEngine;
  // ボタンに直接つければその番号を送信.
 public class ButtonMessage : MonoBehaviour
 {
+    // sceneId values of Attach: the message goes to that scene's root instead of the current one.
+    public enum eBI_Flag
+    {
+        PASS_STAMINA = (int)define.eScenes.Cockpit,
+    }
+
     public int buttonId;                // ボタンNo.
 	Tutorial_LookingButton lookingButton_ = null;	// 監視
 

@@ -243,7 +243,7 @@ public class apiData_PointTradeItem
 	public System.DateTime EndDate
 	{
 		// Parsed again on every read.
-		get { return Common.ConvertToDateTime( end_date ); }
+		get { return Common.ConvertToDateTime( end_date, System.DateTime.MinValue ); }
 	}
 	
 	/// <summary>残り交換回数の取得</summary>

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-using API.Data;
-using API.Data.APIDeck;
-using API.Data.Furniture;
-using API.Data.Item;
 
 /// <summary>
 /// 受信データパースの共通クラス。当クラスを継承したクラスを受信処理に応じて作成する。

@@ -1,4 +1,3 @@
-using telrador_tools;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -67,6 +66,86 @@ public static class Common
 	//フラグ
 	private static FlagSet flag_	= new FlagSet();
 	static public FlagSet Flag { set { flag_ = value; } get { return flag_; } }
+
+	/// <summary>
+	/// Bit numbers of Common.Flag. The other flag enums (FlagKind, CheckFlagType, eFlagListID,
+	/// FLAG_KEY, FlagName, Flags.eType, CommonFlag.Flag, eFlagOption, Constant.eINIT_FLAG, Flag.eFlg)
+	/// name bits of the same set: a name equal to a bit here is the same flag, set by one screen and
+	/// read by another. Bits also used as bare numbers: 8-19, 22, 23, 25, 62.
+	/// </summary>
+	public enum eFlag
+	{
+		WorldUp = 0,					// next world opened by this play
+		DramaDispWorldOpen = WorldUp,
+		UP_TO_FRIEND_ROOM = 1,			// ranking list -> friend room
+		FLAG_PLACEMENT_ROOM = 2,		// friend room entered from an event ranking
+		FRIEND_GO_GIFT_STAGESELECT = 3,	// result -> friend, with the way back to stage select
+		GIFT_STAGE_04_WILL_LEAD = FRIEND_GO_GIFT_STAGESELECT,
+		FriendGoBack = FRIEND_GO_GIFT_STAGESELECT,
+		IndexTabIsFurniture = 4,		// a play ended: look once for newly creatable furniture
+		PlayComplete = IndexTabIsFurniture,
+		Achivement = 5,
+		ReviewPlayed = 6,
+		MakeFurnitureMode = 7,
+		FLAG_PLACEMENT_RANKING_FRONT = 8,	// home -> event banner -> ranking view
+		UP_TO_VIEW_RANKING = FLAG_PLACEMENT_RANKING_FRONT,
+		CALL_STAGE_INFO = 9,			// set at title: material menu fetches the stage info once
+		RoomManageMove = 10,			// result -> furniture create
+		FurnitureTutorial = 11,			// furniture opened from a play: keep the return-to-stage button
+		CALL_FROM_AUTHORITY_STAGE = 12,	// stage select opened on a chosen stage
+		FromStageToWorld = 18,			// stage select -> furniture create
+		Present = 19,					// home -> event banner -> point exchange shop
+		POINT_EXCHANGE_TO_SHOP = Present,
+		BOARD_UPDATE = 20,
+		IsEventGoldRush_Goal = 21,
+		DECO_FACEBOOK = 22,				// home -> options -> friend admin -> Facebook tutorial
+		TAPJOY_ENABLE_DATE = 25,		// system/init config: offer wall (free gems) on
+	}
+
+	public enum FlagKind
+	{
+		FORCE_MOVE_FURNITURE_REQUEST = (int)eFlag.RoomManageMove,
+		STAGE_TO_FURNITURE_TUTORIAL_BACK = (int)eFlag.FurnitureTutorial,
+		POP_EVENT_CONTEST = 17,
+		STAGESELECT_TO_FURNITURETOP = (int)eFlag.FromStageToWorld,
+		STAGESELECT_TO_HOMEMAIN = (int)CheckFlagType.FORCE_MOVE_TICKETGACHA,
+		BUDDY = 30,
+		POPULARITY,
+		CLAP,
+		BUDDY_REQUEST,
+		POPULARITY_REQUEST,
+		CLAP_REQUEST,
+		REFUSED_LOGIN_BONUSLIST,
+		SKIP_LOGIN_BONUS,
+	}
+
+	public enum CheckFlagType
+	{
+		IS_SHOW_EVENT_BANNER = (int)eFlag.FLAG_PLACEMENT_RANKING_FRONT,
+		FORCE_MOVE_FURNITURE = (int)eFlag.FromStageToWorld,
+		IS_SHOW_HAPPENING_BANNER = (int)eFlag.Present,
+		INQUIRY_FOR_BILL_CHECK = (int)eFlag.DECO_FACEBOOK,
+		FORCE_MOVE_TICKETGACHA = 23,	// stage select -> home -> gacha
+		IS_SCGROUND_ERRERR = 41,
+		IS_PLAYED_RIKISHI_MACHINE_SE,
+	}
+
+	public enum eFlagListID
+	{
+		INVITE = 15,					// system/init config: serial code on
+		REVIEW = (int)eFlag.DECO_FACEBOOK,
+		IS_FROM_PLAYING_START = 62,
+	}
+
+	public enum FLAG_KEY
+	{
+		RECEIVE_HOME_MENU_TUTORIAL_00 = (int)eFlag.DECO_FACEBOOK,
+	}
+
+	public enum FlagName
+	{
+		FREEJEM_BANNER_DISPLAY = (int)eFlag.TAPJOY_ENABLE_DATE,
+	}
 
 	public static bool bPickelLoad	= false;
 

@@ -134,7 +134,7 @@ public class CommonDialog : MonoBehaviour
 	/// </summary>
 	public void SetTapjoy( ETapjoyKind kind) {
 		tapjoyKind_ = kind;
-		getFreeJem_ = Common.Flag.Get(Common.Flag.eKind.GET_FREE_JEM);
+		getFreeJem_ = Common.Flag.Get(Common.eFlag.TAPJOY_ENABLE_DATE);
 		(getFreeJemBtn_.gameObject).SetActive(getFreeJem_);
 
 		// とりあえずロード

@@ -252,13 +252,13 @@ public class DebugMenu : MonoBehaviour
 		switch (type)
 		{
 		case eSoundType.BGM:
-			return (int)SoundManager.eBgm.MAX;
+			return (int)SoundManager.eBgm.NUM - 1;
 		case eSoundType.SE:
-			return (int)SoundManager.eSe.MAX;
+			return (int)SoundManager.eSe.NUM - 1;
 		case eSoundType.JINGLE:
-			return (int)SoundManager.eJingle.MAX;
+			return (int)SoundManager.eJingle.NUM - 1;
 		case eSoundType.VOICE:
-			return (int)SoundManager.eVoice.MAX;
+			return (int)SoundManager.eVoice.NUM - 1;
 		default:
 			return 0;
 		}

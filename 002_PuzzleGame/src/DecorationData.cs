@@ -250,6 +250,15 @@ public class DecorationData
     };
 
     /// <summary>
+    /// Values of type: 0 stands on the floor, other furniture hangs on a wall, 2 is a floor or wall tile.
+    /// </summary>
+    public enum eType
+    {
+        Floor = 0,
+        Tile = 2,
+    }
+
+    /// <summary>
     /// Indexed by character category, then character type; each entry is an eActionCategory value.
     /// </summary>
     public int[][] actioncategory_list = new int[2][];

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Master;
 
 public class DecorationObjectData
 {
@@ -1958,7 +1957,7 @@ public class DecorationObjectData
 		public void SetToMoveIndex(GameCommon.eDecoCharaMain eCharaType, int iFloorIndex)
 		{
 			if(null == charaToMoveIndex){
-				charaToMoveIndex = new int[(int)GameCommon.eDecoCharaMain.Terminator];
+				charaToMoveIndex = new int[(int)GameCommon.eDecoCharaMain.EnumMax];
 				for(int i = 0; i < charaToMoveIndex.Length; ++i){
 					charaToMoveIndex[i] = sc_iDisableDecoPartsIndex;
 				}
@@ -1988,8 +1987,8 @@ public class DecorationObjectData
 		{
 			if(null == charaActionTarget){
 				charaActionTarget = new ActionTarget[][]{
-					new ActionTarget[(int)GameCommon.eDecoCharaMain.Terminator],
-					new ActionTarget[(int)GameCommon.eDecoCharaSub.Terminator]
+					new ActionTarget[(int)GameCommon.eDecoCharaMain.EnumMax],
+					new ActionTarget[(int)GameCommon.eDecoCharaSub.EnumMax]
 				};
 
 				for(int i = 0; i < charaActionTarget.Length; ++i){

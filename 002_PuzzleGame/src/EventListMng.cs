@@ -345,7 +345,7 @@ public static class EventListMng
 	/// <summary>
 	/// キャンペーンの実行倍率を取得
 	/// </summary>
-	static public float GetCampaignRate( eCampaignKind eCampaign, WorldInfo.eWorldType iWorldType = WorldInfo.eWorldType.WorldMap, int iWorldID = -1, int iStageID = -1, int iWorldEventID = -1 )
+	static public float GetCampaignRate( eCampaignKind eCampaign, WorldInfo.eWorldType iWorldType = WorldInfo.eWorldType.None, int iWorldID = -1, int iStageID = -1, int iWorldEventID = -1 )
 	{
 		// Only the first open campaign event matching the kind gives the rate; later matching
 		// events are ignored.

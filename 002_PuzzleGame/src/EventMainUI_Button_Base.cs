@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EventMainUI_Button_Base : MonoBehaviour
+public class NGUI_UIButtonWrapper : MonoBehaviour
 {
 	UIButton m_scrUIButton;
 	
@@ -22,8 +22,16 @@ public class EventMainUI_Button_Base : MonoBehaviour
     protected virtual void Decide() {
     }
 	
-	public void SetEnable(bool bEnable) {
+	public virtual void SetEnable(bool bEnable) {
 		if(m_scrUIButton) m_scrUIButton.isEnabled = bEnable;
+	}
+
+	public UIButton GetUIButton() {
+		return m_scrUIButton;
+	}
+
+	public bool IsEnable() {
+		return m_scrUIButton.isEnabled;
 	}
 	
 	public void SetActive(bool bEnable) {

@@ -422,7 +422,7 @@ public class EventMainUI_GiftList : MonoBehaviour
 		return g_Instance;
 	}
 	
-	public void SetInfo(EventInfo clsEventInfo, bool bActiveGoFriendButton)
+	public void SetInfo(EventInfo clsEventInfo, bool bActiveGoFriendButton = true)
 	{
 		m_clsEventInfo = clsEventInfo;
 		m_bActiveGoFriendButton = bActiveGoFriendButton;

@@ -308,9 +308,9 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 		}
 
 		// フラグ初期化
-		Common.Flag.Remove((int)Common.Flag.eKind.FriendRoom_From_RankingList);
-		Common.Flag.Remove((int)Common.Flag.eKind.IsFriendRoomFromEvent);
-		Common.Flag.Remove((int)Common.Flag.eKind.IsEventGoldRush_Goal);
+		Common.Flag.Remove((int)Common.eFlag.UP_TO_FRIEND_ROOM);
+		Common.Flag.Remove((int)Common.eFlag.FLAG_PLACEMENT_ROOM);
+		Common.Flag.Remove((int)Common.eFlag.IsEventGoldRush_Goal);
 	}
 
 	protected override void OnDestroy()
@@ -333,7 +333,7 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 		string strValue = string.Empty;
 		if(null != m_scrPointLabelList)
 		{
-			strValue = Message.Instance.getMessage("eventui", (int)eMessageIDEvent.Ranking_Point);
+			strValue = Message.Instance.getMessage("eventui", (int)message.e_eventui.TEXT_MAIN_RANKINGPOINT);
 			for(int i = 0; i < m_scrPointLabelList.Length; ++i)
 			{
 				m_scrPointLabelList[i].text = strValue;
@@ -342,7 +342,7 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 
 		if(null != m_scrHighScoreLabelList)
 		{
-			strValue = Message.Instance.getMessage("eventui", (int)eMessageIDEvent.Ranking_HighScore);
+			strValue = Message.Instance.getMessage("eventui", (int)message.e_eventui.TEXT_MAIN_RANKINGHIGHSCORE);
 			for(int i = 0; i < m_scrHighScoreLabelList.Length; ++i)
 			{
 				m_scrHighScoreLabelList[i].text = strValue;
@@ -351,7 +351,7 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 
 		if(null != m_scrContributeLabelList)
 		{
-			strValue = Message.Instance.getMessage("eventui", (int)eMessageIDEvent.Rank_Point);
+			strValue = Message.Instance.getMessage("eventui", (int)message.e_eventui.SWITCHBUTTON_CONTRIBUTE);
 			for(int i = 0; i < m_scrContributeLabelList.Length; ++i)
 			{
 				m_scrContributeLabelList[i].text = strValue;
@@ -1170,11 +1170,11 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 				);
 		FriendData.MoveRoomData = data;
 
-		Common.Flag.Set((int)Common.Flag.eKind.FriendRoom_From_RankingList);
+		Common.Flag.Set((int)Common.eFlag.UP_TO_FRIEND_ROOM);
 		// Gift-exchange rankings go to the friend room without the event-origin flag.
 		if(m_scrEventInfo.EventKind != eEventKind.GiftExchangeRanking)
 		{
-			Common.Flag.Set((int)Common.Flag.eKind.IsFriendRoomFromEvent);
+			Common.Flag.Set((int)Common.eFlag.FLAG_PLACEMENT_ROOM);
 		}
 	}
 

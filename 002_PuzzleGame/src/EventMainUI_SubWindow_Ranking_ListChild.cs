@@ -73,8 +73,8 @@ public class EventMainUI_SubWindow_Ranking_ListChild : MonoBehaviour
 	private void Awake()
 	{
 		// ラベルの代入
-		m_scrLabelList[(int)eLabelKind.RankLabel].text = Message.Instance.getMessage("decoration", (int)eMessageIDDecoration.String_90);
-		m_scrLabelList[(int)eLabelKind.GoFriendRoom].text = Message.Instance.getMessage("eventui", (int)eMessageIDEvent.GoFriendRoom);
+		m_scrLabelList[(int)eLabelKind.RankLabel].text = Message.Instance.getMessage("decoration", 90);
+		m_scrLabelList[(int)eLabelKind.GoFriendRoom].text = Message.Instance.getMessage("eventui", (int)message.e_eventui.BUTTON_GOFRIENDROOM);
 
 		// フレンドルームボタンに処理を登録
 		if(null != m_scrGoFriendButton)

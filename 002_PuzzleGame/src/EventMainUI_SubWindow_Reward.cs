@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using MasterDataTable;
 
 //==========================
 // ■リワード報酬一覧

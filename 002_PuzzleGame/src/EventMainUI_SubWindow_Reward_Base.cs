@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-using MasterDataTable;
 
 //==========================
 // ■リワード報酬一覧

@@ -293,7 +293,7 @@ public class EventMainUI_SubWindow_Reward_GiftRanking : EventMainUI_SubWindow_Re
 				break;
 
 			default:
-				strName	= EventMainUI_SubWindow_Ranking_Base.RankingData.sc_strCrownSpriteName[(int)EventMainUI_SubWindow_Ranking_Base.RankingData.eCrownKind.Plane];
+				strName	= EventMainUI_SubWindow_Ranking_Base.RankingData.sc_strCrownSpriteName[(int)EventMainUI_SubWindow_Ranking_Base.RankingData.eCrownKind.None];
 				break;
 			}
 

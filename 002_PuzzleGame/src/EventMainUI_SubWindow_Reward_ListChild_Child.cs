@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using MasterDataTable;
 
 //============================
 // ■リワード報酬のアイテムセット（孫オブジェクト扱い

@@ -477,7 +477,7 @@ public class EventMainUI_SubWindow_Reward_Ranking : EventMainUI_SubWindow_Reward
 
                     // 金銀銅以外
                     default:
-                        strSpriteName = EventMainUI_SubWindow_Ranking_Base.RankingData.sc_strCrownSpriteName[(int)EventMainUI_SubWindow_Ranking_Base.RankingData.eCrownKind.Normal];
+                        strSpriteName = EventMainUI_SubWindow_Ranking_Base.RankingData.sc_strCrownSpriteName[(int)EventMainUI_SubWindow_Ranking_Base.RankingData.eCrownKind.None];
                         break;
                 }
                 break;

@@ -63,6 +63,11 @@ public class FlagSet
 		this.flags_[ this.GetIndex( index ) ] = this.flags_[ this.GetIndex( index ) ] & ~bit;
 	}
 	
+	// The flag enums (Common.eFlag, Flags.eType, ...) name bit numbers of the same set.
+	public bool Get( Enum index ) { return this.Get( Convert.ToInt32( index ) ); }
+	public void Set( Enum index ) { this.Set( Convert.ToInt32( index ) ); }
+	public void Remove( Enum index ) { this.Remove( Convert.ToInt32( index ) ); }
+
 	public void DebugLog()
 	{
 		string cLog = string.Empty;

@@ -1051,7 +1051,7 @@ public class FriendAdmin : ManageObject {
 	public void UpdateReceiveBadge( int num )
 	{
 		int badgeNum = num;
-		GameCommon.Home_Badge_Num[(int)GameCommon.eHomeBadgeId.FRIEND] = badgeNum;
+		GameCommon.Home_Badge_Num[(int)GameCommon.eHomeBadgeKind.Friend] = badgeNum;
 		bool isEnableNum = ( badgeNum > 0 );
 
 		GameObject badge = null;
@@ -1410,7 +1410,7 @@ public class FriendAdmin : ManageObject {
 		phase_ = retPhase;
 		dialogType_ = type;
 		getChildObject( (int)eObjects.ADMIN_DIALOG ).SetActive(true);
-		if( se != SoundManager.eSe.NON ){
+		if( se != SoundManager.eSe.NONE ){
 			playSE( se );
 		}
 	}
@@ -1567,7 +1567,7 @@ public class FriendAdmin : ManageObject {
 				string facebookCooperationToken = AnalyticsTokenList.GetAdjustToken(AnalyticsTokenList.AdjustEventTokenID.eFacebookCooperation);
 				// The Adjust event fires only if the token has never been counted, though the
 				// analytics wait always runs.
-				int nFbCooperationCount = EventCountManager.getInstance().GetTokneCnt(facebookCooperationToken);
+				int nFbCooperationCount = EventCountManager.getInstance().GetTokneCnt(facebookCooperationToken, 0);
 				if (nFbCooperationCount == 0)
 				{
 					AdjustManager.Instance.SetEvent( facebookCooperationToken );
@@ -1640,7 +1640,7 @@ public class FriendAdmin : ManageObject {
 				}
 				
 				// Facebook IDを投げて該当IDユーザー情報を貰う
-				SystemRoot.Network_Ctrl_.FriendSearchExtcoop(GameCommon.eExtCoopID.Facebook, facebookID);
+				SystemRoot.Network_Ctrl_.FriendSearchExtcoop(GameCommon.eExtCoopID.Facebook, string.Join(",", facebookID));
 				facebookPhase_ = eFacebookFriendPhase.eRequestFriendWait;
 			}
 			else

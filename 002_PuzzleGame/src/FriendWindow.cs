@@ -153,7 +153,7 @@ public class FriendWindow : UIBase
 	/// </summary>
 	/// <param name="eView">Eview.</param>
 	/// <param name="iPhase">phase2は拍手リスト(FriendWindow.eViewType)</param>
-	public void SetPhase(eViewType eView, int iPhase)
+	public void SetPhase(eViewType eView, int iPhase = 0)
 	{
 		m_bEnd = false;
 		m_eViewType = eView;

@@ -19,7 +19,7 @@ public class FurnitureSettingSelect : ManageObject
 	/// -1 means no button is waiting for the phase update.
 	/// </summary>
 	private int buttonId_ = -1;
-	private int categoryId_ = Furniture.CATEGORY_ID_MIN;
+	private int categoryId_ = Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 	private int groupId_ = 0;
 	private int groupCount_ = 0;
 	private int modeType_ = 0;
@@ -699,7 +699,7 @@ public class FurnitureSettingSelect : ManageObject
 			prevCategorySelectId_ = categorySelectId_;
 			// Category buttons carry ids from categoryIdTable; the remainder by CATEGORY_ID_MIN is
 			// the category number used for selection and labels.
-			categorySelectId_ = GetButtonIdByCategoryId() % Furniture.CATEGORY_ID_MIN;
+			categorySelectId_ = GetButtonIdByCategoryId() % Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			SelectObjectEnable( (int)eSelectType.CATEGORY, prevCategorySelectId_, false );
 			SelectObjectEnable( (int)eSelectType.CATEGORY, categorySelectId_, true );
 			categoryScrollViewPos_ =
@@ -747,7 +747,7 @@ public class FurnitureSettingSelect : ManageObject
 			return result;
 		}
 
-		if (GetButtonId() >= Furniture.CATEGORY_ID_MIN && GetButtonId() <= max)
+		if (GetButtonId() >= Furniture.FurnitureCategory.CATEGORY_ID_MIN && GetButtonId() <= max)
 		{
 			result = GetButtonId();
 		}
@@ -894,7 +894,7 @@ public class FurnitureSettingSelect : ManageObject
 	/*==========================================================================*/	
 	public bool IsCategory(int categoryId)
 	{
-		if (categoryId >= Furniture.CATEGORY_ID_MIN && categoryId <= (int)Furniture.eButtonIdCategory.CATEGORY_TYPE21)
+		if (categoryId >= Furniture.FurnitureCategory.CATEGORY_ID_MIN && categoryId <= (int)Furniture.eButtonIdCategory.CATEGORY_TYPE21)
 		{
 			return true;
 		}
@@ -2226,7 +2226,7 @@ public class FurnitureSettingSelect : ManageObject
 
 		case eCreatePhase.LIMIT_DIALOG_WAIT:
 			if( Dialog_ != null ){
-				if( Dialog_.Result != CommonDialog.eResult.INVALID ){
+				if( Dialog_.Result != CommonDialog.eResult.NON ){
 					// NO sets isSell_, which the owning scene reads through IsGoSell. OK opens the
 					// room-expansion purchase. Either way the dialog is destroyed so Dialog_ can
 					// be used again.
@@ -2651,7 +2651,7 @@ public class FurnitureSettingSelect : ManageObject
 					furnitureList_ = furnitureList_.FindAll( Furniture.FurnitureDataMaker.FurnitureNumOrder );
 					// categorySelectId_ is a category number, but CreateGroupCategory expects a
 					// button id, so CATEGORY_ID_MIN is added back.
-					CreateGroupCategory( categorySelectId_ + Furniture.CATEGORY_ID_MIN );
+					CreateGroupCategory( categorySelectId_ + Furniture.FurnitureCategory.CATEGORY_ID_MIN );
 					// After a category shrinks the current page may no longer exist, so it falls
 					// back to the last one. When the category is now empty this becomes -1, which
 					// the check below handles.
@@ -2916,7 +2916,7 @@ public class FurnitureSettingSelect : ManageObject
 			obj.SetActive( isChange );
 
 			info = new CategoryInfo();
-			info.categoryId = categoryIdTable[i] % Furniture.CATEGORY_ID_MIN;
+			info.categoryId = categoryIdTable[i] % Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			info.isActive = isChange;
 			ActiveCategoryFlagList_.Add( info );
 			if( isChange )
@@ -4520,12 +4520,12 @@ public class FurnitureSettingSelect : ManageObject
 			}
 			temp = getChildObject( (int)eObjects.CATEGORY_SCROLLVIEW ).transform.GetChild(i).gameObject;
 			ButtonMessage.Attach( temp, categoryIdTable[i] );
-			temp.name = "f_com_category_but_"+( categoryIdTable[i] % Furniture.CATEGORY_ID_MIN ); //カテゴリーX
+			temp.name = "f_com_category_but_"+( categoryIdTable[i] % Furniture.FurnitureCategory.CATEGORY_ID_MIN ); //カテゴリーX
 			// category
 			titleLabel = temp.transform.FindChild( "text" ).GetComponent<UILabel>();
 			if( titleLabel )
 			{
-				titleLabel.text = GetCategoryIdByText(categoryIdTable[i]%  Furniture.CATEGORY_ID_MIN);
+				titleLabel.text = GetCategoryIdByText(categoryIdTable[i]%  Furniture.FurnitureCategory.CATEGORY_ID_MIN);
 			}
 		}
 
@@ -5288,7 +5288,7 @@ public class FurnitureSettingSelect : ManageObject
 			{
 				groupSelectId_ = 0;
 				groupId_ = 0;
-				categoryId_ = categorySelectId_ + Furniture.CATEGORY_ID_MIN;
+				categoryId_ = categorySelectId_ + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			}
 			break;
 		default:
@@ -5383,7 +5383,7 @@ public class FurnitureSettingSelect : ManageObject
 		switch( (eType)modeType_ )
 		{
 		case eType.SETTING:
-			categoryId_ = UserInfo.Catalog.settingData.category + Furniture.CATEGORY_ID_MIN;
+			categoryId_ = UserInfo.Catalog.settingData.category + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			categorySelectId_ = UserInfo.Catalog.settingData.category;
 			int oldId = categorySelectId_;
 			categorySelectId_ = GetFirstCategoryID(categorySelectId_);
@@ -5399,17 +5399,17 @@ public class FurnitureSettingSelect : ManageObject
 			break;
 		case eType.CREATE:
 			// 作成。
-			categoryId_ = UserInfo.Catalog.createData.category + Furniture.CATEGORY_ID_MIN;
+			categoryId_ = UserInfo.Catalog.createData.category + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			categorySelectId_ = UserInfo.Catalog.createData.category;
 			break;
 		case eType.CREATE_EVENT:
 		case eType.PUZZLE_EVENT:
 			categorySelectId_ = GetFirstCategoryID();
-			categoryId_ = categorySelectId_ + Furniture.CATEGORY_ID_MIN;
+			categoryId_ = categorySelectId_ + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			break;
 		case eType.SELL:
 			// 売却。
-			categoryId_ = UserInfo.Catalog.sellData.category + Furniture.CATEGORY_ID_MIN;
+			categoryId_ = UserInfo.Catalog.sellData.category + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			categorySelectId_ = UserInfo.Catalog.sellData.category;
 			int oldSell = categorySelectId_;
 			categorySelectId_ = GetFirstCategoryID(categorySelectId_);
@@ -5418,7 +5418,7 @@ public class FurnitureSettingSelect : ManageObject
 			{
 				groupSelectId_ = 0;
 				groupId_ = 0;
-				categoryId_ = categorySelectId_ + Furniture.CATEGORY_ID_MIN;
+				categoryId_ = categorySelectId_ + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			}
 			else
 			{

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using TALVORA.Common;
 
 
 /// <summary>
@@ -390,6 +389,17 @@ public static class GameCommon
 		Friend											= 1,							//! フレンド
 
 		EnumMax
+	}
+
+	/// <summary>
+	/// Tool rank (UserInfo.UnlockToolRank) from which an option menu entry opens: rank 4 is the one
+	/// at which the home opens all its tools.
+	/// </summary>
+	public enum eRankUnlockId
+	{
+		APP_TOOL										= 4,							//! ツール・実績
+		CREDIT											= 4,							//! クレジット表記
+		SHOP_BUTTON										= 4,							//! ショップメニュー
 	}
 
 	public enum eConsumeItem

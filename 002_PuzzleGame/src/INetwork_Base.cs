@@ -9,7 +9,7 @@ public class INetwork_Base
 	protected Dictionary<string, string> m_header;					// ﾍｯﾀﾞ・・
 	protected byte[]       m_postJson;									// 謚慕衍Jsonﾃﾞｰ繧ｿ・・
 	protected WWWForm	   m_form = null;
-	protected JsonData     m_jsonData;									// 霑皮衍Jsonﾃﾞｰ繧ｿ・・
+	protected LitJson.JsonData     m_jsonData;									// 霑皮衍Jsonﾃﾞｰ繧ｿ・・
 	protected string	   m_session_id = string.Empty;					// 繧ｻ繝・す繝ｧ繝ｳID
 	protected string       m_api_url;									// API・shop.confに設定されているURL
 	protected System.Action succeedCallback;
@@ -29,7 +29,7 @@ public class INetwork_Base
 	public ENetworkBaseStatus Status{
 		get{ return m_status;}
 	}
-	public JsonData ResultJson{
+	public LitJson.JsonData ResultJson{
 		get{ return m_jsonData;}
 	}
 	public string ResultText{
@@ -153,18 +153,18 @@ public class INetwork_Base
 				string message = string.Empty;
 				string store_url = string.Empty;
 				
-				Common.Flag.Remove(Flag.eFlg.RunLevel_0);
-				Common.Flag.Remove(Flag.eFlg.RunLevel_2);
+				Common.Flag.Remove((int)Flag.eFlg.RunLevel_0);
+				Common.Flag.Remove((int)Flag.eFlg.RunLevel_2);
 				
 				if(run_level == 2)
 				{// Warningﾍﾞﾙﾀｰレベルダイアログ表示
-					Common.Flag.Set(Flag.eFlg.RunLevel_2);
+					Common.Flag.Set((int)Flag.eFlg.RunLevel_2);
 					message = (string)m_jsonData["api"]["dialog_message"];
 					SystemRoot.SceneManagerScript.CockpitManager.SetDialogMsg(message.Replace("\\n","\n"));
 				}
 				else if(run_level == 0)
 				{// Cautionﾍﾞﾙﾀｰレベルダイアログ表示
-					Common.Flag.Set(Flag.eFlg.RunLevel_0);
+					Common.Flag.Set((int)Flag.eFlg.RunLevel_0);
 					message = (string)m_jsonData["api"]["dialog_message"];
 					store_url = (string)m_jsonData["api"]["store_url"];
 					SystemRoot.SceneManagerScript.CockpitManager.SetDialogMsg(message);
@@ -176,7 +176,7 @@ public class INetwork_Base
 				// SessionIDのみの更新処理はここから
 				string session_id = string.Empty;
 				if((int)m_jsonData["session"]["status"] == SessionData.SessionState.CREATE){
-					JsonData json = m_jsonData["session"];
+					LitJson.JsonData json = m_jsonData["session"];
 					string jsonData = json.ToJson();
 					if(0 <= jsonData.IndexOf("id")){
 						session_id = (string)m_jsonData["session"]["id"];

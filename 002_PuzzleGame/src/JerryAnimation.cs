@@ -3,7 +3,7 @@ public class JerryAnimation : DecorationCharaAnimation_Main
 {
 	public JerryAnimation(UISpriteAnimation anim , DecorationObjectData.DecoBase dBase)
 	{
-		base.initialize(anim , dBase , (int)GameCommon.eDecoCharaMain.JERRY);
+		base.initialize(anim , dBase , (int)GameCommon.eDecoCharaMain.Jerry);
 	}
 
 	/// <summary>

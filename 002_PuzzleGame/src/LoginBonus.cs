@@ -39,10 +39,10 @@ public class LoginBonus : LoginBonus_Base
 		setChildObjectList(objectNameList);
 		// The list must be registered before getChildObject can resolve indices, and before
 		// base.initialize runs.
-		dayLoginNum_ = getChildObject((int)eNum.NUM).GetComponent<UILabel>();
+		dayLoginNum_ = getChildObject((int)eObjects.LOGIN_DAILY_NUM).GetComponent<UILabel>();
 		base.initialize();
-		getChildObject((int)ePanel.DIALOG_EVENT).SetActive(false);
-		getChildObject((int)ePanel.ICONLIST).SetActive(false);
+		getChildObject((int)eObjects.BOARD_OTHER).SetActive(false);
+		getChildObject((int)eObjects.BOARD_THIS).SetActive(false);
 	}
 
 	protected override void SetDialog()
@@ -55,7 +55,7 @@ public class LoginBonus : LoginBonus_Base
 	protected override void EndProc()
 	{
 		base.EndProc();
-		getChildObject((int)ePanel.ICONLIST).SetActive(false);
+		getChildObject((int)eObjects.BOARD_THIS).SetActive(false);
 	}
 
 	protected override bool IsStamp()
@@ -159,13 +159,13 @@ public class LoginBonus : LoginBonus_Base
 		if (uiData_.Count > loginBonusInfo_.data.Count)
 		{
 			SetParameter(uiData_[loginBonusInfo_.data.Count - 1]);
-			getChildObject((int)eNum.NUM_ADD).GetComponent<UILabel>().text = "" + loginBonusInfo_.data.Count;
+			getChildObject((int)eObjects.LASTDAY).GetComponent<UILabel>().text = "" + loginBonusInfo_.data.Count;
 			SetParameter(uiData_[uiData_.Count - 1], loginBonusInfo_.data[loginBonusInfo_.data.Count - 1]);
 		}
 
 		if(dayLoginNum_){
 			dayLoginNum_.text = "" + loginBonusInfo_.dayNum;
 		}	
-		getChildObject((int)ePanel.ICONLIST).SetActive(true);
+		getChildObject((int)eObjects.BOARD_THIS).SetActive(true);
 	}
 }

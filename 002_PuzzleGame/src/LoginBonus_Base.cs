@@ -1,4 +1,3 @@
-using mTransfer;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using define;
+using static define;
 
 public class ManageObject 
 {							// メインオブジェの実体
@@ -141,7 +141,7 @@ public class ManageObject
 		return Common.TotalManager.GetComponent<BaseManager>().sendMessage(message, value);
 	}
 
-	public object sendMessage(object message, object[] value)
+	public object sendMessage(object message, object[] value = null)
 	{
 		return Common.TotalManager.GetComponent<BaseManager>().sendMessage(message, value);
 	}
@@ -193,6 +193,10 @@ public class ManageObject
 	{
 
 	}
+
+	protected static void Destroy( Object obj ){ GameObject.Destroy( obj ); }
+	protected static void DestroyImmediate( Object obj ){ GameObject.DestroyImmediate( obj ); }
+	protected static Object Instantiate( Object original, Vector3 position, Quaternion rotation ){ return GameObject.Instantiate( original, position, rotation ); }
 
 	~ManageObject()
 	{

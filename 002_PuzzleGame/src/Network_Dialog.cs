@@ -47,7 +47,7 @@ public class Network_Dialog : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if( Dialog_ && Dialog_.Result != CommonDialogResize.eResult.NONE  ){
+		if( Dialog_ && Dialog_.Result != CommonDialogResize.eResult.NON  ){
 			switch( dialogType_ ){
 			case eDialogType.NONE:
 				break;

@@ -594,7 +594,7 @@ public class ObjectModelChange : ManageObject
 				// The BGM to stop depends on the current scene, Title or otherwise, and it is
 				// stopped before Startup is requested so the old track does not carry over.
 				define.eScenes eScenes = (define.eScenes)(int)base.sendMessage(SceneManager.eSendMessage.GetCurrent);
-				SystemRoot.SoundManagerScript.BgmStop((eScenes == define.eScenes.Title) ? SoundManager.eBgm.BGM_ID_038 : SoundManager.eBgm.BGM_ID_101);
+				SystemRoot.SoundManagerScript.BgmStop((eScenes == define.eScenes.Title) ? SoundManager.eBgm.TITLE : SoundManager.eBgm.HOME_MORNING);
 				SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.Startup);
 			}
 			else

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PickelSelect;
 
 public class ObjectPickelListView : ManageObject {
    	public enum eButtonId {
@@ -85,7 +84,7 @@ public class ObjectPickelListView : ManageObject {
 	private ePhase phase_;
 	private eButtonId buttonId_;
 
-	private PickelObject[] pickelObjectList_;
+	private PickelSelect.PickelObject[] pickelObjectList_;
 	private List<UserPickel> pickelDataList_;
 	private int pageNum_;
 	private int selectIndex_;
@@ -323,7 +322,7 @@ public class ObjectPickelListView : ManageObject {
 	/// ピッケルオブジェクトリスト用のデータと変数を用意
 	/// </summary>
 	private void setupPickelObjectList() {
-		pickelObjectList_ = new PickelObject[PICKEL_OBJECT_VIEW_NUM];
+		pickelObjectList_ = new PickelSelect.PickelObject[PICKEL_OBJECT_VIEW_NUM];
 		
 		UnityEngine.Vector3 startPos = new UnityEngine.Vector3(-157.0f, 337.0f);     // 左上の座標
 		UnityEngine.Vector3 blockSize = new UnityEngine.Vector3(314.0f, -133.0f);    // 一つのピッケル情報の縦横サイズ
@@ -335,7 +334,7 @@ public class ObjectPickelListView : ManageObject {
 		// again afterwards so it never appears as an eleventh slot.
 		getChildObject((int)eObject.PICKEL_INFO_BASE).SetActive(true);
 		for (int i = 0; i < PICKEL_OBJECT_VIEW_NUM; ++i) {
-			pickelObjectList_[i] = new PickelObject(
+			pickelObjectList_[i] = new PickelSelect.PickelObject(
 				NGUITools.AddChild(getChildObject((int)eObject.PICKEL_INFO_LIST), getChildObject((int)eObject.PICKEL_INFO_BASE)));
 			pickelObjectList_[i].obj.name = baseName + "_" + i;
 			

@@ -1095,7 +1095,7 @@ public class OptionSelect : ManageObject {
 			sliderBar00_ = subTf.GetComponent<UISlider>();
 			if( sliderBar00_ ) {
 				sliderBar00_.onDragFinished = onDragBar00Finish;
-				sliderBar00_.value = optionData_.localData.bgmVolume;
+				sliderBar00_.value = (float)optionData_.localData.bgmVolume;
 			}
 		}
 		subTf = getChildObject((int)eObjects.SETTING_BAR_01).transform.FindChild("option_b_panel_a_bar");
@@ -1103,7 +1103,7 @@ public class OptionSelect : ManageObject {
 			sliderBar01_ = subTf.GetComponent<UISlider>();
 			if( sliderBar01_ ) {
 				sliderBar01_.onDragFinished = onDragBar01Finish;
-				sliderBar01_.value = optionData_.localData.seVolume;
+				sliderBar01_.value = (float)optionData_.localData.seVolume;
 			}
 		}
 
@@ -1884,8 +1884,8 @@ public class OptionSelect : ManageObject {
 	void ChangeSound() {
 		optionData_.localData.bgmVolume = sliderBar00_.value;
 		optionData_.localData.seVolume = sliderBar01_.value;
-		UserInfo.Option.BgmVolume = Mathf.Clamp01( optionData_.localData.bgmVolume );
-		UserInfo.Option.SeVolume = Mathf.Clamp01( optionData_.localData.seVolume );
+		UserInfo.Option.BgmVolume = Mathf.Clamp01( (float)optionData_.localData.bgmVolume );
+		UserInfo.Option.SeVolume = Mathf.Clamp01( (float)optionData_.localData.seVolume );
 		SystemRoot.SoundManagerScript.SetVolume();
 		SystemRoot.SoundManagerScript.ChangeVolume();
 		PlaySEInput();

@@ -93,7 +93,7 @@ public class PickelBar : MonoBehaviour {
                 }
             }
             UserPickel.eSkillUI eSkillUI = bEventEffective ?
-                UserPickel.eSkillUI.Good
+                UserPickel.eSkillUI.EventEffective
                 : UserPickel.eSkillUI.Normal;
             UserPickel.ChangeSkillUI(
                 eSkillUI,

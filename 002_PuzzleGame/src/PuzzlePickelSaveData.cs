@@ -44,9 +44,9 @@ public class PuzzlePickelSaveData
 
 					// Event puzzles are loaded only when a weekly world exists, or the event world
 					// is listed and its event is open or has ID 0.
-					if (type == (int)UserInfo.ePuzzleMode.EVENT)
+					if (type == (int)WorldInfo.eWorldType.Event)
 					{
-						WorldTable worldTable = MasterData.World.GetWeekly(world);
+						Database.World worldTable = MasterData.World.GetWeekly(world);
 						if (worldTable == null)
 						{
 							WorldInfo worldInfo = eventWorldList.Find(p => p.WorldID == world);

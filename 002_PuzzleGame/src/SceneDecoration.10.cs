@@ -9,8 +9,6 @@ using System.Net.Mail;
 using UnityEngine;
 using System.Security.Cryptography;
 using Ionic.Zip;
-using Message;
-using Network;
 
 
 public partial class SceneDecoration : ManageObject

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using enums;
 
 public partial class SceneDecoration : ManageObject
 {
@@ -64,7 +63,7 @@ public partial class SceneDecoration : ManageObject
 		case 1:
 			// The event UI is killed only after the fade completes, so it is not removed while
 			// still on screen.
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				break;
 			}
@@ -141,7 +140,7 @@ public partial class SceneDecoration : ManageObject
 			this.subPhase_ = 1;
 			break;
 		case 1:
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				return;
 			}
@@ -354,7 +353,7 @@ public partial class SceneDecoration : ManageObject
 			Common.Flag.Remove(Flags.eType.AUTO_OPEN_BANNER);
 			break;
 		case 1:
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				break;
 			}
@@ -381,7 +380,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				this.setWaitNextPhase = SceneDecoration.eFurniturePhase.UrlSchemeFadeInit;
 				this.subPhase_ = 1;
-				this.SystemRoot.SetLoadingObjectActive(true);
+				SystemRoot.SetLoadingObjectActive(true);
 			}
 			else
 			{
@@ -394,7 +393,7 @@ public partial class SceneDecoration : ManageObject
 			}
 			break;
 		case SceneDecoration.eFurniturePhase.UrlSchemeFadeWait:
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				break;
 			}
@@ -405,7 +404,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				this.setWaitNextPhase = SceneDecoration.eFurniturePhase.Init;
 				this.subPhase_ = 1;
-				this.SystemRoot.SetLoadingObjectActive(true);
+				SystemRoot.SetLoadingObjectActive(true);
 			}
 			else
 			{
@@ -418,7 +417,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				break;
 			}
-			this.SystemRoot.SetLoadingObjectActive(false);
+			SystemRoot.SetLoadingObjectActive(false);
 			// Resumes whichever entry phase was deferred because a furniture setting was still in
 			// progress; setWaitNextPhase must be assigned before switching to phase 1 or this
 			// jumps to a stale value.
@@ -429,13 +428,13 @@ public partial class SceneDecoration : ManageObject
 			EventInfo contestEventInfo = EventListMng.GetContestEventInfo(false);
 			if (contestEventInfo != null)
 			{
-				this.SystemRoot.Network_Ctrl_.GetEventInfo(contestEventInfo.EventID);
+				SystemRoot.Network_Ctrl_.GetEventInfo(contestEventInfo.EventID);
 			}
 			this.subPhase_ = 4;
 			break;
 		}
 		case SceneDecoration.eFurniturePhase.FurnitureScoreEvent_NetWait:
-			if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
 			{
 				break;
 			}
@@ -445,7 +444,7 @@ public partial class SceneDecoration : ManageObject
 		case SceneDecoration.eFurniturePhase.CheckDialogWait:
 			// A dialog answered Yes holds the machine here; no dialog, or any other answer, lets
 			// it set the help list and move on.
-			if (Dialog_ != null && Dialog_.Result == CommonDialog.eResult.Yes)
+			if (Dialog_ != null && Dialog_.Result == CommonDialog.eResult.OK)
 			{
 				break;
 			}
@@ -572,8 +571,8 @@ public partial class SceneDecoration : ManageObject
 				}
 				else
 				{
-					this.SystemRoot.AssetManagerScript.resetRequestLoad(true);
-					this.SystemRoot.AssetManagerScript.AssetBandleDataLoad(this.AssetNameList_NowPlaying_, false, true);
+					SystemRoot.AssetManagerScript.resetRequestLoad(true);
+					SystemRoot.AssetManagerScript.AssetBandleDataLoad(this.AssetNameList_NowPlaying_, false, true);
 					// Frame countdown: the tips screen is shown only if loading takes longer than
 					// 15 frames, so short loads do not flash the tips.
 					this.assetWaitTime_ = 15;
@@ -599,7 +598,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				return;
 			}
-			this.SystemRoot.TipsScript.StartTips(false, 10000, TipsManager.eTipsKind.Normal);
+			SystemRoot.TipsScript.StartTips(false, 10000, TipsManager.eTipsKind.Normal);
 			this.subPhase_ = 27;
 			break;
 		case SceneDecoration.eFurniturePhase.WorldAssetLoad_Wait:
@@ -610,7 +609,7 @@ public partial class SceneDecoration : ManageObject
 			this.subPhase_ = 28;
 			break;
 		case SceneDecoration.eFurniturePhase.TipsAnimWait:
-			if (!this.SystemRoot.TipsScript.IsEnd)
+			if (!SystemRoot.TipsScript.IsEnd)
 			{
 				break;
 			}
@@ -650,7 +649,7 @@ public partial class SceneDecoration : ManageObject
 			this.gotoStageSelect_ = false;
 			break;
 		case SceneDecoration.eFurniturePhase.FurnitureBackFadeInit:
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				break;
 			}
@@ -664,11 +663,11 @@ public partial class SceneDecoration : ManageObject
 				menuMaterial.ReturnMemu();
 			}
 			HelpManager.getInst().SetTutorialList(helpList_Furniture_);
-			this.SystemRoot.SceneManagerScript.FadeIn(FadeScreen.eType.WHITE);
+			SystemRoot.SceneManagerScript.FadeIn(FadeScreen.eType.WHITE);
 			this.subPhase_ = 25;
 			break;
 		case SceneDecoration.eFurniturePhase.FurnitureBackFadeWait:
-			if (this.SystemRoot.SceneManagerScript.isFade())
+			if (SystemRoot.SceneManagerScript.isFade())
 			{
 				break;
 			}
@@ -688,7 +687,7 @@ public partial class SceneDecoration : ManageObject
 			List<apiData_FurniturePos> list = UserInfo.CreateSendData_FurniturePos(netFurnitureList_);
 			if (list != null && list.Count > 0)
 			{
-				this.SystemRoot.Network_Ctrl_.FurnitureUpdate(list);
+				SystemRoot.Network_Ctrl_.FurnitureUpdate(list);
 				updateNetFurnitureList();
 
                 // 編集中に退出したときの演出処理.
@@ -715,7 +714,7 @@ public partial class SceneDecoration : ManageObject
 			this.subPhase_ = 34;
 			break;
 		case SceneDecoration.eFurniturePhase.FurnitureUpdateNetWait:
-			if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
 			{
 				break;
 			}
@@ -741,12 +740,12 @@ public partial class SceneDecoration : ManageObject
 			{
 				// スコア送信完了結果が帰ってくるまでに入手できる報酬をクリアしておく.
 				UserInfo_Event.FurnitureScore = UserInfo.GetFurnitureContestScore_Mine();
-				this.SystemRoot.Network_Ctrl_.EventSendContestScore(contestEventInfo2.EventID, UserInfo_Event.FurnitureScore);
+				SystemRoot.Network_Ctrl_.EventSendContestScore(contestEventInfo2.EventID, UserInfo_Event.FurnitureScore);
 			}
 			this.subPhase_ = 37;
 			break;
 		case SceneDecoration.eFurniturePhase.SendFurnitureScore_NetWait:
-			if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
 			{
 				break;
 			}
@@ -961,38 +960,38 @@ public partial class SceneDecoration : ManageObject
 		case SceneDecoration.eFAssetLoadPhase.WorldNetInit:
 			if (this.IsNetWorldInfo())
 			{
-				this.SystemRoot.Network_Ctrl_.MapWorldInfo(WorldInfo.eWorldType.None);
+				SystemRoot.Network_Ctrl_.MapWorldInfo(WorldInfo.eWorldType.None);
 			}
 			this.fAssetLoadPhase_ = SceneDecoration.eFAssetLoadPhase.WorldNetWait;
 			break;
 		case SceneDecoration.eFAssetLoadPhase.WorldNetWait:
-			if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
 			{
 				break;
 			}
 			this.fAssetLoadPhase_ = SceneDecoration.eFAssetLoadPhase.MatListAllNetInit;
 			break;
 		case SceneDecoration.eFAssetLoadPhase.MatListAllNetInit:
-			this.SystemRoot.Network_Ctrl_.MaterialListAll();
+			SystemRoot.Network_Ctrl_.MaterialListAll();
 			this.fAssetLoadPhase_ = SceneDecoration.eFAssetLoadPhase.MatListAllNetWait;
 			break;
 		case SceneDecoration.eFAssetLoadPhase.MatListAllNetWait:
-			if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
 			{
 				break;
 			}
-			this.SystemRoot.SetLoadingObjectActive(true);
+			SystemRoot.SetLoadingObjectActive(true);
 			this.fAssetLoadPhase_ = SceneDecoration.eFAssetLoadPhase.End;
 			break;
 		case SceneDecoration.eFAssetLoadPhase.End:
 			// The loading indicator switched on in the previous step stays up until the tips
 			// loader reports done; only then is it hidden and the tips stopped.
-			if (!this.SystemRoot.TipsScript.IsLoadEnd())
+			if (!SystemRoot.TipsScript.IsLoadEnd())
 			{
 				return result;
 			}
-			this.SystemRoot.SetLoadingObjectActive(false);
-			this.SystemRoot.TipsScript.StopTips();
+			SystemRoot.SetLoadingObjectActive(false);
+			SystemRoot.TipsScript.StopTips();
 			result = false;
 			break;
 		}

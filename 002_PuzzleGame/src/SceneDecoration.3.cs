@@ -633,6 +633,42 @@ public partial class SceneDecoration : ManageObject
 		this.createMoveManageObject();
 	}
 
+	// 家具を置いた・外した: the HOME button shows the confirm mark until the room is saved.
+	private void SetExIcon()
+	{
+		this.kaguUpdateFlag_ = true;
+		this.SetKaguUpdateIcon(true);
+	}
+
+	private void SetKaguUpdateIcon(bool value)
+	{
+		FurnitureCommonSelect furnitureCommonSelect = this.comMngObj_ as FurnitureCommonSelect;
+		if (furnitureCommonSelect != null)
+		{
+			furnitureCommonSelect.SetupText_Home(value);
+		}
+	}
+
+	/// <summary>
+	/// Writes the room as it stands into the user data: each placed piece's cell, rotation and
+	/// surface go to its UserFurniture, and UserInfo.RoomFurniture is rebuilt from those.
+	/// </summary>
+	private void CreateSaveData()
+	{
+		foreach (FurnitureObjectData foData in this.getChildObject((int)INDEX_LIST.FURNITURE_ROOT).GetComponentsInChildren<FurnitureObjectData>(true))
+		{
+			UserFurniture userFurniture = UserInfo.GetFurniture(foData.UniqueID);
+			if (userFurniture == null || !userFurniture.IsSet)
+			{
+				continue;
+			}
+			userFurniture.ArrayID = foData.Index;
+			userFurniture.Rot = foData.Rot;
+			userFurniture.Type = (int)foData.Type;
+		}
+		UserInfo.ConvertRoomFurniture();
+	}
+
 	private void EventFurnitureBanner()
 	{
 		GameObject gameObject = this.getChildObject(23);
@@ -898,7 +934,7 @@ public partial class SceneDecoration : ManageObject
 	/// The argument order differs from the other overload: the unique id comes first here, the
 	/// furniture id second.
 	/// </summary>
-	private int createFurnitureObjectSub(int uId, int fId, int idx, int rot, DecorationObjectData.DecoBase.BaseType dbt)
+	private int createFurnitureObjectSub(int uId, int fId, int idx = -1, int rot = 0, DecorationObjectData.DecoBase.BaseType dbt = DecorationObjectData.DecoBase.BaseType.MAX)
 	{
 		DecorationData decorationData = DecorationDataList.Instance.getDecorationData(fId);
 		return this.createFurnitureObjectSub(decorationData, uId, idx, rot, dbt);

@@ -155,7 +155,7 @@ public partial class SceneDecoration : ManageObject
         //部屋の家具グレードが変わった場合は再読み込み
         decoBase_.changeRoomGrade(UserInfo.ServerRoomGrade);
 
-        SettingFurniture();
+        SettingFurniture(false);
 
         if (UserInfo.RoomGrade > UserInfo.ServerRoomGrade)
         {
@@ -247,7 +247,7 @@ public partial class SceneDecoration : ManageObject
 
     bool isExistFurnitureEvent()
     {
-        return (EventListMng.IsExistFurnitureEvent(false) && UserInfo.UnlockToolRank >= (int)UnlockTool.eID.BUILD_NEW);
+        return (EventListMng.IsExistFurnitureEvent(false) && UserInfo.UnlockToolRank > (int)eUnlicToolRank.eActionMove);
     }
 
     #endregion
@@ -310,6 +310,17 @@ public partial class SceneDecoration : ManageObject
         return;
     }
 
+
+    /// <summary>
+    /// The room was extended (SceneManager.eSendMessage.ChangeRoomGrade): the room is laid out at
+    /// the new grade, which is kept for the next save.
+    /// </summary>
+    public void onChangeRoomGrade(int grade)
+    {
+        UserInfo.RoomGrade = grade;
+        decoBase_.changeRoomGrade(grade);
+        updateFurnitureDepth(true);
+    }
 
     void setSelectData(FurnitureObjectData foData)
     {
@@ -952,7 +963,7 @@ public partial class SceneDecoration : ManageObject
             }
         }
 
-        selectInfo_.gameObject.GetComponent<FurnitureObjectData>().playSetAnim();
+        selectInfo_.gameObject.GetComponent<FurnitureObjectData>().playSetAnim(false);
 
         removeMasManage();
 
@@ -992,7 +1003,7 @@ public partial class SceneDecoration : ManageObject
             if (phase_ == ePhase.Furniture)
             {
                 //購入フェイズに戻るように変更
-                subPhase_ = (int)eFurniturePhase.Menu;
+                subPhase_ = (int)eFurniturePhase.SettingInit;
 
                 gotoStageSelect_ = false;
 

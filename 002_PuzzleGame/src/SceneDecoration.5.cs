@@ -609,7 +609,7 @@ public partial class SceneDecoration : ManageObject
     {
       case SceneDecoration.eGachaPhase.Init:
         // Waits until the scene manager allows a switch. Any open sub-screen is removed first.
-        if (!this.SystemRoot.SceneManagerScript.IsChangeSceneOK())
+        if (!SystemRoot.SceneManagerScript.IsChangeSceneOK())
           break;
         if (this.mngObj_ != null)
         {
@@ -623,7 +623,7 @@ public partial class SceneDecoration : ManageObject
       case SceneDecoration.eGachaPhase.SceneChangeWait:
         // The room is hidden only after the fade ends, so it stays visible while the screen fades
         // out.
-        if (this.SystemRoot.SceneManagerScript.isFade())
+        if (SystemRoot.SceneManagerScript.isFade())
           break;
         this.KillEventMainUI();
         this.SetCharaRootActive(false);
@@ -664,29 +664,29 @@ public partial class SceneDecoration : ManageObject
         this.subPhase_ = 5;
         break;
       case SceneDecoration.eGachaPhase.AssetWait:
-        if (!this.SystemRoot.TipsScript.IsEnd)
+        if (!SystemRoot.TipsScript.IsEnd)
           break;
         this.toolInit();
-        this.SystemRoot.SoundManagerScript.BgmPlay(SoundManager.eBgm.HOME_MORNING);
+        SystemRoot.SoundManagerScript.BgmPlay(SoundManager.eBgm.HOME_MORNING);
         this.subPhase_ = 5;
         break;
       case SceneDecoration.eGachaPhase.NetInfoInit:
         // The news count and then the full home status are fetched one after the other. Each waits
         // for its request to end before going on.
-        this.SystemRoot.Network_Ctrl_.InfoNewCount();
+        SystemRoot.Network_Ctrl_.InfoNewCount();
         this.subPhase_ = 6;
         break;
       case SceneDecoration.eGachaPhase.NetInfoWait:
-        if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+        if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
           break;
         this.subPhase_ = 7;
         break;
       case SceneDecoration.eGachaPhase.NetHomeStatusAllInit:
-        this.SystemRoot.Network_Ctrl_.HomeStatusAll();
+        SystemRoot.Network_Ctrl_.HomeStatusAll();
         this.subPhase_ = 8;
         break;
       case SceneDecoration.eGachaPhase.NetHomeStatusAllWait:
-        if (!this.SystemRoot.Network_Ctrl_.NetworkConnect_END())
+        if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
           break;
         // Badges are refreshed only after the home status reply has arrived. Control then returns
         // to the main phase at subPhase 3.
@@ -700,17 +700,4 @@ public partial class SceneDecoration : ManageObject
     }
   }
 
-  private enum eGachaPhase
-  {
-    Init,
-    SceneChangeWait,
-    Loop,
-    AssetInit,
-    AssetWait,
-    NetInfoInit,
-    NetInfoWait,
-    NetHomeStatusAllInit,
-    NetHomeStatusAllWait,
-    End,
-  }
 }

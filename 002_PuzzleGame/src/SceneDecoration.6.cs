@@ -4,15 +4,6 @@ using System;
 
 public partial class SceneDecoration : ManageObject
 {
-    enum eFriendDialogPhase
-    {
-        Init,
-        Applause,
-        Approval,
-        Approval2,
-        Request,
-        End,
-    };
 
     #region MainPhaseProcessing
     private void MainPhase_ClapList_Init()
@@ -25,7 +16,7 @@ public partial class SceneDecoration : ManageObject
         friendWindowObj_.SetActive(true);
         friendWindow_.SetPhase(FriendWindow.eViewType.ClapList);
 
-        subPhase_ = (int)eSubPhase.ClapList_Wait;
+        subPhase_ = (int)eMainPhase.ClapList_Wait;
     }
 
     private void MainPhase_ClapList_Wait()
@@ -42,7 +33,7 @@ public partial class SceneDecoration : ManageObject
 
         if (isClose)
         {
-            subPhase_ = (int)eSubPhase.Main;
+            subPhase_ = (int)eMainPhase.Loop;
         }
     }
     private void MainPhase_TicketList_Wait()
@@ -60,7 +51,7 @@ public partial class SceneDecoration : ManageObject
             }
             else
             {
-                subPhase_ = (int)eSubPhase.Main;
+                subPhase_ = (int)eMainPhase.Loop;
             }
         }
     }
@@ -81,7 +72,7 @@ public partial class SceneDecoration : ManageObject
             {
                 isTouching = false;
 
-                GameObject obj = getChildObject((int)eChildIndex.TOUCH_CAMERA);
+                GameObject obj = getChildObject(GameObjectPath.TOUCH_CAMERA);
                 Camera cam = obj.GetComponent<Camera>();
                 Vector2 pos = InputManager.Position();
                 Ray ray = cam.ScreenPointToRay(pos);
@@ -103,14 +94,14 @@ public partial class SceneDecoration : ManageObject
                         // The collider's parent is named as the floor root's name followed by a
                         // numeric index, so stripping that prefix leaves the index; a name that
                         // does not parse leaves sIdx at -1 and the base type unchanged.
-                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject((int)eChildIndex.DECORATION_FLOOR).name.Length), out sIdx))
+                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject(GameObjectPath.DECORATION_FLOOR).name.Length), out sIdx))
                         {
                             sBaseType = DecorationObjectData.DecoBase.BaseType.Floor;
                         }
                     }
                     if (hits[i].collider.name.Equals(LEFTWALL_COLLISION_NAME))
                     {
-                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject((int)eChildIndex.DECORATION_LEFT_WALL).name.Length), out sIdx))
+                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject(GameObjectPath.DECORATION_LEFT_WALL).name.Length), out sIdx))
                         {
                             sBaseType = DecorationObjectData.DecoBase.BaseType.LeftWall;
                         }
@@ -118,7 +109,7 @@ public partial class SceneDecoration : ManageObject
                     }
                     if (hits[i].collider.name.Equals(RIGHTWALL_COLLISION_NAME))
                     {
-                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject((int)eChildIndex.DECORATION_RIGHT_WALL).name.Length), out sIdx))
+                        if (Int32.TryParse(hits[i].collider.transform.parent.name.Remove(0, getChildObject(GameObjectPath.DECORATION_RIGHT_WALL).name.Length), out sIdx))
                         {
                             sBaseType = DecorationObjectData.DecoBase.BaseType.RightWall;
                         }
@@ -136,7 +127,7 @@ public partial class SceneDecoration : ManageObject
                 // A second raycast from the main camera checks whether the release landed on a UI
                 // button; if so, the tap belongs to the button and no furniture action or
                 // character walk is started.
-                hits = InputManager.touchPosRayHits(getChildObject((int)eChildIndex.MAIN_CAMERA).GetComponent<Camera>());
+                hits = InputManager.touchPosRayHits(getChildObject(GameObjectPath.MAIN_CAMERA).GetComponent<Camera>());
                 bool isButtonMessage = false;
                 for (Int32 i = 0; i < hits.Length; i++)
                 {
@@ -177,7 +168,7 @@ public partial class SceneDecoration : ManageObject
             if (InputManager.Phase() == InputManager.ePhase.Began)
             {
                 RaycastHit[] hits;
-                hits = InputManager.touchPosRayHits(getChildObject((int)eChildIndex.MAIN_CAMERA).GetComponent<Camera>());
+                hits = InputManager.touchPosRayHits(getChildObject(GameObjectPath.MAIN_CAMERA).GetComponent<Camera>());
 
                 for (Int32 i = 0; i < hits.Length; i++)
                 {
@@ -190,13 +181,13 @@ public partial class SceneDecoration : ManageObject
                     // The banner carousel only takes swipes when it holds two or more banners;
                     // with one or none a touch on its area falls through as an ordinary touch.
                     if (bannerObject_.BannerInfoList != null && bannerObject_.BannerInfoList.Length > 1 &&
-                        hits[i].collider.name.Equals(getChildObject((int)eChildIndex.TOUCH_KYARUSEL_BASE).name))
+                        hits[i].collider.name.Equals(getChildObject(GameObjectPath.TOUCH_KYARUSEL_BASE).name))
                     {
 
                         if (bannerObject_.isWaitPhase())
                         {
 
-                            subPhase_ = (int)SceneDecoration.eSubPhase.KyarouselSwipeCheck;
+                            subPhase_ = (int)eMainPhase.Swipe;
 
                             //Bannerのキャロゼルの自動繰り返し処理を止める
                             bannerObject_.stopTimer();
@@ -240,23 +231,23 @@ public partial class SceneDecoration : ManageObject
                     // category does nothing and still returns true, and never walks the
                     // characters.
                     if (foData.Equals(windowIconList_[0].getFurnitureObjectData()))
-                        receiveButtonMessage(-1, (int)eButtonIdHome.BeginnerQuest, -1);
+                        receiveButtonMessage(-1, (int)eButtonIdHome.COMMUNITY, -1);
                     break;
                 case DecorationData.eCategory.BookShelf:
                     if (foData.Equals(windowIconList_[1].getFurnitureObjectData()))
-                        receiveButtonMessage(-1, (int)eButtonIdHome.MyChara, -1);
+                        receiveButtonMessage(-1, (int)eButtonIdHome.BOOK, -1);
                     break;
                 case DecorationData.eCategory.PC:
                     if (foData.Equals(windowIconList_[7].getFurnitureObjectData()))
-                        receiveButtonMessage(-1, (int)eButtonIdHome.Shop, -1);
+                        receiveButtonMessage(-1, (int)eButtonIdHome.ETC, -1);
                     break;
                 case DecorationData.eCategory.TV:
                     if (foData.Equals(windowIconList_[3].getFurnitureObjectData()))
-                        receiveButtonMessage(-1, (int)eButtonIdHome.Movie, -1);
+                        receiveButtonMessage(-1, (int)eButtonIdHome.TV, -1);
                     break;
                 case DecorationData.eCategory.Kids:
                     if (foData.Equals(windowIconList_[8].getFurnitureObjectData()))
-                        receiveButtonMessage(-1, (int)eButtonIdHome.Live, -1);
+                        receiveButtonMessage(-1, (int)eButtonIdHome.KIDS_BOOK, -1);
                     break;
 
                 // Any other category walks a main character to the furniture and returns false,
@@ -363,7 +354,7 @@ public partial class SceneDecoration : ManageObject
 
     private void PlaySE_ForceMove(bool bSuccess)
     {
-        SoundManager.eSe se = bSuccess ? SoundManager.eSe.MAIN_CHARA_MOVE : SoundManager.eSe.MOVE_ERROR;
+        SoundManager.eSe se = bSuccess ? SoundManager.eSe.TAP_SE : SoundManager.eSe.BUTTON_CANCEL;
         SystemRoot.SoundManagerScript.SePlay(se);
     }
 
@@ -450,7 +441,7 @@ public partial class SceneDecoration : ManageObject
             Common.Flag.Get((int)Common.FlagKind.CLAP_REQUEST))
         {
             friendDialogPhase_ = eFriendDialogPhase.Init;
-            subPhase_ = (int)eSubPhase.FriendDialog;
+            subPhase_ = (int)eMainPhase.FriendDialogWait;
         }
 
         return;
@@ -558,6 +549,21 @@ public partial class SceneDecoration : ManageObject
         return false;
     }
 
+
+    /// <summary>共通ダイアログ (閉じるのみ). Only one common dialog is kept at a time.</summary>
+    void CreateCommonDialog(string mes, GameObject parent = null)
+    {
+        if (this.Dialog_ != null) this.Dialog_.Destroy();
+        if (parent == null) parent = getGameObject();
+        this.Dialog_ = GameCommon.CreateCommonDialogClose(string.Empty, mes, parent, true, parent.layer);
+    }
+
+    /// <summary>共通ダイアログ (param1 / param2 の二択)</summary>
+    void CreateCommonDialog(string param1, string param2, string mes)
+    {
+        if (this.Dialog_ != null) this.Dialog_.Destroy();
+        this.Dialog_ = GameCommon.CreateCommonDialog(string.Empty, mes, param1, param2, getGameObject(), true, getGameObject().layer);
+    }
 
     //ログインボーナスミッション
     void dailyMissionInitialize()
@@ -681,7 +687,7 @@ public partial class SceneDecoration : ManageObject
                 if (string.IsNullOrEmpty(GameCommon.MovieWebURL()))
                 {
                     phase_ = ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init;
+                    subPhase_ = (int)eMainPhase.Init;
                 }
                 else
                 {
@@ -714,7 +720,7 @@ public partial class SceneDecoration : ManageObject
                     homeInitialize();
 
                     phase_ = SceneDecoration.ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init2;
+                    subPhase_ = (int)eMainPhase.Init;
 
                     webviewWrapper_.Kill(true);
                     webviewWrapper_ = null;
@@ -758,7 +764,7 @@ public partial class SceneDecoration : ManageObject
         homeInitialize();
 
         phase_ = SceneDecoration.ePhase.Main;
-        subPhase_ = (int)eSubPhase.Init2;
+        subPhase_ = (int)eMainPhase.Init;
     }
 
     void MovieSelectWait()
@@ -781,7 +787,7 @@ public partial class SceneDecoration : ManageObject
             homeInitialize();
 
             phase_ = SceneDecoration.ePhase.Main;
-            subPhase_ = (int)eSubPhase.Init2;
+            subPhase_ = (int)eMainPhase.Init;
             return;
         }
 
@@ -796,7 +802,7 @@ public partial class SceneDecoration : ManageObject
                     homeInitialize();
 
                     phase_ = SceneDecoration.ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init2;
+                    subPhase_ = (int)eMainPhase.Init;
 
                     break;
 
@@ -817,7 +823,7 @@ public partial class SceneDecoration : ManageObject
                     homeInitialize();
 
                     phase_ = SceneDecoration.ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init2;
+                    subPhase_ = (int)eMainPhase.Init;
                     break;
             }
 
@@ -833,7 +839,7 @@ public partial class SceneDecoration : ManageObject
         Camera mainCam    = getChildObject(GameObjectPath.MAIN_CAMERA).GetComponent<Camera>();
         Camera controlCam = getChildObject(GameObjectPath.TOUCH_CAMERA).GetComponent<Camera>();
 
-        int index = (int)HomeWindowIcon.eCategory.Movie;
+        int index = (int)HomeWindowIcon.eWindowIcon.TV;
         GameObject obj = Resources.Load("Prefabs/decoration/tv_dir_ef_circle_root") as GameObject;
         tvCircleEffect_ = new CircleEffectAnim(NGUITools.AddChild(getChildObject(GameObjectPath.MAIN_CAMERA), obj));
         tvCircleEffect_.setEnable(true);
@@ -973,13 +979,13 @@ public partial class SceneDecoration : ManageObject
                 homeInitialize();
 
                 phase_ = SceneDecoration.ePhase.Main;
-                subPhase_ = (int)eSubPhase.Init2;
+                subPhase_ = (int)eMainPhase.Init;
                 break;
         }
 
         // The dialog is released on any answer, including results not handled by the switch above,
         // which leave the sub-phase unchanged.
-        if (Dialog_.Result != CommonDialog.eResult.NONE)
+        if (Dialog_.Result != CommonDialog.eResult.NON)
         {
             Dialog_.Destroy();
             Dialog_ = null;
@@ -1007,7 +1013,7 @@ public partial class SceneDecoration : ManageObject
 
     void movieDLDialogProc()
     {
-        if (Dialog_.Result != CommonDialog.eResult.NONE)
+        if (Dialog_.Result != CommonDialog.eResult.NON)
         {
             Dialog_.Destroy();
             Dialog_ = null;
@@ -1018,7 +1024,7 @@ public partial class SceneDecoration : ManageObject
             homeInitialize();
 
             phase_ = SceneDecoration.ePhase.Main;
-            subPhase_ = (int)eSubPhase.Init2;
+            subPhase_ = (int)eMainPhase.Init;
         }
     }
 
@@ -1038,7 +1044,7 @@ public partial class SceneDecoration : ManageObject
                 ScenePickelManage.InitMode = ScenePickelManage.eMode.Combine;
                 sceneChange(define.eScenes.PickelManage, true);
 
-                getChildObject((int)eChildIndex.DETAIL_MARKS).SetActive(false);
+                getChildObject(GameObjectPath.DETAIL_MARKS).SetActive(false);
                 
                 subPhase_ = (int)ePickelPhase.SceneChangeWait;
                 break;
@@ -1056,11 +1062,11 @@ public partial class SceneDecoration : ManageObject
                 getChildObject(GameObjectPath.BUTTON_ROOT       ).SetActive(false);
                 getChildObject(GameObjectPath.TOUCH_KYARUSEL_BASE).SetActive(false);
 
-                getChildObject((int)eChildIndex.UI_ROOT_UNDER   ).SetActive(false);
-                getChildObject((int)eChildIndex.UI_ALL_CONTENTS ).SetActive(false);
+                getChildObject(GameObjectPath.UI_ROOT_UNDER   ).SetActive(false);
+                getChildObject(GameObjectPath.UI_ALL_CONTENTS ).SetActive(false);
 
-                getChildObject((int)eChildIndex.MAIN_CAMERA ).GetComponent<Camera>().enabled = false;
-                getChildObject((int)eChildIndex.TOUCH_CAMERA).GetComponent<Camera>().enabled = false;
+                getChildObject(GameObjectPath.MAIN_CAMERA ).GetComponent<Camera>().enabled = false;
+                getChildObject(GameObjectPath.TOUCH_CAMERA).GetComponent<Camera>().enabled = false;
 
                 setEnableHomeWindowIcon(false);
                 buttonId_ = SceneDecoration.eButtonIdHome.None;
@@ -1127,7 +1133,7 @@ public partial class SceneDecoration : ManageObject
                 if (SystemRoot.Network_Ctrl_.NetworkConnect_END())
                 {
                     phase_ = ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init;
+                    subPhase_ = (int)eMainPhase.Init;
                 }
                 break;
             case ePickelPhase.End:
@@ -1219,7 +1225,7 @@ public partial class SceneDecoration : ManageObject
                 if(!CheckURL())
                 {
                     phase_ = ePhase.Main;
-                    subPhase_ = (int)eSubPhase.Init2;
+                    subPhase_ = (int)eMainPhase.Init;
                 }
                 break;
             case define.eScenes.PickelManage:

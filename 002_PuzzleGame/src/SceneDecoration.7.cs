@@ -159,7 +159,7 @@ public partial class SceneDecoration : ManageObject {
 				// blocks update() until it is done.
 				if( Common.Flag.Get( Common.FlagKind.STAGESELECT_TO_FURNITURETOP ) ){
 					phase_ = ePhase.Furniture;
-					subPhase_ = (int)eFurnitureMenu.Top_FadeIn;
+					subPhase_ = (int)eFurniturePhase.UrlSchemeFadeInit;
 					setEnableHomeWindowIcon( false );
 					decoBase_.clearTrap();
 					bCheckBadge = true;
@@ -167,7 +167,7 @@ public partial class SceneDecoration : ManageObject {
 				}
 				else if( Common.Flag.Get(Common.FlagKind.STAGESELECT_TO_HOMEMAIN) ){
 					phase_ = ePhase.Main;
-					subPhase_ = (int)eMainphase.FirstSetUp_FadeIn;
+					subPhase_ = (int)eMainPhase.FadeInit;
 					// fadeRate is set to 1 so that FirstSetUp_FadeIn starts from a fully faded
 					// screen.
 					SystemRoot.FadeScript.fadeRate = 1.0f;
@@ -191,7 +191,7 @@ public partial class SceneDecoration : ManageObject {
 				}
 				if( Common.Flag.Get( Common.FlagKind.STAGESELECT_TO_FURNITURETOP ) ){
 					phase_ = ePhase.Furniture;
-					subPhase_ = (int)eFurnitureMenu.Top_FadeIn;
+					subPhase_ = (int)eFurniturePhase.UrlSchemeFadeInit;
 					setEnableHomeWindowIcon( false );
 					decoBase_.clearTrap();
 					bCheckBadge = true;
@@ -199,7 +199,7 @@ public partial class SceneDecoration : ManageObject {
 				}
 				else if( Common.Flag.Get(Common.FlagKind.STAGESELECT_TO_HOMEMAIN) ){
 					phase_ = ePhase.Main;
-					subPhase_ = (int)eMainphase.FirstSetUp_FadeIn;
+					subPhase_ = (int)eMainPhase.FadeInit;
 					SystemRoot.FadeScript.fadeRate = 1.0f;
 				}
 			}
@@ -232,23 +232,23 @@ public partial class SceneDecoration : ManageObject {
 		getChildObject(eChildObject.EventContestBtn).SetActive( false );
 		getChildObject(eChildObject.ColoBanner).SetActive( false );
 
-		ButtonMessage.Attach( getChildObject(eChildObject.ConnectButton), (int)eButtonId.Connect );
-		ButtonMessage.Attach( getChildObject(eChildObject.WorldButton), (int)eButtonId.World );
-		ButtonMessage.Attach( getChildObject(eChildObject.BoardButton), (int)eButtonId.Board );
-		ButtonMessage.Attach( getChildObject(eChildObject.EventButton), (int)eButtonId.Event );
-		ButtonMessage.Attach( getChildObject(eChildObject.QuestionButton), (int)eButtonId.Question );
-		ButtonMessage.Attach( getChildObject(eChildObject.QuestionnaireButton), (int)eButtonId.Open_Questinnaire );
-		ButtonMessage.Attach( getChildObject(eChildObject.QuestionnaireController), (int)eButtonId.QuestionnaireController );
-		ButtonMessage.Attach( getChildObject(eChildObject.BannerAccess_Btn), (int)eButtonId.BannerAccess );
-		ButtonMessage.Attach( getChildObject(eChildObject.BannerInfo_Btn), (int)eButtonId.BannerInfo );
-		ButtonMessage.Attach( getChildObject(eChildObject.BannerFlame), (int)eButtonId.BannerFlame );
-		ButtonMessage.Attach( getChildObject(eChildObject.PageBack_Btn), (int)eButtonId.PageBookBack_Btn );
-		ButtonMessage.Attach( getChildObject(eChildObject.PageForth_Btn), (int)eButtonId.PageBookForth_Btn );
-		ButtonMessage.Attach( getChildObject(eChildObject.ColoButton), (int)eButtonId.Collabo_ToggleColoTab );
-		ButtonMessage.Attach( getChildObject(eChildObject.ButtonBoardPanel), (int)eButtonId.ButtonBoard );
-		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Info_Blog), (int)eButtonId.PickUp_InfomationBlod );
-		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Pickup_Gacha), (int)eButtonId.PickUp_Gacha );
-		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Chance), (int)eButtonId.PickUp_Chance );
+		ButtonMessage.Attach( getChildObject(eChildObject.ConnectButton), (int)eButtonIdHome.DECO_CLAP );
+		ButtonMessage.Attach( getChildObject(eChildObject.WorldButton), (int)eButtonIdHome.WORLD_SELECT_NORMAL );
+		ButtonMessage.Attach( getChildObject(eChildObject.BoardButton), (int)eButtonIdHome.POST );
+		ButtonMessage.Attach( getChildObject(eChildObject.EventButton), (int)eButtonIdHome.WORLD_SELECT_EVENT );
+		ButtonMessage.Attach( getChildObject(eChildObject.QuestionButton), (int)eButtonIdHome.WORLD_SELECT_TUFFY_BTN );
+		ButtonMessage.Attach( getChildObject(eChildObject.QuestionnaireButton), (int)eButtonIdHome.PICKUP_BANNER );
+		ButtonMessage.Attach( getChildObject(eChildObject.QuestionnaireController), (int)eButtonIdHome.EVENT_CONTEST_WEBVIEW );
+		ButtonMessage.Attach( getChildObject(eChildObject.BannerAccess_Btn), (int)eButtonIdHome.BANNER );
+		ButtonMessage.Attach( getChildObject(eChildObject.BannerInfo_Btn), (int)eButtonIdHome.BANNER );
+		ButtonMessage.Attach( getChildObject(eChildObject.BannerFlame), (int)eButtonIdHome.BANNER );
+		ButtonMessage.Attach( getChildObject(eChildObject.PageBack_Btn), (int)eButtonIdHome.WORLD_SELECT_ARROW_LEFT );
+		ButtonMessage.Attach( getChildObject(eChildObject.PageForth_Btn), (int)eButtonIdHome.WORLD_SELECT_ARROW_RIGHT );
+		ButtonMessage.Attach( getChildObject(eChildObject.ColoButton), (int)eButtonIdHome.COLLABO_ICON );
+		ButtonMessage.Attach( getChildObject(eChildObject.ButtonBoardPanel), (int)eButtonIdHome.POST );
+		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Info_Blog), (int)eButtonIdHome.PICKUP_BANNER );
+		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Pickup_Gacha), (int)eButtonIdHome.GACHA );
+		ButtonMessage.Attach( getChildObject(eChildObject.Btn_Chance), (int)eButtonIdHome.GACHA );
 
 		getChildObject(eChildObject.SampleNormalButtonLayout).SetActive(false);
 
@@ -850,7 +850,7 @@ public partial class SceneDecoration : ManageObject {
 	//================================================================================
 	private void sceneChange( define.eScenes scene, bool add, FadeScreen.eType fadeType )
 	{
-		SceneManager.eSendMessage smessage = SceneManager.eSendMessage.AddChangeScene;
+		SceneManager.eSendMessage smessage = SceneManager.eSendMessage.AddScene;
 		if( !add ){
 			smessage = SceneManager.eSendMessage.ChangeScene;
 		}

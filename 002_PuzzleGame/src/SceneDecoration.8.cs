@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Wellalia;
 using System.Linq;
 
 //----------------------------------------------------------------
@@ -528,6 +527,75 @@ public partial class SceneDecoration : ManageObject
         {
             windowIconList_ [i].IsSubActive = value;
         }
+    }
+
+    /// <summary>
+    /// お知らせ(ポスト)バッジの反映: the post badge and the post icon's notice show while unread
+    /// news remain (GetHomeBadgeNum counts them).
+    /// </summary>
+    private void SetInfoBadge()
+    {
+        bool bActive = 0 < GameCommon.Home_Badge_Num[(int)GameCommon.eHomeBadgeKind.Info];
+        getChildObject((int)eObject.HOME_POST_BADGE).SetActive(bActive);
+        windowIconList_[(int)HomeWindowIcon.eWindowIcon.Post].IsSubActive = bActive && UserInfo.Option.IsHomeIcon;
+    }
+
+    /// <summary>
+    /// ホームのバッジ数: unread news from the last info/newCount answer, the furniture the gold
+    /// allows and the gacha draws the points allow.
+    /// </summary>
+    private void GetHomeBadgeNum()
+    {
+        List<apiData_Info> infoList = SystemRoot.Network_Ctrl_.paramReceiveInfoGetNewBadge.info.list;
+        GameCommon.Home_Badge_Num[(int)GameCommon.eHomeBadgeKind.Info] = (infoList == null) ? 0 : infoList.FindAll(x => 0 < x.isNew).Count;
+
+        UserInfo.FunitureBadgeCalc();
+        UserInfo.GachaBadgeCalc();
+        setBadgeNum(eObject.FUNITURE_BADGE_ROOT, funitureBadgeLabel_, funitureBadgeLabelPlus_, UserInfo.Home_Funiture_Badge_Num);
+        setBadgeNum(eObject.GACHA_BADGE_ROOT, gachaBadgeLabel_, gachaBadgeLabelPlus_, UserInfo.Home_Gacha_Badge_Num);
+    }
+
+    // The badge shows at most 99; the plus sign appears above that.
+    private void setBadgeNum(eObject badgeRoot, UILabel numLabel, UILabel plusLabel, int num)
+    {
+        getChildObject((int)badgeRoot).SetActive(0 < num);
+        numLabel.text = "" + Mathf.Clamp(num, 0, 99);
+        plusLabel.gameObject.SetActive(99 < num);
+    }
+
+    /// <summary>
+    /// コラボアイコン: one icon for each running event that has a furniture collabo page, made from
+    /// the collabo icon template. It follows that event's furniture already in the room; furniture
+    /// placed later is bound in createFurnitureObjectSub.
+    /// </summary>
+    private void initCollaboIcon()
+    {
+        List<EventInfo> eventList = EventListMng.NowEventList.FindAll(p => !string.IsNullOrEmpty(p.URL_FurnitureCollabo));
+        collaboIconList_ = new HomeWindowIcon[eventList.Count];
+        for (int i = 0; i < eventList.Count; i++)
+        {
+            GameObject iconObj = NGUITools.AddChild(getChildObject(DEPTH_COUNT_UP), getChildObject((int)eObject.HOME_COLLABO_ICON));
+            iconObj.SetActive(true);
+            collaboIconList_[i] = new HomeWindowIcon(iconObj, eventList[i].EventID);
+        }
+
+        foreach (FurnitureObjectData foData in getChildObject((int)INDEX_LIST.FURNITURE_ROOT).GetComponentsInChildren<FurnitureObjectData>(true))
+        {
+            DecorationData decoData = DecorationDataList.Instance.getDecorationData(foData.FurnitureID);
+            HomeWindowIcon icon = (decoData == null) ? null : Array.Find(collaboIconList_, x => decoData.IsCollabo(x.CollaboID));
+            if (icon != null)
+            {
+                icon.setPositionObject(foData.gameObject);
+            }
+        }
+    }
+
+    /// <summary>
+    /// コンテスト: the points the held furniture adds, shown at the cursor.
+    /// </summary>
+    private void SetAddPointUI_Cursor(int addPoint)
+    {
+        getChildObject(ChildNumber.eChild.EVENT_HOUSE_ADD).GetComponent<UILabel>().text = "+" + addPoint;
     }
 
     /// <summary>
@@ -1226,7 +1294,7 @@ public partial class SceneDecoration : ManageObject
         {
             if(UserInfo.LoginBonus.IsCheck || UserInfo_Event.LoginBonusList_Event != null)
             {
-                subPhase_ = (int)eMainPhase.LoginBonus_Rein_Start;
+                subPhase_ = (int)eMainPhase.LoginBonus_AssetDL_Init;
                 bannerObject_.stopTimer();
             }
         }

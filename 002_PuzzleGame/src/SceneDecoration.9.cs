@@ -107,6 +107,12 @@ public partial class SceneDecoration : ManageObject
 		subCharacterUpdate();
 	}
 
+	// キャラクタールート全体の表示 (false の間はキャラクターのコライダーも無効)
+	private void SetCharaRootActive(bool value)
+	{
+		charaRoot_.SetActive(value);
+	}
+
 
 
 	// 起動するたびにアセットチェックして時間かかってしまうので, 使用アセットを覚えておいて, 使用前の状態と比較する
@@ -240,7 +246,7 @@ public partial class SceneDecoration : ManageObject
 			break;
 		case eButtonIdHome.ETC:
 
-			setPhase = (int)ePhase.ETC;
+			setPhase = (int)ePhase.Etc;
 
 			break;
 		case eButtonIdHome.POST:
@@ -251,11 +257,11 @@ public partial class SceneDecoration : ManageObject
 			// happens only if the caller passed a different phase.
 			if(ForceMoveBook)
 			{
-				subPhase_ = (int)eHomeSubPhaseBook.BOOK_INIT;
+				subPhase_ = (int)eMainPhase.BookCircleEffectInit;
 			}
 			else
 			{
-				subPhase_ = (int)eHomeSubPhaseBook.TO_SCENE_BOOK;
+				subPhase_ = (int)eMainPhase.WorldSelectPopupInit;
 			}
 
 			ForceMoveBook = false;
@@ -275,14 +281,14 @@ public partial class SceneDecoration : ManageObject
 
 			break;
 		case eButtonIdHome.TV:
-			setPhase = (int)ePhase.TV;
+			setPhase = (int)ePhase.Movie;
 			break;
 		case eButtonIdHome.KIDS_BOOK:
-			subPhase_ = (int)eHomeSubPhaseBook.BOOK_INIT;
+			subPhase_ = (int)eMainPhase.BookCircleEffectInit;
 			kidsWorld_ = true;
 			break;
 		case eButtonIdHome.EVENT_BOOK:
-			subPhase_ = (int)eHomeSubPhaseBook.BOOK_INIT;
+			subPhase_ = (int)eMainPhase.BookCircleEffectInit;
 			bookNormalMode_ = false;
 			break;
 		case eButtonIdHome.COLLABO_ICON:
@@ -291,27 +297,27 @@ public partial class SceneDecoration : ManageObject
 			if(selectCollaboId_ >= 0)
 			{
 				openWebCollabo();
-				subPhase_ = (int)eHomeSubPhase.WEBVIEW_COLLABO;
+				subPhase_ = (int)eMainPhase.WebCollabo;
 				buttonId_ = eButtonIdHome.None;
 			}
 			break;
 		case eButtonIdHome.FURNITURESCORE_REWARD:
 			if (EventListMng.GetContestEventInfo(false) != null)
 			{
-				subPhase_ = (int)eHomeSubPhase.EVENT_FURNITURE_CONTEST_REWARD;
+				subPhase_ = (int)eMainPhase.FurnitureScoreReward;
 				openContestRewardList();
 			}
 			buttonId_ = eButtonIdHome.None;
 			break;
 		case eButtonIdHome.FRIENDROOM:	//フレンドルーム
-			setPhase = (int)ePhase.FriendRoomStart;
+			setPhase = (int)ePhase.FriendRoom;
 			break;
 		case eButtonIdHome.DECO_GIFT:
-			subPhase_ = (int)eHomeSubPhase.DECO_GIFT;
+			subPhase_ = (int)eMainPhase.ReceiveGiftList_Init;
 			buttonId_ = eButtonIdHome.None;
 			break;
 		case eButtonIdHome.DECO_CLAP:
-			subPhase_ = (int)eHomeSubPhase.DECO_CLAP;
+			subPhase_ = (int)eMainPhase.ClapList_Init;
 			buttonId_ = eButtonIdHome.None;
 			break;
 		default:
@@ -408,7 +414,7 @@ public partial class SceneDecoration : ManageObject
 						EventWebview_.SetEventInfo(eventInfo);
 					}
 
-					subPhase_ = (int)eHomeSubPhase.EVENT_WEBVIEW;
+					subPhase_ = (int)eMainPhase.RuleWait;
 
 					break;
 				default:
@@ -434,7 +440,7 @@ public partial class SceneDecoration : ManageObject
 				BannerWebview.SetInit(Message.Instance.getMessage("decoration", 178), pushBannerInfo.WebviewURL, false);
 			}
 
-			subPhase_ = (int)eHomeSubPhase.BANNER_WEBVIEW;
+			subPhase_ = (int)eMainPhase.BannerWebview;
 			break;
 		case BannerInfo.eBannerType.GotoGacha:
 			Common.ForceMoveID = pushBannerInfo.MainID;
@@ -464,11 +470,11 @@ public partial class SceneDecoration : ManageObject
 				bookNormalMode_ = true;
 			}
 
-			subPhase_ = (int)eHomeSubPhaseBook.BOOK_INIT;
+			subPhase_ = (int)eMainPhase.BookCircleEffectInit;
 			break;
 			
 		case BannerInfo.eBannerType.OpenURL:
-			subPhase_ = (int)eHomeSubPhase.OPEN_URL;
+			subPhase_ = (int)eMainPhase.Loop;
 			Application.OpenURL(pushBannerInfo.WebviewURL);
 			break;
 			
@@ -485,8 +491,8 @@ public partial class SceneDecoration : ManageObject
 			else
 			{
 				
-				tempPhase = ( int )ePhase.Help;
-				tempSubPhase = (int)eHomePhaseHelp.DETAIL;
+				tempPhase = ( int )ePhase.Questionnaire;
+				tempSubPhase = (int)eQuestionPhase.Init;
 				questionnaireId = pushBannerInfo.MainID;
 			}
 
@@ -631,6 +637,25 @@ public partial class SceneDecoration : ManageObject
 		}
 
 		return false;
+	}
+
+	/// <summary>
+	/// コンテストUIの更新: the room's contest score and its crown. Callers decide when the contest UI
+	/// shows; without an enabled contest (or below rank 4) it is hidden here.
+	/// </summary>
+	private void EventContest_UpdateUI()
+	{
+		EventInfo.FurnitureContest fcInfo = EventListMng.GetEnableEventContest();
+		if (null == fcInfo || UserInfo.UnlockToolRank < 4)
+		{
+			getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(false);
+			return;
+		}
+
+		int contestScore = UserInfo.GetFurnitureContestScore_Mine();
+		UITexture uiTex = getChildObject((int)eObject.DECO_LAYOUT__CONTEST_STAR_ICON_TEXTURE).GetComponent<UITexture>();
+		uiTex.mainTexture = fcInfo.GetCrownTexture(uiTex, contestScore);
+		getChildObject((int)eObject.DECO_LAYOUT__CONTEST_POINT_LABEL).GetComponent<UILabel>().text = "" + contestScore;
 	}
 
 	private void SetActiveEventUI(eFurnitureEventUI eUI, bool bActive)

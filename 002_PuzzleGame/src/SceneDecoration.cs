@@ -279,14 +279,6 @@ public partial class SceneDecoration : ManageObject
     private Vector2 beginPos;
 
     //download_movie
-    private enum eFriendDialogPhase
-    {
-        Init, //初期化
-        Wait, //待機
-        Bes,
-        Beth,
-        End,
-    };
 
     private eFriendDialogPhase friendDialogPhase_ = SceneDecoration.eFriendDialogPhase.Init;
     private int movieId_ = 0;
@@ -336,29 +328,10 @@ public partial class SceneDecoration : ManageObject
     //=========================================================
     // デコレーションの流れを管理する。
     //=========================================================
-    public enum ePhase
-    {
-        Init,       //初期化
-        Main,      //ルームのメイン
-        Book,      //本の演出開始~本の中身移動完了まで
-        StageSelect,   //ステージに遷移して戻ってきたとき
-        End,
-    }
 
     ///====================
     /// コマンドのまとめ
     ///====================
-    public enum eButtonIdHome
-    {
-        None = 0,
-        WORLD_SELECT,
-        WORLD_SELECT_BACK,
-        WORLD_SELECT_NORMAL,
-        WORLD_SELECT_EVENT,
-        WORLD_SELECT_ARROW_LEFT,
-        WORLD_SELECT_ARROW_RIGHT,
-        WORLD_SELECT_TUFFY_BTN,
-    }
 
     #region check_for_debug
     [System.Diagnostics.Conditional("DEBUG_DECORATION")]
@@ -448,9 +421,9 @@ public partial class SceneDecoration : ManageObject
                         // The force-move flag is consumed here so that the jump to a specific
                         // world's page happens only once, on the first world-info fetch after it
                         // was set.
-                        if (Common.Flag.Get((ulong)CommonFlag.Flag.ForceMoveStageAppeal))
+                        if (Common.Flag.Get((int)CommonFlag.Flag.ForceMoveStageAppeal))
                         {
-                            Common.Flag.Remove((ulong)CommonFlag.Flag.ForceMoveStageAppeal);
+                            Common.Flag.Remove((int)CommonFlag.Flag.ForceMoveStageAppeal);
                             // This overrides the page 1 set just above, so the two lines must stay
                             // in this order.
                             CalcListPage_ForceMove();
@@ -495,7 +468,7 @@ public partial class SceneDecoration : ManageObject
                 SystemRoot.SceneManagerScript.FadeIn(FadeScreen.eType.WHITE);
                 // The background room camera is turned off while the book is shown and turned on
                 // again only by WORLD_SELECT_BACK.
-                getChildObject((int)eObjName.camera_bg).GetComponent<Camera>().enabled = false;
+                getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().enabled = false;
                 subPhase_ = (int)eBookPhase.StageSelectBackFadeWait;
                 break;
             case eBookPhase.StageSelectBackFadeWait:
@@ -543,7 +516,7 @@ public partial class SceneDecoration : ManageObject
                 // This fade-in pairs with the white fade-out started in BookCircleEffectFadeInit
                 // and uses the same 0.5 s duration and colour.
                 SystemRoot.FadeScript.FadeIn(0.5f, FadeScreen.eType.WHITE, true);
-                getChildObject((int)eObjName.camera_bg).GetComponent<Camera>().enabled = false;
+                getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().enabled = false;
                 subPhase_ = (int)eBookPhase.BookCircleFadeWait;
                 break;
             case eBookPhase.BookCircleFadeWait:
@@ -560,7 +533,7 @@ public partial class SceneDecoration : ManageObject
             case eBookPhase.Loop:
                     // Re-activated every frame because other code paths hide world_select. In this
                     // file, WORLD_SELECT_BACK below is one of them.
-                    getChildObject((int)eObjName.world_select).SetActive(true);
+                    getChildObject((int)eObject.WORLD_SELECT).SetActive(true);
                     //スワイプチェック
                     bookSwipeCheck();
                     //------------
@@ -595,8 +568,8 @@ public partial class SceneDecoration : ManageObject
                             // Resets to the normal tab so the next entry from the room shows
                             // normal worlds unless a stage-select return overrides it.
                             bookNormalMode_ = true;
-                            getChildObject((int)eObjName.world_select).SetActive(false);
-                            getChildObject((int)eObjName.camera_bg).GetComponent<Camera>().enabled = true;
+                            getChildObject((int)eObject.WORLD_SELECT).SetActive(false);
+                            getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().enabled = true;
                             break;
                         case SceneDecoration.eButtonIdHome.WORLD_SELECT_NORMAL:
                             // Pressing the tab that is already active is ignored, so the page is
@@ -747,7 +720,7 @@ public partial class SceneDecoration : ManageObject
                 // kidsBookInitialize) all guard for null, so any of them may come first.
                 if(KidsWorld_ == null)
                 {
-                    KidsWorld_ = getChildObject((int)eObjName.kids_world_select).GetComponent<KidsPassword>();
+                    KidsWorld_ = getChildObject((int)eObject.KIDS_WORLD_SELECT).GetComponent<KidsPassword>();
                 }
                 kidsBookInitialize();
                 SystemRoot.SceneManagerScript.FadeIn(FadeScreen.eType.BLACK);
@@ -763,7 +736,7 @@ public partial class SceneDecoration : ManageObject
             case eBookPhase.KidsInit:
                 if (KidsWorld_ == null)
                 {
-                    KidsWorld_ = getChildObject((int)eObjName.kids_world_select).GetComponent<KidsPassword>();
+                    KidsWorld_ = getChildObject((int)eObject.KIDS_WORLD_SELECT).GetComponent<KidsPassword>();
                 }
                 kidsBookInitialize();
                 subPhase_ = (int)eBookPhase.KidsLoop;
@@ -796,7 +769,7 @@ public partial class SceneDecoration : ManageObject
                 // Room UI is hidden before the circle grows so it does not show through the
                 // effect.
                 setEnableHomeWindowIcon(false);
-                getChildObject((int)eObjName.deco_main_scale_btn).SetActive(false);
+                getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
                 playBookCircleEffect();
                 break;
             case eBookPhase.BookCircleEffectWait:
@@ -855,30 +828,30 @@ public partial class SceneDecoration : ManageObject
         // it is cloned, so the template itself never shows.
         if (bookObjectList_ == null)
         {
-            getChildObject((int)eObjName.world_book_base).SetActive(true);
+            getChildObject((int)eObject.WORLD_SELECT_BOOK_BASE).SetActive(true);
             bookObjectList_ = new WorldBook[MAX_BOOK_OBJECT];
             for (int i = 0; i < bookObjectList_.Length; i++)
             {
                 // Each slot is given its index i, which later comes back as btnSelectIndex_.
-                bookObjectList_[i] = new WorldBook(NGUITools.AddChild(getChildObject((int)eObjName.world_book_list), getChildObject((int)eObjName.world_book_base)), i);
+                bookObjectList_[i] = new WorldBook(NGUITools.AddChild(getChildObject((int)eObject.WORLD_SELECT_BOOK_LIST), getChildObject((int)eObject.WORLD_SELECT_BOOK_BASE)), i);
             }
-            getChildObject((int)eObjName.world_book_base).SetActive(false);
+            getChildObject((int)eObject.WORLD_SELECT_BOOK_BASE).SetActive(false);
         }
 
-        getChildObject((int)eObjName.world_book_list).SetActive(true);
-        getChildObject((int)eObjName.decoration_col).SetActive(false);
-        getChildObject((int)eObjName.deco_home_ui_top).SetActive(false);
-        getChildObject((int)eObjName.world_select).SetActive(true);
-        getChildObject((int)eObjName.deco_home_ui_col_panel).SetActive(false);
+        getChildObject((int)eObject.WORLD_SELECT_BOOK_LIST).SetActive(true);
+        getChildObject((int)eObject.DECORATION_COL).SetActive(false);
+        getChildObject((int)eObject.DECORATION_HOME_MENU).SetActive(false);
+        getChildObject((int)eObject.WORLD_SELECT).SetActive(true);
+        getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(false);
         //本　イベントボタン
-        getChildObject((int)eObjName.world_event).SetActive(UserInfo.UnlockToolRank > 3);
+        getChildObject((int)eObject.BTN_WORLD_SELECT_EVENT).SetActive(UserInfo.UnlockToolRank > 3);
         setEnableHomeWindowIcon(false);
         updateTabButton();
         InputManager.Swipe.initialize();
         // A swipe must travel 70 units and start inside world_select_swipe_col, measured through
         // the main Camera.
         InputManager.Swipe.setDistance(70f);
-        InputManager.Swipe.setCollider(getChildObject((int)eObjName.world_select_swipe_col).GetComponent<BoxCollider>(), getChildObject((int)eObjName.Camera).GetComponent<Camera>());
+        InputManager.Swipe.setCollider(getChildObject((int)eObject.WORLD_SELECT_SWIPE_COL).GetComponent<BoxCollider>(), getChildObject((int)eObject.CAMERA).GetComponent<Camera>());
 
         TutorialManager.SetReqDialog(eTutorialLabel.WOLDSELECT_01, false, false, true);
         HelpManager.getInst().SetTutorialList(eTutorialLabel.WOLDSELECT_01);
@@ -892,8 +865,8 @@ public partial class SceneDecoration : ManageObject
             return;
         }
         // Tom/Jerry slide-in tweens replay on every open, not only the first.
-        tweenReplay(getChildObject((int)eObjName.world_select_tom).GetComponent<TweenPosition>());
-        tweenReplay(getChildObject((int)eObjName.world_select_jery).GetComponent<TweenPosition>());
+        tweenReplay(getChildObject((int)eObject.WORLD_SELECT_TOM_ANIM).GetComponent<TweenPosition>());
+        tweenReplay(getChildObject((int)eObject.WORLD_SELECT_JERRY_ANIM).GetComponent<TweenPosition>());
         updateArrow_WorldSelect();
 
         if(bookNormalMode_)
@@ -1015,9 +988,43 @@ public partial class SceneDecoration : ManageObject
         playSE(SoundManager.eSe.BOOK_FALL);
     }
 
+    /// <summary>
+    /// タフィーヘルプ: the rule page of the running weekly challenge (the one the Tuffy button is
+    /// shown for) in a web view. Returns false when no such page exists.
+    /// </summary>
+    private bool OpenTuffyHelp()
+    {
+        foreach (WorldInfo world in UserInfo.WeeklyChallengeWorldList)
+        {
+            EventInfo info = EventListMng.GetEventInfo(world.EventID, false);
+            if (info == null || string.IsNullOrEmpty(info.URL_Rule))
+            {
+                continue;
+            }
+            webView = NGUITools.AddChild(getGameObject(), Resources.Load("Prefabs/webviewObject") as GameObject).GetComponent<WebviewWrapper>();
+            webView.SetInit(string.Empty, info.URL_Rule, false);
+            return true;
+        }
+        return false;
+    }
+
+    private bool IsTuffyHelpFinished()
+    {
+        return webView == null || webView.IsEnd();
+    }
+
+    private void TuffyHelpFinalize()
+    {
+        if (webView != null)
+        {
+            webView.Kill(false);
+            webView = null;
+        }
+    }
+
     private void WorldSelectTuffyButtonEnable(bool f)
     {
-        GameObject button = getChildObject((int)eObjName.world_select_tuffy_btn);
+        GameObject button = getChildObject((int)eObject.WORLD_SELECT_TUFFY_BTN);
         if (button != null)
         {
             button.SetActive(f);
@@ -1036,13 +1043,13 @@ public partial class SceneDecoration : ManageObject
         // both sprite names must exist in the atlas.
         if (bookNormalMode_)
         {
-            getChildObject((int)eObjName.world_nomal).GetComponent<UIButton>().normalSprite = normal_key;
-            getChildObject((int)eObjName.world_event).GetComponent<UIButton>().normalSprite = event_key + "_off";
+            getChildObject((int)eObject.BTN_WORLD_SELECT_NORMAL).GetComponent<UIButton>().normalSprite = normal_key;
+            getChildObject((int)eObject.BTN_WORLD_SELECT_EVENT).GetComponent<UIButton>().normalSprite = event_key + "_off";
         }
         else
         {
-            getChildObject((int)eObjName.world_nomal).GetComponent<UIButton>().normalSprite = normal_key + "_off";
-            getChildObject((int)eObjName.world_event).GetComponent<UIButton>().normalSprite = event_key;
+            getChildObject((int)eObject.BTN_WORLD_SELECT_NORMAL).GetComponent<UIButton>().normalSprite = normal_key + "_off";
+            getChildObject((int)eObject.BTN_WORLD_SELECT_EVENT).GetComponent<UIButton>().normalSprite = event_key;
         }
     }
 
@@ -1087,9 +1094,9 @@ public partial class SceneDecoration : ManageObject
         // Each arrow is hidden when there is only one page or the current page is at that end;
         // swipes check these arrows before paging.
         bool isActive = (maxPage <= 1 || this.bookListPage <= 1) ? false : true;
-        getChildObject((int)eObjName.world_arrow_L).SetActive(isActive);
+        getChildObject((int)eObject.BTN_WORLD_SELECT_ARROW_LEFT).SetActive(isActive);
         isActive = (maxPage <= 1 || this.bookListPage >= maxPage) ? false : true;
-        getChildObject((int)eObjName.world_arrow_R).SetActive(isActive);
+        getChildObject((int)eObject.BTN_WORLD_SELECT_ARROW_RIGHT).SetActive(isActive);
     }
 
     private void CalcListPage_ForceMove( )
@@ -1152,13 +1159,13 @@ public partial class SceneDecoration : ManageObject
     //============================================
     private void kidsBookInitialize(bool first = false)
     {
-        getChildObject((int)eObjName.decoration_col).SetActive(false);
-        getChildObject((int)eObjName.deco_home_ui_top).SetActive(false);
-        getChildObject((int)eObjName.deco_home_ui_col_panel).SetActive(false);
+        getChildObject((int)eObject.DECORATION_COL).SetActive(false);
+        getChildObject((int)eObject.DECORATION_HOME_MENU).SetActive(false);
+        getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(false);
         setEnableHomeWindowIcon(false);
         if (KidsWorld_ == null)
         {
-            KidsWorld_ = getChildObject((int)eObjName.kids_world_select).GetComponent<KidsPassword>();
+            KidsWorld_ = getChildObject((int)eObject.KIDS_WORLD_SELECT).GetComponent<KidsPassword>();
         }
 
         // Set before KidsWorldSelectStart so that the later branches in bookProc take the kids
@@ -1178,11 +1185,11 @@ public partial class SceneDecoration : ManageObject
                 // A rightward swipe goes back a page, matching the left arrow, and is ignored when
                 // that arrow is hidden.
                 case InputManager.CSwipe.eState.Right:
-                    if (getChildObject((int)eObjName.world_arrow_L).activeInHierarchy == false) break;
+                    if (getChildObject((int)eObject.BTN_WORLD_SELECT_ARROW_LEFT).activeInHierarchy == false) break;
                     buttonId_ = eButtonIdHome.WORLD_SELECT_ARROW_LEFT;
                     break;
                 case InputManager.CSwipe.eState.Left:
-                    if (getChildObject((int)eObjName.world_arrow_R).activeInHierarchy == false) break;
+                    if (getChildObject((int)eObject.BTN_WORLD_SELECT_ARROW_RIGHT).activeInHierarchy == false) break;
                         buttonId_ = eButtonIdHome.WORLD_SELECT_ARROW_RIGHT;
                     break;
             }

@@ -153,16 +153,16 @@ public partial class SceneDecoration : ManageObject
 		// activeSelf is checked first so SetActive is only called when the state changes.
 		if (TutorialManager.IsExecNavi())
 		{
-			if(getChildObject((int)eObject.TutorialNaviButton).activeSelf)
+			if(getChildObject((int)eObject.DECO_UI_SUB).activeSelf)
 			{
-				getChildObject((int)eObject.TutorialNaviButton).SetActive(false);
+				getChildObject((int)eObject.DECO_UI_SUB).SetActive(false);
 			}
 		}
 		else
 		{
-			if(!getChildObject((int)eObject.TutorialNaviButton).activeSelf)
+			if(!getChildObject((int)eObject.DECO_UI_SUB).activeSelf)
 			{
-				getChildObject((int)eObject.TutorialNaviButton).SetActive(true);
+				getChildObject((int)eObject.DECO_UI_SUB).SetActive(true);
 			}
 		}
 		
@@ -781,7 +781,7 @@ public partial class SceneDecoration : ManageObject
 	void MainPhase_BookCircleEffectInit()
 	{		
 		//サークルエフェクトからスタート
-		bookInitPhase_ = (int)eBookPhase.CircleEffect;
+		bookInitPhase_ = (int)eBookPhase.BookCircleFadeInit;
 		phase_ = SceneDecoration.ePhase.Book;
 		subPhase_ = (int)eMainPhase.Init;
 	}
@@ -1112,5 +1112,112 @@ public partial class SceneDecoration : ManageObject
 				DecoGiftIcon_.SetInit();
 			}
 		}
+	}
+	
+	/*************************/
+	/* URLスキーム
+	/*************************/
+	/// <summary>
+	/// A page shown in a web view asked for another screen (SystemRoot.UrlSceneChangeStr_); the
+	/// wait phases close their web view, and CheckURL then takes the request.
+	/// </summary>
+	bool IsSceneChangeWebView()
+	{
+		return !string.IsNullOrEmpty(SystemRoot.UrlSceneChangeStr_);
+	}
+	
+	/// <summary>
+	/// Moves to the screen a URL scheme names (GameCommon.URL_SCHEME_SCENE_STR: stage, event, kagu,
+	/// gacha, question) and returns true; false when no request is pending. The request is cleared
+	/// here so it is taken once. bWebview: the request came while a web view was open.
+	/// </summary>
+	bool CheckURL(bool bWebview = false)
+	{
+		int scene = System.Array.IndexOf(GameCommon.URL_SCHEME_SCENE_STR, SystemRoot.UrlSceneChangeStr_);
+		if (string.IsNullOrEmpty(SystemRoot.UrlSceneChangeStr_)) {
+			return false;
+		}
+		int param1 = 0;
+		int.TryParse(SystemRoot.UrlSceneChangeStrParam1_, out param1);
+		SystemRoot.UrlSceneChangeStr_ = string.Empty;
+		SystemRoot.IsInfoCheckUrl = false;
+		if (scene < 0) {
+			return false;
+		}
+		setEnableHomeWindowIcon(false);
+		buttonId_ = eButtonIdHome.None;
+		// The home menu goes with the home screen, so changeHomePhase leaves the new phase alone;
+		// each phase's way back to Main makes a new one (homeInitialize).
+		if (comMngObj_ != null) {
+			comMngObj_.RemoveManage();
+			comMngObj_ = null;
+		}
+		
+		switch (scene) {
+		case 0:
+			// ステージ: 本棚をワールド(param1)のページで開く
+			Common.ForceMoveID = param1;
+			bookNormalMode_ = true;
+			Common.Flag.Set((int)CommonFlag.Flag.ForceMoveStageAppeal);
+			phase_ = ePhase.Main;
+			subPhase_ = (int)eMainPhase.BookCircleEffectInit;
+			break;
+		case 1:
+			// イベント: 閉じたらメインを初期化し直す
+			m_bUrlSchemeCheck = true;
+			phase_ = ePhase.Event;
+			subPhase_ = 0;
+			break;
+		case 2:
+			// 家具: param1 のイベント家具を作る画面へ (無ければ家具を作る画面へ)
+			if (0 < param1) {
+				Common.ForceMoveID = param1;
+			} else {
+				Common.ForceMoveWeb = true;
+			}
+			phase_ = ePhase.Furniture;
+			subPhase_ = (int)eFurniturePhase.UrlSchemeFadeInit;
+			break;
+		case 3:
+			// ガチャ: ガチャ画面は UrlSceneChangeStrParam1_ を自分で読む
+			phase_ = ePhase.Gacha;
+			subPhase_ = 0;
+			break;
+		default:
+			// アンケート
+			phase_ = ePhase.Questionnaire;
+			subPhase_ = (int)eQuestionPhase.URLScheme_FadeInit;
+			break;
+		}
+		return true;
+	}
+	
+	/*************************/
+	/* デココンテスト
+	/*************************/
+	/// <summary>
+	/// Opens the page of the running furniture contest in a web view (eventContestDialog_), which
+	/// the ContestUI wait phases watch; without a contest eventContestDialog_ stays null.
+	/// </summary>
+	void SetWebViewDialog_EventContest()
+	{
+		// 要求はここで受けた
+		reqEventContestWebView = false;
+		eventContestDialog_ = null;
+		EventInfo contestInfo = EventListMng.GetContestEventInfo(false);
+		if (null == contestInfo) {
+			return;
+		}
+		eventContestDialog_ = NGUITools.AddChild(getGameObject(), Resources.Load("Prefabs/webviewObject") as GameObject);
+		eventContestDialog_.GetComponent<WebviewWrapper>().SetInit(string.Empty, contestInfo.URL_Rule, false);
+	}
+	
+	/// <summary>
+	/// Phases other than Main and Furniture do not serve the contest page, so a request made from
+	/// the contest button there is dropped.
+	/// </summary>
+	void InitEventContestUI()
+	{
+		reqEventContestWebView = false;
 	}
 }

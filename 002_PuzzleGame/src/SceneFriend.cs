@@ -461,7 +461,7 @@ public class SceneFriend : ManageObject
 	//---------------------------------
 	// フェードしながらシーンを変更
 	//---------------------------------
-	private void forceSceneChange( define.eScenes scene, FadeScreen.eType fadeType=FadeScreen.eType.Black)
+	private void forceSceneChange( define.eScenes scene, FadeScreen.eType fadeType=FadeScreen.eType.BLACK)
 	{
 		sendMessage( SceneManager.eSendMessage.ForceChangeScene,new object[]{scene, fadeType} );
 	}
@@ -711,7 +711,8 @@ public class SceneFriend : ManageObject
 		phase_ = ePhase.JoinRoom;
 		FriendRoom.UserId = roomList_[roomIndex];
 		// MoveRoomData is not checked for null before room_id is read.
-		FriendData.MoveRoomData = FriendData.GetUserData(FriendRoom.UserId);
+		FriendData.MoveRoomData = FriendData.GetUserData(FriendRoom.UserId,
+			( selectMode_ == eSelectMode.Random ) ? FriendData.eType.eRandom : FriendData.eType.eFriendDoor );
 		FriendRoom.RoomId = FriendData.MoveRoomData.room_id;
 
 		// ドアを開けるアニメーション

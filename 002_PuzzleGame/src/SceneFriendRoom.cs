@@ -798,7 +798,7 @@ public class SceneFriendRoom : ManageObject
 	/// 強制的に指定したシーンに切り替え
 	/// </summary>
 	/// <param name="scene">次に表示したいシーン</param>
-	private void forceSceneChange( define.eScenes scene, FadeScreen.eType fadeType = FadeScreen.eType.FASTER )
+	private void forceSceneChange( define.eScenes scene, FadeScreen.eType fadeType = FadeScreen.eType.BLACK )
 	{
 		// シーンを切り替える(エラー系はここで強制遷移させる)
 		SceneManager.eSendMessage act = SceneManager.eSendMessage.ForceChangeScene;
@@ -1480,7 +1480,7 @@ public class SceneFriendRoom : ManageObject
 	// @param	bSuccess	true:成功 false:失敗
 	private void PlaySE_ForceMove( bool bSuccess )
 	{
-		SoundManager.eSe eSe = bSuccess ? SoundManager.eSe.FRIEND_APPLAUSE : SoundManager.eSe.HOME_CHARACTER_NG;
+		SoundManager.eSe eSe = bSuccess ? SoundManager.eSe.TAP_SE : SoundManager.eSe.BUTTON_CANCEL;
 		SystemRoot.SoundManagerScript.SePlay( eSe, 1.0f );
 	}
 	
@@ -2038,8 +2038,8 @@ public class SceneFriendRoom : ManageObject
 		
 		// メインキャラクターのアニメーションをセット
 		mainCharaAnim_ = new DecorationCharaAnimation_Main[ 2 ];
-		mainCharaAnim_[ 0 ] = new TomAnimation( mainCharaObj[ (int)GameCommon.eMainCharaType.TOM ].GetComponent<UISpriteAnimation>(), decoBase_ );	// トム
-		mainCharaAnim_[ 1 ] = new JerryAnimation( mainCharaObj[ (int)GameCommon.eMainCharaType.JERRY ].GetComponent<UISpriteAnimation>(), decoBase_ );	// ジェリー
+		mainCharaAnim_[ 0 ] = new TomAnimation( mainCharaObj[ (int)GameCommon.eDecoCharaMain.Tom ].GetComponent<UISpriteAnimation>(), decoBase_ );	// トム
+		mainCharaAnim_[ 1 ] = new JerryAnimation( mainCharaObj[ (int)GameCommon.eDecoCharaMain.Jerry ].GetComponent<UISpriteAnimation>(), decoBase_ );	// ジェリー
 		
 		// サブキャラクターのアニメーションをセット
 		subCharaAnim_ = new DecorationCharaAnimation_Sub[ 9 ];
@@ -2226,7 +2226,7 @@ public class SceneFriendRoom : ManageObject
 		// フレンドステータスの場合にチェック.
 		if (data.status == FriendData.eFriendStatus.FRIEND)
 		{
-			ActualResultsManager.Instance.FriendId = data.user_id;
+			ActualResultsManager.Instance.FriendId = (int)data.user_id;
 			// 実績解除処理
 			if (!ActualResultsManager.Instance.CheckUnlock(eActualResults.FRIEND_ROOM))
 			{

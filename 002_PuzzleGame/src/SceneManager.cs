@@ -770,7 +770,7 @@ public class SceneManager : BaseManager
 		case eSendMessage.ChangeFriendRoom:
 			if (current == define.eScenes.FriendRoom)
 			{
-				rootObjectList_[(int)current].receiveButtonMessage(-1, (int)SceneFriendRoom.eButton.FLOOR1, -1);
+				rootObjectList_[(int)current].receiveButtonMessage(-1, (int)SceneFriendRoom.eButtonIdHome.CHANGE_ROOM, -1);
 			}
 			break;
 		case eSendMessage.ChangeRoomGrade:

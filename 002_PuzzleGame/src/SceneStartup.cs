@@ -922,7 +922,7 @@ public class SceneStartup : ManageObject
 			{
 				// Any dialog result returns to FadeInWait, which tests the network again before
 				// showing the terms.
-				if(Dialog_.Result != CommonDialog.eResult.NONE)
+				if(Dialog_.Result != CommonDialog.eResult.NON)
 				{
 					Dialog_.Destroy();
 					Dialog_ = null;
@@ -1017,7 +1017,7 @@ public class SceneStartup : ManageObject
 		SystemRoot.AssetManagerScript.initManifest();
 		
 		//	AssetBundleデータを作成
-		SystemRoot.AssetManagerScript.AssetBandleDataLoad(bundleList);
+		SystemRoot.AssetManagerScript.AssetBandleDataLoad(bundleList, false);
 	}
 	
 	

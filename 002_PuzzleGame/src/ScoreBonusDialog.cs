@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message;
 
 /// <summary>
 /// Shows the furniture count and score bonus before and after, then waits for OK.

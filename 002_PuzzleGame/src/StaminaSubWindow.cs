@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message;
 
 /// <summary>
 /// A plain class wrapping an existing window object. Its close button id is offset so that several
@@ -51,7 +50,7 @@ public class StaminaSubWindow
 	  if (!cockpit) {
 		ButtonMessage.Attach(childObjects_[(int)eObjects.CLOSE_BUT], (int)eButtonId.CLOSE + offsetButtonId);
 	  } else {
-		ButtonMessage.Attach(childObjects_[(int)eObjects.CLOSE_BUT], (int)eButtonId.CLOSE + offsetButtonId, -1, (int)CockpitScene.eButton.BUTTON_WINDOW_CLOSE);
+		ButtonMessage.Attach(childObjects_[(int)eObjects.CLOSE_BUT], (int)eButtonId.CLOSE + offsetButtonId, -1, (int)define.eScenes.Cockpit);
 	  }
 	  // The window starts hidden. No open sound plays here because enable is false.
 	  this.SwitchDialog(false);

@@ -346,7 +346,7 @@ public class StaminaWindow : ManageObject {
 
       // The dialog is destroyed only after a choice is made; NONE means the player has not chosen
       // yet.
-      if (this.Dialog_.Result != CommonDialog.eResult.NONE) {
+      if (this.Dialog_.Result != CommonDialog.eResult.NON) {
         this.Dialog_.Destroy();
         this.Dialog_ = null;
       }

@@ -24,14 +24,14 @@ public static class UnzipDataBase
 
     // とりあえずfileName1個だけ解凍できるようにする
     // とりあえずタイトル画面で呼ばれることを想定
-    public static void UnZipFile(string fname)
+    public static void UnZipFile(string fname, string zipFileName = "db.zip")
     {
     	bool bFound = false;
 		// The lock makes sure only one caller uses the shared zip_ instance at a time.
 		lock (thisLock)
 		{
 		    // 情報を取ってくる
-	        UnZipBundleFileInit("db.zip");
+	        UnZipBundleFileInit(zipFileName);
 	        //
 	        foreach (ZipEntry entry in zip_)
 	        {

@@ -116,6 +116,7 @@ public static class UserInfo
             PlayWorldType_ = value;
         }
     }
+    public static WorldInfo.ePlayStage PlayStageType { get; set; }
     public static WorldInfo.eWorldType PlayerPrefs_PlayWorldType
     {
         get
@@ -2230,7 +2231,7 @@ public static class UserInfo
 				{
 					if( item.Value.event_id > 0 )
 					{
-						if( EventListMng.IsExistOpenEvent( item.Value.w_event ) )
+						if( EventListMng.IsExistOpenEvent( item.Value.w_event, false ) )
 						{
 							++num;
 						}

@@ -698,7 +698,7 @@ public class UserPickel
 	/// <param name="skill">Skill.</param>
 	/// <param name="mag">会心の倍率</param>
 	private int GetSkillScore(Cskill skill, int mag){
-		int iSkillValue = Database.SkillDatabase.GetSkillPower(this.getSkillName(skill));
+		int iSkillValue = Database.SkillDatabase.GetSkillPower(getSkillName(skill));
 		if(iSkillValue == 0){
 			iSkillValue = 5;
 		}

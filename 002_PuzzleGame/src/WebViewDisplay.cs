@@ -36,7 +36,7 @@ public class WebViewDisplay : MonoBehaviour {
 					string destination = string.Empty;
 					string param1 = string.Empty;
 					string param2 = string.Empty;
-					GameCommon.GetScene_urlScheme(msg, out destination, out param1, out param2);
+					GameCommon.GetScene_urlScheme(msg, ref destination, ref param1, ref param2);
 
 					//共通呼び出し処理内で画面遷移、パラメータ設定を行う
 					SystemRoot.UrlSceneChangeStr_ = destination;

@@ -150,7 +150,7 @@ public class WebviewWrapper : MonoBehaviour {
       case eButtonKind.No:
       case eButtonKind.Close:
         // Every button kind is treated as "close" and sent to the web view as its close button id.
-        m_scrWebview.receiveButtonMessage(-1, 1 + sc_iIdOffset);  // "閉じる".
+        m_scrWebview.receiveButtonMessage(-1, 1 + sc_iIdOffset, -1);  // "閉じる".
         m_eButtonKind = eButtonKind.EnumMax;
         break;
       default:

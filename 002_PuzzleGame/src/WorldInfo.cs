@@ -16,6 +16,14 @@ public class WorldInfo
 		WeeklyChallange
     };
 
+    // ステージの遊び方. ノーマルワールドは通常だけ
+    public enum ePlayStage
+    {
+        Normal = 0,
+        TimeChallenge,
+        InfiniteMode,
+    };
+
     int		WorldId_;       // ワールドID
     int     WorldNameId_;
     eWorldType  Type_;          // ノーマル or キッズ

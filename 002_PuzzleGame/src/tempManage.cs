@@ -1,5 +1,5 @@
 using UnityEngine;
-using define;
+using static define;
 
 public class TempManage : ManageObject {
 

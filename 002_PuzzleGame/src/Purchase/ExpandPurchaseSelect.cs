@@ -601,10 +601,10 @@ namespace Purchase
 		{
 			if (Dialog_ != null)
 			{
-				// eResult.NULL means the player has not answered yet; on any other result the
+				// eResult.NON means the player has not answered yet; on any other result the
 				// dialog is destroyed. For a result other than OK or NO, the phase stays
 				// GOSHOP_DIALOG_WAIT with no dialog left to answer.
-				if (Dialog_.Result != CommonDialog.eResult.NULL)
+				if (Dialog_.Result != CommonDialog.eResult.NON)
 				{
 					switch(Dialog_.Result)
 					{

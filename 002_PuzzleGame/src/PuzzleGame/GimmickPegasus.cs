@@ -165,7 +165,7 @@ namespace PuzzleGame
 
 		// 効果音切替用.
 		private const SoundManager.eSe first_se = SoundManager.eSe.PEGASUS1;
-		private const SoundManager.eSe last_se = SoundManager.eSe.PEGASUS40;		
+		private const SoundManager.eSe last_se = SoundManager.eSe.PEGASUS5;		
 		private SoundManager.eSe currentSe = first_se;
 
 		/// <summary>
@@ -179,7 +179,7 @@ namespace PuzzleGame
 			if( targetIndex >= 0 ){
 				if( TargetIndexes.Count > 0 ){
 					// The sound changes on every other spawn, cycling from PEGASUS1 through
-					// PEGASUS40 and wrapping back, with the previous clip stopped first.
+					// PEGASUS5 and wrapping back, with the previous clip stopped first.
 					if( (TargetIndexes.Count) % 2 != 0 ){
 						if( currentAudio != null ){
 							currentAudio.Stop();

@@ -38,7 +38,7 @@ namespace PuzzleGame
 			}
 
 			// お店を聞いて、家具があったら初期化
-			if ((define.eScenes)sendMessage( SceneManager.eSendMessage.GetCurrent, null ) == define.eScenes.Shop)
+			if ((define.eScenes)sendMessage( SceneManager.eSendMessage.GetCurrent, null ) == define.eScenes.Puzzle)
 			{
 				Furniture.FurnitureDataMaker.Instance.RemoveCatalog();
 				Furniture.FurnitureDataMaker.Instance.CreateCatalogAll(this.getGameObject(), false);

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Jewel;
 using System.Linq;
-using Utage;
 using Furniture;
-using gamemain;
 using System;
 
 namespace PuzzleGame

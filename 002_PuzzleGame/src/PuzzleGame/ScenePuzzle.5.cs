@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boss;
 using UnityEngine;
 
 namespace PuzzleGame
@@ -743,7 +742,7 @@ namespace PuzzleGame
 			for(int i = GimmickList_.Count-1 ; i >= 0 ; i--)
 			{
 				switch( GimmickList_[i].Kind ){
-				case (int)GameCommon.eGimmickKind.GIMMICK_BOMB:
+				case (int)GameCommon.eGimmickKind.GIMMICK_BOM:
 					GimmickBomProc( (GimmickBom)GimmickList_[i] );
 					break;
 				case (int)GameCommon.eGimmickKind.GIMMICK_BALL:
@@ -785,7 +784,7 @@ namespace PuzzleGame
 				case (int)GameCommon.eGimmickKind.GIMMICK_WHIRLINGTIDES:
 					GimmickWhirlingTidesProc( (GimmickWhirlingTides)GimmickList_[i] );
 					break;
-				case (int)GameCommon.eGimmickKind.GIMMICK_AUTUME:
+				case (int)GameCommon.eGimmickKind.GIMMICK_HARVESTOFAUTUMN:
 					GimmickHarvestOfAutumnProc( (GimmickHarvestOfAutumn)GimmickList_[i] );
 					break;
 				case (int)GameCommon.eGimmickKind.GIMMICK_GHOST:

@@ -34,7 +34,7 @@ namespace PuzzleGame
         private void JerryLeftMoveMotion()
         {
             this.JerryMoveTween_.style = UITweener.Style.Once;
-            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY : ScenePuzzle.eObject.JERRY_L;
+            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY_S : ScenePuzzle.eObject.JERRY_L;
             // With ground below, Jerry walks. Without ground, the rising animation and sound are
             // used instead.
             if (this.CheckCharacterUnderBlock(this.getChildObject((int)object_Idx)))
@@ -58,7 +58,7 @@ namespace PuzzleGame
         private void JerryRightMoveMotion()
         {
             this.JerryMoveTween_.style = UITweener.Style.Once;
-            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY : ScenePuzzle.eObject.JERRY_L;
+            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY_S : ScenePuzzle.eObject.JERRY_L;
             if (this.CheckCharacterUnderBlock(this.getChildObject((int)object_Idx)))
             {
                 if (((UnityEngine.Object)this.currentJerry_).name == "ch_j001_set")
@@ -78,7 +78,7 @@ namespace PuzzleGame
         private void JerryUpMoveMotion()
         {
             this.JerryMoveTween_.style = UITweener.Style.Once;
-            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY : ScenePuzzle.eObject.JERRY_L;
+            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY_S : ScenePuzzle.eObject.JERRY_L;
             if (((UnityEngine.Object)this.currentJerry_).name == "ch_j005_ch")
                 return;
             this.AnimChange("j005");
@@ -88,7 +88,7 @@ namespace PuzzleGame
         private void JerryDownMoveMotion()
         {
             this.JerryMoveTween_.style = UITweener.Style.Once;
-            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY : ScenePuzzle.eObject.JERRY_L;
+            ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY_S : ScenePuzzle.eObject.JERRY_L;
             if (((UnityEngine.Object)this.currentJerry_).name == "ch_j003_set")
                 return;
             this.AnimChange("j003");
@@ -287,13 +287,13 @@ namespace PuzzleGame
                     {
                         if (!this.JerryInList_[index].isCloseDoor())
                         {
-                            this.SystemRoot.SoundManagerScript.SePlay(SoundManager.eSe.RETURN_FROM_BONUS, 1f);
+                            SystemRoot.SoundManagerScript.SePlay(SoundManager.eSe.RETURN_FROM_BONUS, 1f);
                             this.JerryInList_[index].ClearDoor();
                         }
                     }
                     else if (!this.JerryInList_[index].DoorObject.activeSelf)
                     {
-                        this.SystemRoot.SoundManagerScript.JinglePlay(SoundManager.eJingle.DELIGHT2);
+                        SystemRoot.SoundManagerScript.JinglePlay(SoundManager.eJingle.DELIGHT2);
                         this.JerryInList_[index].DoorObject.SetActive(true);
                         // Raises the first-cave tutorial request only until that tutorial has been
                         // seen.
@@ -572,7 +572,7 @@ namespace PuzzleGame
                 return;
             // Jerry is placed directly on the chosen start cell, with no tween, so the new route
             // begins from where he stands.
-            this.getChildObject((int)ScenePuzzle.eObject.JERRY).transform.localPosition = this.BlockList_[startIdx].transform.localPosition;
+            this.getChildObject((int)ScenePuzzle.eObject.JERRY_S).transform.localPosition = this.BlockList_[startIdx].transform.localPosition;
         }
 
         private void AnimChange(UISpriteAnimation anm, UISprite sprt, string name, bool loop, UIBasicSprite.Flip flip, int frame)
@@ -765,7 +765,7 @@ namespace PuzzleGame
                     // stopped, only an informational dialog is shown.
                     if (UserInfo.JemNum > 0)
                     {
-                        this.SystemRoot.Network_Ctrl_.PuzzleUseGem(1);
+                        SystemRoot.Network_Ctrl_.PuzzleUseGem(1);
                         this.Phase_ = ScenePuzzle.ePhase.USEGEM_NET_WAIT;
                         break;
                     }
@@ -789,7 +789,7 @@ namespace PuzzleGame
                     // retry cost.
                     if (UserInfo.FreeJemNum >= UserInfo.GetNeedFreeJemNum_OnClient(UserInfo.eUseFreeJem_OnClient.RetryPuzzle))
                     {
-                        this.SystemRoot.Network_Ctrl_.PuzzleUseGem(2);
+                        SystemRoot.Network_Ctrl_.PuzzleUseGem(2);
                         this.Phase_ = ScenePuzzle.ePhase.USEGEM_NET_WAIT;
                         break;
                     }
@@ -803,20 +803,20 @@ namespace PuzzleGame
                 case "combine_btn":
                     // Each of these buttons leaves the puzzle for another scene and records the
                     // give-up destination.
-                    this.SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.PickelManage);
+                    SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.PickelManage);
                     AdjustManager.Instance.GiveUpGoPickelBtn();
                     break;
                 case "gacha_btn":
-                    this.SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.Gacha);
+                    SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.Gacha);
                     AdjustManager.Instance.GiveUpGoGachaBtn();
                     break;
                 case "world_btn":
-                    this.SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.Decoration);
+                    SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.Decoration);
                     GameCommon.m_bMustWorld = true;
                     AdjustManager.Instance.GiveUpGoWorldBtn();
                     break;
                 case "stage_btn":
-                    this.SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.StageSelect);
+                    SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.ChangeScene, define.eScenes.StageSelect);
                     AdjustManager.Instance.GiveUpGoStageBtn();
                     // Flag 16 is raised only when leaving for stage select after a game over.
                     if (this.IsGameOver_)

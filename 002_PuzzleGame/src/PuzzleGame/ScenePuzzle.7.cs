@@ -3,12 +3,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using define = defineNGUI;
-using Json = Fie.Json;
-using DebugString = Common.DebugString;
-using AnotherStar = defineAnotherStar;
 using Furniture;
-using FurnitureCatalog;
 
 namespace PuzzleGame
 {
@@ -801,7 +796,7 @@ namespace PuzzleGame
 				
 				case "pause_sozaiButton":
 					PauseItemBoard_.CurrentItemList = GetItemList_;
-					PauseItemBoard_.Init(CurrentGold_);
+					PauseItemBoard_.Init(CurrentGold_, 0);
                     PauseItemBoard_.On();
 					getChildObject(AD_T.CATALOG_WINDOW).SetActive(true);
 				    getChildObject(AD_T.INFORMATION_BOARD).SetActive(false);
@@ -841,7 +836,7 @@ namespace PuzzleGame
 				case "catalogwindow_NoButton":
 					PlaySE( SoundManager.eSe.BUTTON_CANCEL );
 					PauseItemBoard_.CurrentItemList = GetItemList_;
-					PauseItemBoard_.Init(CurrentGold_);
+					PauseItemBoard_.Init(CurrentGold_, 0);
 					getChildObject(AD_T.CATALOG_WINDOW).SetActive(true);
 
 					break;

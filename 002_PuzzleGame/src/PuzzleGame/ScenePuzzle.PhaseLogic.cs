@@ -711,6 +711,7 @@ namespace PuzzleGame
         public enum eCharaPhase
         {
             WAIT = 0,
+            IDLE,
             MOVE,
             DIG,
             DIGIMPACT,

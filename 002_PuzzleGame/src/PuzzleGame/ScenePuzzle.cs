@@ -349,114 +349,6 @@ namespace PuzzleGame
         PuzzlePickelBonusCount PickelBonus_ = new PuzzlePickelBonusCount();
         PuzzleEnableSkillUI SkillUI_ = new PuzzleEnableSkillUI();
 
-		enum eCharaPhase : int
-		{
-			FADE_IN,     // フェードイン演出
-			SUBTITLE_INIT, // 場所移動表示初期化
-			SUBTITLE_MOVE, // 場所移動表示
-			DECLARATION_INIT, // 目標宣言初期化
-			DECLARATION_MOVE, // 目標宣言
-			DIGCOUNT_INIT,
-			DIGCOUNT_MOVE,
-			RESULT_INIT,
-			RESULT_ON,
-			FINAL_INIT,
-			FINAL_MOVE,
-			FINAL_IDLE,
-			FINAL_OFF,
-			MOVE_RESULT_INIT,
-			MOVE_RESULT,
-			MOVE_RESULT_IDLE,
-			MOVE_RESULT_OFF,
-			FAIL_MOVE,
-			RETROSPECT_INIT,
-			RETROSPECT_MOVE,
-
-			// ゴール演出
-			GOAL_MOVE,
-
-			FADE_OUT,      // フェードアウト演出
-
-			RANKUP_MOVE,   // 性能ランクアップ演出
-			RANKUP_MOVE_O,   // 性能ランクアップ演出
-            // 再挑戦演出
-            WARNING_IN,
-            WARNING_IDLE,
-            WARNING_WAIT,
-            WARNING_OUT,
-
-			TOMSTAGE,
-
-			USER_TAP_WAIT, // ユーザータップ待ち
-			SCROLLEND,
-
-            JERRYSTAGE_BOARD_IN,
-			JERRYSTAGE_BOARD_IN_LAST,
-			JERRYSTAGE_BOARD_IDLE,
-            JERRYSTAGE_BOARD_OUT,
-
-			JERRYSTAGE_DIGITEM_IN,
-			JERRYSTAGE_DIGITEM_OUT,
-
-            JERRYSTAGE_RESULT_IN,
-            JERRYSTAGE_RESULT_IN_TOUCH,
-
-			JERRYSTAGE_BONUSPOW_IN,
-
-			JERRYSTAGE_BONUS_IN,
-			JERRYSTAGE_BONUS_IDLE,
-			JERRYSTAGE_BONUS_OUT,
-			JERRYSTAGE_BONUS_IDLE_SKIP,
-			
-            JERRYSTAGE_FAIL_IN,
-            JERRYSTAGE_FAIL_IN_TOUCH,
-
-			RESULT_IN,
-			RESULT_IN_TOUCH,
-
-			REST_BONUS_IN,
-			REST_BONUS_IDLE,
-			REST_BONUS_OUT,
-			REST_BONUS_IDLE_SKIP,
-		};
-
-		enum eGoalPhase : int
-		{
-			MOVE_INIT, // 初期化
-			MOVE_123,  // GOALの上を移動
-			MOVE_WAIT, // 移動完了待ち
-			MOVE_OUT,  // 消える
-			SCORE,     // スコア追加
-		};
-
-		enum eFireworkPhase : int
-		{
-			MATERIAL, // アイテム登場中
-			BALL,     // 花火が上がる
-			WAIT,     // コンティニュー待ち
-		};
-
-		enum eBomScrollPhase : int
-		{
-			WAIT,
-			MOVE,
-		};
-
-		public enum ePhase : int
-		{
-			INGAME,  // ゲーム画面(プレイ中と広告見終わったあと)
-			RESTART, // リスタート画面(プレイ終了時と広告見る直前)
-			WAIT,    // 待機中
-			DIALOG,  // 広告待機中
-		};
-
-		public enum eOpenPauseWindow : int
-		{
-			NONE,
-			STADNBY,
-			MAIN,
-		}
-
         // ブロック
 		List<GameObject> BlockList_;
         List<GameObject> BlockLastLine_;
@@ -748,13 +640,6 @@ namespace PuzzleGame
 		float m_TokkoEffAlfa = 0.0f;
 		float m_TokkoTimer = 0.0f;
 
-		enum eTokkoEffAnimPhase
-		{
-			IN,
-			IDLE,
-			OUT,
-			END,
-		}
 		eTokkoEffAnimPhase m_tokkoEffAnimPhase;
 
 		// スカウト演出用ここまで

@@ -424,7 +424,7 @@ namespace PuzzleGame
                     root.transform.localScale               = Vector3.one * GameCommon.JERRY_BLOCK_SCALE;
                 }
                 root.transform.localPosition            = new Vector3( i % BlockColumn_ * BlockSize_, -( i / BlockColumn_ * BlockSize_ ), 0 );
-                StageParam.sBlock block             = StageParam_.BlockList[ i ];
+                BlockParam block             = StageParam_.BlockList[ i ];
 
                 switch( block.type )
                 {

@@ -467,7 +467,7 @@ namespace PuzzleGame
 
                 PeriodData_ = MasterData.Period.Find(stg.period_id);
 
-                ResInfo res_info = M_WorldMasterManager.GetResInfo(UserInfo.PlayWorld, UserInfo.PlayWorldType, UserInfo.PlayEvent);
+                Cworld_master res_info = M_WorldMasterManager.GetResInfo(UserInfo.PlayWorld, UserInfo.PlayWorldType, UserInfo.PlayEvent);
 
                 // ジグソーパネルのインデックス指定はここでする。
                 UserInfo.PlayMotif = res_info.motif_id;

@@ -879,7 +879,7 @@ namespace PuzzleResult
 				// The tutorial flag upload is skipped in tutorial debug modes.
 				// NET_TUTORIALFLAG_WAIT still waits on NetworkConnect_END, which must report done
 				// when nothing was sent.
-				if ( SystemRoot.tutorialDebug_ == SystemRoot.eTutorialDebug.OFF )
+				if ( SystemRoot.tutorialDebug_ == eTutorialDebug.OFF )
 				{
 					TutorialManager.SendFlag_Server();
 				}
@@ -3085,7 +3085,7 @@ namespace PuzzleResult
 
 		void setButtonMessage(GameObject go, int btnId, int subId = -1)
 		{
-			ButtonMessage.Attach(go, btnId, subId, (int)SceneManager.eSend.Puzzle);
+			ButtonMessage.Attach(go, btnId, subId, (int)define.eScenes.GameResult);
 		}
 
 		public override void receiveButtonMessage(int sceneId, int buttonId, int subId)
@@ -3177,7 +3177,7 @@ namespace PuzzleResult
 		{
 			if ( Dialog_ != null )
 			{
-				if ( Dialog_.Result != CommonDialog.eResult.NONE )
+				if ( Dialog_.Result != CommonDialog.eResult.NON )
 				{
 					Dialog_.Destroy();
 					Dialog_ = null;
@@ -3268,7 +3268,7 @@ namespace PuzzleResult
 		{
 			if( Dialog_ != null )
 			{
-				if ( Dialog_.Result != CommonDialog.eResult.NONE )
+				if ( Dialog_.Result != CommonDialog.eResult.NON )
 				{
 					Dialog_.Destroy();
 					Dialog_ = null;

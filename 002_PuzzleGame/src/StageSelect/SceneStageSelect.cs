@@ -1068,13 +1068,13 @@ public class SceneStageSelect : ManageObject
 				floorData.MotifHidden();
 			}
 			floorData.RecommendSkillIdList = UserPickel.SearchRecommendSkillIDList(
-				Motif: UserInfo.PlayMotif,
-				StageMotif: floorData.Stefc_motif,
-				StageNum: UserInfo.PlayStage,
-				period_index: i,
-				evt: nowEventInfo,
-				worldData: WorldDataBase_,
-				gimmickData: StageParam_.GetGimmickByPeriod(i));
+				UserInfo.PlayMotif,
+				floorData.Stefc_motif,
+				UserInfo.PlayStage,
+				i,
+				nowEventInfo,
+				WorldDataBase_,
+				StageParam_.GetGimmickByPeriod(i));
 
 			if (IsWait(sw))
 			{

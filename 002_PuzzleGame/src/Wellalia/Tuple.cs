@@ -92,6 +92,62 @@ namespace Wellalia
 	/// <summary>
 	/// Tuple.
 	/// </summary>
+	public static class Tuple
+	{
+		public static Tuple<T1, T2, T3> Create<T1, T2, T3>(T1 item1, T2 item2, T3 item3)
+		{
+			return new Tuple<T1, T2, T3>(item1, item2, item3);
+		}
+	}
+
+	public sealed class Tuple<T1, T2, T3>
+	{
+		private readonly T1 item1;
+		private readonly T2 item2;
+		private readonly T3 item3;
+
+		public Tuple(T1 item1, T2 item2, T3 item3)
+		{
+			this.item1 = item1;
+			this.item2 = item2;
+			this.item3 = item3;
+		}
+
+		public T1 Item1
+		{
+			get { return this.item1; }
+		}
+
+		public T2 Item2
+		{
+			get { return this.item2; }
+		}
+
+		public T3 Item3
+		{
+			get { return this.item3; }
+		}
+
+		public override int GetHashCode()
+		{
+			int hash = 17;
+			unchecked
+			{
+				hash = hash * 23 + ((Item1 == null) ? 0 : Item1.GetHashCode());
+				hash = hash * 23 + ((Item2 == null) ? 0 : Item2.GetHashCode());
+				hash = hash * 23 + ((Item3 == null) ? 0 : Item3.GetHashCode());
+			}
+			return hash;
+		}
+
+		public override bool Equals(object o)
+		{
+			Tuple<T1, T2, T3> other = o as Tuple<T1, T2, T3>;
+			return !object.ReferenceEquals(other, null) && object.Equals(item1, other.item1) &&
+				object.Equals(item2, other.item2) && object.Equals(item3, other.item3);
+		}
+	}
+
 	public sealed class Tuple<T1, T2, T3, T4>
 	{
 		private readonly T1 item1;

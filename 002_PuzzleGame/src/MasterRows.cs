@@ -1,0 +1,29 @@
+//-------------------------------
+// マスターの行(他の表と同じ形)
+//-------------------------------
+
+// Cstefc_color2_6Listの行. 他の色の表と同じ4列
+public class Cstefc_color2_6
+{
+	public int id;
+	public string Parameter;
+	public string normal_material;
+	public string hinormal_material;
+}
+
+// デイリーミッション「dailymission」の行
+public class Cdailymission
+{
+	public int id;
+	public int difficultymes;
+	public int conditionsmes;
+	public int rewardmes;
+	public int dailymission_value;	// 達成に必要な回数
+}
+
+// 実績報酬(Creward)の達成条件 rewardconditions. 画面の一覧でも同じ番号を見ている
+public enum eQUESTCONDITION
+{
+	RANK_UP = 50,		// ランク
+	FRIEND_NUM = 52,	// フレンド数
+}

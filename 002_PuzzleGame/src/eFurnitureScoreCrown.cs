@@ -1,0 +1,7 @@
+/// <summary>
+/// 家具コンテストの王冠種別(サーバーの border_type)
+/// </summary>
+public enum eFurnitureScoreCrown
+{
+	None = 0,
+}

@@ -1,0 +1,813 @@
+// Stand-in for the game's server: the API routes. Each answer is built from the request and the
+// player of the session; the calls that change the player change it here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+	using LitJson;
+	using JsonData = LitJson.JsonData;
+
+	public class Routes
+	{
+		private delegate JsonData Handler(Request r, Session s, Player p);
+
+		// Routes answered without a session, and routes answered before user/create made a player.
+		private static readonly HashSet<string> NoSession = new HashSet<string> { "system/init", "user/startLogin" };
+		private static readonly HashSet<string> NoPlayer = new HashSet<string> { "system/start", "tutorial/tipsListAll",
+			"event/listAll", "user/create", "inherit/setPassword", "user/getTokenCountList" };
+		private static readonly int[] StoneCost = { 1, 1, 100 };	// gacha point, paid gem, free gem for one gem's worth
+
+		private readonly Server server_;
+		private readonly Master master_;
+		private readonly JsonData conf_;
+		private readonly Dictionary<string, Handler> routes_ = new Dictionary<string, Handler>();
+		private readonly Dictionary<string, Session> sessions_ = new Dictionary<string, Session>();
+		public readonly Dictionary<int, Player> Players = new Dictionary<int, Player>();
+		// Friend links by "a/b": the status (FriendData.eFriendStatus) of b as a sees it.
+		private readonly Dictionary<string, int> friends_ = new Dictionary<string, int>();
+		private readonly Random random_ = new Random();
+		private int nextPlayerId_ = 1;
+
+		public Routes(Server server)
+		{
+			server_ = server;
+			master_ = server.Master;
+			conf_ = master_.Server;
+			AddSystem();
+			AddPuzzle();
+			AddItems();
+			AddGacha();
+			AddHome();
+			AddFriend();
+			AddEvent();
+		}
+
+		public JsonData Call(string route, Request r, ref Session session)
+		{
+			Handler handler;
+			if (!routes_.TryGetValue(route, out handler)) throw Bad("unknown route " + route);
+			if (route == "user/startLogin") session = NewSession(null);
+			else if (!NoSession.Contains(route))
+			{
+				string id = r.Str("session", "id");
+				if (!sessions_.TryGetValue(id, out session)) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "unknown session");
+				session.Count++;
+				int playerId = r.Int("user", "player_id");
+				if (session.Player != null && playerId != 0 && playerId != session.Player.Id) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "unknown player " + playerId);
+				if (session.Player == null && !NoPlayer.Contains(route)) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "no player in this session");
+			}
+			JsonData answer = handler(r, session, session != null ? session.Player : null);
+			if (answer == null) answer = new JsonData();
+			if (session != null && session.Player != null && !answer.ContainsKey("user")) answer["user"] = session.Player.User();
+			return answer;
+		}
+
+		private static ApiError Bad(string message)
+		{
+			return new ApiError(ENetworkCode.JSON_PARSE_ERROR, message);
+		}
+
+		private static JsonData Obj(params object[] kv) { return Json.Obj(kv); }
+		private static JsonData Empty(params object[] kv) { return Json.List(new JsonData[0], x => x, kv); }
+		private int Conf(string key) { return Json.Int(conf_, key); }
+
+		private Session NewSession(Player player)
+		{
+			Session s = new Session { Id = Guid.NewGuid().ToString("N"), Created = true, Player = player };
+			sessions_[s.Id] = s;
+			return s;
+		}
+
+		#region system / user
+		private void AddSystem()
+		{
+			routes_["system/init"] = (r, s, p) => Obj("recvSystemInit", Obj("run_level", 1, "access_type", 0,
+				"asset_path", server_.ApiPath.Replace(Server.API_PATH, "assets/"), "api_path", server_.ApiPath, "config_list", Json.Get(conf_, "config_list")));
+			routes_["system/start"] = (r, s, p) =>
+			{
+				JsonData system = Obj("url_master_json", server_.MasterUrl, "url_assets", server_.BaseUrl + "assets/", "svr_sw", 0);
+				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright", "movie" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
+				return Obj("system", system);
+			};
+			routes_["user/startLogin"] = (r, s, p) =>
+			{
+				p = Players.Values.FirstOrDefault(x => x.UserId == r.Str("user", "user_id") && r.Str("user", "user_id") != "");
+				if (p != null) Login(p);
+				s.Player = p;
+				return Obj("user", p != null ? p.User() : Obj("player_id", 0), "config", (p ?? new Player()).Config,
+					"system", Obj("info", Obj("purchase_return_url", "", "purchase_return_date", "", "purchase_return_text", "", "gem_pay", 1, "service_end_date", "")));
+			};
+			routes_["user/create"] = (r, s, p) =>
+			{
+				string userId = r.Str("user", "user_id");
+				if (userId == "") throw Bad("no user_id");
+				if (p == null && Players.Values.Any(x => x.UserId == userId)) throw Bad("user_id already has a player");
+				if (p == null) s.Player = p = NewPlayer(userId, r.Str("user", "device_uuid"));
+				s.Created = true;
+				return null;
+			};
+			routes_["user/statusAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "material", p.MaterialBlock(master_),
+				"furniturePos", p.FurniturePosBlock(), "room", p.RoomBlock(), "world", WorldBlock(p, 1), "furniture", p.FurnitureBlock(),
+				"scoreBonus", Obj("rank_bonus", 0, "furniture_bonus", 0));
+			routes_["user/invite"] = (r, s, p) =>
+			{
+				Player inviter = Players.Values.FirstOrDefault(x => x.InviteCode == Json.Str(Json.Get(r["user"], "status"), "invite_code"));
+				if (p.InvitedBy != 0) throw new ApiError(ENetworkCode.eErrorId_UserInvite_Your_Already_Invited, "already invited", 0);
+				if (inviter == null || inviter == p) throw new ApiError(ENetworkCode.eErrorId_UserInvite_Code_Not_Exist, "no such invite code", 0);
+				p.InvitedBy = inviter.Id;
+				return null;
+			};
+			routes_["user/logMovie"] = (r, s, p) => Obj("log", Obj("file_name", r.Str("log", "file_name")));
+			routes_["user/logSNS"] = (r, s, p) => null;
+			routes_["user/loginBonusList"] = (r, s, p) =>
+			{
+				JsonData list = Json.Arr(Json.Items(Json.Get(conf_, "login_bonus")), b => Obj("day", Json.Int(b, "day"), "type", Json.Int(b, "type"),
+					"item_id", Json.Int(b, "item_id"), "num", Json.Int(b, "num"), "no", Json.Int(b, "day"), "event_id", 0, "level", 1, "is_get", Json.Int(b, "day") <= BonusDay(p)));
+				JsonData answer = Obj("lbonus", Obj("days", BonusDay(p), "stamp", p.LoginStamp ? 1 : 0, "list", list), "gacha", GachaBadge(p));
+				p.LoginStamp = false;
+				return answer;
+			};
+			routes_["user/recoveryStamina"] = (r, s, p) =>
+			{
+				p.Recover();
+				p.Spend(r.Int("user", "purchase_type"), Conf("stamina_gem"), UserInfo.GetNeedFreeJemNum_OnClient(UserInfo.eUseFreeJem_OnClient.HealStamina));
+				p.Stamina = Math.Max(p.Stamina, p.StaminaMax);
+				return null;
+			};
+			routes_["user/setBirthday"] = (r, s, p) => null;
+			routes_["user/setDeviceToken"] = (r, s, p) => { p.DeviceToken = r.Str("user", "device_token"); return null; };
+			routes_["user/setExtcoop"] = (r, s, p) =>
+			{
+				JsonData coop = Json.Get(r["user"], "extcoop");
+				if (Json.Int(coop, "is_coop") != 0) p.Extcoop[Json.Int(coop, "extcoop_id")] = coop;
+				else p.Extcoop.Remove(Json.Int(coop, "extcoop_id"));
+				return null;
+			};
+			routes_["user/setName"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), p.Comment, p.FacebookShow);
+			routes_["user/setProfile"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), r.Str("user", "message"), r.Int("user", "facebook_show_flg"));
+			routes_["user/setTokenCount"] = (r, s, p) => null;
+			routes_["user/getTokenCountList"] = (r, s, p) => Obj("token", Obj("token_list", Json.Arr(new JsonData[0], x => x)));
+			routes_["inherit/getPassword"] = (r, s, p) =>
+			{
+				if (p.Password == null) p.Password = (p.Id * 7919 + random_.Next(100000, 999999)).ToString("x8");
+				JsonData user = p.User();
+				user["inherit"] = Obj("password", p.Password, "result", 0);
+				return Obj("user", user);
+			};
+			routes_["inherit/setPassword"] = (r, s, p) =>
+			{
+				string password = Json.Str(Json.Get(r["user"], "inherit"), "password");
+				Player old = Players.Values.FirstOrDefault(x => x.Password != null && x.Password == password && x != p);
+				if (old == null) throw new ApiError(ENetworkCode.eErrorId_InheritSetPassword_Not_Exist, "no such password", 0);
+				old.UserId = r.Str("user", "user_id");
+				old.DeviceUuid = r.Str("user", "device_uuid");
+				old.Password = null;
+				s.Player = old;
+				return null;
+			};
+			routes_["config/setStatus"] = (r, s, p) =>
+			{
+				foreach (string key in new[] { "bgm", "se", "payment", "push_stamina", "push_info", "homeicon" }) p.Config[key] = r.Int("config", key);
+				return null;
+			};
+			routes_["serial/setCode"] = (r, s, p) => Obj("serial", Obj("serial_code", r.Str("serial", "serial_code"),
+				"campaign_code", r.Str("serial", "campaign_code"), "status", 1, "message", "This serial code does not exist."));
+			routes_["tutorial/listAll"] = (r, s, p) => null;
+			routes_["tutorial/setAchieve"] = (r, s, p) =>
+			{
+				JsonData status = Json.Get(r["user"], "status");
+				p.Tutorial = Json.Long(status, "tutorial_flag");
+				p.Tutorial2 = Json.Long(status, "tutorial_flag2");
+				return null;
+			};
+			routes_["tutorial/tipsListAll"] = (r, s, p) => Obj("tips", Obj("list", Json.Get(conf_, "tips")));
+			routes_["tutorial/giveStone"] = (r, s, p) =>
+			{
+				if (!p.GaveStone) p.GemFree += Conf("tutorial_stone");
+				p.GaveStone = true;
+				return null;
+			};
+		}
+
+		private Player NewPlayer(string userId, string device)
+		{
+			JsonData c = Json.Get(conf_, "player");
+			Player p = new Player { Id = nextPlayerId_++, UserId = userId, DeviceUuid = device, Stamina = Json.Int(c, "stamina"),
+				StaminaMax = Json.Int(c, "stamina"), Gold = Json.Int(c, "gold"), GemFree = Json.Int(c, "gem_free"), GemPay = Json.Int(c, "gem_pay"),
+				FurnitureMax = Json.Int(c, "furniture_max"), PickelMax = Json.Int(c, "pickel_max"), PickelMaterialMax = Json.Int(c, "pickel_material_max"),
+				FriendMax = Json.Int(c, "friend_max"), FurnitureSetMax = Json.Int(c, "furniture_set_max") };
+			p.InviteCode = (100000 + p.Id).ToString();
+			foreach (JsonData pk in Json.Items(Json.Get(c, "pickel"))) p.AddPickel(Json.Int(pk, "pickel_id"), Json.Int(pk, "level"));
+			// The first stage of each first world is open (map/worldInfo shows its world unlocked).
+			foreach (JsonData w in Json.Items(Json.Get(master_.Table("world"), "normal")).Take(1))
+				foreach (JsonData st in Json.Items(Json.Get(w, "stage")).Take(1)) p.Open.Add(Player.Key(1, Json.Int(w, "world_id"), 0, Json.Int(st, "id")));
+			Players[p.Id] = p;
+			Login(p);
+			return p;
+		}
+
+		// A new day's first login counts one more login bonus day and gives that day's bonus.
+		private void Login(Player p)
+		{
+			if (p.LoginDay.Date == DateTime.Today) return;
+			p.LoginDay = DateTime.Now;
+			p.LoginDays++;
+			p.LoginStamp = true;
+			foreach (JsonData b in Json.Items(Json.Get(conf_, "login_bonus")))
+				if (Json.Int(b, "day") == BonusDay(p)) Give(p, Json.Int(b, "type"), Json.Int(b, "item_id"), Json.Int(b, "num"));
+		}
+
+		private int BonusDay(Player p)
+		{
+			int n = Math.Max(1, Json.Get(conf_, "login_bonus").Count);
+			return (p.LoginDays - 1) % n + 1;
+		}
+
+		// A present of GameCommon.eGoodType.
+		private void Give(Player p, int type, int id, int num)
+		{
+			switch ((GameCommon.eGoodType)type)
+			{
+			case GameCommon.eGoodType.eGold: p.Gold += num; break;
+			case GameCommon.eGoodType.eStone: p.GemPay += num; break;
+			case GameCommon.eGoodType.eDROP: p.GemFree += num; break;
+			case GameCommon.eGoodType.ePickel: for (int i = 0; i < num; i++) p.AddPickel(id, 1); break;
+			case GameCommon.eGoodType.eFurniture: p.Furniture[id] = Count(p.Furniture, id) + num; break;
+			case GameCommon.eGoodType.ePickelMaterial: p.AddMaterial(id, num); break;
+			}
+		}
+
+		private static int Count(IDictionary<int, int> d, int id)
+		{
+			int n;
+			d.TryGetValue(id, out n);
+			return n;
+		}
+
+		// ng_word_flag: 0 accepted, 2 an NG word, 3 empty or too long.
+		private JsonData SetProfile(Player p, string name, string comment, int facebookShow)
+		{
+			int flag = 0;
+			if (name.Trim() == "" || name.Length > Conf("name_max") || comment.Length > Conf("message_max")) flag = 3;
+			else if (Json.Items(Json.Get(conf_, "ng_words")).Any(w => name.Contains((string)w) || comment.Contains((string)w))) flag = 2;
+			if (flag == 0)
+			{
+				p.Name = name;
+				p.Comment = comment;
+				p.FacebookShow = facebookShow;
+			}
+			JsonData user = p.User();
+			user["ng_word_flag"] = flag;
+			return Obj("user", user);
+		}
+		#endregion
+
+		#region map / puzzle
+		private IEnumerable<JsonData> Worlds(int type)
+		{
+			return (type == 0 || type == 1) ? Json.Items(Json.Get(master_.Table("world"), "normal")) : new JsonData[0];
+		}
+
+		private JsonData WorldBlock(Player p, int type)
+		{
+			return Json.List(Worlds(type), w =>
+			{
+				int id = Json.Int(w, "world_id");
+				string prefix = "1/" + id + "/0/";
+				bool open = Json.Items(Json.Get(w, "stage")).Any(st => p.Open.Contains(Player.Key(1, id, 0, Json.Int(st, "id"))));
+				return Obj("world_id", id, "world_type", 1, "event_id", 0, "unlock_flag", open ? 0 : 1, "star_all", p.StarAll(false, prefix),
+					"special_star_all", p.StarAll(true, prefix), "world_name", id, "furniture_image", "", "is_stage_select", 1, "play_stamina", Conf("play_stamina"));
+			}, "world_type", type, "furniture_image_url", server_.BaseUrl + "furniture/");
+		}
+
+		private JsonData StageBlock(Player p, int type, int worldId, int eventId, bool all)
+		{
+			List<JsonData> list = new List<JsonData>();
+			foreach (JsonData w in Worlds(type))
+			{
+				int id = Json.Int(w, "world_id");
+				if (!all && id != worldId) continue;
+				foreach (JsonData st in Json.Items(Json.Get(w, "stage")))
+				{
+					string key = Player.Key(1, id, 0, Json.Int(st, "id"));
+					StageRecord rec = p.Stages.ContainsKey(key) ? p.Stages[key] : new StageRecord();
+					list.Add(Obj("world_id", id, "event_id", eventId, "stage_id", Json.Int(st, "id"), "score", rec.Score, "star", rec.Star,
+						"special_star1", rec.Special1, "special_star2", rec.Special2, "unlock_flag", p.Open.Contains(key) ? 0 : 1));
+				}
+			}
+			return Json.List(list, x => x, "world_id", worldId, "world_type", type, "event_id", eventId);
+		}
+
+		// The stage of a puzzle block; it must be open to the player.
+		private string PlayStage(Request r, Player p)
+		{
+			string key = Player.Key(r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
+			if (!p.Open.Contains(key)) throw Bad("stage " + key + " is not open");
+			return key;
+		}
+
+		private void AddPuzzle()
+		{
+			routes_["map/worldInfo"] = (r, s, p) => Obj("world", WorldBlock(p, r.Int("world", "world_type")), "event0", Empty("ver", "", "url", ""));
+			routes_["map/stageInfo"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), r.Int("stage", "world_id"), r.Int("stage", "event_id"), false));
+			routes_["map/getOpenStage"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), 0, r.Int("stage", "event_id"), true));
+			routes_["puzzle/start"] = (r, s, p) =>
+			{
+				PlayStage(r, p);
+				p.Recover();
+				if (p.Stamina < Conf("play_stamina")) throw Bad("not enough stamina");
+				if (p.Stamina >= p.StaminaMax) p.StaminaTime = DateTime.Now;
+				p.Stamina -= Conf("play_stamina");
+				return Obj("puzzle", Obj("bonus_pickelrest", 1000, "bonusrate_pickelbonus", 100, "jerry_score_coef", 1000));
+			};
+			routes_["puzzle/goal"] = (r, s, p) =>
+			{
+				StageRecord rec = p.Stage(PlayStage(r, p));
+				rec.Cleared = true;
+				rec.Score = Math.Max(rec.Score, r.Int("puzzle", "score"));
+				rec.Star = Math.Max(rec.Star, Math.Min(3, r.Int("puzzle", "star")));
+				rec.Special1 |= r.Int("puzzle", "special_star1") != 0 ? 1 : 0;
+				rec.Special2 |= r.Int("puzzle", "special_star2") != 0 ? 1 : 0;
+				p.Gold += Math.Max(0, r.Int("puzzle", "gold"));
+				p.GachaPt += Math.Max(0, r.Int("puzzle", "gacha_pt"));
+				AddExp(p, Math.Max(0, r.Int("puzzle", "exp")));
+				foreach (JsonData m in r.List("material")) p.AddMaterial(Json.Int(m, "material_id"), Math.Max(0, Json.Int(m, "material_num")));
+				foreach (JsonData pk in r.List("pickel")) for (int i = 0; i < Json.Int(pk, "pickel_num"); i++) p.AddPickel(Json.Int(pk, "pickel_id"), 1);
+				OpenNext(p, r.Int("puzzle", "world_id"), r.Int("puzzle", "stage_id"));
+				return Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")),
+					"weekly_reward", Empty(), "reward", Empty());
+			};
+			routes_["puzzle/giveup"] = (r, s, p) => { PlayStage(r, p); return null; };
+			routes_["puzzle/useGem"] = (r, s, p) =>
+			{
+				PlayStage(r, p);
+				p.Spend(r.Int("user", "purchase_type"), Conf("continue_gem"), UserInfo.GetNeedFreeJemNum_OnClient(UserInfo.eUseFreeJem_OnClient.RetryPuzzle));
+				return null;
+			};
+			routes_["puzzle/review"] = (r, s, p) => null;
+		}
+
+		// Exp of the rank table "rank": rankexp is what the current rank needs for the next one.
+		private void AddExp(Player p, int exp)
+		{
+			p.Exp += exp;
+			for (JsonData row = master_.Row("rank", p.Rank); row != null && master_.Row("rank", p.Rank + 1) != null && p.Exp >= Json.Int(row, "rankexp"); row = master_.Row("rank", p.Rank))
+			{
+				p.Exp -= Json.Int(row, "rankexp");
+				p.Rank++;
+				p.Recover();
+				p.Stamina = Math.Max(p.Stamina, p.StaminaMax);
+			}
+		}
+
+		// Clearing a stage opens the next one, and the last stage of a world the next world's first.
+		private void OpenNext(Player p, int worldId, int stageId)
+		{
+			List<KeyValuePair<int, int>> order = new List<KeyValuePair<int, int>>();
+			foreach (JsonData w in Worlds(1))
+				foreach (JsonData st in Json.Items(Json.Get(w, "stage"))) order.Add(new KeyValuePair<int, int>(Json.Int(w, "world_id"), Json.Int(st, "id")));
+			int i = order.IndexOf(new KeyValuePair<int, int>(worldId, stageId));
+			if (i >= 0 && i + 1 < order.Count) p.Open.Add(Player.Key(1, order[i + 1].Key, 0, order[i + 1].Value));
+		}
+		#endregion
+
+		#region pickel / material / furniture
+		private OwnPickel Own(Player p, int ownId)
+		{
+			OwnPickel own = p.Pickels.Find(x => x.OwnId == ownId);
+			if (own == null) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Player_Pickel_Not_Exist, "no pickel " + ownId);
+			return own;
+		}
+
+		private void Extend(Player p, int purchaseType, ref int max, int limit)
+		{
+			if (max + Conf("extend_num") > limit) throw Bad("extended to the limit");
+			p.Spend(purchaseType, Conf("extend_gem"), Conf("extend_gem"));
+			max += Conf("extend_num");
+		}
+
+		private void AddItems()
+		{
+			routes_["pickel/listAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "ticket", Empty());
+			routes_["pickel/extend"] = (r, s, p) => { Extend(p, r.Int("pickel", "purchase_type"), ref p.PickelMax, UserInfo.PICKEL_LIMIT); return null; };
+			routes_["pickel/grow"] = (r, s, p) =>
+			{
+				// The first pickel listed grows by one level per other pickel listed, which are used up.
+				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).ToList();
+				if (list.Count < 2) throw Bad("nothing to grow with");
+				int max = Json.Int(master_.Row("pickel", list[0].PickelId), "level_max", int.MaxValue);
+				list[0].Level = Math.Max(list[0].Level, Math.Min(max, list[0].Level + list.Count - 1));
+				foreach (OwnPickel used in list.Skip(1)) p.Pickels.Remove(used);
+				return Obj("pickel", p.PickelBlock(list.Take(1)));
+			};
+			routes_["pickel/sell"] = (r, s, p) =>
+			{
+				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
+				foreach (OwnPickel own in list)
+				{
+					// Sale price as UserPickel.SellValue reads it: pickelsell row of the pickel, column of its level.
+					JsonData table = Json.Get(master_.Rows("pickelsell").ElementAtOrDefault(Json.Int(master_.Row("pickel", own.PickelId), "pickelsell") - 1), "table");
+					p.Gold += (table != null && own.Level <= table.Count) ? (int)table[own.Level - 1] : 0;
+					p.Pickels.Remove(own);
+				}
+				return null;
+			};
+			routes_["material/listAll"] = (r, s, p) =>
+			{
+				JsonData answer = Obj("material", p.MaterialBlock(master_));
+				p.NewMaterials.Clear();
+				return answer;
+			};
+			routes_["material/sell"] = (r, s, p) =>
+			{
+				foreach (JsonData m in r.List("material"))
+				{
+					int id = Json.Int(m, "material_id"), num = Json.Int(m, "material_num");
+					if (num <= 0 || Count(p.Materials, id) < num) throw Bad("not enough of material " + id);
+					p.AddMaterial(id, -num);
+					p.Gold += Json.Int(master_.Row("item_material", id), "sell") * num;
+				}
+				return Obj("material", p.MaterialBlock(master_));
+			};
+			routes_["furniture/catalog"] = (r, s, p) => null;
+			routes_["furniture/create"] = (r, s, p) =>
+			{
+				foreach (JsonData f in r.List("furniture"))
+				{
+					int id = Json.Int(f, "furniture_id");
+					JsonData row = master_.Row("furniture", id);
+					if (row == null) throw Bad("no furniture " + id);
+					if (p.Furniture.Values.Sum() >= p.FurnitureMax) throw Bad("furniture is full");
+					if (p.Gold < Json.Int(row, "moneycost")) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough gold");
+					for (int i = 1; i <= 6; i++)
+						if (Count(p.Materials, Json.Int(row, "material_" + i)) < Json.Int(row, "material_value_" + i)) throw Bad("not enough of material " + Json.Int(row, "material_" + i));
+					for (int i = 1; i <= 6; i++)
+						if (Json.Int(row, "material_" + i) > 0) p.AddMaterial(Json.Int(row, "material_" + i), -Json.Int(row, "material_value_" + i));
+					p.Gold -= Json.Int(row, "moneycost");
+					p.Furniture[id] = Count(p.Furniture, id) + 1;
+				}
+				return Obj("furniture", p.FurnitureBlock(), "material", p.MaterialBlock(master_));
+			};
+			routes_["furniture/extend"] = (r, s, p) => { Extend(p, r.Int("user", "purchase_type"), ref p.FurnitureMax, UserInfo.FurnitureExtendMax); return null; };
+			routes_["furniture/getPos"] = (r, s, p) =>
+			{
+				int other = r.Int("user", "other_player_id");
+				Player owner = other == 0 ? p : Players.ContainsKey(other) ? Players[other] : null;
+				if (owner == null) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "no player " + other);
+				JsonData user = p.User();
+				user["other_player_id"] = owner.Id;
+				return Obj("user", user, "furniturePos", owner.FurniturePosBlock(), "room", owner.RoomBlock());
+			};
+			routes_["furniture/sell"] = (r, s, p) =>
+			{
+				foreach (JsonData f in r.List("furniture"))
+				{
+					int id = Json.Int(f, "furniture_id"), num = Json.Int(f, "furniture_num");
+					if (num <= 0 || Count(p.Furniture, id) - p.Arranged(id) < num) throw Bad("not enough unplaced furniture " + id);
+					p.Furniture[id] -= num;
+					if (p.Furniture[id] == 0) p.Furniture.Remove(id);
+					p.Gold += Json.Int(master_.Row("furniture", id), "sell") * num;
+				}
+				return Obj("furniture", p.FurnitureBlock());
+			};
+			routes_["furniture/update"] = (r, s, p) =>
+			{
+				JsonData list = Json.Get(r["furniturePos"], "list");
+				foreach (IGrouping<int, JsonData> set in Json.Items(list).Where(f => Json.Int(f, "is_set") != 0).GroupBy(f => Json.Int(f, "furniture_id")))
+					if (set.Count() > Count(p.Furniture, set.Key)) throw Bad("furniture " + set.Key + " is not owned so many times");
+				p.FurniturePos = list != null && list.IsArray ? list : Json.Arr(new JsonData[0], x => x);
+				p.DoorId = Math.Max(1, r.Int("furniturePos", "door_id"));
+				return null;
+			};
+		}
+		#endregion
+
+		#region gacha / shop / trade
+		private JsonData Gacha(int id)
+		{
+			JsonData g = Json.Items(Json.Get(conf_, "gacha")).FirstOrDefault(x => Json.Int(x, "gacha_id") == id);
+			if (g == null) throw new ApiError(ENetworkCode.eErrorId_GachaID_not_Found, "no gacha " + id);
+			return g;
+		}
+
+		private int[] GachaCount(Player p, int id)
+		{
+			if (!p.GachaCount.ContainsKey(id)) p.GachaCount[id] = new int[4];
+			return p.GachaCount[id];
+		}
+
+		private JsonData GachaBadge(Player p)
+		{
+			return Obj("gacha_cost", Conf("gacha_badge_cost"), "sale_flg", 0, "jem_once_a_day_is_execute", p.GemGachaDay == DateTime.Today ? 1 : 0);
+		}
+
+		// The gacha as apiData_Gacha with this player's counts.
+		private JsonData GachaJson(Player p, JsonData g)
+		{
+			JsonData d = Obj();
+			foreach (string key in g.Keys) if (key != "prize" && key != "rarity") d[key] = g[key];
+			int[] count = GachaCount(p, Json.Int(g, "gacha_id"));
+			d["gacha_first"] = count[0];
+			d["now_try_count_one"] = count[1];
+			d["now_try_count_five"] = count[2];
+			d["now_try_count_ten"] = count[3];
+			d["gacha_count"] = count[1] + count[2] + count[3];
+			d["jem_once_a_day_is_execute"] = p.GemGachaDay == DateTime.Today ? 1 : 0;
+			return d;
+		}
+
+		// Draws num pickels paid with the stone type (ObjectGacha.eStoneType) as the screen prices it;
+		// stone -1: already paid (exchange draw).
+		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter)
+		{
+			JsonData g = Gacha(r.Int("gacha", "gacha_id"));
+			int num = r.Int("gacha", "num");
+			int kind = Array.IndexOf(new[] { 0, 1, 5, 10 }, num);
+			if (kind < 1) throw Bad("draw count " + num);
+			if (r.Int("gacha", "ticket_use_flg") != 0) throw new ApiError(ENetworkCode.eErrorId_Gacha_Ticket_Gacha_Not_Try, "no ticket");
+			int[] count = GachaCount(p, Json.Int(g, "gacha_id"));
+			int limit = Json.Int(g, new[] { "", "try_count_one", "try_count_five", "try_count_ten" }[kind]);
+			if (limit > 0 && count[kind] >= limit) throw new ApiError(ENetworkCode.eErrorId_Gacha_Try_Count_Fill, "draw limit");
+			if (p.Pickels.Count + num > p.PickelMax) throw new ApiError(ENetworkCode.eErrorId_Gacha_Not_Try, "pickels are full");
+			List<JsonData> prizes = Json.Items(Json.Get(g, "prize")).Where(x => prizeFilter(master_.Row("pickel", Json.Int(x, "pickel_id")))).ToList();
+			if (prizes.Count == 0) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Master_Not_Exist, "no prize");
+			if (stone >= 0)
+			{
+				// cost_type lists the stones a draw takes: 0 gacha points, 1 gems, 2 free gems.
+				string types = Json.Str(g, new[] { "", "cost_type", "cost_type_five", "cost_type_ten" }[kind]);
+				if (stone >= StoneCost.Length || !(types != "" ? types : Json.Str(g, "cost_type")).Split(',').Contains(stone.ToString()))
+					throw new ApiError(ENetworkCode.eErrorId_Gacha_Cost_Type_Wrong, "cost type " + stone);
+				bool first = kind == 1 && stone == (int)ObjectGacha.eStoneType.Jem && Json.Int(g, "first_cost") > 0
+					&& (Json.Int(g, "jem_first_cost_type") == 1 ? count[0] == 0 : Json.Int(g, "jem_first_cost_type") == 2 && p.GemGachaDay != DateTime.Today);
+				int cost = first ? Json.Int(g, "first_cost") : Json.Int(g, "cost") * StoneCost[stone] * num;
+				if (stone == (int)ObjectGacha.eStoneType.GachaPoint)
+				{
+					if (p.GachaPt < cost) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough gacha points");
+					p.GachaPt -= cost;
+				}
+				else p.Spend(stone, cost, cost);
+				if (stone == (int)ObjectGacha.eStoneType.Jem) { count[0]++; p.GemGachaDay = DateTime.Today; }
+			}
+			count[kind]++;
+			List<OwnPickel> drawn = new List<OwnPickel>();
+			for (int i = 0; i < num; i++)
+			{
+				int at = random_.Next(prizes.Sum(x => Math.Max(1, Json.Int(x, "weight"))));
+				JsonData prize = prizes.First(x => (at -= Math.Max(1, Json.Int(x, "weight"))) < 0);
+				drawn.Add(p.AddPickel(Json.Int(prize, "pickel_id"), Json.Int(prize, "level", 1)));
+			}
+			return Obj("pickel", p.PickelBlock(drawn));
+		}
+
+		private void AddGacha()
+		{
+			routes_["gacha/listAll"] = (r, s, p) =>
+			{
+				IEnumerable<JsonData> gachas = Json.Items(Json.Get(conf_, "gacha"));
+				List<JsonData> rarity = gachas.SelectMany(g => Json.Items(Json.Get(g, "rarity")).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"),
+					"rarity", Json.Int(x, "rarity"), "jem_cost", Json.Int(x, "jem_cost"), "niji_cost", Json.Int(x, "niji_cost"), "pickel_cost", Json.Int(x, "pickel_cost"),
+					"start_date", "2000-01-01 00:00:00", "end_date", "2099-12-31 23:59:59", "campaign_flg", 0))).ToList();
+				return Obj("gacha", Json.List(gachas, g => GachaJson(p, g)),
+					"gachaMst", Json.List(gachas.SelectMany(g => Json.Items(Json.Get(g, "prize")).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"), "prize_id", Json.Int(x, "pickel_id")))), x => x),
+					"boxMst", Empty(), "boxDraw", Empty(), "gachaSchedule", Empty(), "gachaRearitySchedule", Json.List(rarity, x => x));
+			};
+			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"));
+			routes_["gacha/draw"] = (r, s, p) => Draw(r, p, r.Int("user", "purchase_type"), x => true);
+			routes_["gacha/draw_stone"] = (r, s, p) => Draw(r, p, (int)ObjectGacha.eStoneType.GachaPoint, x => true);
+			routes_["gacha/draw_pickel_exchange"] = (r, s, p) =>
+			{
+				// Pickels given up for one pickel of the chosen rarity; the gacha's rarity entry prices it.
+				int rarity = r.Int("pickel", "rarity");
+				JsonData price = Json.Items(Json.Get(Gacha(r.Int("gacha", "gacha_id")), "rarity")).FirstOrDefault(x => Json.Int(x, "rarity") == rarity);
+				if (price == null) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Schedule_Master_Not_Exist, "no rarity " + rarity);
+				List<OwnPickel> given = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
+				if (given.Count < Json.Int(price, "pickel_cost")) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Pickel_Shortage, "not enough pickels given");
+				int stone = r.Int("user", "purchase_type");
+				if (stone == (int)ObjectGacha.eStoneType.Jem || stone == (int)ObjectGacha.eStoneType.FreeJem) p.Spend(stone, Json.Int(price, "jem_cost"), Json.Int(price, "niji_cost"));
+				foreach (OwnPickel own in given) p.Pickels.Remove(own);
+				return Draw(r, p, -1, x => Json.Int(x, "rare") == rarity);
+			};
+			routes_["gacha/reset"] = (r, s, p) =>
+			{
+				if (Json.Int(Gacha(r.Int("gacha", "gacha_id")), "box_id") == 0) throw new ApiError(ENetworkCode.eErrorId_Gacha_Reset_Impossibility_Not_BoxGacha, "not a box gacha");
+				return null;
+			};
+			routes_["shop/listAll"] = (r, s, p) => Obj("shop", Empty());
+			routes_["shop/buy"] = (r, s, p) => { throw Bad("no product " + r.Str("shop", "product_id")); };
+			routes_["shop/paymentLimit"] = (r, s, p) => Obj("shop", Obj("payment", Obj("limit_id", 0, "limit_value", 0, "cur_month_value", 0)));
+			routes_["trade/list"] = (r, s, p) => Obj("trade", Empty(), "item", Empty(), "trade_count", Empty());
+			routes_["trade/buy"] = (r, s, p) => { throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + r.Int("trade", "goods_id")); };
+		}
+		#endregion
+
+		#region home / info / missions / questions
+		private void AddHome()
+		{
+			routes_["home/integrate"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"), "badge", Empty(), "ticket", Empty(),
+				"question", Empty("url", server_.BaseUrl + "question/"), "question_answer", Empty(), "question_reward", Empty(), "info", Info());
+			routes_["home/statusAll"] = (r, s, p) =>
+			{
+				JsonData answer = Obj("home", Obj("news", Empty()), "material", p.MaterialBlock(master_), "gacha", GachaBadge(p),
+					"receive", Obj("applause_latest", p.ApplauseCount.ToString(), "giftpoint_latest", "0"), "ticket", Empty());
+				answer["pickel"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.PICKEL_LIMIT);
+				answer["furniture"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.FurnitureExtendMax);
+				return answer;
+			};
+			routes_["info/newCount"] = (r, s, p) => Obj("info", Info(), "badge", Empty());
+			routes_["info/checkBadge"] = (r, s, p) => Obj("badge", Empty());
+			routes_["info/page"] = (r, s, p) => Obj("info", Info());
+			routes_["info/getPresent"] = (r, s, p) =>
+			{
+				if (r.List("present").Any()) throw Bad("no such present");
+				return Obj("present", Empty());
+			};
+			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission());
+			routes_["dmission/setAchieve"] = (r, s, p) =>
+			{
+				// No mission progress is counted, so none can be claimed.
+				if (r.List("dmission").Any()) throw Bad("mission not reached");
+				return Obj("dmission", DMission());
+			};
+			routes_["reward/listAll"] = (r, s, p) => Obj("reward", Json.List(Achievements(p).Where(x => !p.Claimed.Contains(Json.Int(x, "id"))), x => Achievement(p, x)));
+			routes_["reward/checkAchieve"] = (r, s, p) => Obj("reward", Json.List(r.List("reward").Select(x => master_.Row("reward", Json.Int(x, "achievement_id")) ?? master_.Row("reward_ext", Json.Int(x, "achievement_id")))
+				.Where(x => x != null), x => Achievement(p, x)));
+			routes_["reward/setAchieve"] = routes_["reward/countUpAchieve"] = (r, s, p) =>
+			{
+				// A reached achievement gives its reward; the answer holds the next ones of the same kinds.
+				List<JsonData> next = new List<JsonData>();
+				foreach (int id in r.List("reward").Select(x => Json.Int(x, "achievement_id")))
+				{
+					JsonData row = Achievements(p).FirstOrDefault(x => Json.Int(x, "id") == id);
+					if (row == null || p.Claimed.Contains(id) || Progress(p, row) < Json.Int(row, "rewardconditions_value")) throw Bad("achievement " + id + " is not reached");
+					p.Claimed.Add(id);
+					Give(p, Json.Int(row, "rewardcategory"), Json.Int(row, "rewardcategory_param"), Json.Int(row, "rewardcategory_value"));
+					next.AddRange(Achievements(p).Where(x => !p.Claimed.Contains(Json.Int(x, "id")) && Json.Int(x, "rewardconditions") == Json.Int(row, "rewardconditions")
+						&& Json.Int(x, "rewardconditions_value") > Json.Int(row, "rewardconditions_value")).Take(1));
+				}
+				return Obj("reward", Json.List(next, x => Achievement(p, x)));
+			};
+			routes_["question/info"] = routes_["question/answer"] = (r, s, p) =>
+			{
+				throw new ApiError(ENetworkCode.eErrorId_Question_Not_Exist, "no question " + r.Int("question", "question_id"));
+			};
+		}
+
+		private static JsonData Info()
+		{
+			return Empty("page", Obj("tab", 0, "sort_flag", 0, "current", 0, "item", 0, "total", 0));
+		}
+
+		// Today's missions of the "dailymission" master, none counted yet.
+		private JsonData DMission()
+		{
+			return Json.List(master_.Rows("dailymission"), m => Obj("dmission_tbl_id", Json.Int(m, "id"), "dmission_id", (long)Json.Int(m, "id"),
+				"count", Json.Int(m, "dailymission_value"), "achievement_count_ui", 0, "achievement_max_ui", Json.Int(m, "dailymission_value"), "is_achieve", 0, "show_type", 0),
+				"date", DateTime.Today.ToString("yyyy-MM-dd"));
+		}
+
+		private IEnumerable<JsonData> Achievements(Player p)
+		{
+			return master_.Rows("reward").Concat(master_.Rows("reward_ext"));
+		}
+
+		// Progress of an achievement's condition (eQUESTCONDITION); other conditions are not counted.
+		private int Progress(Player p, JsonData row)
+		{
+			switch ((eQUESTCONDITION)Json.Int(row, "rewardconditions"))
+			{
+			case eQUESTCONDITION.RANK_UP: return p.Rank;
+			case eQUESTCONDITION.FRIEND_NUM: return FriendCount(p);
+			}
+			return 0;
+		}
+
+		private JsonData Achievement(Player p, JsonData row)
+		{
+			int max = Json.Int(row, "rewardconditions_value");
+			return Obj("achievement_id", Json.Int(row, "id"), "achievement_count", Progress(p, row), "achievement_count_ui", Math.Min(max, Progress(p, row)),
+				"achievement_max_ui", max, "is_achieve", p.Claimed.Contains(Json.Int(row, "id")) ? 1 : 0, "show_type", Json.Int(row, "show_type"));
+		}
+		#endregion
+
+		#region friend
+		private int Link(Player a, Player b)
+		{
+			int status;
+			friends_.TryGetValue(a.Id + "/" + b.Id, out status);
+			return status;
+		}
+
+		private void SetLink(Player a, Player b, int ab, int ba)
+		{
+			friends_[a.Id + "/" + b.Id] = ab;
+			friends_[b.Id + "/" + a.Id] = ba;
+		}
+
+		private Player Other(Request r)
+		{
+			Player other;
+			if (!Players.TryGetValue(r.Int("friend", "friend_id"), out other)) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "no player " + r.Int("friend", "friend_id"));
+			return other;
+		}
+
+		private JsonData FriendList(Player p, IEnumerable<Player> list, int status = 0)
+		{
+			return Json.List(list, x => x.FriendJson(Link(p, x), x.Applauded.Contains(p.Id) && x.ApplauseDay == DateTime.Today), "status", status);
+		}
+
+		private int FriendCount(Player p)
+		{
+			return Players.Values.Count(x => Link(p, x) == (int)FriendData.eFriendStatus.FRIEND);
+		}
+
+		private JsonData FriendAnswer(Player other)
+		{
+			return Obj("friend", Obj("friend_id", other.Id, "room_id", other.HomeRoomId));
+		}
+
+		private void AddFriend()
+		{
+			const int APPLY = (int)FriendData.eFriendStatus.APPLY, FRIEND = (int)FriendData.eFriendStatus.FRIEND, RECEIVE = (int)FriendData.eFriendStatus.RECEIVE;
+			routes_["friend/listAll"] = (r, s, p) =>
+			{
+				int status = r.Int("friend", "status");
+				return Obj("friend", FriendList(p, Players.Values.Where(x => x != p && (status == (int)FriendData.eFriendStatus.APPLAUSE
+					? p.Applauded.Contains(x.Id) && p.ApplauseDay == DateTime.Today : Link(p, x) == status)), status));
+			};
+			routes_["friend/search"] = (r, s, p) =>
+			{
+				Player other = Other(r);
+				if (other == p) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "that is you");
+				return Obj("friend", FriendList(p, new[] { other }));
+			};
+			routes_["friend/searchRandom"] = routes_["friend/searchRandomByRank"] = (r, s, p) =>
+				Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == 0).OrderBy(x => random_.Next()).Take(10)));
+			routes_["friend/searchExtcoop"] = (r, s, p) =>
+			{
+				JsonData coop = Json.Get(r["user"], "extcoop");
+				return Obj("friend", FriendList(p, Players.Values.Where(x => x != p && x.Extcoop.Values.Any(c => Json.Int(c, "extcoop_id") == Json.Int(coop, "extcoop_id")
+					&& Json.Str(c, "sns_id") == Json.Str(coop, "sns_id")))));
+			};
+			routes_["friend/request"] = (r, s, p) =>
+			{
+				Player other = Other(r);
+				if (other == p || Link(p, other) == FRIEND || Link(p, other) == APPLY) throw Bad("cannot request " + other.Id);
+				if (Link(p, other) == RECEIVE) throw new ApiError(ENetworkCode.eErrorId_EachOther_FriendRequest, "already requested by " + other.Id);
+				if (FriendCount(p) >= p.FriendMax) throw new ApiError(ENetworkCode.eErrorId_Player_Friend_Max, "friends full");
+				SetLink(p, other, APPLY, RECEIVE);
+				return FriendAnswer(other);
+			};
+			routes_["friend/allow"] = (r, s, p) =>
+			{
+				Player other = Other(r);
+				if (Link(p, other) != RECEIVE) throw Bad("no request from " + other.Id);
+				if (FriendCount(p) >= p.FriendMax) throw new ApiError(ENetworkCode.eErrorId_Player_Friend_Max, "friends full");
+				if (FriendCount(other) >= other.FriendMax) throw new ApiError(ENetworkCode.eErrorId_Target_Friend_Max, "their friends full");
+				SetLink(p, other, FRIEND, FRIEND);
+				return FriendAnswer(other);
+			};
+			routes_["friend/reject"] = routes_["friend/delete"] = (r, s, p) =>
+			{
+				Player other = Other(r);
+				if (Link(p, other) == 0) throw Bad("no link to " + other.Id);
+				SetLink(p, other, 0, 0);
+				return FriendAnswer(other);
+			};
+			routes_["friend/ranking"] = (r, s, p) =>
+			{
+				string key = Player.Key(r.Int("stage", "world_type"), r.Int("stage", "world_id"), r.Int("stage", "event_id"), r.Int("stage", "stage_id"));
+				IEnumerable<Player> list = Players.Values.Where(x => x == p || Link(p, x) == FRIEND).Where(x => x.Stages.ContainsKey(key) && x.Stages[key].Cleared);
+				return Obj("friend", Json.List(list.OrderByDescending(x => x.Stages[key].Score), x => Obj("friend_id", x.Id, "name", x.Name,
+					"score", x.Stages[key].Score, "facebook_id", "", "facebook_name", "")));
+			};
+			routes_["friend/getSNStemplate"] = (r, s, p) => Obj("snstemplate", Obj("list", Json.Get(conf_, "sns_template")));
+			routes_["applause/send"] = (r, s, p) =>
+			{
+				Player other;
+				Players.TryGetValue(r.Int("user", "other_player_id"), out other);
+				if (other == null || other == p) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "no player " + r.Int("user", "other_player_id"));
+				if (other.ApplauseDay != DateTime.Today) other.Applauded.Clear();
+				other.ApplauseDay = DateTime.Today;
+				bool accepted = other.Applauded.Add(p.Id);
+				if (accepted) other.ApplauseCount++;
+				JsonData user = p.User();
+				user["other_player_id"] = accepted ? other.Id : 0;
+				return Obj("user", user);
+			};
+		}
+		#endregion
+
+		#region event
+		private void AddEvent()
+		{
+			// No event runs: the list is empty and every other event call is past its time.
+			routes_["event/listAll"] = (r, s, p) => Obj("event_info", Empty("ver", r.Str("event_info", "ver"), "url", server_.BaseUrl + "event/"));
+			foreach (string route in new[] { "info", "isReward", "eventLoginBonusList", "myRanking", "ranking", "point_item_exchange",
+				"sendPoint", "sendPointRanking", "sendContestScore", "giftReceiveList" })
+				routes_["event/" + route] = (r, s, p) => { throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "no event " + r.Int("event_info", "event_id")); };
+		}
+		#endregion
+	}
+}
