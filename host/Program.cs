@@ -6,8 +6,7 @@
 // usage: Host [--frames N] [--until SceneName] [--tap ButtonName]...
 //   --until: stop once that define.eScenes scene is current or requested (later scenes are not built)
 //   --tap:   touch the button of that name each time it shows (the player's finger)
-// settings: GAME_SERVER_URL (default http://127.0.0.1:GAME_SERVER_PORT/taj/, port 8181), GAME_ASSET_URL
-// (the asset bundles' address that the scene gives AssetManager; default /assets/ on that server), GAME_DATA_PATH
+// settings: GAME_SERVER_URL (default http://127.0.0.1:GAME_SERVER_PORT/taj/, port 8181), GAME_DATA_PATH
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,19 +57,16 @@ namespace Host
 			string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
 			string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
 			if (string.IsNullOrEmpty(url)) url = "http://127.0.0.1:" + (string.IsNullOrEmpty(port) ? "8181" : port) + "/taj/";
-			string assetUrl = Environment.GetEnvironmentVariable("GAME_ASSET_URL");
-			if (string.IsNullOrEmpty(assetUrl)) assetUrl = new Uri(new Uri(url), "/assets/").ToString();
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DATA_PATH")))
 				Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "puzzlegame-data"));
 			Console.SetError(new ErrorWatch(Console.Error));
-			Console.WriteLine("host: server " + url + ", assets " + assetUrl + ", data " + Application.persistentDataPath);
+			Console.WriteLine("host: server " + url + ", data " + Application.persistentDataPath);
 
 			// The first scene. SystemRoot's Awake uses the push manager and makes the SceneManager,
 			// which looks the cockpit up, so those wake first.
 			GameObject[] firstScene = { Make(null, "PushNotificationManager", typeof(PushNotificationManager)), BuildCockpit(), BuildStartup(), BuildSystemRoot() };
 			foreach (GameObject root in firstScene) root.SetActive(true);
 			Network_Mng.Instance.ServerURL = url;
-			SystemRoot.AssetManagerScript.BundleURL = assetUrl;
 
 			FieldInfo nextField = typeof(SceneManager).GetField("next_", PRIVATE);
 			FieldInfo rootsField = typeof(BaseManager).GetField("rootObjectList_", PRIVATE);

@@ -153,18 +153,18 @@ public class INetwork_Base
 				string message = string.Empty;
 				string store_url = string.Empty;
 				
-				Common.Flag.Remove((int)Flag.eFlg.RunLevel_0);
-				Common.Flag.Remove((int)Flag.eFlg.RunLevel_2);
+				Common.Flag.Remove(Flag.eFlg.RunLevel_0);
+				Common.Flag.Remove(Flag.eFlg.RunLevel_2);
 				
 				if(run_level == 2)
 				{// Warningﾍﾞﾙﾀｰレベルダイアログ表示
-					Common.Flag.Set((int)Flag.eFlg.RunLevel_2);
+					Common.Flag.Set(Flag.eFlg.RunLevel_2);
 					message = (string)m_jsonData["api"]["dialog_message"];
 					SystemRoot.SceneManagerScript.CockpitManager.SetDialogMsg(message.Replace("\\n","\n"));
 				}
 				else if(run_level == 0)
 				{// Cautionﾍﾞﾙﾀｰレベルダイアログ表示
-					Common.Flag.Set((int)Flag.eFlg.RunLevel_0);
+					Common.Flag.Set(Flag.eFlg.RunLevel_0);
 					message = (string)m_jsonData["api"]["dialog_message"];
 					store_url = (string)m_jsonData["api"]["store_url"];
 					SystemRoot.SceneManagerScript.CockpitManager.SetDialogMsg(message);

@@ -247,6 +247,7 @@ public class Network_Ctrl : MonoBehaviour
 			UserInfo.Option.HelpURL = system.url_help;
 			UserInfo.Option.CreditURL = system.url_credit;
 			UserInfo.Option.ReferenceURL = system.url_contact;
+			SystemRoot.AssetManagerScript.BundleURL = system.url_assets;
 		});
 	}
 

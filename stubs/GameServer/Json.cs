@@ -39,7 +39,6 @@ namespace GameServer
 			if (o == null || o is JsonData) return (JsonData)o;
 			if (o is bool) return new JsonData((bool)o);
 			if (o is long) return new JsonData((long)o);
-			if (o is double) return new JsonData((double)o);
 			if (o is string) return new JsonData((string)o);
 			return new JsonData(Convert.ToInt32(o));
 		}

@@ -13,8 +13,7 @@ namespace GameServer
 	{
 		private delegate JsonData Handler(Request r, Session s, Player p);
 
-		// Routes answered without a session, and routes answered before user/create made a player.
-		private static readonly HashSet<string> NoSession = new HashSet<string> { "system/init", "user/startLogin" };
+		// Routes answered before user/create made a player (system/init and user/startLogin need no session).
 		private static readonly HashSet<string> NoPlayer = new HashSet<string> { "system/start", "tutorial/tipsListAll",
 			"event/listAll", "user/create", "inherit/setPassword", "user/getTokenCountList" };
 		private static readonly int[] StoneCost = { 1, 1, 100 };	// gacha point, paid gem, free gem for one gem's worth
@@ -32,6 +31,9 @@ namespace GameServer
 
 		public Routes(Server server)
 		{
+			// Calls that only log or ask for the user block.
+			foreach (string route in new[] { "user/logSNS", "user/setBirthday", "user/setTokenCount", "tutorial/listAll", "puzzle/review", "furniture/catalog" })
+				routes_[route] = (r, s, p) => null;
 			server_ = server;
 			master_ = server.Master;
 			conf_ = master_.Server;
@@ -49,7 +51,7 @@ namespace GameServer
 			Handler handler;
 			if (!routes_.TryGetValue(route, out handler)) throw Bad("unknown route " + route);
 			if (route == "user/startLogin") session = NewSession(null);
-			else if (!NoSession.Contains(route))
+			else if (route != "system/init")
 			{
 				string id = r.Str("session", "id");
 				if (!sessions_.TryGetValue(id, out session)) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "unknown session");
@@ -120,7 +122,6 @@ namespace GameServer
 				return null;
 			};
 			routes_["user/logMovie"] = (r, s, p) => Obj("log", Obj("file_name", r.Str("log", "file_name")));
-			routes_["user/logSNS"] = (r, s, p) => null;
 			routes_["user/loginBonusList"] = (r, s, p) =>
 			{
 				JsonData list = Json.Arr(Json.Items(Json.Get(conf_, "login_bonus")), b => Obj("day", Json.Int(b, "day"), "type", Json.Int(b, "type"),
@@ -136,7 +137,6 @@ namespace GameServer
 				p.Stamina = Math.Max(p.Stamina, p.StaminaMax);
 				return null;
 			};
-			routes_["user/setBirthday"] = (r, s, p) => null;
 			routes_["user/setDeviceToken"] = (r, s, p) => { p.DeviceToken = r.Str("user", "device_token"); return null; };
 			routes_["user/setExtcoop"] = (r, s, p) =>
 			{
@@ -147,7 +147,6 @@ namespace GameServer
 			};
 			routes_["user/setName"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), p.Comment, p.FacebookShow);
 			routes_["user/setProfile"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), r.Str("user", "message"), r.Int("user", "facebook_show_flg"));
-			routes_["user/setTokenCount"] = (r, s, p) => null;
 			routes_["user/getTokenCountList"] = (r, s, p) => Obj("token", Obj("token_list", Json.Arr(new JsonData[0], x => x)));
 			routes_["inherit/getPassword"] = (r, s, p) =>
 			{
@@ -174,7 +173,6 @@ namespace GameServer
 			};
 			routes_["serial/setCode"] = (r, s, p) => Obj("serial", Obj("serial_code", r.Str("serial", "serial_code"),
 				"campaign_code", r.Str("serial", "campaign_code"), "status", 1, "message", "This serial code does not exist."));
-			routes_["tutorial/listAll"] = (r, s, p) => null;
 			routes_["tutorial/setAchieve"] = (r, s, p) =>
 			{
 				JsonData status = Json.Get(r["user"], "status");
@@ -346,7 +344,6 @@ namespace GameServer
 				p.Spend(r.Int("user", "purchase_type"), Conf("continue_gem"), UserInfo.GetNeedFreeJemNum_OnClient(UserInfo.eUseFreeJem_OnClient.RetryPuzzle));
 				return null;
 			};
-			routes_["puzzle/review"] = (r, s, p) => null;
 		}
 
 		// Exp of the rank table "rank": rankexp is what the current rank needs for the next one.
@@ -431,7 +428,6 @@ namespace GameServer
 				}
 				return Obj("material", p.MaterialBlock(master_));
 			};
-			routes_["furniture/catalog"] = (r, s, p) => null;
 			routes_["furniture/create"] = (r, s, p) =>
 			{
 				foreach (JsonData f in r.List("furniture"))

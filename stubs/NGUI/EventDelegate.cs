@@ -2,6 +2,7 @@
 // onChange, onSubmit...) calls in order.
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();

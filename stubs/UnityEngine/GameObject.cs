@@ -67,26 +67,21 @@ namespace UnityEngine
 			foreach (Component c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components) if (c.GetType().Name == type && !c.m_destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
-		public Component[] GetComponents(Type type)
+		internal Component[] GetComponents(Type type)
 		{
 			var l = new List<Component>();
 			foreach (Component c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) l.Add(c);
 			return l.ToArray();
 		}
 		public T GetComponentInChildren<T>(bool includeInactive = false) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false)
+		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component[] all = GetComponentsInChildren(type, includeInactive);
 			return all.Length > 0 ? all[0] : null;
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		internal Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			var l = new List<Component>();
 			Collect(type, includeInactive, l);
@@ -99,7 +94,7 @@ namespace UnityEngine
 			foreach (Transform ch in transform.Children()) ch.gameObject.Collect(type, includeInactive, l);
 		}
 		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-		public Component GetComponentInParent(Type type)
+		internal Component GetComponentInParent(Type type)
 		{
 			for (Transform t = transform; t != null; t = t.parent)
 			{
@@ -109,10 +104,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-		public void SendMessage(string method, object value, SendMessageOptions options)
+		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool found = false;
 			foreach (Component c in m_components.ToArray())
@@ -120,10 +113,7 @@ namespace UnityEngine
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void BroadcastMessage(string method) => BroadcastMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string method, object value) => BroadcastMessage(method, value, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string method, SendMessageOptions options) => BroadcastMessage(method, null, options);
-		public void BroadcastMessage(string method, object value, SendMessageOptions options)
+		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			if (!activeInHierarchy) return;
 			SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
@@ -190,19 +180,10 @@ namespace UnityEngine
 		public override string name { get => m_gameObject?.name; set { if (m_gameObject != null) m_gameObject.name = value; } }
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-		public Component GetComponent(string type) => m_gameObject.GetComponent(type);
 		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-		public Component[] GetComponents(Type type) => m_gameObject.GetComponents(type);
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => m_gameObject.GetComponentInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => m_gameObject.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_gameObject.SendMessage(method, value, options);
-		public void SendMessage(string method, SendMessageOptions options) => m_gameObject.SendMessage(method, null, options);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_gameObject.BroadcastMessage(method, value, options);
-		public void BroadcastMessage(string method, SendMessageOptions options) => m_gameObject.BroadcastMessage(method, null, options);
 
 		internal override void DestroyNow()
 		{

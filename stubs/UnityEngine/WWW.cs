@@ -45,7 +45,16 @@ namespace UnityEngine
 		// No download cache here: the bundle is fetched each time.
 		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => new WWW(url);
 
-		public bool isDone => m_task.IsCompleted;
+		// Done from the frame after the answer is seen, so that it never changes in the middle of a frame.
+		int m_seenFrame = -1;
+		public bool isDone
+		{
+			get
+			{
+				if (m_seenFrame < 0 && m_task.IsCompleted) m_seenFrame = EngineLoop.FrameCount;
+				return m_seenFrame >= 0 && EngineLoop.FrameCount > m_seenFrame;
+			}
+		}
 		public float progress => isDone ? 1f : 0f;
 		public string error => isDone ? m_error : null;
 		public byte[] bytes => isDone ? m_bytes : new byte[0];

@@ -104,7 +104,10 @@ namespace PuzzleGame
 			rainbowBlockOrg_	= Common.resourceLoad_Asset( assetName, resPath + "prefab/pz_rainbow_block" );
 
 			// アイテムはモチーフブロックのアトラス(キッズ、ウィークリーは後で差し替える)
-			ItemAtlas_			= motifBlockOrg_.transform.Find( "base" ).GetComponent<UISprite>().atlas;
+			if( motifBlockOrg_ != null )
+			{
+				ItemAtlas_		= motifBlockOrg_.transform.Find( "base" ).GetComponent<UISprite>().atlas;
+			}
 
 			StageBg_			= NGUITools.AddChild( getChildObject( (int)eObject.SCROLL_VIEW ), Common.resourceLoad_Asset( assetName, resPath + "prefab/puzzle_bg" ) );
 		}
@@ -532,7 +535,7 @@ namespace PuzzleGame
 		}
 
 		/// <summary>
-		/// レア度(GameCommon.eMatItemRare)の素材の絵. 通常はこのワールドの素材から選ぶ
+		/// レア度(GameCommon.eMatItemRare)の素材の絵. 通常はこのワールドの素材から選ぶ(そのレア度が無ければ全部から)
 		/// </summary>
 		private string GetTreasureItemName( int rare )
 		{
@@ -540,17 +543,27 @@ namespace PuzzleGame
 			{
 				return GameCommon.GetWeekMaterialName( rare );
 			}
+			List<string> all = new List<string>();
 			List<string> names = new List<string>();
 			if( m_WorldMaterialList != null )
 			{
 				foreach( Cmaterial_world world in m_WorldMaterialList )
 				{
 					Citem_material material = Common.GetItemMaterial( world.material_id );
-					if( material != null && material.rare - 1 == rare )
+					if( material == null )
+					{
+						continue;
+					}
+					all.Add( material.image );
+					if( material.rare - 1 == rare )
 					{
 						names.Add( material.image );
 					}
 				}
+			}
+			if( names.Count == 0 )
+			{
+				names = all;
 			}
 			return ( names.Count > 0 ) ? names[ UnityEngine.Random.Range( 0, names.Count ) ] : string.Empty;
 		}

@@ -12,6 +12,12 @@ namespace PuzzleGame
 		// ブロック1個の点数(硬さ倍)
 		const int BlockBaseScore = 100;
 
+		// シーン開始: update()がLOAD_SCENEからステージを読み込む
+		public override void initialize()
+		{
+			Phase_ = ePhase.LOAD_SCENE;
+		}
+
 		// 掘っているキャラクター(トム、ボーナスステージはジェリー)のいるマス
 		private int DigCharaIdx()
 		{
