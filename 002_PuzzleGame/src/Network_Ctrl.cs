@@ -248,6 +248,7 @@ public class Network_Ctrl : MonoBehaviour
 			UserInfo.Option.CreditURL = system.url_credit;
 			UserInfo.Option.ReferenceURL = system.url_contact;
 			SystemRoot.AssetManagerScript.BundleURL = system.url_assets;
+			GameCommon.MovieURLBase = system.url_movie;
 		});
 	}
 

@@ -1,11 +1,36 @@
-// One short test a job (issue 12): each goes through the game's own classes as the program joins them.
+// One short test a job (issue 12), each through the game's own classes as the program joins them,
+// against the game-server stand-in.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using PuzzleGame;
 using UnityEngine;
 using Xunit;
 
 [Collection("game")]
 public class JobTests
 {
+	static Network_Ctrl Ctrl { get { return SystemRoot.Network_Ctrl_; } }
+
+	// Plays world 1 stage 1 as the stage screens set it, then reports a clear as the result
+	// screen does (PuzzleResultSave), with these materials won.
+	static void ClearStage(int score, int gold, int exp, params string[] materials)
+	{
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Normal;
+		UserInfo.PlayWorld = 1;
+		UserInfo.PlayStage = 1;
+		UserInfo.PlayEvent = 0;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleStart()));
+		PuzzleResultSave.Clear();
+		PuzzleResultSave.Score = score;
+		PuzzleResultSave.Gold = gold;
+		PuzzleResultSave.Exp = exp;
+		PuzzleResultSave.Star = 2;
+		foreach (string image in materials)
+			PuzzleResultSave.ItemList.Add(new GetItem(null, 1, image, null, GameCommon.eMatItemRare.RARE, null));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleGoal(false, false, 100, 100)));
+	}
+
 	// 1 start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
 	// scene, fades and runs it; the cockpit is hidden there.
 	[Fact]
@@ -16,6 +41,22 @@ public class JobTests
 		Assert.True(Play.Until(() => !Play.Scenes.isFade()));
 		Assert.False(Play.Scenes.CockpitManager.IsActive);
 		Assert.Same(SystemRoot.Network_Ctrl_, GameObject.Find("Network").GetComponent<Network_Ctrl>());
+	}
+
+	// 2 startup: system/init, login, system/start, then the master list and db.zip (checked by
+	// MD5) and the assets; the start goes on to the logo.
+	[Fact]
+	public void Startup_DownloadsMasterDataAndGoesOn()
+	{
+		Play.NewPlayer();
+		File.Delete(GameCommon.APPDATA_PATH + "db.zip");
+		Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
+		Assert.Equal("http://" + Play.Server.ApiPath, Network_Mng.Instance.ServerURL);
+		Assert.Equal(Play.Server.BaseUrl + "web/kiyaku", UserInfo.Option.KiyakuURL);
+		string[] zip = File.ReadAllLines(GameCommon.APPDATA_PATH + "_MasterList.csv")[1].Split(',');
+		using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+			Assert.Equal(zip[1], System.Convert.ToHexString(md5.ComputeHash(File.ReadAllBytes(GameCommon.APPDATA_PATH + zip[0]))).ToLowerInvariant());
+		Assert.Null(MasterData.Error);
 	}
 
 	// 3 title and account: a player is created and logged in again; its data transfer password
@@ -33,5 +74,256 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InheritSetPassword(password)));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStartLogin()));
 		Assert.Equal(id, UserInfo.Id);
+	}
+
+	// 4 home room: furniture made from the materials a stage gave, placed in the room, and the
+	// room read back as a visit reads it.
+	[Fact]
+	public void HomeRoom_CreatePlaceAndViewFurniture()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		ClearStage(1000, 0, 0, "material_001", "material_001");
+		int gold = UserInfo.Gold;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
+		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
+		Assert.Equal(gold - 100, UserInfo.Gold);
+
+		apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
+		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
+	}
+
+	// 5 home services: the login bonus list shows the first day stamped, and its gold was given.
+	[Fact]
+	public void HomeServices_LoginBonus()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLoginBonusList()));
+		LoginBonusInfo bonus = UserInfo.LoginBonus;
+		Assert.Equal(1, bonus.dayNum);
+		Assert.Equal(1, bonus.newStamp);
+		Assert.Equal(7, bonus.data.Count);
+		Assert.Equal(1000 + 500, UserInfo.Gold);
+	}
+
+	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows.
+	[Fact]
+	public void Gacha_DrawSpendsGemsAtShownPrice()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		apiData_Gacha gacha = Ctrl.paramReceiveGacha.gacha.list[0];
+		gacha.InitCostType();
+		int cost = new GachaInfo(gacha, new JapaneseTimeSpan()).GetCost_NumType(ObjectGacha.eStoneType.FreeJem, ObjectGacha.eGachaNumType.eOne);
+		int gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, false)));
+		Assert.Equal(gems - cost, UserInfo.FreeJemNum);
+		Assert.Single(Ctrl.gacha_pickel.pickel.list);
+	}
+
+	// 7 pickels: the list, an extension paid with free gems, and a sale at the price the screen shows.
+	[Fact]
+	public void Pickels_ListExtendAndSell()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		List<UserPickel> pickels = UserInfo.getPickel();
+		Assert.Single(pickels);
+		int max = UserInfo.PickelMaxNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelExtend((int)ObjectGacha.eStoneType.FreeJem)));
+		Assert.Equal(max + 5, UserInfo.PickelMaxNum);
+
+		int gold = UserInfo.Gold, price = pickels[0].SellValue;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelSell(new List<UserPickel>(pickels))));
+		Assert.Equal(gold + price, UserInfo.Gold);
+		Assert.Empty(UserInfo.getPickel());
+	}
+
+	// 8 stage select: the worlds (first open, next locked) and the stages of the first world.
+	[Fact]
+	public void StageSelect_WorldsAndStages()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Normal)));
+		List<WorldInfo> worlds = UserInfo.NormalWorldList;
+		Assert.True(worlds.Find(w => w.WorldID == 1).IsUnlock);
+		Assert.False(worlds.Find(w => w.WorldID == 2).IsUnlock);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
+		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
+		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 2, 0));
+	}
+
+	// 9 puzzle: the start takes stamina; the stage's board is built from the master data as
+	// ScenePuzzle builds it, and only a block next to the open start cell can be dug.
+	[Fact]
+	public void Puzzle_StageBoardAndDigRule()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Normal;
+		UserInfo.PlayWorld = 1;
+		UserInfo.PlayStage = 1;
+		UserInfo.PlayEvent = 0;
+		int stamina = UserInfo.Stamina;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleStart()));
+		Assert.Equal(stamina - 1, UserInfo.Stamina);
+
+		StageParam stage = new StageParam(define.eScenes.Puzzle);
+		Assert.True(Play.Until(() => stage.IsCreateEnd));
+		// CreateBlockPattern: blank, start, goal and treasure cells are open; the others hold a block.
+		List<GameObject> board = stage.BlockList.Select(b =>
+		{
+			GameObject go = new GameObject("pz_block");
+			go.SetActive(b.type != StageParam.BlockType.BlockTypeBlank && b.type != StageParam.BlockType.BlockTypeStart
+				&& b.type != StageParam.BlockType.BlockTypeGoal && b.type != StageParam.BlockType.BlockTypeTreasure);
+			return go;
+		}).ToList();
+		int start = stage.BlockList.FindIndex(b => b.type == StageParam.BlockType.BlockTypeStart);
+		int column = GameCommon.TOM_BLOCK_COLUMN_MAX;
+		int below = start + column, twoBelow = start + 2 * column;
+		Assert.True(board[below].activeSelf && board[twoBelow].activeSelf);
+		RootSearch search = new RootSearch(board, stage.BlockAllNum, define.eScenes.Puzzle);
+		Assert.Equal(new List<int> { below, start }, search.SearchStart(below, start));
+		Assert.True(search.SearchStart(twoBelow, start).Count < 2);
+		board[below].SetActive(false);
+		Assert.Equal(3, search.SearchStart(twoBelow, start).Count);
+	}
+
+	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
+	// the next stage.
+	[Fact]
+	public void Result_GoalReportsTallyAndOpensNextStage()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		int gold = UserInfo.Gold;
+		ClearStage(3000, 200, 40, "material_001");
+		Assert.Equal(gold + 200, UserInfo.Gold);
+		Assert.Equal(2, UserInfo.Rank);
+		Assert.Equal(1, UserInfo.SearchUserMaterialData(1).Num);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
+		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 2, 0));
+		Assert.Equal(3000, UserInfo.Hiscore(1, WorldInfo.eWorldType.Normal, 1, 0));
+	}
+
+	// 11 friends: one player asks, the other sees the request, allows it, and both are friends.
+	[Fact]
+	public void Friends_RequestAllowAndList()
+	{
+		int a = Play.NewPlayer();
+		string uuidA = Play.Uuid;
+		int b = Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendRequest(a)));
+		Play.Login(uuidA);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendListAll((int)FriendData.eFriendStatus.RECEIVE)));
+		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendAllow(b)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendListAll((int)FriendData.eFriendStatus.FRIEND)));
+		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
+	}
+
+	// 12 events: the list (none running) and an event's info answered "time over", which the
+	// screen handles itself (no network dialog).
+	[Fact]
+	public void Events_ListAndTimeOver()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+		Assert.Equal(Play.Server.BaseUrl + "event/", EventListMng.TextureURLBase);
+		Assert.False(EventListMng.IsExistOpenEvent(1, false));
+		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.GetEventInfo(1)));
+		Assert.True(Ctrl.NetworkConnect_ERR());
+		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
+	}
+
+	// 13 movie: system/start names the movies' address; a listed movie is fetched from it, kept,
+	// and its viewing logged.
+	[Fact]
+	public void Movie_DownloadAndLog()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemStart()));
+		Assert.Equal(Ctrl.paramReceiveSystemStart.system.url_movie, GameCommon.MovieURLBase);
+		GameCommon.MovieURLBase = Play.Serve("movie bytes");
+		GameCommon.MovieFileInfo = new[] { new GameCommon.MovieInfo { id = 3, fileName = "color_03.usm" } };
+		GameCommon.MovieID = 3;
+		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Start());
+		Assert.True(Play.Until(() => MovieDownloadManager.Instance.Result != MovieDownloadManager.eResult.NONE));
+		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Result);
+		Assert.Equal("movie bytes", File.ReadAllText(GameCommon.MovieFullPath()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
+	}
+
+	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
+	// open transaction), and the trade shop.
+	[Fact]
+	public void Shop_PurchaseAnsweredUnpaid()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ShopListAll()));
+		EPurchaseResult? result = null;
+		PurchaseManager.BuyStart("gem_100", (r, info) => result = r);
+		Assert.True(Play.Until(() => result != null));
+		Assert.Equal(EPurchaseResult.eFAILED, result);
+		Assert.False(PurchaseManager.IsExistIncompleteItem);
+		Assert.Equal(0, UserInfo.JemNum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ChangeShopList()));
+		Assert.Equal(ENetworkCode.eErrorId_Goods_Not_Exist, Play.Call(c => c.ChangeShopBuy(1, 1)));
+	}
+
+	// 15 tutorial: a seen entry of the second flag word goes to the server and comes back.
+	[Fact]
+	public void Tutorial_FlagsKeptByServer()
+	{
+		Play.NewPlayer();
+		TutorialManager.SetAllFlag(false);
+		TutorialManager.SetFlag(70, true, true);
+		TutorialManager.SendFlag_Server();
+		Assert.True(Play.Until(() => Ctrl.NetworkConnect_END()));
+		TutorialManager.SetAllFlag(false);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.TutorialListAll()));
+		Assert.True(TutorialManager.IsSee((eTutorialLabel)70));
+		Assert.False(TutorialManager.IsSee((eTutorialLabel)6));
+	}
+
+	// 16 outside services: sign-in answers "not signed in", the offer wall is not there, and a
+	// push token reaches the server.
+	[Fact]
+	public void OutsideServices_ThroughStandIns()
+	{
+		Play.NewPlayer();
+		FacebookAppManager facebook = FacebookAppManager.getInstance();
+		facebook.LoginPost();
+		Assert.True(Play.Until(() => facebook.GetStatus() != FacebookAppManager.eStatus.eConnect));
+		Assert.Equal(FacebookAppManager.eStatus.eFailed, facebook.GetStatus());
+		Assert.False(facebook.IsLogin());
+		Assert.False(TapjoyObserver.Disp(ETapjoyKind.eNONE + 1));
+
+		PushNotificationManager.Instance.OnRegistered("token-1");
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserSetDeviceToken(PushNotificationManager.Instance.deviceToken_)));
+		Assert.Equal("token-1", Play.Server.Routes.Players[UserInfo.Id].DeviceToken);
+	}
+
+	// 17 save and master data: the master tables come from db.zip through JsonLoad, and the
+	// pickels chosen for a stage are saved and read back.
+	[Fact]
+	public void SaveAndMasterData()
+	{
+		Play.Master();
+		Assert.Equal(2, MasterData.World.GetNormal(1).FindStage(2).id);
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		UserPickel pickel = UserInfo.getPickel()[0];
+		PuzzlePickelSaveData.Save(new Dictionary<int, List<UserPickel>> { { 1, new List<UserPickel> { null, pickel } } });
+		List<UserPickel> saved = PuzzlePickelSaveData.Load()[1];
+		Assert.Null(saved[0]);
+		Assert.Same(pickel, saved[1]);
+		Assert.Contains("H5n2zkCngmJiR4KF", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
 	}
 }

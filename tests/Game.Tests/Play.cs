@@ -24,6 +24,7 @@ static class Play
 	{
 		if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => { try { Directory.Delete(DataPath, true); } catch (IOException) { } };
 	}
 
 	public static Server Server
@@ -52,21 +53,65 @@ static class Play
 	// at the server. Without startup the startup scene's root is taken away, so no scene runs.
 	public static void Start(bool startup = false)
 	{
-		EngineLoop.Reset();
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.BaseUrl + Server.API_PATH);
-		Host.Program.Main(new[] { "--frames", "1" });
+		Host("--frames", "1");
 		if (!startup) UnityEngine.Object.DestroyImmediate(GameObject.Find("StartupRoot"));
 	}
 
-	// Steps frames (giving answers over HTTP real time) until done; whether it got there.
-	public static bool Until(Func<bool> done, int frames = 900)
+	// Steps frames until done, giving each frame real time as the host does (answers over HTTP
+	// must come within the game's own time-out of 900 frames); whether it got there.
+	public static bool Until(Func<bool> done, int frames = 900, int sleepMs = 5)
 	{
 		for (int i = 0; i < frames && !done(); i++)
 		{
 			EngineLoop.Step();
-			Thread.Sleep(1);
+			if (sleepMs > 0) Thread.Sleep(sleepMs);
 		}
 		return done();
+	}
+
+	// The start as the host program runs it (fresh engine), with its own arguments; its exit code.
+	public static int Host(params string[] args)
+	{
+		EngineLoop.Reset();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.BaseUrl + Server.API_PATH);
+		return global::Host.Program.Main(args);
+	}
+
+	// The master data as startup leaves it (the server's db.zip in the app data folder), loaded
+	// as the title loads it.
+	public static void Master()
+	{
+		if (!File.Exists(GameCommon.APPDATA_PATH + "db.zip"))
+		{
+			System.Collections.Generic.Dictionary<string, byte[]> files = new System.Collections.Generic.Dictionary<string, byte[]>();
+			Server.Master.Build(files);
+			Directory.CreateDirectory(GameCommon.APPDATA_PATH);
+			File.WriteAllBytes(GameCommon.APPDATA_PATH + "db.zip", files["db.zip"]);
+		}
+		MasterData.LoadAll();
+		Assert.Null(MasterData.Error);
+		UserInfo.InitLoginBonus();
+		UserInfo.InitItemMaterialList();
+	}
+
+	// An HTTP server on a free loopback port answering every request with body; its address.
+	public static string Serve(string body)
+	{
+		HttpListener listener = new HttpListener();
+		string url = "http://127.0.0.1:" + FreePort() + "/";
+		listener.Prefixes.Add(url);
+		listener.Start();
+		new Thread(() =>
+		{
+			while (listener.IsListening)
+			{
+				HttpListenerContext ctx = listener.GetContext();
+				byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				ctx.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+		return url;
 	}
 
 	public static SceneManager Scenes { get { return SystemRoot.SceneManagerScript; } }
@@ -92,4 +137,13 @@ static class Play
 		Assert.Equal(Server.Routes.Players.Count, UserInfo.Id);
 		return UserInfo.Id;
 	}
+
+	// Logs the player of that device id in again.
+	public static void Login(string uuid)
+	{
+		PlayerPrefs.SetString("uuid", uuid);
+		Assert.Equal(ENetworkCode.OK, Call(c => c.UserStartLogin()));
+	}
+
+	public static string Uuid { get { return PlayerPrefs.GetString("uuid"); } }
 }

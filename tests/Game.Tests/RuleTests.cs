@@ -1,0 +1,211 @@
+// The rules, branches and error paths the jobs rest on.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class RuleTests
+{
+	static Network_Ctrl Ctrl { get { return SystemRoot.Network_Ctrl_; } }
+
+	static string DialogTitle()
+	{
+		CommonDialogResize dialog = SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>();
+		return dialog == null ? null : dialog.sTitleText.text;
+	}
+
+	// INetwork_Base and Network_Ctrl: an answer that is not JSON is JSON_PARSE_ERROR with the
+	// "unknown error" dialog; status -1 carries its code to the screens with the "restart"
+	// dialog; no answer at all keeps code OK and offers a retry that sends the call again.
+	[Fact]
+	public void Network_BadJsonStatusMinusOneAndRetry()
+	{
+		Play.Start();
+		string server = Network_Mng.Instance.ServerURL;
+		Network_Mng.Instance.ServerURL = Play.Serve("<html>busy</html>");
+		Assert.Equal(ENetworkCode.JSON_PARSE_ERROR, Play.Call(c => c.SystemInit(5)));
+		Assert.True(Ctrl.NetworkConnect_ERR());
+		Assert.Equal(GameCommon.NETWORK_UNKNOWN_ERROR_TITLE_MSG, DialogTitle());
+
+		Network_Mng.Instance.ServerURL = server;
+		PlayerPrefs.DeleteKey("uuid");
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStartLogin()));
+		Assert.Equal(ENetworkCode.eErrorId_Session_has_Expired, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(GameCommon.NETWORK_SES_ERROR_TITLE_MSG, DialogTitle());
+
+		Play.Start();
+		Network_Mng.Instance.ServerURL = "http://127.0.0.1:" + Play.FreePort() + "/taj/";
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemInit(5)));
+		Assert.True(Ctrl.NetworkConnect_ERR());
+		Assert.Equal(GameCommon.NETWORK_ERROR_TITLE_MSG, DialogTitle());
+		Network_Mng.Instance.ServerURL = server;
+		CommonDialogResize dialog = SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>();
+		Assert.True(Play.Until(() => { dialog.OnClose(); return dialog.Result != CommonDialogResize.eResult.NON; }));
+		Assert.True(Play.Until(() => Ctrl.NetworkConnect_OK()));
+		Assert.Equal(Play.Server.ApiPath, Ctrl.paramReceiveSystemInit.recvSystemInit.api_path);
+	}
+
+	// SceneStartup: a local db.zip whose MD5 matches the master list is kept, a damaged one is
+	// fetched again; the old zip is deleted only inside the data folder.
+	[Fact]
+	public void Startup_Md5CheckAndPathCheck()
+	{
+		Play.NewPlayer();
+		ConcurrentQueue<string> log = new ConcurrentQueue<string>();
+		Play.Server.Log = line => log.Enqueue(line);
+		try
+		{
+			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
+			log.Clear();
+			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
+			Assert.DoesNotContain(log, l => l.StartsWith("GET /master/db.zip"));
+			File.AppendAllText(GameCommon.APPDATA_PATH + "db.zip", "x");
+			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
+			Assert.Contains(log, l => l.StartsWith("GET /master/db.zip 200"));
+		}
+		finally
+		{
+			Play.Server.Log = null;
+		}
+
+		MethodInfo inside = typeof(SceneStartup).GetMethod("IsPathInsideFolder", BindingFlags.NonPublic | BindingFlags.Static);
+		Func<string, string, bool> isInside = (dir, path) => (bool)inside.Invoke(null, new object[] { dir, path });
+		Assert.True(isInside("/data/app", "/data/app/db.zip"));
+		Assert.False(isInside("/data/app", "/data/application/db.zip"));
+		Assert.False(isInside("/data/app/", "/data/app/../db.zip"));
+	}
+
+	// JsonLoad: a table is read once (scrambled with RandXor) and kept; removing another tag keeps
+	// it, removing its tag reads the file again; a missing table is null and not kept.
+	[Fact]
+	public void JsonLoad_CacheAndTagRemoval()
+	{
+		Play.Master();
+		string path = GameCommon.APPDATA_PATH + "test_material.json";
+		Action<int> write = id => File.WriteAllBytes(path, Network_Cmn.RandXor(System.Text.Encoding.UTF8.GetBytes("{\"list\":[{\"id\":" + id + "}]}"), 1));
+		write(1);
+		Citem_materialList first = JsonLoad.Load<Citem_materialList>("test_material", "TEST");
+		Assert.Equal(1, first.list[0].id);
+		write(2);
+		Assert.Same(first, JsonLoad.Load<Citem_materialList>("test_material"));
+		JsonLoad.RemoveAll("OTHER");
+		Assert.Same(first, JsonLoad.Load<Citem_materialList>("test_material"));
+		Citem_materialList master = JsonLoad.Load<Citem_materialList>("item_material", JsonLoad.NO_SAVE_TAG);
+		JsonLoad.RemoveAll("TEST");
+		Assert.Equal(2, JsonLoad.Load<Citem_materialList>("test_material").list[0].id);
+		Assert.Same(master, JsonLoad.Load<Citem_materialList>("item_material"));
+
+		Assert.Null(JsonLoad.Load<Citem_materialList>("no_such_table"));
+		File.WriteAllBytes(GameCommon.APPDATA_PATH + "no_such_table.json", File.ReadAllBytes(path));
+		Assert.Equal(2, JsonLoad.Load<Citem_materialList>("no_such_table").list[0].id);
+		File.Delete(path);
+	}
+
+	// The cockpit's stamina timer: one point every StaminaRecoveryTime seconds of play, up to
+	// the maximum and no further.
+	[Fact]
+	public void Stamina_RecoversOnTimerUpToMax()
+	{
+		Play.Start();
+		UserInfo.StaminaRecoveryTime = 10;
+		UserInfo.StaminaMax = 5;
+		UserInfo.Stamina = 3;
+		float start = Time.realtimeSinceStartup;
+		Assert.True(Play.Until(() => UserInfo.Stamina == 4, 400, 0));
+		Assert.InRange(Time.realtimeSinceStartup - start, 9f, 10.1f);
+		Assert.True(Play.Until(() => UserInfo.Stamina == 5, 400, 0));
+		EngineLoop.Run(400);
+		Assert.Equal(5, UserInfo.Stamina);
+	}
+
+	// JapaneseTimeSpan: whole days pick week/month/year, shorter spans hours to seconds; a cap
+	// and a floor on the unit; negative spans show 0.
+	[Fact]
+	public void JapaneseTimeSpan_Units()
+	{
+		Assert.Equal(eTimeUnit.Day, JapaneseTimeSpan.GetFitTimeUnit(new TimeSpan(6, 23, 0, 0)));
+		Assert.Equal(eTimeUnit.Week, JapaneseTimeSpan.GetFitTimeUnit(TimeSpan.FromDays(7)));
+		Assert.Equal(eTimeUnit.Month, JapaneseTimeSpan.GetFitTimeUnit(TimeSpan.FromDays(31)));
+		Assert.Equal(eTimeUnit.Year, JapaneseTimeSpan.GetFitTimeUnit(TimeSpan.FromDays(366)));
+		Assert.Equal(eTimeUnit.Minute, JapaneseTimeSpan.GetFitTimeUnit(new TimeSpan(0, 59, 59)));
+		Assert.Equal(eTimeUnit.Second, JapaneseTimeSpan.GetFitTimeUnit(TimeSpan.FromSeconds(59)));
+		Assert.Equal(eTimeUnit.Day, JapaneseTimeSpan.GetFitTimeUnit(TimeSpan.FromDays(10), eTimeUnit.Day));
+
+		JapaneseTimeSpan span = new JapaneseTimeSpan();
+		span.SetFitTime(TimeSpan.FromDays(800));
+		Assert.Equal((eTimeUnit.Year, 2), (span.eUnit, span.iTime));
+		span.SetTime_MaxMin(TimeSpan.FromDays(10), eTimeUnit.Day);
+		Assert.Equal((eTimeUnit.Day, 10), (span.eUnit, span.iTime));
+		span.SetTime_MaxMin(TimeSpan.FromHours(3), eTimeUnit.EnumMax, eTimeUnit.Day);
+		Assert.Equal((eTimeUnit.Day, 0), (span.eUnit, span.iTime));
+		span.SetTime(TimeSpan.FromMinutes(-5), eTimeUnit.Minute);
+		Assert.Equal(0, span.iTime);
+	}
+
+	// Save data: the "already got" pickels are kept scrambled and read back; accepting the terms
+	// clears the save data but keeps the device id.
+	[Fact]
+	public void SaveData_ScrambledAndTermsKeepDeviceId()
+	{
+		Play.Start();
+		UserInfo.saveAlreadyGetPickelList(new List<int> { 3, 5 });
+		Assert.Equal(new List<int> { 3, 5 }, UserInfo.loadAlreadyGetPickelList());
+		string file = File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json"));
+		Assert.DoesNotContain("ALREADYGETPICKEL", file);
+		Assert.DoesNotContain("3,5", file);
+
+		string uuid = Network_Cmn.GetGUID();
+		Common.PlayerPrefsDelete();
+		Assert.Equal(uuid, Network_Cmn.GetGUID());
+		Assert.Empty(UserInfo.loadAlreadyGetPickelList());
+	}
+
+	// PickelSort: value sorts both ways with ties by id, "new" first in both orders, and the
+	// material sorts mapped onto the tool sorts.
+	[Fact]
+	public void PickelSort_Orders()
+	{
+		Play.Master();
+		UserPickel a = new UserPickel(1, 1, 5), b = new UserPickel(2, 2, 3), c = new UserPickel(3, 1, 5);
+		c.IsNew = true;
+		List<UserPickel> list = new List<UserPickel> { a, b, c };
+		Func<uint[]> ids = () => list.Select(p => p.UniqueId).ToArray();
+		PickelSort.Sort(list, PickelSort.eType.Lv, false);
+		Assert.Equal(new uint[] { 3, 1, 2 }, ids());
+		PickelSort.Sort(list, PickelSort.eType.Lv, true);
+		Assert.Equal(new uint[] { 2, 1, 3 }, ids());
+		PickelSort.Sort(list, PickelSort.eType.New, true);
+		Assert.Equal(new uint[] { 3, 1, 2 }, ids());
+		PickelSort.Sort(list, PickelSort.eType.New, false);
+		Assert.Equal(new uint[] { 3, 2, 1 }, ids());
+		PickelSort.Sort(list, PickelSort.eType.MaterialFirst + 1, false);
+		Assert.Equal(new uint[] { 2, 3, 1 }, ids());
+	}
+
+	// FlagSet: bits across words, clearing one keeps the others, indexes past the size are
+	// ignored; Common.Flag's run-level bits set by an answer.
+	[Fact]
+	public void FlagSet_Bits()
+	{
+		ulong[] words = new ulong[2];
+		FlagSet flags = new FlagSet(words);
+		flags.Set(70);
+		flags.Set(3);
+		Assert.Equal(1UL << 6, words[1]);
+		Assert.True(flags.Get(70) && flags.Get(3) && !flags.Get(6));
+		flags.Remove(3);
+		Assert.Equal(0UL, words[0]);
+		Assert.True(flags.Get(70));
+
+		FlagSet small = new FlagSet();
+		small.Set(64);
+		Assert.False(small.Get(64));
+		small.Set(Flag.eFlg.RunLevel_2);
+		Assert.True(small.Get(14));
+	}
+}
