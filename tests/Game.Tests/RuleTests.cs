@@ -80,6 +80,28 @@ public class RuleTests
 		Assert.False(isInside("/data/app/", "/data/app/../db.zip"));
 	}
 
+	// The service-end check stays in force: once the server has announced an end date that has
+	// passed, the start skips login and goes on to the logo (the service-end screen).
+	[Fact]
+	public void Startup_ServiceEndSkipsLogin()
+	{
+		Play.NewPlayer();
+		ConcurrentQueue<string> log = new ConcurrentQueue<string>();
+		Play.Server.Log = line => log.Enqueue(line);
+		GameCommon.ServerRemovalDate = new DateTime(2017, 8, 1);
+		try
+		{
+			Assert.Equal(GameCommon.eServiceType.ServerRemoval, GameCommon.ServiceType);
+			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
+			Assert.DoesNotContain(log, l => l.Contains("user/startLogin"));
+		}
+		finally
+		{
+			Play.Server.Log = null;
+			PlayerPrefs.DeleteKey("KEY_SERVER_REMOVAL_DATE");
+		}
+	}
+
 	// JsonLoad: a table is read once (scrambled with RandXor) and kept; removing another tag keeps
 	// it, removing its tag reads the file again; a missing table is null and not kept.
 	[Fact]
