@@ -290,7 +290,7 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyPickel(param.pickel);
 			ApplyMaterial(param.material);
 			ApplyFurniturePos(param.furniturePos);
-			if (param.room.room_grade_max > 0) UserInfo.ServerRoomGrade = param.room.room_grade_max;
+			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
 		});
 	}
@@ -518,6 +518,8 @@ public class Network_Ctrl : MonoBehaviour
 			data.rebirth_count = pickel.LimitOverCount;
 			paramSendPuzzleStart.pickel.list.Add(data);
 		}
+		EventInfo rankingEvent = EventListMng.GetRankingEvent_OnlyOne(true);
+		GameCommon.MyCompanyIdBeforePuzzleStart = (rankingEvent != null && rankingEvent.RankingEventInfo != null) ? rankingEvent.RankingEventInfo.MyCompanyId : 0;
 		Send(Network.PuzzleStart, () =>
 		{
 			paramReceivePuzzleStart = Receive<CParamPuzzle>();
@@ -554,6 +556,7 @@ public class Network_Ctrl : MonoBehaviour
 		{
 			paramReceivePuzzleGoal = Receive<CParamPuzzle>();
 			ApplyUser(paramReceivePuzzleGoal.user);
+			UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(paramReceivePuzzleGoal.reward.list);
 			ApplyMaterial(paramReceivePuzzleGoal.material);
 			if (paramReceivePuzzleGoal.world.list != null) ApplyWorld(paramReceivePuzzleGoal.world, null);
 		});
@@ -1200,7 +1203,17 @@ public class Network_Ctrl : MonoBehaviour
 		paramSendEventRanking.event_info.ranking_seq_id = seqId;
 		Send(Network.EventRanking, () =>
 		{
-			SetMyRanking(Receive<CParamEventRanking>().event_info);
+			CAPIData_Event eventInfo = Receive<CParamEventRanking>().event_info;
+			SetMyRanking(eventInfo);
+			EventMainUI_SubWindow_Ranking_Base window = EventMainUI_SubWindow_Ranking_Base.GetInst();
+			if (window != null && eventInfo.list != null)
+			{
+				foreach (apiData_Event data in eventInfo.list)
+				{
+					if (data.ranking == null || data.ranking.ranking_list == null) continue;
+					window.AddRankingTabData(data.ranking.ranking_list.ConvertAll(x => new EventMainUI_SubWindow_Ranking_Base.RankingData(x.rank, x.player_id, x.name, x.user_rank, x.facebook_id, x.facebook_name, x.message, x.score, x.status, x.used_pickel)));
+				}
+			}
 			isEnd_SetRanking = true;
 		});
 	}
@@ -1221,13 +1234,13 @@ public class Network_Ctrl : MonoBehaviour
 	public void EventSendPoint(int eventId, int point, int otherPlayerId)
 	{
 		SetSendPoint(eventId, point, otherPlayerId);
-		Send(Network.EventSendPoint, () => ApplyUser(Receive<CParamEventSendPoint>().user));
+		Send(Network.EventSendPoint, ReceiveEventSendPoint);
 	}
 
 	public void EventSendPointRanking(int eventId, int point, int otherPlayerId)
 	{
 		SetSendPoint(eventId, point, otherPlayerId);
-		Send(Network.EventSendPointRanking, () => ApplyUser(Receive<CParamEventSendPoint>().user));
+		Send(Network.EventSendPointRanking, ReceiveEventSendPoint);
 	}
 
 	public void EventSendContestScore(int eventId, int score)
@@ -1235,7 +1248,12 @@ public class Network_Ctrl : MonoBehaviour
 		SetRequestUser(paramSendEventSendContestScore.user, paramSendEventSendContestScore.session);
 		paramSendEventSendContestScore.event_info.event_id = eventId;
 		paramSendEventSendContestScore.event_info.event_point = score;
-		Send(Network.EventSendContestScore, () => ApplyUser(Receive<CParamEventSendContestScore>().user));
+		Send(Network.EventSendContestScore, () =>
+		{
+			CParamEventSendContestScore param = Receive<CParamEventSendContestScore>();
+			ApplyUser(param.user);
+			UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(param.reward.list);
+		});
 	}
 
 	public void EventGiftReceiveList()
@@ -1254,6 +1272,13 @@ public class Network_Ctrl : MonoBehaviour
 			EventInfo info = EventListMng.GetEventInfo_FromAll(data.event_id);
 			if (info != null) info.SetMyRanking(data);
 		}
+	}
+
+	private void ReceiveEventSendPoint()
+	{
+		CParamEventSendPoint param = Receive<CParamEventSendPoint>();
+		ApplyUser(param.user);
+		UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(param.reward.list);
 	}
 
 	private void SetSendPoint(int eventId, int point, int otherPlayerId)
@@ -1281,12 +1306,13 @@ public class Network_Ctrl : MonoBehaviour
 		apiData_UserStatus status = user.status;
 		if (status == null) return;
 		UserInfo.Rank = status.rank;
+		UserInfo.UnlockToolRank = status.icon_rank;
 		UserInfo.Exp = status.exp;
 		UserInfo.Stamina = status.stamina;
 		UserInfo.StaminaMax = status.stamina_max;
 		UserInfo.StarAllNum = status.star_all;
 		UserInfo.HomeRoomId = status.home_room_id;
-		UserInfo.ServerRoomGrade = status.room_grade_max;
+		UserInfo.RoomGrade = UserInfo.ServerRoomGrade = status.room_grade_max;
 		UserInfo.Gold = status.gold;
 		UserInfo.FreeJemNum = status.gem_free;
 		UserInfo.JemNum = status.gem_pay;
@@ -1421,6 +1447,7 @@ public class Network_Ctrl : MonoBehaviour
 		{
 			EventListMng.Add(new EventInfo(data));
 		}
+		EventListMng.UpdateTexture();
 	}
 	#endregion
 }
