@@ -59,6 +59,7 @@ namespace GameServer
 		public HashSet<int> Claimed = new HashSet<int>();
 		public HashSet<int> Applauded = new HashSet<int>();
 		public int ApplauseCount;
+		public Dictionary<int, int> EventPoints = new Dictionary<int, int>();	// by event id
 
 		public static string Key(int type, int world, int eventId, int stage)
 		{

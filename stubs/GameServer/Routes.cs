@@ -322,7 +322,8 @@ namespace GameServer
 			};
 			routes_["puzzle/goal"] = (r, s, p) =>
 			{
-				StageRecord rec = p.Stage(PlayStage(r, p));
+				string key = PlayStage(r, p);
+				StageRecord rec = p.Stage(key);
 				rec.Cleared = true;
 				rec.Score = Math.Max(rec.Score, r.Int("puzzle", "score"));
 				rec.Star = Math.Max(rec.Star, Math.Min(3, r.Int("puzzle", "star")));
@@ -334,6 +335,7 @@ namespace GameServer
 				foreach (JsonData m in r.List("material")) p.AddMaterial(Json.Int(m, "material_id"), Math.Max(0, Json.Int(m, "material_num")));
 				foreach (JsonData pk in r.List("pickel")) for (int i = 0; i < Json.Int(pk, "pickel_num"); i++) p.AddPickel(Json.Int(pk, "pickel_id"), 1);
 				OpenNext(p, r.Int("puzzle", "world_id"), r.Int("puzzle", "stage_id"));
+				AddEventPoint(p, key, r.Int("puzzle", "event_point"));
 				return Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")),
 					"weekly_reward", Empty(), "reward", Empty());
 			};
@@ -796,13 +798,88 @@ namespace GameServer
 		#endregion
 
 		#region event
+		// The events of the data ("events"): apiData_Event objects whose *_date given as a number is
+		// that many days from the server's start. The version names this list, so a client that
+		// holds it gets no list.
+		private JsonData events_;
+		private string eventVer_;
+
 		private void AddEvent()
 		{
-			// No event runs: the list is empty and every other event call is past its time.
-			routes_["event/listAll"] = (r, s, p) => Obj("event_info", Empty("ver", r.Str("event_info", "ver"), "url", server_.BaseUrl + "event/"));
-			foreach (string route in new[] { "info", "isReward", "eventLoginBonusList", "myRanking", "ranking", "point_item_exchange",
-				"sendPoint", "sendPointRanking", "sendContestScore", "giftReceiveList" })
-				routes_["event/" + route] = (r, s, p) => { throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "no event " + r.Int("event_info", "event_id")); };
+			DateTime start = DateTime.Now;
+			eventVer_ = start.ToString("yyyyMMddHHmmss");
+			events_ = JsonMapper.ToObject(Json.Get(conf_, "events").ToJson());
+			foreach (JsonData e in Json.Items(events_))
+				foreach (string key in e.Keys.Where(k => k.EndsWith("_date") && e[k].IsInt).ToList())
+					e[key] = start.AddDays((int)e[key]).ToString(Common.DateFormat_Server_);
+			routes_["event/listAll"] = (r, s, p) =>
+			{
+				JsonData info = Obj("ver", eventVer_, "url", server_.BaseUrl + "event/");
+				if (r.Str("event_info", "ver") != eventVer_) info["list"] = Json.Arr(Json.Items(events_), e => EventJson(e, p, 0));
+				return Obj("event_info", info);
+			};
+			routes_["event/info"] = routes_["event/myRanking"] = routes_["event/ranking"] = (r, s, p) =>
+				Obj("event_info", Json.List(new[] { RunningEvent(r) }, e => EventJson(e, p, r.Int("event_info", "ranking_type"))));
+			routes_["event/isReward"] = (r, s, p) => Obj("event_info", Obj("event_id", Json.Int(RunningEvent(r), "event_id")));
+			// The data's events hold no login bonus, point exchange, gifts or contest.
+			foreach (string route in new[] { "eventLoginBonusList", "point_item_exchange", "sendPoint", "sendPointRanking", "sendContestScore", "giftReceiveList" })
+				routes_["event/" + route] = (r, s, p) => { throw Bad("event " + Json.Int(RunningEvent(r), "event_id") + " has no " + route); };
+		}
+
+		// The asked event while it runs: from its start to its last end (end_date, end_date_second,
+		// item_exchange_end_date); else time over.
+		private JsonData RunningEvent(Request r)
+		{
+			int id = r.Int("event_info", "event_id");
+			JsonData e = Json.Items(events_).FirstOrDefault(x => Json.Int(x, "event_id") == id && Running(x));
+			if (e == null) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "no event " + id + " running");
+			return e;
+		}
+
+		private static bool Running(JsonData e)
+		{
+			DateTime now = DateTime.Now;
+			Func<string, DateTime> date = key => Common.ConvertToDateTime(Json.Str(e, key), DateTime.MinValue);
+			return date("start_date") <= now && new[] { "end_date", "end_date_second", "item_exchange_end_date" }.Any(k => now < date(k));
+		}
+
+		// Whether a stage ("world_type/world_id/event_id/stage_id") counts for the event: its
+		// ranking's target world (target stage 0: every stage of it), else the event's own world.
+		private static bool Counts(JsonData e, string stageKey)
+		{
+			JsonData t = Json.Get(e, "ranking");
+			if (t == null) return stageKey.Split('/')[2] == Json.Str(e, "event_id");
+			string key = Player.Key(Json.Int(t, "world_type"), Json.Int(t, "world_id"), Json.Int(t, "event_id"), Json.Int(t, "stage_id"));
+			return Json.Int(t, "stage_id") == 0 ? stageKey.StartsWith(key.Substring(0, key.Length - 1)) : stageKey == key;
+		}
+
+		// Points of a cleared stage go to the running events it counts for.
+		private void AddEventPoint(Player p, string stageKey, int point)
+		{
+			foreach (JsonData e in Json.Items(events_).Where(x => Running(x) && Counts(x, stageKey)))
+				p.EventPoints[Json.Int(e, "event_id")] = Count(p.EventPoints, Json.Int(e, "event_id")) + Math.Max(0, point);
+		}
+
+		// The event as the data holds it, its ranking block with the player's points and best score
+		// in the counted stages and their ranks among all players (0: not ranked), and for a
+		// ranking type (EventInfo.eRankingType) the rows of that ranking.
+		private JsonData EventJson(JsonData e, Player p, int rankingType)
+		{
+			JsonData d = JsonMapper.ToObject(e.ToJson());
+			JsonData t = Json.Get(d, "ranking");
+			if (t == null || p == null) return d;
+			int id = Json.Int(e, "event_id");
+			Func<Player, int> point = x => Count(x.EventPoints, id);
+			Func<Player, int> score = x => x.Stages.Where(st => Counts(e, st.Key)).Select(st => st.Value.Score).DefaultIfEmpty(0).Max();
+			Func<Func<Player, int>, Player, int> rank = (value, x) => value(x) > 0 ? 1 + Players.Values.Count(o => value(o) > value(x)) : 0;
+			t["my_point_list"] = Json.Arr(new[] { p }, x => Obj("my_point", point(x), "my_point_rank", rank(point, x)));
+			t["my_score_list"] = Json.Arr(new[] { p }, x => Obj("my_score", score(x), "my_score_rank", rank(score, x)));
+			if (rankingType == 0) return d;
+			Func<Player, int> by = rankingType == (int)EventInfo.eRankingType.HighScore ? score : point;
+			t["ranking_list"] = Json.Arr(Players.Values.Where(x => by(x) > 0).OrderByDescending(by), x => Obj("player_id", x.Id, "user_rank", x.Rank,
+				"name", x.Name, "facebook_id", "", "facebook_name", "", "message", x.Comment, "score", by(x), "rank", rank(by, x), "room_id", x.HomeRoomId,
+				"status", 0, "is_today_applause", 0, "used_pickel", x.FriendJson(0, false)["used_pickel"]));
+			return d;
 		}
 		#endregion
 	}

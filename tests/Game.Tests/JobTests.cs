@@ -228,16 +228,32 @@ public class JobTests
 		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
 	}
 
-	// 12 events: the list (none running) and an event's info answered "time over", which the
-	// screen handles itself (no network dialog).
+	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
+	// event with its kind, period and target world; the ended one kept but not open); a cleared
+	// stage's points rank the player; an ended event's info is time over, handled by the screen.
 	[Fact]
 	public void Events_ListAndTimeOver()
 	{
+		Play.Master();
 		Play.NewPlayer();
+		EventListMng.Init();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
-		Assert.Equal(Play.Server.BaseUrl + "event/", EventListMng.TextureURLBase);
-		Assert.False(EventListMng.IsExistOpenEvent(1, false));
-		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.GetEventInfo(1)));
+		EventInfo running = EventListMng.GetRankingEvent_OnlyOne();
+		Assert.Equal(eEventKind.Ranking, running.EventKind);
+		Assert.True(running.StartDay <= Common.nowServerTime && Common.nowServerTime < running.EndDay);
+		Assert.True(EventListMng.IsRankingWorld(1, WorldInfo.eWorldType.Normal, 0));
+		Assert.Equal(new[] { running }, EventListMng.NowEventList);
+		Assert.False(EventListMng.IsExistOpenEvent(102, false));
+		Assert.Equal(eEventKind.Campaign, EventListMng.GetEventInfo_FromAll(102).EventKind);
+
+		UserInfo_Event.EventPoint = 50;
+		ClearStage(3000, 0, 0);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventMyRanking(running.EventID)));
+		Assert.Equal(50, UserInfo_Event.EventTotalPoint);
+		Assert.Equal(3000, UserInfo_Event.EventHighScore);
+		Assert.Equal(1, UserInfo_Event.EventRank_Point);
+
+		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.GetEventInfo(102)));
 		Assert.True(Ctrl.NetworkConnect_ERR());
 		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
 	}
