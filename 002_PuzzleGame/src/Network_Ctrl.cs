@@ -862,6 +862,7 @@ public class Network_Ctrl : MonoBehaviour
 			CParamHomeIntegrate param = Receive<CParamHomeIntegrate>();
 			ApplyUser(param.user);
 			paramReceiveHomeBanner.banner = param.banner;
+			paramReceiveInfoGetNewBadge.info = param.info;
 			paramReceiveInfoGetNewBadge.badge = param.badge;
 			ApplyTicket(param.ticket);
 			ApplyQuestionnaire(param);
@@ -1385,11 +1386,12 @@ public class Network_Ctrl : MonoBehaviour
 		foreach (apiData_Stage data in stage.list)
 		{
 			int worldId = (data.world_id > 0) ? data.world_id : stage.world_id;
-			UserInfo.SetStageOpen(worldId, worldType, data.stage_id, data.event_id, data.unlock_flag == 0, material);
+			// UserInfo keeps a stage at its index (stage id - 1), as StageMass reads it.
+			UserInfo.SetStageOpen(worldId, worldType, data.stage_id - 1, data.event_id, data.unlock_flag == 0, material);
 			if (material) continue;
-			UserInfo.Hiscore(worldId, worldType, data.stage_id, data.event_id, data.score);
-			UserInfo.PossetionNormalStar(worldId, worldType, data.stage_id, data.event_id, data.star);
-			UserInfo.PossetionSpecialStarArray(worldId, worldType, data.stage_id, data.event_id, data.special_star1 != 0, data.special_star2 != 0);
+			UserInfo.Hiscore(worldId, worldType, data.stage_id - 1, data.event_id, data.score);
+			UserInfo.PossetionNormalStar(worldId, worldType, data.stage_id - 1, data.event_id, data.star);
+			UserInfo.PossetionSpecialStarArray(worldId, worldType, data.stage_id - 1, data.event_id, data.special_star1 != 0, data.special_star2 != 0);
 		}
 	}
 

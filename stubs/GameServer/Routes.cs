@@ -134,7 +134,7 @@ namespace GameServer
 			{
 				p.Recover();
 				p.Spend(r.Int("user", "purchase_type"), Conf("stamina_gem"), UserInfo.GetNeedFreeJemNum_OnClient(UserInfo.eUseFreeJem_OnClient.HealStamina));
-				p.Stamina = Math.Max(p.Stamina, p.StaminaMax);
+				p.Stamina += p.StaminaMax;
 				return null;
 			};
 			routes_["user/setDeviceToken"] = (r, s, p) => { p.DeviceToken = r.Str("user", "device_token"); return null; };
@@ -661,7 +661,7 @@ namespace GameServer
 		private JsonData DMission()
 		{
 			return Json.List(master_.Rows("dailymission"), m => Obj("dmission_tbl_id", Json.Int(m, "id"), "dmission_id", (long)Json.Int(m, "id"),
-				"count", Json.Int(m, "dailymission_value"), "achievement_count_ui", 0, "achievement_max_ui", Json.Int(m, "dailymission_value"), "is_achieve", 0, "show_type", 0),
+				"count", 0, "achievement_count_ui", 0, "achievement_max_ui", Json.Int(m, "dailymission_value"), "is_achieve", 0, "show_type", 0),
 				"date", DateTime.Today.ToString("yyyy-MM-dd"));
 		}
 
@@ -790,6 +790,8 @@ namespace GameServer
 				other.ApplauseDay = DateTime.Today;
 				bool accepted = other.Applauded.Add(p.Id);
 				if (accepted) other.ApplauseCount++;
+				// The applause gives the sender the stones FriendRoom shows: 20 from a friend's room, else 5.
+				if (accepted) p.GachaPt += Link(p, other) == (int)FriendData.eFriendStatus.FRIEND ? 20 : 5;
 				JsonData user = p.User();
 				user["other_player_id"] = accepted ? other.Id : 0;
 				return Obj("user", user);

@@ -144,7 +144,8 @@ public class JobTests
 		Assert.Empty(UserInfo.getPickel());
 	}
 
-	// 8 stage select: the worlds (first open, next locked) and the stages of the first world.
+	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
+	// by index as StageMass reads them (stage 1 at 0).
 	[Fact]
 	public void StageSelect_WorldsAndStages()
 	{
@@ -155,8 +156,8 @@ public class JobTests
 		Assert.True(worlds.Find(w => w.WorldID == 1).IsUnlock);
 		Assert.False(worlds.Find(w => w.WorldID == 2).IsUnlock);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
-		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
-		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 2, 0));
+		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 0, 0));
+		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
 	}
 
 	// 9 puzzle: the start takes stamina; the stage's board is built from the master data as
@@ -208,8 +209,8 @@ public class JobTests
 		Assert.Equal(2, UserInfo.Rank);
 		Assert.Equal(1, UserInfo.SearchUserMaterialData(1).Num);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
-		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 2, 0));
-		Assert.Equal(3000, UserInfo.Hiscore(1, WorldInfo.eWorldType.Normal, 1, 0));
+		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
+		Assert.Equal(3000, UserInfo.Hiscore(1, WorldInfo.eWorldType.Normal, 0, 0));
 	}
 
 	// 11 friends: one player asks, the other sees the request, allows it, and both are friends.
