@@ -154,6 +154,7 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Normal)));
 		List<WorldInfo> worlds = UserInfo.NormalWorldList;
 		Assert.True(worlds.Find(w => w.WorldID == 1).IsUnlock);
+		Assert.Equal("World 1", worlds.Find(w => w.WorldID == 1).WorldName);
 		Assert.False(worlds.Find(w => w.WorldID == 2).IsUnlock);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
 		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 0, 0));
