@@ -324,14 +324,7 @@ namespace PuzzleGame
 			}
 			DigSearchList_.Add( idx );
 
-			int[] around =
-			{
-				( idx >= BlockColumn_ ) ? idx - BlockColumn_ : -1,
-				idx + BlockColumn_,
-				( idx % BlockColumn_ > 0 ) ? idx - 1 : -1,
-				( idx % BlockColumn_ < BlockColumn_ - 1 ) ? idx + 1 : -1,
-			};
-			foreach( int n in around )
+			foreach( int n in AroundIdx( idx ) )
 			{
 				if( n < 0 || n == prevIdx || n >= BlockList_.Count || BlockList_[ n ] == null )
 				{

@@ -164,13 +164,7 @@ namespace PuzzleGame
 
 			// ブロックの上下左右の空きマスのどれかに着いたら止まる
 			MoveTargetList_.Clear();
-			int[] around = {
-				( blockIdx % BlockColumn_ > 0 ) ? blockIdx - 1 : -1,
-				( blockIdx % BlockColumn_ < BlockColumn_ - 1 ) ? blockIdx + 1 : -1,
-				blockIdx - BlockColumn_,
-				blockIdx + BlockColumn_,
-			};
-			foreach( int idx in around )
+			foreach( int idx in AroundIdx( blockIdx ) )
 			{
 				if( idx < 0 || idx >= BlockList_.Count || BlockList_[ idx ] == null || BlockList_[ idx ].activeSelf ) continue;
 				int dist = Mathf.Abs( idx % BlockColumn_ - charaIdx % BlockColumn_ ) + Mathf.Abs( idx / BlockColumn_ - charaIdx / BlockColumn_ );

@@ -12,6 +12,17 @@ namespace PuzzleGame
 		// ブロック1個の点数(硬さ倍)
 		const int BlockBaseScore = 100;
 
+		// 左右上下のマス(左右の端の外は-1、上下は盤の外の番号のまま)
+		private int[] AroundIdx( int idx )
+		{
+			return new int[] {
+				( idx % BlockColumn_ > 0 ) ? idx - 1 : -1,
+				( idx % BlockColumn_ < BlockColumn_ - 1 ) ? idx + 1 : -1,
+				idx - BlockColumn_,
+				idx + BlockColumn_,
+			};
+		}
+
 		// シーン開始: update()がLOAD_SCENEからステージを読み込む
 		public override void initialize()
 		{
@@ -128,13 +139,7 @@ namespace PuzzleGame
 				AddChainScore( idx, block );
 
 				// となりの同じ色は少し待って壊れる
-				int[] around = {
-					( idx % BlockColumn_ > 0 ) ? idx - 1 : -1,
-					( idx % BlockColumn_ < BlockColumn_ - 1 ) ? idx + 1 : -1,
-					idx - BlockColumn_,
-					idx + BlockColumn_,
-				};
-				foreach( int n in around )
+				foreach( int n in AroundIdx( idx ) )
 				{
 					if( n < 0 || n >= BlockList_.Count || n >= StageParam_.BlockList.Count || StageParam_.BlockList[ n ] == null ) continue;
 					if( BlockChainCheck( n, block.color, block.chain_off, block.defHardness )
