@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the master data. Every data/<name>.json (but server.json) is a
 // master table; the game downloads them packed in db.zip as <name>.json, each scrambled with the
 // game's own Network_Cmn.RandXor (seed 1, as JsonLoad reads them), listed in _MasterList.csv with
-// their MD5 lines. server.json holds what only the server knows (first player, gacha, login bonus).
+// their MD5 lines, with a text file per message category that no data file holds. server.json holds
+// what only the server knows (first player, gacha, login bonus); assetbundles.txt names the asset bundles.
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
@@ -17,6 +18,7 @@ namespace GameServer
 	{
 		public const string SERVER_FILE = "server.json";
 		public const string ZIP_FILE = "db.zip";
+		public const string ASSETS_FILE = "assetbundles.txt";
 
 		private readonly string dir_;
 		private readonly Dictionary<string, JsonData> tables_ = new Dictionary<string, JsonData>();
@@ -66,6 +68,21 @@ namespace GameServer
 					System.DateTime time = File.GetLastWriteTime(path);
 					zip.AddEntry(Path.GetFileName(path), Network_Cmn.RandXor(File.ReadAllBytes(path), 1)).SetEntryTimes(time, time, time);
 				}
+				// The texts of each of the game's message enums that no data file holds (e_common is
+				// message_common.json): a text per index naming its member (or its category and index
+				// where no member has it), dated as the game.
+				System.DateTime built = File.GetLastWriteTime(typeof(Message).Assembly.Location);
+				foreach (System.Type type in typeof(Message).Assembly.GetTypes())
+				{
+					if (!type.IsEnum || type.Namespace != "message" || !type.Name.StartsWith("e_")) continue;
+					string category = type.Name.Substring(2), file = "message_" + category + ".json";
+					if (File.Exists(Path.Combine(dir_, file))) continue;
+					List<string> texts = new List<string>();
+					foreach (int value in System.Enum.GetValues(type))
+						for (int i = texts.Count; i <= value; i++) texts.Add(System.Enum.GetName(type, i) ?? category + " " + i);
+					string json = Json.Obj("list", Json.Arr(texts, t => new JsonData(t))).ToJson();
+					zip.AddEntry(file, Network_Cmn.RandXor(Encoding.UTF8.GetBytes(json), 1)).SetEntryTimes(built, built, built);
+				}
 				zip.Save(stream);
 				files[ZIP_FILE] = stream.ToArray();
 			}
@@ -73,8 +90,18 @@ namespace GameServer
 			// "<file>,<md5>" for each file.
 			string md5 = Md5(files[ZIP_FILE]);
 			files["_MasterList.csv"] = Encoding.UTF8.GetBytes("*," + Md5(Encoding.UTF8.GetBytes(md5)) + "\n" + ZIP_FILE + "," + md5 + "\n");
-			// No asset bundles are served, so their CRC list is empty.
+			// The stand-in's bundles carry no CRC (a CRC of 0 is not checked), so their CRC list is empty.
 			files["crclist_Android"] = new byte[0];
+		}
+
+		// The asset bundles the game downloads from system/start's url_assets: the manifest
+		// "Android" lists the names in data/assetbundles.txt, one a line (as the engine's
+		// AssetBundleManifest reads it), and each of them is a blank bundle.
+		public void BuildAssets(Dictionary<string, byte[]> assets)
+		{
+			string[] names = File.ReadAllLines(Path.Combine(dir_, ASSETS_FILE));
+			assets["Android"] = Encoding.UTF8.GetBytes(string.Join("\n", names) + "\n");
+			foreach (string name in names) assets[name] = new byte[0];
 		}
 
 		private static string Md5(byte[] data)

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: an HTTP server on 127.0.0.1 that answers the API routes that
 // Network_Base posts (<api path><route>/<platform>/<client version>) from a small in-memory player,
-// and serves the master list and master files that SceneStartup downloads.
+// and serves the master list, master files and asset bundles that SceneStartup downloads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,12 +30,14 @@ namespace GameServer
 	{
 		public const string API_PATH = "taj/";
 		public const string MASTER_PATH = "master/";
+		public const string ASSETS_PATH = "assets/";
 
 		private readonly int port_;
 		private HttpListener listener_;
 		private Thread thread_;
 		private readonly object lock_ = new object();
 		private readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
+		private readonly Dictionary<string, byte[]> assets_ = new Dictionary<string, byte[]>();
 
 		public Master Master { get; private set; }
 		public Routes Routes { get; private set; }
@@ -59,6 +61,7 @@ namespace GameServer
 			// version through Network_Mng.Instance.
 			if (Network_Mng.Instance == null) new UnityEngine.GameObject("GameServer").AddComponent<Network_Mng>();
 			Master.Build(files_);
+			Master.BuildAssets(assets_);
 			listener_ = new HttpListener();
 			listener_.Prefixes.Add(BaseUrl);
 			listener_.Start();
@@ -91,10 +94,11 @@ namespace GameServer
 		private void Handle(HttpListenerContext ctx)
 		{
 			string path = ctx.Request.Url.AbsolutePath.TrimStart('/');
-			if (path.StartsWith(MASTER_PATH))
+			if (path.StartsWith(MASTER_PATH) || path.StartsWith(ASSETS_PATH))
 			{
 				byte[] file;
-				bool found = files_.TryGetValue(path.Substring(MASTER_PATH.Length), out file);
+				bool found = path.StartsWith(MASTER_PATH) ? files_.TryGetValue(path.Substring(MASTER_PATH.Length), out file)
+					: assets_.TryGetValue(path.Substring(ASSETS_PATH.Length), out file);
 				ctx.Response.StatusCode = found ? 200 : 404;
 				if (found) ctx.Response.OutputStream.Write(file, 0, file.Length);
 				Write("GET /" + path + " " + ctx.Response.StatusCode);

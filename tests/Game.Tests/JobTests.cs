@@ -44,7 +44,7 @@ public class JobTests
 	}
 
 	// 2 startup: system/init, login, system/start, then the master list and db.zip (checked by
-	// MD5) and the assets; the start goes on to the logo.
+	// MD5) and the asset bundles (the sound ones kept); the start goes on to the logo.
 	[Fact]
 	public void Startup_DownloadsMasterDataAndGoesOn()
 	{
@@ -57,6 +57,7 @@ public class JobTests
 		using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
 			Assert.Equal(zip[1], System.Convert.ToHexString(md5.ComputeHash(File.ReadAllBytes(GameCommon.APPDATA_PATH + zip[0]))).ToLowerInvariant());
 		Assert.Null(MasterData.Error);
+		Assert.True(SystemRoot.AssetManagerScript.IsAssetsLoaded(new[] { "sound/se", "sound/jingle", "sound/voice" }));
 	}
 
 	// 3 title and account: a player is created and logged in again; its data transfer password
@@ -343,5 +344,16 @@ public class JobTests
 		Assert.Null(saved[0]);
 		Assert.Same(pickel, saved[1]);
 		Assert.Contains("H5n2zkCngmJiR4KF", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
+	}
+
+	// 18 texts: the master data holds the texts that the screens ask Message for, by key and by
+	// category and index.
+	[Fact]
+	public void Texts_ReadThroughMessage()
+	{
+		Play.Master();
+		Assert.NotEmpty(Message.GetMessage(message.e_common.CLOSE));
+		Assert.NotEmpty(Message.Instance.getMessage("decoration", 202));
+		Assert.NotEmpty(Message.Instance.getMessage("eventui", 70));
 	}
 }
