@@ -61,6 +61,8 @@ public static class MasterData
 
 		_ = Block; _ = Color; _ = Motif; _ = Gimmick; _ = Period;
 		_ = World; _ = ExStar; _ = Quiz; _ = QuizAnswer; _ = Skill;
+		GameCommon.MovieInfo[] movie = null;
+		GameCommon.MovieFileInfo = Load(ref movie, "movie");
 		IsLoading = false;
 	}
 

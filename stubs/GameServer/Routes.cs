@@ -90,7 +90,8 @@ namespace GameServer
 			routes_["system/start"] = (r, s, p) =>
 			{
 				JsonData system = Obj("url_master_json", server_.MasterUrl, "url_assets", server_.BaseUrl + "assets/", "svr_sw", 0);
-				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright", "movie" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
+				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
+				system["url_movie"] = server_.BaseUrl + Server.MOVIE_PATH;
 				return Obj("system", system);
 			};
 			routes_["user/startLogin"] = (r, s, p) =>

@@ -30,6 +30,7 @@ namespace GameServer
 	{
 		public const string API_PATH = "taj/";
 		public const string MASTER_PATH = "master/";
+		public const string MOVIE_PATH = "movie/";
 
 		private readonly int port_;
 		private HttpListener listener_;
@@ -97,6 +98,15 @@ namespace GameServer
 				bool found = files_.TryGetValue(path.Substring(MASTER_PATH.Length), out file);
 				ctx.Response.StatusCode = found ? 200 : 404;
 				if (found) ctx.Response.OutputStream.Write(file, 0, file.Length);
+				Write("GET /" + path + " " + ctx.Response.StatusCode);
+				return;
+			}
+			// The movies of the master's movie list, as blank placeholders.
+			if (path.StartsWith(MOVIE_PATH))
+			{
+				bool found = false;
+				foreach (JsonData movie in Json.Items(Master.Table("movie"))) found |= MOVIE_PATH + Json.Str(movie, "fileName") == path;
+				ctx.Response.StatusCode = found ? 200 : 404;
 				Write("GET /" + path + " " + ctx.Response.StatusCode);
 				return;
 			}

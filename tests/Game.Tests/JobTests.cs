@@ -260,21 +260,22 @@ public class JobTests
 		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
 	}
 
-	// 13 movie: system/start names the movies' address; a listed movie is fetched from it, kept,
-	// and its viewing logged.
+	// 13 movie: the movie list comes with the master data; system/start names the movies'
+	// address, and a listed movie is fetched from it, kept, and its viewing logged.
 	[Fact]
 	public void Movie_DownloadAndLog()
 	{
 		Play.NewPlayer();
+		Play.Master();
+		Assert.Equal(new[] { "color_01.usm", "color_02.usm" }, GameCommon.MovieFileInfo.Select(m => m.fileName));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemStart()));
 		Assert.Equal(Ctrl.paramReceiveSystemStart.system.url_movie, GameCommon.MovieURLBase);
-		GameCommon.MovieURLBase = Play.Serve("movie bytes");
-		GameCommon.MovieFileInfo = new[] { new GameCommon.MovieInfo { id = 3, fileName = "color_03.usm" } };
-		GameCommon.MovieID = 3;
+		GameCommon.MovieID = GameCommon.MovieFileInfo[1].id;
+		MovieDownloadManager.Instance.MovieDirectoryDelete();
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Start());
 		Assert.True(Play.Until(() => MovieDownloadManager.Instance.Result != MovieDownloadManager.eResult.NONE));
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Result);
-		Assert.Equal("movie bytes", File.ReadAllText(GameCommon.MovieFullPath()));
+		Assert.True(File.Exists(GameCommon.MovieFullPath()));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
 	}
 
