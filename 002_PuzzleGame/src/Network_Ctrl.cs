@@ -641,6 +641,30 @@ public class Network_Ctrl : MonoBehaviour
 		Send(Network.PickelExtend, ReceiveUser);
 	}
 
+	public void PickelGrow(UserPickel basePickel, List<UserPickel> materials)
+	{
+		paramSendPickelGrow.SetRequestParameter();
+		paramSendPickelGrow.pickel.list.Clear();
+		paramSendPickelGrow.pickel.Add((int)basePickel.UniqueId);
+		foreach (UserPickel pickel in materials)
+		{
+			paramSendPickelGrow.pickel.Add((int)pickel.UniqueId);
+		}
+		Send(Network.PickelGrow, () =>
+		{
+			CParamPickel param = Receive<CParamPickel>();
+			ApplyUser(param.user);
+			foreach (UserPickel pickel in materials)
+			{
+				UserInfo.removePickel(pickel);
+			}
+			foreach (apiData_Pickel data in param.pickel.list)
+			{
+				UserInfo.updatePickel((uint)data.own_pickel_id, data.level, data.exp, data.rebirth_count);
+			}
+		});
+	}
+
 	public void PickelSell(List<UserPickel> pickels)
 	{
 		paramSendPickelGrow.SetRequestParameter();

@@ -381,6 +381,13 @@ namespace GameServer
 			return own;
 		}
 
+		// A level table as UserPickel reads it: the pickel master's row of that table, column of the level.
+		private int LevelTable(string name, OwnPickel own)
+		{
+			JsonData table = Json.Get(master_.Rows(name).ElementAtOrDefault(Json.Int(master_.Row("pickel", own.PickelId), name) - 1), "table");
+			return (table != null && own.Level >= 1 && own.Level <= table.Count) ? (int)table[own.Level - 1] : 0;
+		}
+
 		private void Extend(Player p, int purchaseType, ref int max, int limit)
 		{
 			if (max + Conf("extend_num") > limit) throw Bad("extended to the limit");
@@ -394,12 +401,22 @@ namespace GameServer
 			routes_["pickel/extend"] = (r, s, p) => { Extend(p, r.Int("pickel", "purchase_type"), ref p.PickelMax, UserInfo.PICKEL_LIMIT); return null; };
 			routes_["pickel/grow"] = (r, s, p) =>
 			{
-				// The first pickel listed grows by one level per other pickel listed, which are used up.
-				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).ToList();
+				// The first pickel listed takes the exp the others give (UserPickel.GainExp), which are
+				// used up; each NextExp (pickelgrow) it reaches is one level, up to its level_max.
+				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
 				if (list.Count < 2) throw Bad("nothing to grow with");
-				int max = Json.Int(master_.Row("pickel", list[0].PickelId), "level_max", int.MaxValue);
-				list[0].Level = Math.Max(list[0].Level, Math.Min(max, list[0].Level + list.Count - 1));
-				foreach (OwnPickel used in list.Skip(1)) p.Pickels.Remove(used);
+				OwnPickel grown = list[0];
+				foreach (OwnPickel used in list.Skip(1))
+				{
+					grown.Exp += LevelTable("pickelexp", used);
+					p.Pickels.Remove(used);
+				}
+				int max = Json.Int(master_.Row("pickel", grown.PickelId), "level_max", int.MaxValue);
+				for (int next = LevelTable("pickelgrow", grown); grown.Level < max && next > 0 && grown.Exp >= next; next = LevelTable("pickelgrow", grown))
+				{
+					grown.Exp -= next;
+					grown.Level++;
+				}
 				return Obj("pickel", p.PickelBlock(list.Take(1)));
 			};
 			routes_["pickel/sell"] = (r, s, p) =>

@@ -144,6 +144,27 @@ public class JobTests
 		Assert.Empty(UserInfo.getPickel());
 	}
 
+	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
+	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone.
+	[Fact]
+	public void Pickels_Combine()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		int gacha = Ctrl.paramReceiveGacha.gacha.list[0].gacha_id;
+		for (int i = 0; i < 2; i++)
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha, (int)ObjectGacha.eStoneType.FreeJem, false)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		UserPickel grown = UserInfo.getPickel()[0];
+		List<UserPickel> materials = UserInfo.getPickel().GetRange(1, 2);
+		int exp = grown.Exp + materials.Sum(m => m.GainExp), next = grown.NextExp;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelGrow(grown, materials)));
+		Assert.Equal(new[] { grown }, UserInfo.Pickel);
+		Assert.Equal(2, grown.Lv);
+		Assert.Equal(exp - next, grown.Exp);
+	}
+
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
 	// by index as StageMass reads them (stage 1 at 0).
 	[Fact]
