@@ -117,6 +117,7 @@ public class Network_Ctrl : MonoBehaviour
 	public CParamBanner paramReceiveGachaBanner = new CParamBanner();
 	public CParamBanner paramReceiveHomeBanner = new CParamBanner();
 	public CParamInfo paramReceiveInfoGetNewBadge = new CParamInfo();
+	public CParamInfo paramReceiveInfoPage = new CParamInfo();
 	public CParamHomeStatauAll paramHomeStatus = new CParamHomeStatauAll();
 	public CParamGachaDrawPickelExchange gacha_pickel = new CParamGachaDrawPickelExchange();
 	#endregion
@@ -910,6 +911,31 @@ public class Network_Ctrl : MonoBehaviour
 	{
 		paramSendUser.SetRequestParameter();
 		Send(Network.InfoNewCount, () => paramReceiveInfoGetNewBadge = Receive<CParamInfo>());
+	}
+
+	public void InfoPage(int tab, int page)
+	{
+		paramSendInfo.SetRequestParameter();
+		paramSendInfo.info.page.tab = tab;
+		paramSendInfo.info.page.current = page;
+		Send(Network.InfoPage, () => paramReceiveInfoPage = Receive<CParamInfo>());
+	}
+
+	public void InfoGetPresent(List<int> presentIds)
+	{
+		paramSendPresent.SetRequestParameter();
+		paramSendPresent.present.list.Clear();
+		foreach (int id in presentIds)
+		{
+			paramSendPresent.present.Add(id);
+		}
+		Send(Network.InfoGetPresent, () =>
+		{
+			CParamPresent param = Receive<CParamPresent>();
+			ApplyUser(param.user);
+			ApplyPickel(param.pickel);
+			ApplyTicket(param.ticket);
+		});
 	}
 
 	public void InfoCheckBadge(int attentionId)

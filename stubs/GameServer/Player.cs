@@ -60,6 +60,8 @@ namespace GameServer
 		public HashSet<int> Applauded = new HashSet<int>();
 		public int ApplauseCount;
 		public Dictionary<int, int> EventPoints = new Dictionary<int, int>();	// by event id
+		public List<JsonData> Presents;	// the present box, filled at its first look
+		public HashSet<int> ReadNotices = new HashSet<int>();
 
 		public static string Key(int type, int world, int eventId, int stage)
 		{

@@ -631,13 +631,29 @@ namespace GameServer
 				answer["furniture"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.FurnitureExtendMax);
 				return answer;
 			};
-			routes_["info/newCount"] = (r, s, p) => Obj("info", Info(), "badge", Empty());
+			routes_["info/newCount"] = (r, s, p) => Obj("info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x), "badge", Empty());
 			routes_["info/checkBadge"] = (r, s, p) => Obj("badge", Empty());
-			routes_["info/page"] = (r, s, p) => Obj("info", Info());
+			routes_["info/page"] = (r, s, p) =>
+			{
+				// A page of INFO_PAGE_NUM rows (current from 1); the notices shown are read from then on.
+				JsonData page = Json.Get(r["info"], "page");
+				List<JsonData> rows = InfoRows(p, Json.Int(page, "tab"));
+				int current = Math.Max(1, Json.Int(page, "current"));
+				List<JsonData> shown = rows.Skip((current - 1) * INFO_PAGE_NUM).Take(INFO_PAGE_NUM).ToList();
+				foreach (JsonData x in shown) if ((int)x["tab"] == (int)InformationData.eTabType.INFO) p.ReadNotices.Add((int)x["id"]);
+				return Obj("info", Json.List(shown, x => x, "page", Obj("tab", Json.Int(page, "tab"), "sort_flag", Json.Int(page, "sort_flag"), "current", current,
+					"item", rows.Count, "total", (rows.Count + INFO_PAGE_NUM - 1) / INFO_PAGE_NUM)));
+			};
 			routes_["info/getPresent"] = (r, s, p) =>
 			{
-				if (r.List("present").Any()) throw Bad("no such present");
-				return Obj("present", Empty());
+				List<JsonData> taken = r.List("present").Select(x => Presents(p).FirstOrDefault(g => Json.Int(g, "give_present_id") == Json.Int(x, "give_present_id"))).Distinct().ToList();
+				if (taken.Contains(null)) throw Bad("no such present");
+				foreach (JsonData g in taken)
+				{
+					Give(p, Json.Int(g, "type"), Json.Int(g, "item_id"), Json.Int(g, "num"));
+					p.Presents.Remove(g);
+				}
+				return Obj("present", Json.List(taken, g => Obj("give_present_id", Json.Int(g, "give_present_id"))), "pickel", p.PickelBlock(p.Pickels));
 			};
 			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission());
 			routes_["dmission/setAchieve"] = (r, s, p) =>
@@ -668,6 +684,36 @@ namespace GameServer
 			{
 				throw new ApiError(ENetworkCode.eErrorId_Question_Not_Exist, "no question " + r.Int("question", "question_id"));
 			};
+		}
+
+		private const int INFO_PAGE_NUM = 10;
+
+		// The player's present box: server.json's "presents" numbered from 1, each until taken.
+		private List<JsonData> Presents(Player p)
+		{
+			if (p.Presents == null)
+			{
+				p.Presents = Json.Items(Json.Get(conf_, "presents")).Select(x => JsonMapper.ToObject(x.ToJson())).ToList();
+				for (int i = 0; i < p.Presents.Count; i++) p.Presents[i]["give_present_id"] = i + 1;
+			}
+			return p.Presents;
+		}
+
+		// apiData_Info rows of a tab (InformationData.eTabType, 0 all), newest first: server.json's
+		// "notices", new until a page showed them, and the player's presents (prm1 their
+		// GameCommon.eGoodType, prm2 the item, prm3 the number).
+		private List<JsonData> InfoRows(Player p, int tab)
+		{
+			List<JsonData> rows = new List<JsonData>();
+			if (tab == 0 || tab == (int)InformationData.eTabType.INFO)
+				foreach (JsonData n in Json.Items(Json.Get(conf_, "notices")))
+					rows.Add(Obj("id", Json.Int(n, "id"), "tab", (int)InformationData.eTabType.INFO, "time", Json.Str(n, "time"), "isNew", p.ReadNotices.Contains(Json.Int(n, "id")) ? 0 : 1,
+						"sprite", Json.Str(n, "sprite"), "atlas", Json.Str(n, "atlas"), "msg", Json.Str(n, "msg"), "type", Json.Int(n, "type"), "url", Json.Str(n, "url")));
+			if (tab == 0 || tab == (int)InformationData.eTabType.PRESENT)
+				foreach (JsonData g in Presents(p))
+					rows.Add(Obj("id", Json.Int(g, "give_present_id"), "tab", (int)InformationData.eTabType.PRESENT, "time", Json.Str(g, "time"), "isNew", 1,
+						"msg", Json.Str(g, "msg"), "prm1", Json.Int(g, "type"), "prm2", Json.Int(g, "item_id"), "prm3", Json.Int(g, "num")));
+			return rows.OrderByDescending(x => (string)x["time"]).ToList();
 		}
 
 		private static JsonData Info()

@@ -300,6 +300,25 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
 	}
 
+	// 13b post box: the home's unread count holds the player's notices and presents; the presents
+	// on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	[Fact]
+	public void PostBox_TakePresents()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
+		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
+		Assert.Equal(2, presents.Count);
+		int gold = UserInfo.Gold, gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoGetPresent(presents)));
+		Assert.Equal(gold + 500, UserInfo.Gold);
+		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
+	}
+
 	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
 	// open transaction), and the trade shop.
 	[Fact]
