@@ -117,6 +117,7 @@ public class Network_Ctrl : MonoBehaviour
 	public CParamBanner paramReceiveGachaBanner = new CParamBanner();
 	public CParamBanner paramReceiveHomeBanner = new CParamBanner();
 	public CParamInfo paramReceiveInfoGetNewBadge = new CParamInfo();
+	public CParamInfo paramReceiveInfoPage = new CParamInfo();
 	public CParamHomeStatauAll paramHomeStatus = new CParamHomeStatauAll();
 	public CParamGachaDrawPickelExchange gacha_pickel = new CParamGachaDrawPickelExchange();
 	#endregion
@@ -641,6 +642,30 @@ public class Network_Ctrl : MonoBehaviour
 		Send(Network.PickelExtend, ReceiveUser);
 	}
 
+	public void PickelGrow(UserPickel basePickel, List<UserPickel> materials)
+	{
+		paramSendPickelGrow.SetRequestParameter();
+		paramSendPickelGrow.pickel.list.Clear();
+		paramSendPickelGrow.pickel.Add((int)basePickel.UniqueId);
+		foreach (UserPickel pickel in materials)
+		{
+			paramSendPickelGrow.pickel.Add((int)pickel.UniqueId);
+		}
+		Send(Network.PickelGrow, () =>
+		{
+			CParamPickel param = Receive<CParamPickel>();
+			ApplyUser(param.user);
+			foreach (UserPickel pickel in materials)
+			{
+				UserInfo.removePickel(pickel);
+			}
+			foreach (apiData_Pickel data in param.pickel.list)
+			{
+				UserInfo.updatePickel((uint)data.own_pickel_id, data.level, data.exp, data.rebirth_count);
+			}
+		});
+	}
+
 	public void PickelSell(List<UserPickel> pickels)
 	{
 		paramSendPickelGrow.SetRequestParameter();
@@ -886,6 +911,31 @@ public class Network_Ctrl : MonoBehaviour
 	{
 		paramSendUser.SetRequestParameter();
 		Send(Network.InfoNewCount, () => paramReceiveInfoGetNewBadge = Receive<CParamInfo>());
+	}
+
+	public void InfoPage(int tab, int page)
+	{
+		paramSendInfo.SetRequestParameter();
+		paramSendInfo.info.page.tab = tab;
+		paramSendInfo.info.page.current = page;
+		Send(Network.InfoPage, () => paramReceiveInfoPage = Receive<CParamInfo>());
+	}
+
+	public void InfoGetPresent(List<int> presentIds)
+	{
+		paramSendPresent.SetRequestParameter();
+		paramSendPresent.present.list.Clear();
+		foreach (int id in presentIds)
+		{
+			paramSendPresent.present.Add(id);
+		}
+		Send(Network.InfoGetPresent, () =>
+		{
+			CParamPresent param = Receive<CParamPresent>();
+			ApplyUser(param.user);
+			ApplyPickel(param.pickel);
+			ApplyTicket(param.ticket);
+		});
 	}
 
 	public void InfoCheckBadge(int attentionId)

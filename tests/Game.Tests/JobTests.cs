@@ -145,6 +145,27 @@ public class JobTests
 		Assert.Empty(UserInfo.getPickel());
 	}
 
+	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
+	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone.
+	[Fact]
+	public void Pickels_Combine()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		int gacha = Ctrl.paramReceiveGacha.gacha.list[0].gacha_id;
+		for (int i = 0; i < 2; i++)
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha, (int)ObjectGacha.eStoneType.FreeJem, false)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		UserPickel grown = UserInfo.getPickel()[0];
+		List<UserPickel> materials = UserInfo.getPickel().GetRange(1, 2);
+		int exp = grown.Exp + materials.Sum(m => m.GainExp), next = grown.NextExp;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelGrow(grown, materials)));
+		Assert.Equal(new[] { grown }, UserInfo.Pickel);
+		Assert.Equal(2, grown.Lv);
+		Assert.Equal(exp - next, grown.Exp);
+	}
+
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
 	// by index as StageMass reads them (stage 1 at 0).
 	[Fact]
@@ -261,22 +282,42 @@ public class JobTests
 		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
 	}
 
-	// 13 movie: system/start names the movies' address; a listed movie is fetched from it, kept,
-	// and its viewing logged.
+	// 13 movie: the movie list comes with the master data; system/start names the movies'
+	// address, and a listed movie is fetched from it, kept, and its viewing logged.
 	[Fact]
 	public void Movie_DownloadAndLog()
 	{
 		Play.NewPlayer();
+		Play.Master();
+		Assert.Equal(new[] { "color_01.usm", "color_02.usm" }, GameCommon.MovieFileInfo.Select(m => m.fileName));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemStart()));
 		Assert.Equal(Ctrl.paramReceiveSystemStart.system.url_movie, GameCommon.MovieURLBase);
-		GameCommon.MovieURLBase = Play.Serve("movie bytes");
-		GameCommon.MovieFileInfo = new[] { new GameCommon.MovieInfo { id = 3, fileName = "color_03.usm" } };
-		GameCommon.MovieID = 3;
+		GameCommon.MovieID = GameCommon.MovieFileInfo[1].id;
+		MovieDownloadManager.Instance.MovieDirectoryDelete();
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Start());
 		Assert.True(Play.Until(() => MovieDownloadManager.Instance.Result != MovieDownloadManager.eResult.NONE));
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Result);
-		Assert.Equal("movie bytes", File.ReadAllText(GameCommon.MovieFullPath()));
+		Assert.True(File.Exists(GameCommon.MovieFullPath()));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
+	}
+
+	// 13b post box: the home's unread count holds the player's notices and presents; the presents
+	// on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	[Fact]
+	public void PostBox_TakePresents()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
+		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
+		Assert.Equal(2, presents.Count);
+		int gold = UserInfo.Gold, gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoGetPresent(presents)));
+		Assert.Equal(gold + 500, UserInfo.Gold);
+		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
 	}
 
 	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
