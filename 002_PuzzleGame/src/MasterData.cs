@@ -56,12 +56,20 @@ public static class MasterData
 	{
 		IsLoading = true;
 		Error = null;
-		block_ = null; color_ = null; motif_ = null; gimmick_ = null; period_ = null;
-		world_ = null; exStar_ = null; quiz_ = null; quizAnswer_ = null; skill_ = null;
+		Drop(ref block_, "blockgroup"); Drop(ref color_, "stefc_color"); Drop(ref motif_, "stefc_motif"); Drop(ref gimmick_, "stefc_gimmick"); Drop(ref period_, "period");
+		Drop(ref world_, "world"); Drop(ref exStar_, "ex_star"); Drop(ref quiz_, "quizgroup"); Drop(ref quizAnswer_, "ansquizgroup"); Drop(ref skill_, "skill");
 
 		_ = Block; _ = Color; _ = Motif; _ = Gimmick; _ = Period;
 		_ = World; _ = ExStar; _ = Quiz; _ = QuizAnswer; _ = Skill;
 		IsLoading = false;
+	}
+
+	// A table read before is dropped from JsonLoad too (as Message.ClearAll does), so that a db.zip
+	// downloaded since is read.
+	private static void Drop<T>(ref T data, string name) where T : class
+	{
+		if (data != null) JsonLoad.Remove(name);
+		data = null;
 	}
 
 	private static T Load<T>(ref T data, string name) where T : class

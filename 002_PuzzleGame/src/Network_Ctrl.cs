@@ -124,6 +124,9 @@ public class Network_Ctrl : MonoBehaviour
 	// The Network_Base route of the current call (sent again on retry), and what reads its answer.
 	private System.Action request_;
 	private System.Action receive_;
+	// The items of the cleared stage whose gold, exp (with the rank it makes) and materials
+	// SceneResult adds to UserInfo itself: until it clears PuzzleResultSave they stay as before puzzle/goal.
+	private List<PuzzleGame.GetItem> goalItems_;
 
 	void Awake()
 	{
@@ -290,6 +293,7 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyPickel(param.pickel);
 			ApplyMaterial(param.material);
 			ApplyFurniturePos(param.furniturePos);
+			ApplyFurniture(param.furniture);
 			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
 		});
@@ -554,10 +558,10 @@ public class Network_Ctrl : MonoBehaviour
 		AddGoalItem(PuzzleGame.PuzzleResultSave.BonusItemList);
 		Send(Network.PuzzleGoal, () =>
 		{
+			goalItems_ = PuzzleGame.PuzzleResultSave.ItemList;
 			paramReceivePuzzleGoal = Receive<CParamPuzzle>();
 			ApplyUser(paramReceivePuzzleGoal.user);
 			UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(paramReceivePuzzleGoal.reward.list);
-			ApplyMaterial(paramReceivePuzzleGoal.material);
 			if (paramReceivePuzzleGoal.world.list != null) ApplyWorld(paramReceivePuzzleGoal.world, null);
 		});
 	}
@@ -651,8 +655,10 @@ public class Network_Ctrl : MonoBehaviour
 		}
 		Send(Network.PickelSell, () =>
 		{
-			CParamPickel param = Receive<CParamPickel>();
-			ApplyUser(param.user);
+			// The answer's gold holds the sale, which ObjectPickelSell.sellProc adds itself.
+			int gold = UserInfo.Gold;
+			ApplyUser(Receive<CParamPickel>().user);
+			UserInfo.Gold = gold;
 			foreach (UserPickel pickel in pickels)
 			{
 				UserInfo.removePickel(pickel);
@@ -736,13 +742,24 @@ public class Network_Ctrl : MonoBehaviour
 		paramSendFurnitureSell.SetRequestParameter();
 		paramSendFurnitureSell.furniture.list.Clear();
 		paramSendFurnitureSell.furniture.Add(furnitureId, num, price);
-		Send(Network.FurnitureSell, () => ApplyUser(Receive<CParamFurnitureSell>().user));
+		Send(Network.FurnitureSell, () =>
+		{
+			CParamFurnitureSell param = Receive<CParamFurnitureSell>();
+			ApplyUser(param.user);
+			ApplyFurniture(param.furniture);
+		});
 	}
 
 	public void FurnitureUpdate(List<apiData_FurniturePos> list)
 	{
 		paramSendFurnitureUpdate.SetRequestParameter();
-		paramSendFurnitureUpdate.furniturePos.door_id = UserInfo.RoomGrade;
+		// door_id: the furniture id of the placed door, as a visit reads it (FriendData.SetDoorSprite).
+		paramSendFurnitureUpdate.furniturePos.door_id = 0;
+		foreach (UserFurniture furniture in UserInfo.Furniture)
+		{
+			DecorationData data = DecorationDataList.Instance.getDecorationData(furniture.FurnitureID);
+			if (furniture.IsSet && data != null && data.category == (int)DecorationData.eCategory.Door) paramSendFurnitureUpdate.furniturePos.door_id = furniture.FurnitureID;
+		}
 		paramSendFurnitureUpdate.furniturePos.list = list;
 		Send(Network.FurnitureUpdate, ReceiveUser);
 	}
@@ -879,6 +896,12 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyMaterial(paramHomeStatus.material);
 			ApplyTicket(paramHomeStatus.ticket);
 			UserInfo.IsExecuteJemOnceADay = paramHomeStatus.gacha.jem_once_a_day_is_execute != 0;
+			GameCommon.ExtendPickelNumCount = paramHomeStatus.pickel.extend_count;
+			UserInfo.ExpandPickelUseJem = paramHomeStatus.pickel.extend_cost_jem;
+			UserInfo.ExpandPickelUseFreeJem = paramHomeStatus.pickel.extend_cost_rainbow;
+			GameCommon.ExtendFurnitureNumCount = paramHomeStatus.furniture.extend_count;
+			UserInfo.ExpandFurnitureUseJem = paramHomeStatus.furniture.extend_cost_jem;
+			UserInfo.ExpandFurnitureUseFreeJem = paramHomeStatus.furniture.extend_cost_rainbow;
 		});
 	}
 
@@ -1306,19 +1329,21 @@ public class Network_Ctrl : MonoBehaviour
 
 		apiData_UserStatus status = user.status;
 		if (status == null) return;
-		UserInfo.Rank = status.rank;
+		bool counted = goalItems_ != PuzzleGame.PuzzleResultSave.ItemList;
+		if (counted) UserInfo.Rank = status.rank;
 		UserInfo.UnlockToolRank = status.icon_rank;
-		UserInfo.Exp = status.exp;
+		if (counted) UserInfo.Exp = status.exp;
 		UserInfo.Stamina = status.stamina;
 		UserInfo.StaminaMax = status.stamina_max;
 		UserInfo.StarAllNum = status.star_all;
 		UserInfo.HomeRoomId = status.home_room_id;
 		UserInfo.RoomGrade = UserInfo.ServerRoomGrade = status.room_grade_max;
-		UserInfo.Gold = status.gold;
+		if (counted) UserInfo.Gold = status.gold;
 		UserInfo.FreeJemNum = status.gem_free;
 		UserInfo.JemNum = status.gem_pay;
 		UserInfo.GachaP = status.gacha_pt;
 		UserInfo.FurnitureMaxNum = status.furniture_max;
+		UserInfo.RoomFurnitureMaxNum = status.furniture_set_max;
 		UserInfo.PickelMaxNum = status.pickel_max;
 		UserInfo.PickelMaterialMaxNum = status.pickel_material_max;
 		UserInfo.FriendMaxNum = status.friend_max;
@@ -1357,6 +1382,20 @@ public class Network_Ctrl : MonoBehaviour
 		foreach (apiData_FurniturePos data in pos.list)
 		{
 			UserInfo.AddFurniture(data.set_furniture_id, data.furniture_id, data.rotate, data.set_type, data.pos_idx, data.parent_furniture_id, data.is_set != 0);
+		}
+	}
+
+	// furniture_num owned and arrange_num placed of each piece held; a piece not listed is held no more.
+	private void ApplyFurniture(CAPIData_Furniture furniture)
+	{
+		if (furniture.list == null) return;
+		foreach (DecorationData data in DecorationDataList.Instance.getPossessionList()) data.count = data.set_count = 0;
+		foreach (apiData_Furniture data in furniture.list)
+		{
+			DecorationData deco = DecorationDataList.Instance.getDecorationData(data.furniture_id);
+			if (deco == null) continue;
+			deco.count = data.furniture_num;
+			deco.set_count = data.arrange_num;
 		}
 	}
 

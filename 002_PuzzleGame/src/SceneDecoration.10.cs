@@ -225,6 +225,7 @@ public partial class SceneDecoration : ManageObject
 				WORLD_SELECT_TUFFY_BTN,			//!< タフィーワールド選択ボタン
 				DECO_HOME_POST_NEW	,				//!< ホーム画面のポスト通知
 				DECO_HOME_GACHA_LIMITJEM_ICON,				//!< ホーム画面のガチャの期間限定ジェムのアイコン
+				TutorialNaviButton,				//!< チュートリアル誘導中は隠すボタン
 		};
 
 		// ---------------------------------------------------------------

@@ -140,6 +140,7 @@ public partial class SceneDecoration : ManageObject
             , "world_select_tuffy_btn"
             , "deco_home_post_new"
             , "deco_home_gacha_limitjem_icon"
+            , "tutorial_navi_btn"
         };
 
     private static readonly float movieDLWaitTime = 1f;

@@ -153,16 +153,16 @@ public partial class SceneDecoration : ManageObject
 		// activeSelf is checked first so SetActive is only called when the state changes.
 		if (TutorialManager.IsExecNavi())
 		{
-			if(getChildObject((int)eObject.DECO_UI_SUB).activeSelf)
+			if(getChildObject((int)eObject.TutorialNaviButton).activeSelf)
 			{
-				getChildObject((int)eObject.DECO_UI_SUB).SetActive(false);
+				getChildObject((int)eObject.TutorialNaviButton).SetActive(false);
 			}
 		}
 		else
 		{
-			if(!getChildObject((int)eObject.DECO_UI_SUB).activeSelf)
+			if(!getChildObject((int)eObject.TutorialNaviButton).activeSelf)
 			{
-				getChildObject((int)eObject.DECO_UI_SUB).SetActive(true);
+				getChildObject((int)eObject.TutorialNaviButton).SetActive(true);
 			}
 		}
 		

@@ -76,23 +76,48 @@ public class JobTests
 		Assert.Equal(id, UserInfo.Id);
 	}
 
-	// 4 home room: furniture made from the materials a stage gave, placed in the room, and the
-	// room read back as a visit reads it.
+	// 4 home room: furniture made from the materials a stage gave, placed in the room (sent with
+	// the placed door's id), and the room read back as a visit reads it; user/statusAll gives the
+	// pieces owned and placed and the room's cap, and a sale the pieces left.
 	[Fact]
 	public void HomeRoom_CreatePlaceAndViewFurniture()
 	{
 		Play.Master();
 		Play.NewPlayer();
-		ClearStage(1000, 0, 0, "material_001", "material_001");
+		ClearStage(1000, 0, 0, "material_001", "material_001", "material_001", "material_001");
+		PuzzleResultSave.Clear();
 		int gold = UserInfo.Gold;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
 		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
-		Assert.Equal(gold - 100, UserInfo.Gold);
+		Assert.Equal(gold - 200, UserInfo.Gold);
 
-		apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+		// The room as the title leaves it, with a door placed (piece 3 taken as one: the data has none).
+		UserInfo.InitFurniture();
+		DecorationData door = DecorationDataList.Instance.getDecorationData(3);
+		int category = door.category;
+		door.category = (int)DecorationData.eCategory.Door;
+		try
+		{
+			UserInfo.AddFurniture(2, 3, 0, 0, 3, 0, true);
+			apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+		}
+		finally
+		{
+			door.category = category;
+		}
+		Assert.Equal(3, Play.Server.Routes.Players[UserInfo.Id].DoorId);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
 		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
+
+		DecorationData chair = DecorationDataList.Instance.getDecorationData(1);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(2, chair.count);
+		Assert.Equal(1, chair.set_count);
+		Assert.False(UserInfo.IsRoomFurnitureMax());
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureSell(1, 1, chair.sell)));
+		Assert.Equal(1, chair.count);
 	}
 
 	// 5 home services: the login bonus list shows the first day stamped, and its gold was given.
@@ -125,7 +150,9 @@ public class JobTests
 		Assert.Single(Ctrl.gacha_pickel.pickel.list);
 	}
 
-	// 7 pickels: the list, an extension paid with free gems, and a sale at the price the screen shows.
+	// 7 pickels: the list, an extension paid with free gems as the home's box extension values
+	// price and show it ("old → new"), and a sale at the price the screen shows, whose gold the
+	// screen (ObjectPickelSell.sellProc) adds.
 	[Fact]
 	public void Pickels_ListExtendAndSell()
 	{
@@ -134,13 +161,17 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		List<UserPickel> pickels = UserInfo.getPickel();
 		Assert.Single(pickels);
-		int max = UserInfo.PickelMaxNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeStatusAll()));
+		int max = UserInfo.PickelMaxNum, gems = UserInfo.FreeJemNum;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelExtend((int)ObjectGacha.eStoneType.FreeJem)));
 		Assert.Equal(max + 5, UserInfo.PickelMaxNum);
+		Assert.Equal(max, UserInfo.PickelMaxNum - GameCommon.ExtendPickelNumCount);
+		Assert.Equal(gems - UserInfo.ExpandPickelUseFreeJem, UserInfo.FreeJemNum);
 
 		int gold = UserInfo.Gold, price = pickels[0].SellValue;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelSell(new List<UserPickel>(pickels))));
-		Assert.Equal(gold + price, UserInfo.Gold);
+		Assert.Equal(gold, UserInfo.Gold);
+		Assert.Equal(gold + price, Play.Server.Routes.Players[UserInfo.Id].Gold);
 		Assert.Empty(UserInfo.getPickel());
 	}
 
@@ -198,7 +229,9 @@ public class JobTests
 	}
 
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
-	// the next stage.
+	// the next stage. SceneResult counts the winnings up itself: gold, rank and material stock
+	// stay as before the goal (through the tutorial flags it sends too) until it clears
+	// PuzzleResultSave.
 	[Fact]
 	public void Result_GoalReportsTallyAndOpensNextStage()
 	{
@@ -206,6 +239,13 @@ public class JobTests
 		Play.NewPlayer();
 		int gold = UserInfo.Gold;
 		ClearStage(3000, 200, 40, "material_001");
+		TutorialManager.SendFlag_Server();
+		Assert.True(Play.Until(() => Ctrl.NetworkConnect_END()));
+		Assert.Equal(gold, UserInfo.Gold);
+		Assert.Equal(1, UserInfo.Rank);
+		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
+		PuzzleResultSave.Clear();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MaterialListAll()));
 		Assert.Equal(gold + 200, UserInfo.Gold);
 		Assert.Equal(2, UserInfo.Rank);
 		Assert.Equal(1, UserInfo.SearchUserMaterialData(1).Num);
@@ -328,13 +368,34 @@ public class JobTests
 		Assert.Equal("token-1", Play.Server.Routes.Players[UserInfo.Id].DeviceToken);
 	}
 
-	// 17 save and master data: the master tables come from db.zip through JsonLoad, and the
-	// pickels chosen for a stage are saved and read back.
+	// 17 save and master data: the master tables come from db.zip through JsonLoad (a db.zip
+	// downloaded later read by the next LoadAll, as startup does), and the pickels chosen for a
+	// stage are saved and read back.
 	[Fact]
 	public void SaveAndMasterData()
 	{
 		Play.Master();
-		Assert.Equal(2, MasterData.World.GetNormal(1).FindStage(2).id);
+		Assert.Equal(4000, MasterData.World.GetNormal(1).FindStage(2).scoreBorder);
+		string zip = GameCommon.APPDATA_PATH + "db.zip", world = GameCommon.APPDATA_PATH + "world.json";
+		byte[] served = File.ReadAllBytes(zip);
+		try
+		{
+			string text = System.Text.Encoding.UTF8.GetString(Network_Cmn.RandXor(File.ReadAllBytes(world), 1));
+			using (Ionic.Zip.ZipFile db = Ionic.Zip.ZipFile.Read(zip))
+			{
+				db.UpdateEntry("world.json", Network_Cmn.RandXor(System.Text.Encoding.UTF8.GetBytes(text.Replace("\"scoreBorder\":4000", "\"scoreBorder\":4500")), 1));
+				db.Save();
+			}
+			File.Delete(world);
+			MasterData.LoadAll();
+			Assert.Equal(4500, MasterData.World.GetNormal(1).FindStage(2).scoreBorder);
+		}
+		finally
+		{
+			File.WriteAllBytes(zip, served);
+			File.Delete(world);
+			MasterData.LoadAll();
+		}
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		UserPickel pickel = UserInfo.getPickel()[0];

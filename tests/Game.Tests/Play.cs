@@ -131,6 +131,7 @@ static class Play
 	{
 		if (!SystemRoot.Network_Ctrl_ || GameObject.Find("StartupRoot")) Start();
 		PlayerPrefs.DeleteKey("uuid");
+		PuzzleGame.PuzzleResultSave.Clear();
 		SystemRoot.Network_Ctrl_.rsv_player_id = 0;
 		Assert.Equal(ENetworkCode.OK, Call(c => c.UserStartLogin()));
 		Assert.Equal(ENetworkCode.OK, Call(c => c.UserCreate()));
