@@ -124,8 +124,9 @@ public class Network_Ctrl : MonoBehaviour
 	// The Network_Base route of the current call (sent again on retry), and what reads its answer.
 	private System.Action request_;
 	private System.Action receive_;
-	// The items of the cleared stage whose gold, exp (with the rank it makes) and materials
-	// SceneResult adds to UserInfo itself: until it clears PuzzleResultSave they stay as before puzzle/goal.
+	// The items of the stage reported with puzzle/goal. SceneResult adds its gold, exp (with the
+	// rank it makes) and materials to UserInfo itself: they stay as before the goal until it
+	// clears PuzzleResultSave.
 	private List<PuzzleGame.GetItem> goalItems_;
 
 	void Awake()

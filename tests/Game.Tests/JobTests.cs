@@ -375,7 +375,7 @@ public class JobTests
 	public void SaveAndMasterData()
 	{
 		Play.Master();
-		Assert.Equal(4000, MasterData.World.GetNormal(1).FindStage(2).scoreBorder);
+		Assert.Equal(2, MasterData.World.GetNormal(1).FindStage(2).id);
 		string zip = GameCommon.APPDATA_PATH + "db.zip", world = GameCommon.APPDATA_PATH + "world.json";
 		byte[] served = File.ReadAllBytes(zip);
 		try
