@@ -209,8 +209,8 @@ public class MovieSelect : MonoBehaviour
 	{
 		if ( null != m_goFreeJemButton)
 		{
-			// The free-gem button is shown only when the reward advertising (TapON, flag 25) config flag is set.
-			bool visible = Common.Flag.Get( 25 );
+			// The free-gem button is shown only when the reward advertising init flag is set.
+			bool visible = Common.Flag.Get( (int)Constant.eINIT_FLAG.REWARD_ADVERTISING );
 			m_goFreeJemButton.SetActive( visible );
 		}
 	}

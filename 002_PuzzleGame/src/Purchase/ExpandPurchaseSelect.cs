@@ -601,7 +601,7 @@ namespace Purchase
 		{
 			if (Dialog_ != null)
 			{
-				// eResult.NON means the player has not answered yet; on any other result the
+				// eResult.NULL means the player has not answered yet; on any other result the
 				// dialog is destroyed. For a result other than OK or NO, the phase stays
 				// GOSHOP_DIALOG_WAIT with no dialog left to answer.
 				if (Dialog_.Result != CommonDialog.eResult.NON)

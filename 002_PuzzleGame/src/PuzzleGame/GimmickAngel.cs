@@ -230,7 +230,7 @@ namespace PuzzleGame
 			    ui = go.GetComponent <UIGimmickAngel>();
                 if (ui != null) ui.Init(Index);
 
-                // Cycles through five sounds starting at ANGEL_EXPLOSION1, so angel 5 reuses the
+                // Cycles through five sounds starting at PZ_SE_DF_SACRED, so angel 5 reuses the
                 // first sound.
                 this.se = SoundManager.eSe.ANGEL_EXPLOSION1 + index % 5;
 

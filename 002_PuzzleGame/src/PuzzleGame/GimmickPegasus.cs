@@ -179,7 +179,7 @@ namespace PuzzleGame
 			if( targetIndex >= 0 ){
 				if( TargetIndexes.Count > 0 ){
 					// The sound changes on every other spawn, cycling from PEGASUS1 through
-					// PEGASUS5 and wrapping back, with the previous clip stopped first.
+					// PEGASUS40 and wrapping back, with the previous clip stopped first.
 					if( (TargetIndexes.Count) % 2 != 0 ){
 						if( currentAudio != null ){
 							currentAudio.Stop();
