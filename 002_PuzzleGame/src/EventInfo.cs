@@ -278,7 +278,6 @@ public class EventInfo
 	private DateTime EndDay_Second_;
 	private DateTime ItemExchangeEndDay_;
 	private string adjustTokenAndroid_;
-	private string adjustTokenIos_;
 	private string[] urlList_ = new string[(int)eURLKind.EnumMax];
 	private string[] textureNames_ = new string[(int)eTextureKind.EnumMax];
 	private Texture[] textures_ = new Texture[(int)eTextureKind.EnumMax];
@@ -316,7 +315,6 @@ public class EventInfo
 		Text_Period = data.period_text;
 		Text_Explain = data.text_explain;
 		adjustTokenAndroid_ = data.adjust_token_android;
-		adjustTokenIos_ = data.adjust_token_ios;
 		IsLoginBonus = data.is_login_bonus;
 		SendGiftMax = data.send_gift_max;
 		FriendGiftBonusRate = data.gift_point_friend_bonus;
@@ -565,11 +563,7 @@ public class EventInfo
 
 	public string GetAdjustEventToken()
 	{
-#if UNITY_IPHONE
-		return adjustTokenIos_;
-#else
 		return adjustTokenAndroid_;
-#endif
 	}
 
 	/// <summary>

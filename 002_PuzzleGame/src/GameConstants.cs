@@ -8,7 +8,6 @@ public static class M_Option
 	/// </summary>
 	public static class StaminaPush
 	{
-		public const int OFF = 0;
 		public const int ON = 1;
 	}
 }

@@ -2,13 +2,9 @@
 // マスターの行(他の表と同じ形)
 //-------------------------------
 
-// Cstefc_color2_6Listの行. 他の色の表と同じ4列
+// Cstefc_color2_6Listの行
 public class Cstefc_color2_6
 {
-	public int id;
-	public string Parameter;
-	public string normal_material;
-	public string hinormal_material;
 }
 
 // デイリーミッション「dailymission」の行

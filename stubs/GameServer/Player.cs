@@ -30,7 +30,7 @@ namespace GameServer
 	public class Player
 	{
 		public int Id;
-		public string UserId, DeviceUuid, Name = "", Comment = "", InviteCode, Password, DeviceToken = "";
+		public string UserId, Name = "", Comment = "", InviteCode, Password, DeviceToken = "";
 		public int Rank = 1, Exp, Stamina, StaminaMax, Gold, GemFree, GemPay, GachaPt;
 		public int FurnitureMax, PickelMax, PickelMaterialMax, FriendMax, FurnitureSetMax, RoomGradeMax = 1, HomeRoomId = 1;
 		public long Tutorial, Tutorial2;

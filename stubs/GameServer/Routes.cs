@@ -106,7 +106,7 @@ namespace GameServer
 				string userId = r.Str("user", "user_id");
 				if (userId == "") throw Bad("no user_id");
 				if (p == null && Players.Values.Any(x => x.UserId == userId)) throw Bad("user_id already has a player");
-				if (p == null) s.Player = p = NewPlayer(userId, r.Str("user", "device_uuid"));
+				if (p == null) s.Player = p = NewPlayer(userId);
 				s.Created = true;
 				return null;
 			};
@@ -161,7 +161,6 @@ namespace GameServer
 				Player old = Players.Values.FirstOrDefault(x => x.Password != null && x.Password == password && x != p);
 				if (old == null) throw new ApiError(ENetworkCode.eErrorId_InheritSetPassword_Not_Exist, "no such password", 0);
 				old.UserId = r.Str("user", "user_id");
-				old.DeviceUuid = r.Str("user", "device_uuid");
 				old.Password = null;
 				s.Player = old;
 				return null;
@@ -189,10 +188,10 @@ namespace GameServer
 			};
 		}
 
-		private Player NewPlayer(string userId, string device)
+		private Player NewPlayer(string userId)
 		{
 			JsonData c = Json.Get(conf_, "player");
-			Player p = new Player { Id = nextPlayerId_++, UserId = userId, DeviceUuid = device, Stamina = Json.Int(c, "stamina"),
+			Player p = new Player { Id = nextPlayerId_++, UserId = userId, Stamina = Json.Int(c, "stamina"),
 				StaminaMax = Json.Int(c, "stamina"), Gold = Json.Int(c, "gold"), GemFree = Json.Int(c, "gem_free"), GemPay = Json.Int(c, "gem_pay"),
 				FurnitureMax = Json.Int(c, "furniture_max"), PickelMax = Json.Int(c, "pickel_max"), PickelMaterialMax = Json.Int(c, "pickel_material_max"),
 				FriendMax = Json.Int(c, "friend_max"), FurnitureSetMax = Json.Int(c, "furniture_set_max") };

@@ -9,9 +9,6 @@ namespace PuzzleGame
 	{
 		public int Idx { get; private set; }
 		public GameObject Obj { get; private set; }
-		public int MotifID { get; private set; }
-		public int InitDigCount { get; private set; }
-		public int Gimmick { get; private set; }
 
 		private Vector3 Position_;
 		private Vector3 Scale_;
@@ -20,9 +17,6 @@ namespace PuzzleGame
 		{
 			Idx = idx;
 			Obj = obj;
-			MotifID = motifID;
-			InitDigCount = initDigCount;
-			Gimmick = gimmick;
 			if (obj != null)
 			{
 				Position_ = obj.transform.localPosition;
