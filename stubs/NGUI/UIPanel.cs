@@ -143,9 +143,6 @@ public class UIScrollView : MonoBehaviour
 
 public class UIGrid : UIWidgetContainer
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	// Cells on one line before the next line starts; 0 puts all on one line.
@@ -161,7 +158,7 @@ public class UIGrid : UIWidgetContainer
 		Reposition();
 	}
 
-	// Places the active children in cells, in their order: along x then down (Horizontal) or down then along x.
+	// Places the active children in cells, in their order: along x then down.
 	public void Reposition()
 	{
 		int i = 0;
@@ -171,9 +168,7 @@ public class UIGrid : UIWidgetContainer
 			int a = maxPerLine > 0 ? i % maxPerLine : i;
 			int b = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3( a * cellWidth, -b * cellHeight, z )
-				: new Vector3( b * cellWidth, -a * cellHeight, z );
+			t.localPosition = new Vector3( a * cellWidth, -b * cellHeight, z );
 			i++;
 		}
 	}

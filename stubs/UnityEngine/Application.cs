@@ -75,7 +75,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
 		// No art ships with the project: every asset is a blank placeholder of the asked type.
 		public static Object Load(string path) => Load(path, typeof(GameObject));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type type)
 		{
 			string key = type.FullName + ":" + path;
@@ -107,8 +106,6 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message, Object context) => LogError(message);
 		internal static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static float DeltaTime = 1f / 30f;
 		public static int FrameCount;
 
-		internal sealed class InvokeTimer { public string method; public float due, rate; }
 		sealed class PendingDestroy { public Object obj; public float due; }
 
 		static readonly List<GameObject> s_objects = new List<GameObject>();
@@ -44,13 +43,6 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in s_behaviours.ToArray()) if (mb.m_started && Live(mb)) mb.CallMessage("LateUpdate");
 			RunCoroutines(true);
-			foreach (MonoBehaviour mb in s_behaviours.ToArray())
-				foreach (InvokeTimer t in mb.m_invokes.ToArray())
-				{
-					if (Time.time < t.due || !mb.m_invokes.Contains(t) || mb.m_destroyed) continue;
-					if (t.rate < 0f) mb.m_invokes.Remove(t); else t.due += t.rate > 0f ? t.rate : DeltaTime;
-					if (mb.gameObject.activeInHierarchy) mb.CallMessage(t.method);
-				}
 			foreach (PendingDestroy d in s_destroy.ToArray())
 				if (Time.time >= d.due) { s_destroy.Remove(d); Object.DestroyImmediate(d.obj); }
 		}

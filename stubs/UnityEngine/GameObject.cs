@@ -113,12 +113,6 @@ namespace UnityEngine
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform ch in transform.Children()) ch.gameObject.BroadcastMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		// An active object of that name; "a/b" asks for b under a, "/a" for a at the root.
 		public static GameObject Find(string name)
@@ -180,7 +174,6 @@ namespace UnityEngine
 		public override string name { get => m_gameObject?.name; set { if (m_gameObject != null) m_gameObject.name = value; } }
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public static Camera main => FindObjectOfType<Camera>();
 		public float orthographicSize { get; set; } = 1f;
 		public RenderTexture targetTexture { get; set; }
 		public int pixelWidth => Screen.width;

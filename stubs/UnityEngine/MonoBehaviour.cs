@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): MonoBehaviour with messages by reflection, coroutines and Invoke.
+// Stand-in for the Unity engine (UnityEngine): MonoBehaviour with messages by reflection and coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		internal bool m_awoken, m_started, m_enabledCalled;
 		internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
-		internal readonly List<EngineLoop.InvokeTimer> m_invokes = new List<EngineLoop.InvokeTimer>();
 
 		static readonly Dictionary<(Type, string, int), MethodInfo> s_methods = new Dictionary<(Type, string, int), MethodInfo>();
 		// The instance method of that name taking that many parameters, the most derived first.
@@ -57,7 +56,6 @@ namespace UnityEngine
 		{
 			if (m_enabledCalled) { m_enabledCalled = false; CallMessage("OnDisable"); }
 			StopAllCoroutines();
-			m_invokes.Clear();
 			if (m_awoken) CallMessage("OnDestroy");
 			EngineLoop.Unregister(this);
 		}
@@ -87,17 +85,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in m_coroutines.ToArray()) if (c.routine == routine) c.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in m_coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in m_coroutines.ToArray()) c.Stop(); }
-
-		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			m_invokes.Add(new EngineLoop.InvokeTimer { method = methodName, due = Time.time + time, rate = repeatRate });
-			EngineLoop.Register(this);
-		}
-		public void CancelInvoke() => m_invokes.Clear();
-		public void CancelInvoke(string methodName) => m_invokes.RemoveAll(i => i.method == methodName);
-		public bool IsInvoking() => m_invokes.Count > 0;
-		public bool IsInvoking(string methodName) => m_invokes.Exists(i => i.method == methodName);
 	}
 
 	public class YieldInstruction { }

@@ -29,10 +29,8 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, t => { t.position = position; t.rotation = rotation; });
-		public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, null);
 		public static Object Instantiate(Object original) => Clone(original, null, null);
 
 		// Copy of the object; for a GameObject (or a component of one) of its whole tree, placed

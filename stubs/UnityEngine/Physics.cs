@@ -97,7 +97,6 @@ namespace UnityEngine
 				if (!any || h.distance < hit.distance) { hit = h; any = true; }
 			return any;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
 	}
 
 	public static class LayerMask

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) => m_children[index];
 		public IEnumerator GetEnumerator() => Children().GetEnumerator();
 
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == m_parent) return;
