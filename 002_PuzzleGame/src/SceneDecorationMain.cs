@@ -1134,26 +1134,30 @@ public partial class SceneDecoration : ManageObject
 	bool CheckURL(bool bWebview = false)
 	{
 		int scene = System.Array.IndexOf(GameCommon.URL_SCHEME_SCENE_STR, SystemRoot.UrlSceneChangeStr_);
-		if (string.IsNullOrEmpty(SystemRoot.UrlSceneChangeStr_)) {
+		if (string.IsNullOrEmpty(SystemRoot.UrlSceneChangeStr_))
+		{
 			return false;
 		}
 		int param1 = 0;
 		int.TryParse(SystemRoot.UrlSceneChangeStrParam1_, out param1);
 		SystemRoot.UrlSceneChangeStr_ = string.Empty;
 		SystemRoot.IsInfoCheckUrl = false;
-		if (scene < 0) {
+		if (scene < 0)
+		{
 			return false;
 		}
 		setEnableHomeWindowIcon(false);
 		buttonId_ = eButtonIdHome.None;
 		// The home menu goes with the home screen, so changeHomePhase leaves the new phase alone;
 		// each phase's way back to Main makes a new one (homeInitialize).
-		if (comMngObj_ != null) {
+		if (comMngObj_ != null)
+		{
 			comMngObj_.RemoveManage();
 			comMngObj_ = null;
 		}
 		
-		switch (scene) {
+		switch (scene)
+		{
 		case 0:
 			// ステージ: 本棚をワールド(param1)のページで開く
 			Common.ForceMoveID = param1;
@@ -1170,9 +1174,12 @@ public partial class SceneDecoration : ManageObject
 			break;
 		case 2:
 			// 家具: param1 のイベント家具を作る画面へ (無ければ家具を作る画面へ)
-			if (0 < param1) {
+			if (0 < param1)
+			{
 				Common.ForceMoveID = param1;
-			} else {
+			}
+			else
+			{
 				Common.ForceMoveWeb = true;
 			}
 			phase_ = ePhase.Furniture;
