@@ -21,6 +21,8 @@ namespace Host
 		const BindingFlags PRIVATE = BindingFlags.Instance | BindingFlags.NonPublic;
 		// Real time given to each frame, so that answers over HTTP arrive within the game's own time-outs.
 		const int FRAME_SLEEP_MS = 5;
+		// A button is touched once it has shown this many frames (windows slide in before they take a touch).
+		const int TAP_AFTER_FRAMES = 45;
 
 		static bool s_exception;
 
@@ -64,6 +66,7 @@ namespace Host
 
 			// The first scene. SystemRoot's Awake uses the push manager and makes the SceneManager,
 			// which looks the cockpit up, so those wake first.
+			BuildPrefabs();
 			GameObject[] firstScene = { Make(null, "PushNotificationManager", typeof(PushNotificationManager)), BuildCockpit(), BuildStartup(), BuildSystemRoot() };
 			foreach (GameObject root in firstScene) root.SetActive(true);
 			Network_Mng.Instance.ServerURL = url;
@@ -75,12 +78,14 @@ namespace Host
 			ENetworkStatus shownStatus = ENetworkStatus.OK;
 			string shownRoute = string.Empty;
 			CommonDialogResize shownDialog = null;
-			HashSet<string> tapped = new HashSet<string>();
+			CommonDialog shownCommon = null;
+			Dictionary<string, GameObject> tapButtons = new Dictionary<string, GameObject>();
+			Dictionary<string, int> tapShownAt = new Dictionary<string, int>();
 			bool reached = false;
 			int frame = 0;
 			try
 			{
-				while (frame < frames && !reached)
+				while (frame < frames && !reached && !EngineLoop.Quitting)
 				{
 					EngineLoop.Step();
 					++frame;
@@ -112,12 +117,18 @@ namespace Host
 					CommonDialogResize dialog = SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>();
 					if (dialog != shownDialog && (shownDialog = dialog) != null)
 						Print(frame, "network dialog: " + dialog.sTitleText.text + " / " + dialog.sContentText.text);
+					CommonDialog common = UnityEngine.Object.FindObjectOfType<CommonDialog>();
+					if (common != shownCommon && (shownCommon = common) != null) Print(frame, "dialog: " + common.MainLabel.text);
 
 					foreach (string name in taps)
 					{
-						GameObject button = GameObject.Find(name);
-						if (button == null) tapped.Remove(name);
-						else if (tapped.Add(name))
+						GameObject button = GameObject.Find(name), before;
+						if (!tapButtons.TryGetValue(name, out before) || before != button)
+						{
+							tapButtons[name] = button;
+							tapShownAt[name] = frame;
+						}
+						else if (button != null && frame - tapShownAt[name] == TAP_AFTER_FRAMES)
 						{
 							Print(frame, "tap " + name);
 							button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -131,6 +142,9 @@ namespace Host
 			{
 				Console.Error.WriteLine("Exception: " + e);
 			}
+			// Unity writes the player prefs when the program ends.
+			PlayerPrefs.Save();
+			if (EngineLoop.Quitting) Console.WriteLine("host: the game quit");
 
 			if (until != null)
 			{
@@ -161,10 +175,10 @@ namespace Host
 			return go;
 		}
 
-		// SystemRoot and the children its Awake (and theirs) find; SmartBeat's behaviour rides on it.
+		// SystemRoot and the children its Awake (and theirs) find; SmartBeat's behaviour and the Tapjoy observer ride on it.
 		static GameObject BuildSystemRoot()
 		{
-			GameObject root = Make(null, "SystemRoot", typeof(UIRoot), typeof(SystemRoot), typeof(SmartBeat.SmartBeatBehaviour));
+			GameObject root = Make(null, "SystemRoot", typeof(UIRoot), typeof(SystemRoot), typeof(SmartBeat.SmartBeatBehaviour), typeof(TapjoyObserver));
 			GameObject camera = Make(root, "Camera", typeof(Camera));
 			Hidden(Make(Make(camera, "TouchEffectRoot"), "push_effect_anime"));
 			GameObject fade = Make(camera, "fade_screen", typeof(FadeScreen));
@@ -211,6 +225,9 @@ namespace Host
 			dialog.btnSelectSet.sSelect = Array.ConvertAll(new[] { "btn_00", "btn_01", "btn_02" }, name => Button(dialog.btnSelectSet.goRoot, name));
 			dialog.btnClose = new CommonDialogResize.CloseButton { goRoot = Make(window, "btn_close_set") };
 			dialog.btnClose.sClose = Button(dialog.btnClose.goRoot, "btn_close");
+			EventDelegate.Add(dialog.btnNormalSet.sOK.sButton.onClick, dialog.OnOK);
+			EventDelegate.Add(dialog.btnNormalSet.sNO.sButton.onClick, dialog.OnNO);
+			EventDelegate.Add(dialog.btnClose.sClose.sButton.onClick, dialog.OnClose);
 		}
 
 		static CommonDialogResize.ButtonInfo Button(GameObject parent, string name)
@@ -234,6 +251,34 @@ namespace Host
 			foreach (string name in new[] { "btn_02", "btn_00", "btn_01" })
 				Make(stamina, "stamina_dlog_01_" + name, typeof(UIButton));
 			return root;
+		}
+
+		// The prefabs the first scene loads while it starts (FadeScreen's mask, the cockpit's stamina
+		// window, SceneStartup's dialog), with the children the code looks up in them.
+		static void BuildPrefabs()
+		{
+			Make(Make(Resources.Load<GameObject>("Prefabs/mask"), "mask_base"), "masu_kiri", typeof(UITexture));
+
+			GameObject stamina = Resources.Load<GameObject>("Prefabs/stamina/stamina_dlog_close");
+			Make(stamina, "stamina_dlog_close_box_txt", typeof(UILabel));
+			Add<UILabel>(Make(stamina, "stamina_dlog_btn_cls", typeof(UIButton)), "stamina_dlog_btn_cls_txt");
+
+			GameObject dialog = Resources.Load<GameObject>("Prefabs/common_dialog/common_dialog");
+			dialog.AddComponent<UIPanel>();
+			dialog.AddComponent<CommonDialog>();
+			GameObject window = Make(dialog, "cmn_dlg_win", typeof(TweenPosition));
+			foreach (string name in new[] { "cmn_dlg_title", "cmn_dlg_main_msg" }) Make(window, name, typeof(UILabel));
+			Make(window, "cmn_dlg_sizukufree_ad_btn", typeof(UIButton));
+			GameObject set0 = Make(window, "cmn_dlg_set_0");
+			foreach (string name in new[] { "ok", "no", "close" })
+				Add<UILabel>(Make(set0, "cmn_dlg_" + name + "_btn", typeof(UIButton)), "cmn_dlg_" + name + "_label");
+			GameObject set1 = Make(window, "cmn_dlg_set_1");
+			foreach (string name in new[] { "btn_00", "btn_01", "btn_02", "close" })
+				Add<UILabel>(Make(set1, "cmn_dlg_s1_" + (name == "close" ? "close_btn" : name), typeof(UIButton)), "cmn_dlg_s1_" + name + "_label");
+			GameObject mini = Make(dialog, "cmn_dlg_win_mini", typeof(TweenPosition));
+			foreach (string name in new[] { "cmn_dlg_mini_title", "cmn_dlg_mini_main_msg" }) Make(mini, name, typeof(UILabel));
+			Add<UILabel>(Make(mini, "cmn_dlg_mini_close_btn", typeof(UIButton)), "cmn_dlg_mini_close_label");
+			Make(mini, "cmn_dlg_mini_sizukufree_ad_btn", typeof(UIButton));
 		}
 
 		// The startup scene's root with SceneStartup's objects and the terms web view's buttons.

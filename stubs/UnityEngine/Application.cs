@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-		public static void Quit() => Debug.Log("Application.Quit");
+		public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.Quitting = true; }
 		public static void LoadLevel(string name) => Debug.Log("LoadLevel " + name);
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 	}

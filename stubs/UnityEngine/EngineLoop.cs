@@ -67,6 +67,9 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) Step();
 		}
 
+		// Set by Application.Quit: the program ends after this frame (the host's run stops).
+		public static bool Quitting { get; internal set; }
+
 		public static void Reset()
 		{
 			foreach (GameObject go in AllObjects()) if (go.transform.parent == null) Object.DestroyImmediate(go);
@@ -79,6 +82,7 @@ namespace UnityEngine
 			Input.touches.Clear();
 			Resources.s_assets.Clear();
 			FrameCount = 0;
+			Quitting = false;
 			Time.Reset();
 		}
 	}

@@ -88,7 +88,7 @@ namespace UnityEngine
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out Object c) ? c : o;
 				case string _: return v;
-				case Delegate _: return v;
+				case Delegate d: return d.Target is Object target && map.TryGetValue(target, out Object to) ? Delegate.CreateDelegate(d.GetType(), to, d.Method) : v;
 				case Array a:
 					{
 						Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
