@@ -56,6 +56,7 @@ namespace Host
 				return 2;
 			}
 
+			s_exception = false;
 			string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
 			string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
 			if (string.IsNullOrEmpty(url)) url = "http://127.0.0.1:" + (string.IsNullOrEmpty(port) ? "8181" : port) + "/taj/";

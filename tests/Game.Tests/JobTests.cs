@@ -32,7 +32,8 @@ public class JobTests
 	}
 
 	// 1 start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
-	// scene, fades and runs it; the cockpit is hidden there.
+	// scene, fades and runs it; the cockpit is hidden there. A new device that refuses the terms
+	// is told why and the game quits, with no exception on the way.
 	[Fact]
 	public void Start_FirstSceneRunsStartup()
 	{
@@ -41,6 +42,11 @@ public class JobTests
 		Assert.True(Play.Until(() => !Play.Scenes.isFade()));
 		Assert.False(Play.Scenes.CockpitManager.IsActive);
 		Assert.Same(SystemRoot.Network_Ctrl_, GameObject.Find("Network").GetComponent<Network_Ctrl>());
+
+		PlayerPrefs.SetString("uuid", System.Guid.NewGuid().ToString());
+		UserInfo.Id = 0;
+		Assert.Equal(0, Play.Host("--tap", "option_btn_consent_no", "--tap", "cmn_dlg_close_btn"));
+		Assert.True(EngineLoop.Quitting && EngineLoop.FrameCount < 3000);
 	}
 
 	// 2 startup: system/init, login, system/start, then the master list and db.zip (checked by
@@ -310,8 +316,8 @@ public class JobTests
 		Assert.False(TutorialManager.IsSee((eTutorialLabel)6));
 	}
 
-	// 16 outside services: sign-in answers "not signed in", the offer wall is not there, and a
-	// push token reaches the server.
+	// 16 outside services: sign-in answers "not signed in", the offer wall takes the player's id
+	// and is not there, and a push token reaches the server.
 	[Fact]
 	public void OutsideServices_ThroughStandIns()
 	{
@@ -321,6 +327,7 @@ public class JobTests
 		Assert.True(Play.Until(() => facebook.GetStatus() != FacebookAppManager.eStatus.eConnect));
 		Assert.Equal(FacebookAppManager.eStatus.eFailed, facebook.GetStatus());
 		Assert.False(facebook.IsLogin());
+		TapjoyObserver.SetPlayerID(UserInfo.Id);
 		Assert.False(TapjoyObserver.Disp(ETapjoyKind.eNONE + 1));
 
 		PushNotificationManager.Instance.OnRegistered("token-1");

@@ -45,7 +45,7 @@ public class RuleTests
 		Assert.Equal(GameCommon.NETWORK_ERROR_TITLE_MSG, DialogTitle());
 		Network_Mng.Instance.ServerURL = server;
 		CommonDialogResize dialog = SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>();
-		Assert.True(Play.Until(() => { dialog.OnClose(); return dialog.Result != CommonDialogResize.eResult.NON; }));
+		Assert.True(Play.Until(() => { dialog.btnClose.sClose.sButton.gameObject.SendMessage("OnClick"); return dialog.Result != CommonDialogResize.eResult.NON; }));
 		Assert.True(Play.Until(() => Ctrl.NetworkConnect_OK()));
 		Assert.Equal(Play.Server.ApiPath, Ctrl.paramReceiveSystemInit.recvSystemInit.api_path);
 	}
@@ -81,7 +81,8 @@ public class RuleTests
 	}
 
 	// The service-end check stays in force: once the server has announced an end date that has
-	// passed, the start skips login and goes on to the logo (the service-end screen).
+	// passed, the start skips login and goes on to the logo (the service-end screen); the date is
+	// kept for the next start (the player prefs are written when the program ends).
 	[Fact]
 	public void Startup_ServiceEndSkipsLogin()
 	{
@@ -94,6 +95,7 @@ public class RuleTests
 			Assert.Equal(GameCommon.eServiceType.ServerRemoval, GameCommon.ServiceType);
 			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
 			Assert.DoesNotContain(log, l => l.Contains("user/startLogin"));
+			Assert.Contains("KEY_SERVER_REMOVAL_DATE", File.ReadAllText(Path.Combine(Play.DataPath, "playerprefs.json")));
 		}
 		finally
 		{
