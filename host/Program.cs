@@ -5,7 +5,7 @@
 // (the game's own Debug.Log calls are compiled out unless ENABLE_DEBUG_LOG is defined).
 // usage: Host [--frames N] [--until SceneName] [--tap ButtonName]...
 //   --until: stop once that define.eScenes scene is current or requested (later scenes are not built)
-//   --tap:   touch the button of that name each time it shows (the player's finger)
+//   --tap:   touch the button of that name each time it shows, once it has shown a moment (the player's finger)
 // settings: GAME_SERVER_URL (default http://127.0.0.1:GAME_SERVER_PORT/taj/, port 8181), GAME_DATA_PATH
 using System;
 using System.Collections.Generic;
