@@ -258,13 +258,13 @@ namespace Host
 		// window, SceneStartup's dialog), with the children the code looks up in them.
 		static void BuildPrefabs()
 		{
-			Make(Make(Resources.Load<GameObject>("Prefabs/mask"), "mask_base"), "masu_kiri", typeof(UITexture));
+			Make(Make((GameObject)Resources.Load("Prefabs/mask"), "mask_base"), "masu_kiri", typeof(UITexture));
 
-			GameObject stamina = Resources.Load<GameObject>("Prefabs/stamina/stamina_dlog_close");
+			GameObject stamina = (GameObject)Resources.Load("Prefabs/stamina/stamina_dlog_close");
 			Make(stamina, "stamina_dlog_close_box_txt", typeof(UILabel));
 			Add<UILabel>(Make(stamina, "stamina_dlog_btn_cls", typeof(UIButton)), "stamina_dlog_btn_cls_txt");
 
-			GameObject dialog = Resources.Load<GameObject>("Prefabs/common_dialog/common_dialog");
+			GameObject dialog = (GameObject)Resources.Load("Prefabs/common_dialog/common_dialog");
 			dialog.AddComponent<UIPanel>();
 			dialog.AddComponent<CommonDialog>();
 			GameObject window = Make(dialog, "cmn_dlg_win", typeof(TweenPosition));
