@@ -26,6 +26,7 @@ public class Network_Ctrl : MonoBehaviour
 	// Called once with Code when the current call ends, then cleared.
 	public System.Action<ENetworkCode> OnConnectFinished;
 	public bool isEnd_SetRanking;
+	private System.DateTime giftListTime_;	// when the gift list was last received: later gifts show as new
 
 	#region 送信データ
 	public CPostUser paramSendUser = new CPostUser();
@@ -557,6 +558,7 @@ public class Network_Ctrl : MonoBehaviour
 			paramReceivePuzzleGoal = Receive<CParamPuzzle>();
 			ApplyUser(paramReceivePuzzleGoal.user);
 			UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(paramReceivePuzzleGoal.reward.list);
+			ApplyGift(paramReceivePuzzleGoal.event_info);
 			ApplyMaterial(paramReceivePuzzleGoal.material);
 			if (paramReceivePuzzleGoal.world.list != null) ApplyWorld(paramReceivePuzzleGoal.world, null);
 		});
@@ -1151,6 +1153,7 @@ public class Network_Ctrl : MonoBehaviour
 				EventInfo info = EventListMng.GetEventInfo_FromAll(data.event_id);
 				if (info != null) info.SetInfo(data);
 				else EventListMng.Add(new EventInfo(data));
+				ApplyGift(data);
 			}
 		});
 	}
@@ -1229,6 +1232,8 @@ public class Network_Ctrl : MonoBehaviour
 			CParamEventPointItemExchange param = Receive<CParamEventPointItemExchange>();
 			EventInfo info = EventListMng.GetEventInfo_FromAll(eventId);
 			if (info != null && param.event_info != null) info.TotalEventTradePoint = param.event_info.total_event_trade_point;
+			apiData_PointTradeItem item = (info != null && info.PointTradeItems != null) ? info.PointTradeItems.Find(x => x.goods_id == goodsId) : null;
+			if (item != null && param.exchange_item != null) item.now_exchange_count = param.exchange_item.now_exchange_count;
 		});
 	}
 
@@ -1262,7 +1267,27 @@ public class Network_Ctrl : MonoBehaviour
 		paramSendEventGiftReceiveList.SetRequestParameter();
 		EventInfo info = EventListMng.GetGiftEvent_OnlyOne();
 		paramSendEventGiftReceiveList.event_info.event_id = (info != null) ? info.EventID : 0;
-		Send(Network.EventGiftReceiveList, () => Receive<CParamEventGiftReceiveList>());
+		Send(Network.EventGiftReceiveList, () =>
+		{
+			CParamEventGiftReceiveList param = Receive<CParamEventGiftReceiveList>();
+			ApplyUser(param.user);
+			UserInfo_Event.ReceiveGiftSum = param.gift.receive_total_point;
+			EventMainUI_GiftList window = EventMainUI_GiftList.GetInst();
+			if (window != null && param.gift.list != null) window.SetSenderDataList(param.gift.list.ConvertAll(x => new EventMainUI_GiftList.SenderData(x.player_id, x.name,
+				x.message, x.status, x.gift_point, x.is_today_gift, x.gift_time, Common.nowServerTime, giftListTime_, string.Empty)));
+			giftListTime_ = Common.nowServerTime;
+		});
+	}
+
+	// Gift counts of a gift event's answer: held, sent this time, sent in points, the friend bonus.
+	private void ApplyGift(apiData_Event data)
+	{
+		EventInfo gift = EventListMng.GetGiftEvent_OnlyOne(true);
+		if (data == null || gift == null || data.event_id != gift.EventID) return;
+		UserInfo_Event.HaveGiftNum = data.own_event_point;
+		UserInfo_Event.SendGiftNum = data.send_event_point;
+		UserInfo_Event.SendGiftSum = data.use_total_event_point;
+		UserInfo_Event.SendGiftBonus = data.get_event_point_boost;
 	}
 
 	private void SetMyRanking(CAPIData_Event eventInfo)
@@ -1280,6 +1305,7 @@ public class Network_Ctrl : MonoBehaviour
 		CParamEventSendPoint param = Receive<CParamEventSendPoint>();
 		ApplyUser(param.user);
 		UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(param.reward.list);
+		ApplyGift(param.event_info);
 	}
 
 	private void SetSendPoint(int eventId, int point, int otherPlayerId)

@@ -60,6 +60,7 @@ namespace GameServer
 		public HashSet<int> Applauded = new HashSet<int>();
 		public int ApplauseCount;
 		public Dictionary<int, int> EventPoints = new Dictionary<int, int>();	// by event id
+		public Dictionary<string, int> EventState = new Dictionary<string, int>();	// by "event id/what": points used, rewards got, ...
 
 		public static string Key(int type, int world, int eventId, int stage)
 		{

@@ -263,19 +263,38 @@ namespace GameServer
 		#endregion
 
 		#region map / puzzle
+		// The worlds of a world type (WorldInfo.eWorldType) in the "world" master; event worlds (with
+		// the weekly world, event 1) while their event runs. Kids worlds are named by "id".
 		private IEnumerable<JsonData> Worlds(int type)
 		{
-			return (type == 0 || type == 1) ? Json.Items(Json.Get(master_.Table("world"), "normal")) : new JsonData[0];
+			JsonData table = master_.Table("world");
+			switch ((WorldInfo.eWorldType)type)
+			{
+			case WorldInfo.eWorldType.Kids: return Json.Items(Json.Get(table, "kids"));
+			case WorldInfo.eWorldType.WeeklyChallange: return Json.Items(Json.Get(table, "weekly_challenge"));
+			case WorldInfo.eWorldType.Event: return Json.Items(Json.Get(table, "weekly")).Concat(Json.Items(Json.Get(table, "event"))
+				.Where(w => Json.Items(events_).Any(e => Json.Int(e, "event_id") == Json.Int(w, "event_id") && Running(e))));
+			}
+			return Json.Items(Json.Get(table, "normal"));
+		}
+
+		private static int WorldId(JsonData w) { return Json.Int(w, "world_id", Json.Int(w, "id")); }
+
+		// A stage is open when cleared into or the first stage of a world other than a normal one.
+		private bool IsOpen(Player p, int type, JsonData w, JsonData st)
+		{
+			return p.Open.Contains(Player.Key(type, WorldId(w), Json.Int(w, "event_id"), Json.Int(st, "id")))
+				|| (type != (int)WorldInfo.eWorldType.Normal && st == Json.Items(Json.Get(w, "stage")).First());
 		}
 
 		private JsonData WorldBlock(Player p, int type)
 		{
 			return Json.List(Worlds(type), w =>
 			{
-				int id = Json.Int(w, "world_id");
-				string prefix = "1/" + id + "/0/";
-				bool open = Json.Items(Json.Get(w, "stage")).Any(st => p.Open.Contains(Player.Key(1, id, 0, Json.Int(st, "id"))));
-				return Obj("world_id", id, "world_type", 1, "event_id", 0, "unlock_flag", open ? 0 : 1, "star_all", p.StarAll(false, prefix),
+				int id = WorldId(w);
+				string prefix = type + "/" + id + "/" + Json.Int(w, "event_id") + "/";
+				bool open = Json.Items(Json.Get(w, "stage")).Any(st => IsOpen(p, type, w, st));
+				return Obj("world_id", id, "world_type", type, "event_id", Json.Int(w, "event_id"), "unlock_flag", open ? 0 : 1, "star_all", p.StarAll(false, prefix),
 					"special_star_all", p.StarAll(true, prefix), "world_name", id, "furniture_image", "", "is_stage_select", 1, "play_stamina", Conf("play_stamina"));
 			}, "world_type", type, "furniture_image_url", server_.BaseUrl + "furniture/");
 		}
@@ -285,30 +304,38 @@ namespace GameServer
 			List<JsonData> list = new List<JsonData>();
 			foreach (JsonData w in Worlds(type))
 			{
-				int id = Json.Int(w, "world_id");
-				if (!all && id != worldId) continue;
+				int id = WorldId(w);
+				if ((!all && id != worldId) || (type == (int)WorldInfo.eWorldType.Event && Json.Int(w, "event_id") != eventId)) continue;
 				foreach (JsonData st in Json.Items(Json.Get(w, "stage")))
 				{
-					string key = Player.Key(1, id, 0, Json.Int(st, "id"));
+					string key = Player.Key(type, id, Json.Int(w, "event_id"), Json.Int(st, "id"));
 					StageRecord rec = p.Stages.ContainsKey(key) ? p.Stages[key] : new StageRecord();
 					list.Add(Obj("world_id", id, "event_id", eventId, "stage_id", Json.Int(st, "id"), "score", rec.Score, "star", rec.Star,
-						"special_star1", rec.Special1, "special_star2", rec.Special2, "unlock_flag", p.Open.Contains(key) ? 0 : 1));
+						"special_star1", rec.Special1, "special_star2", rec.Special2, "unlock_flag", IsOpen(p, type, w, st) ? 0 : 1));
 				}
 			}
 			return Json.List(list, x => x, "world_id", worldId, "world_type", type, "event_id", eventId);
+		}
+
+		// The world master row of a puzzle block's world, null when it is not served.
+		private JsonData PlayWorld(Request r)
+		{
+			return Worlds(r.Int("puzzle", "world_type")).FirstOrDefault(w => WorldId(w) == r.Int("puzzle", "world_id") && Json.Int(w, "event_id") == r.Int("puzzle", "event_id"));
 		}
 
 		// The stage of a puzzle block; it must be open to the player.
 		private string PlayStage(Request r, Player p)
 		{
 			string key = Player.Key(r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
-			if (!p.Open.Contains(key)) throw Bad("stage " + key + " is not open");
+			JsonData st = Json.Items(Json.Get(PlayWorld(r), "stage")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("puzzle", "stage_id"));
+			if (st == null || !IsOpen(p, r.Int("puzzle", "world_type"), PlayWorld(r), st)) throw Bad("stage " + key + " is not open");
 			return key;
 		}
 
 		private void AddPuzzle()
 		{
-			routes_["map/worldInfo"] = (r, s, p) => Obj("world", WorldBlock(p, r.Int("world", "world_type")), "event0", Empty("ver", "", "url", ""));
+			routes_["map/worldInfo"] = (r, s, p) => Obj("world", WorldBlock(p, r.Int("world", "world_type")), "event0", Json.List(Json.Items(events_)
+				.Where(e => Worlds(r.Int("world", "world_type")).Any(w => Json.Int(w, "event_id") == Json.Int(e, "event_id"))), e => EventJson(e, p, 0), "ver", "", "url", ""));
 			routes_["map/stageInfo"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), r.Int("stage", "world_id"), r.Int("stage", "event_id"), false));
 			routes_["map/getOpenStage"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), 0, r.Int("stage", "event_id"), true));
 			routes_["puzzle/start"] = (r, s, p) =>
@@ -334,10 +361,10 @@ namespace GameServer
 				AddExp(p, Math.Max(0, r.Int("puzzle", "exp")));
 				foreach (JsonData m in r.List("material")) p.AddMaterial(Json.Int(m, "material_id"), Math.Max(0, Json.Int(m, "material_num")));
 				foreach (JsonData pk in r.List("pickel")) for (int i = 0; i < Json.Int(pk, "pickel_num"); i++) p.AddPickel(Json.Int(pk, "pickel_id"), 1);
-				OpenNext(p, r.Int("puzzle", "world_id"), r.Int("puzzle", "stage_id"));
-				AddEventPoint(p, key, r.Int("puzzle", "event_point"));
-				return Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")),
-					"weekly_reward", Empty(), "reward", Empty());
+				OpenNext(p, r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
+				JsonData answer = Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")), "weekly_reward", Empty());
+				GoalEvent(r, p, key, answer);
+				return answer;
 			};
 			routes_["puzzle/giveup"] = (r, s, p) => { PlayStage(r, p); return null; };
 			routes_["puzzle/useGem"] = (r, s, p) =>
@@ -361,14 +388,15 @@ namespace GameServer
 			}
 		}
 
-		// Clearing a stage opens the next one, and the last stage of a world the next world's first.
-		private void OpenNext(Player p, int worldId, int stageId)
+		// Clearing a stage opens the next one, and the last stage of a world the next world's first
+		// (of the same event).
+		private void OpenNext(Player p, int type, int worldId, int eventId, int stageId)
 		{
-			List<KeyValuePair<int, int>> order = new List<KeyValuePair<int, int>>();
-			foreach (JsonData w in Worlds(1))
-				foreach (JsonData st in Json.Items(Json.Get(w, "stage"))) order.Add(new KeyValuePair<int, int>(Json.Int(w, "world_id"), Json.Int(st, "id")));
-			int i = order.IndexOf(new KeyValuePair<int, int>(worldId, stageId));
-			if (i >= 0 && i + 1 < order.Count) p.Open.Add(Player.Key(1, order[i + 1].Key, 0, order[i + 1].Value));
+			List<string> order = new List<string>();
+			foreach (JsonData w in Worlds(type).Where(x => Json.Int(x, "event_id") == eventId))
+				foreach (JsonData st in Json.Items(Json.Get(w, "stage"))) order.Add(Player.Key(type, WorldId(w), eventId, Json.Int(st, "id")));
+			int i = order.IndexOf(Player.Key(type, worldId, eventId, stageId));
+			if (i >= 0 && i + 1 < order.Count) p.Open.Add(order[i + 1]);
 		}
 		#endregion
 
@@ -801,8 +829,8 @@ namespace GameServer
 
 		#region event
 		// The events of the data ("events"): apiData_Event objects whose *_date given as a number is
-		// that many days from the server's start. The version names this list, so a client that
-		// holds it gets no list.
+		// that many days from the server's start (also in point_trade_item). The version names this
+		// list, so a client that holds it gets no list.
 		private JsonData events_;
 		private string eventVer_;
 
@@ -811,21 +839,157 @@ namespace GameServer
 			DateTime start = DateTime.Now;
 			eventVer_ = start.ToString("yyyyMMddHHmmss");
 			events_ = JsonMapper.ToObject(Json.Get(conf_, "events").ToJson());
-			foreach (JsonData e in Json.Items(events_))
-				foreach (string key in e.Keys.Where(k => k.EndsWith("_date") && e[k].IsInt).ToList())
-					e[key] = start.AddDays((int)e[key]).ToString(Common.DateFormat_Server_);
+			foreach (JsonData o in Json.Items(events_).SelectMany(e => Json.Items(Json.Get(e, "point_trade_item")).Concat(new[] { e })))
+				foreach (string key in o.Keys.Where(k => k.EndsWith("_date") && o[k].IsInt).ToList())
+					o[key] = start.AddDays((int)o[key]).ToString(Common.DateFormat_Server_);
 			routes_["event/listAll"] = (r, s, p) =>
 			{
 				JsonData info = Obj("ver", eventVer_, "url", server_.BaseUrl + "event/");
 				if (r.Str("event_info", "ver") != eventVer_) info["list"] = Json.Arr(Json.Items(events_), e => EventJson(e, p, 0));
 				return Obj("event_info", info);
 			};
-			routes_["event/info"] = routes_["event/myRanking"] = routes_["event/ranking"] = (r, s, p) =>
-				Obj("event_info", Json.List(new[] { RunningEvent(r) }, e => EventJson(e, p, r.Int("event_info", "ranking_type"))));
+			// An event that is not running is left out of the list (the screens then see no event).
+			routes_["event/info"] = (r, s, p) => Obj("event_info", Json.List(Json.Items(events_).Where(e => Json.Int(e, "event_id") == r.Int("event_info", "event_id") && Running(e)),
+				e => EventJson(e, p, 0)));
+			routes_["event/myRanking"] = routes_["event/ranking"] = (r, s, p) => Obj("event_info", Json.List(new[] { RunningEvent(r) },
+				e => EventJson(e, p, r.Int("event_info", "ranking_type"), r.Int("event_info", "view_type"))));
 			routes_["event/isReward"] = (r, s, p) => Obj("event_info", Obj("event_id", Json.Int(RunningEvent(r), "event_id")));
-			// The data's events hold no login bonus, point exchange, gifts or contest.
-			foreach (string route in new[] { "eventLoginBonusList", "point_item_exchange", "sendPoint", "sendPointRanking", "sendContestScore", "giftReceiveList" })
-				routes_["event/" + route] = (r, s, p) => { throw Bad("event " + Json.Int(RunningEvent(r), "event_id") + " has no " + route); };
+			routes_["event/eventLoginBonusList"] = (r, s, p) =>
+			{
+				// The event's login_bonus: a new day's first call counts one more day and gives that day's bonus.
+				JsonData e = RunningEvent(r);
+				if (Json.Get(e, "login_bonus") == null) throw Bad("event " + Json.Int(e, "event_id") + " has no login bonus");
+				bool stamp = State(p, e, "login_date") != Today();
+				if (stamp)
+				{
+					SetState(p, e, "login_date", Today());
+					AddState(p, e, "login_days", 1);
+					foreach (JsonData b in Json.Items(Json.Get(e, "login_bonus")).Where(b => Json.Int(b, "day") == State(p, e, "login_days")))
+						Give(p, Json.Int(b, "type"), Json.Int(b, "item_id"), Json.Int(b, "num"));
+				}
+				int days = State(p, e, "login_days");
+				return Obj("leventLoginBonus", Obj("days", days, "stamp", stamp ? 1 : 0, "list", Json.Arr(Json.Items(Json.Get(e, "login_bonus")), b => Obj("day", Json.Int(b, "day"),
+					"type", Json.Int(b, "type"), "item_id", Json.Int(b, "item_id"), "num", Json.Int(b, "num"), "no", Json.Int(b, "day"), "event_id", Json.Int(e, "event_id"),
+					"level", 1, "is_get", Json.Int(b, "day") <= days))));
+			};
+			routes_["event/point_item_exchange"] = (r, s, p) =>
+			{
+				// A goods of point_trade_item for the event's trade points, while it is open and up to exchange_max times.
+				JsonData e = RunningEvent(r);
+				int goods = r.Int("event_info", "goods_id");
+				JsonData g = Json.Items(Json.Get(e, "point_trade_item")).FirstOrDefault(x => Json.Int(x, "goods_id") == goods);
+				if (g == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + goods);
+				if (!InDates(g)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods " + goods + " is not open");
+				if (State(p, e, "goods/" + goods) >= Json.Int(g, "exchange_max")) throw new ApiError(ENetworkCode.eErrorId_Goods_Exchange_Limit_Over, "goods " + goods + " exchanged up to its limit");
+				if (TradePoint(p, e) < Json.Int(g, "consume_event_point")) throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "not enough points for goods " + goods);
+				AddState(p, e, "trade_used", Json.Int(g, "consume_event_point"));
+				AddState(p, e, "goods/" + goods, 1);
+				Give(p, Json.Int(g, "goods_item_type"), Json.Int(g, "goods_item_id"), Json.Int(g, "get_item_count"));
+				JsonData item = JsonMapper.ToObject(g.ToJson());
+				item["now_exchange_count"] = State(p, e, "goods/" + goods);
+				return Obj("event_info", Obj("total_event_trade_point", TradePoint(p, e)), "exchange_item", item);
+			};
+			routes_["event/sendPoint"] = routes_["event/sendPointRanking"] = (r, s, p) =>
+			{
+				// Gifts held go to another player once a day, up to send_gift_max; to a friend with the
+				// bonus of gift_point_friend_bonus (1/10000, rounded up). Sent gifts and bonus reach the rewards.
+				JsonData e = RunningEvent(r);
+				Player other;
+				Players.TryGetValue(r.Int("user", "other_player_id"), out other);
+				if (other == null || other == p) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "no player " + r.Int("user", "other_player_id"));
+				int point = r.Int("event_info", "event_point");
+				if (point <= 0 || point > Math.Min(OwnGift(p, e), Json.Int(e, "send_gift_max")) || State(p, e, "gift_day/" + other.Id) == Today())
+					throw new ApiError(ENetworkCode.eErrorId_Gift_Point_Max, "cannot send " + point + " gifts to " + other.Id);
+				int bonus = Link(p, other) == (int)FriendData.eFriendStatus.FRIEND ? (int)Math.Ceiling(point * Json.Int(e, "gift_point_friend_bonus") / 10000.0) : 0;
+				SetState(p, e, "gift_day/" + other.Id, Today());
+				AddState(p, e, "gift_used", point);
+				AddState(p, e, "gift_sent", point + bonus);
+				AddState(other, e, "gift_from/" + p.Id, point);
+				SetState(other, e, "gift_time/" + p.Id, (int)DateTimeOffset.Now.ToUnixTimeSeconds());
+				JsonData info = EventJson(e, p, 0);
+				info["send_event_point"] = point;
+				info["get_event_point_boost"] = bonus;
+				return Obj("reward", Json.List(Reach(p, e), x => x), "event_info", info);
+			};
+			routes_["event/giftReceiveList"] = (r, s, p) =>
+			{
+				// The players who sent gifts in this event, latest first.
+				JsonData e = RunningEvent(r);
+				List<Player> senders = Players.Values.Where(x => State(p, e, "gift_from/" + x.Id) > 0).OrderByDescending(x => State(p, e, "gift_time/" + x.Id)).ToList();
+				return Obj("gift", Json.List(senders, x => Obj("player_id", x.Id, "name", x.Name, "message", x.Comment, "room_id", x.HomeRoomId, "door_id", x.DoorId,
+					"rank", x.Rank, "facebook_id", "", "facebook_name", "", "is_today_gift", State(p, e, "gift_day/" + x.Id) == Today() ? 1 : 0,
+					"gift_point", State(p, e, "gift_from/" + x.Id), "status", Link(p, x),
+					"gift_time", DateTimeOffset.FromUnixTimeSeconds(State(p, e, "gift_time/" + x.Id)).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss")),
+					"receive_total_point", senders.Sum(x => State(p, e, "gift_from/" + x.Id))));
+			};
+			routes_["event/sendContestScore"] = (r, s, p) =>
+			{
+				// The room's contest score (the best sent counts) reaches the contest's rewards.
+				JsonData e = RunningEvent(r);
+				if (Json.Get(e, "furniture_contest") == null) throw Bad("event " + Json.Int(e, "event_id") + " has no contest");
+				SetState(p, e, "contest", Math.Max(State(p, e, "contest"), r.Int("event_info", "event_point")));
+				return Obj("reward", Json.List(Reach(p, e), x => x), "event_info", EventJson(e, p, 0));
+			};
+		}
+
+		// A player's value of an event in Player.EventState.
+		private static int State(Player p, JsonData e, string what)
+		{
+			int n;
+			p.EventState.TryGetValue(Json.Int(e, "event_id") + "/" + what, out n);
+			return n;
+		}
+
+		private static void SetState(Player p, JsonData e, string what, int n)
+		{
+			p.EventState[Json.Int(e, "event_id") + "/" + what] = n;
+		}
+
+		private static void AddState(Player p, JsonData e, string what, int n)
+		{
+			SetState(p, e, what, State(p, e, what) + n);
+		}
+
+		private static int Today() { return int.Parse(DateTime.Today.ToString("yyyyMMdd")); }
+
+		private static bool InDates(JsonData o)
+		{
+			DateTime now = DateTime.Now;
+			return Common.ConvertToDateTime(Json.Str(o, "start_date"), DateTime.MinValue) <= now && now < Common.ConvertToDateTime(Json.Str(o, "end_date"), DateTime.MinValue);
+		}
+
+		// Gifts held: those earned in the event's stages less those sent; trade points: earned less used.
+		private static int OwnGift(Player p, JsonData e) { return Count(p.EventPoints, Json.Int(e, "event_id")) - State(p, e, "gift_used"); }
+		private static int TradePoint(Player p, JsonData e) { return Count(p.EventPoints, Json.Int(e, "event_id")) - State(p, e, "trade_used"); }
+
+		// The rewards that points reach (apiData_EventReward rows with point_num): reward_list and the
+		// point rewards (reward_type 1) of multi_reward_list.
+		private static IEnumerable<JsonData> Rewards(JsonData e)
+		{
+			return Json.Items(Json.Get(e, "reward_list")).Concat(Json.Items(Json.Get(e, "multi_reward_list")).Where(m => Json.Int(m, "reward_type") == 1)
+				.SelectMany(m => Json.Items(Json.Get(m, "list"))));
+		}
+
+		// Gives the rewards the player's value reaches (gifts sent, contest score, else points) and
+		// has not got yet; those given.
+		private List<JsonData> Reach(Player p, JsonData e)
+		{
+			int kind = Json.Int(e, "event_kind");
+			int value = kind == (int)eEventKind.GiftExchange || kind == (int)eEventKind.GiftExchangeRanking ? State(p, e, "gift_sent")
+				: kind == (int)eEventKind.FurnitureContest ? State(p, e, "contest") : Count(p.EventPoints, Json.Int(e, "event_id"));
+			List<JsonData> got = new List<JsonData>();
+			int i = 0;
+			foreach (JsonData row in Rewards(e))
+			{
+				string what = "got/" + i++;
+				if (Json.Int(row, "point_num") > value || State(p, e, what) != 0) continue;
+				AddState(p, e, what, 1);
+				Give(p, Json.Int(row, "present_id"), Json.Int(row, "param_id"), Json.Int(row, "present_num"));
+				JsonData d = JsonMapper.ToObject(row.ToJson());
+				d["is_get"] = 1;
+				got.Add(d);
+			}
+			return got;
 		}
 
 		// The asked event while it runs: from its start to its last end (end_date, end_date_second,
@@ -855,30 +1019,63 @@ namespace GameServer
 			return Json.Int(t, "stage_id") == 0 ? stageKey.StartsWith(key.Substring(0, key.Length - 1)) : stageKey == key;
 		}
 
-		// Points of a cleared stage go to the running events it counts for.
-		private void AddEventPoint(Player p, string stageKey, int point)
+		// A cleared stage's points go to the running events it counts for (a point-exchange event's:
+		// the score at the stage's rp_ratio, and the skills' boost); the answer's event_info is the
+		// stage's own event with what it got, its reward the rewards the points reached.
+		private void GoalEvent(Request r, Player p, string stageKey, JsonData answer)
 		{
+			JsonData st = Json.Items(Json.Get(PlayWorld(r), "stage")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("puzzle", "stage_id"));
+			List<JsonData> reward = new List<JsonData>();
+			answer["event_info"] = Obj();
 			foreach (JsonData e in Json.Items(events_).Where(x => Running(x) && Counts(x, stageKey)))
-				p.EventPoints[Json.Int(e, "event_id")] = Count(p.EventPoints, Json.Int(e, "event_id")) + Math.Max(0, point);
+			{
+				int id = Json.Int(e, "event_id"), point = Math.Max(0, r.Int("puzzle", "event_point")), boost = 0;
+				if (Json.Int(e, "event_kind") == (int)eEventKind.PointExchange)
+				{
+					point = Math.Max(0, r.Int("puzzle", "score")) * Json.Int(st, "rp_ratio") / 100;
+					boost = point * Math.Max(0, r.Int("puzzle", "boost_value")) / 100;
+				}
+				p.EventPoints[id] = Count(p.EventPoints, id) + point + boost;
+				reward.AddRange(Reach(p, e));
+				if (id != r.Int("puzzle", "event_id")) continue;
+				JsonData info = answer["event_info"] = EventJson(e, p, 0);
+				info["get_event_point"] = info["get_event_trade_point"] = point;
+				info["get_event_trade_point_boost"] = boost;
+			}
+			answer["reward"] = Json.List(reward, x => x);
 		}
 
-		// The event as the data holds it, its ranking block with the player's points and best score
-		// in the counted stages and their ranks among all players (0: not ranked), and for a
-		// ranking type (EventInfo.eRankingType) the rows of that ranking.
-		private JsonData EventJson(JsonData e, Player p, int rankingType)
+		// The event as the data holds it with the player's part: rewards got (is_get), trade points
+		// and goods exchanged, gifts held and sent; its ranking block with the player's points, best
+		// score in the counted stages and their ranks among all players (0: not ranked), the best
+		// scores of the player and friends summed (friend_sum_num of them), and for a ranking type
+		// (EventInfo.eRankingType) the rows of that ranking in the view (1 top, 2 around the player,
+		// 3 the player and friends).
+		private JsonData EventJson(JsonData e, Player p, int rankingType, int viewType = 1)
 		{
 			JsonData d = JsonMapper.ToObject(e.ToJson());
+			if (p == null) return d;
+			int n = 0;
+			foreach (JsonData row in Rewards(d)) row["is_get"] = State(p, e, "got/" + n++);
+			foreach (JsonData g in Json.Items(Json.Get(d, "point_trade_item"))) g["now_exchange_count"] = State(p, e, "goods/" + Json.Int(g, "goods_id"));
+			d["total_event_trade_point"] = TradePoint(p, e);
+			d["own_event_point"] = OwnGift(p, e);
+			d["use_total_event_point"] = State(p, e, "gift_sent");
 			JsonData t = Json.Get(d, "ranking");
-			if (t == null || p == null) return d;
+			if (t == null) return d;
 			int id = Json.Int(e, "event_id");
 			Func<Player, int> point = x => Count(x.EventPoints, id);
 			Func<Player, int> score = x => x.Stages.Where(st => Counts(e, st.Key)).Select(st => st.Value.Score).DefaultIfEmpty(0).Max();
 			Func<Func<Player, int>, Player, int> rank = (value, x) => value(x) > 0 ? 1 + Players.Values.Count(o => value(o) > value(x)) : 0;
+			List<Player> friends = Players.Values.Where(x => x == p || Link(p, x) == (int)FriendData.eFriendStatus.FRIEND).ToList();
 			t["my_point_list"] = Json.Arr(new[] { p }, x => Obj("my_point", point(x), "my_point_rank", rank(point, x)));
 			t["my_score_list"] = Json.Arr(new[] { p }, x => Obj("my_score", score(x), "my_score_rank", rank(score, x)));
+			t["friend_score_list"] = Json.Arr(new[] { p }, x => Obj("friend_score", friends.Select(score).OrderByDescending(v => v).Take(Json.Int(t, "friend_sum_num")).Sum()));
 			if (rankingType == 0) return d;
 			Func<Player, int> by = rankingType == (int)EventInfo.eRankingType.HighScore ? score : point;
-			t["ranking_list"] = Json.Arr(Players.Values.Where(x => by(x) > 0).OrderByDescending(by), x => Obj("player_id", x.Id, "user_rank", x.Rank,
+			List<Player> rows = (viewType == 3 ? friends : Players.Values.ToList()).Where(x => by(x) > 0).OrderByDescending(by).ToList();
+			if (viewType == 2) rows = rows.Skip(Math.Max(0, rows.IndexOf(p) - 5)).Take(11).ToList();
+			t["ranking_list"] = Json.Arr(rows, x => Obj("player_id", x.Id, "user_rank", x.Rank,
 				"name", x.Name, "facebook_id", "", "facebook_name", "", "message", x.Comment, "score", by(x), "rank", rank(by, x), "room_id", x.HomeRoomId,
 				"status", 0, "is_today_applause", 0, "used_pickel", x.FriendJson(0, false)["used_pickel"]));
 			return d;

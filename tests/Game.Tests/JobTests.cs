@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using PuzzleGame;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,40 @@ public class JobTests
 		foreach (string image in materials)
 			PuzzleResultSave.ItemList.Add(new GetItem(null, 1, image, null, GameCommon.eMatItemRare.RARE, null));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleGoal(false, false, 100, 100)));
+	}
+
+	// Ends the stage set in UserInfo as ScenePuzzle's goal does from its END phase (after the
+	// wipe): the tally with this score, one pickel and these items found, the points of the play's
+	// event, then puzzle/goal; the answer's code.
+	public static ENetworkCode GoalThroughPuzzle(int score, params GetItem[] items)
+	{
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleStart()));
+		ScenePuzzle scene = new ScenePuzzle();
+		System.Action<object, string, object> set = (o, name, value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+		FieldInfo phase = typeof(ScenePuzzle).GetField("GoalPhase_", BindingFlags.NonPublic | BindingFlags.Instance);
+		Database.WorldStage stage = UserInfo.PlayWorldType == WorldInfo.eWorldType.Event ? MasterData.World.GetEvent(UserInfo.PlayEvent).FindStage(UserInfo.PlayStage)
+			: MasterData.World.GetNormal(UserInfo.PlayWorld).FindStage(UserInfo.PlayStage);
+		phase.SetValue(scene, System.Enum.Parse(phase.FieldType, "END"));
+		set(scene, "CurrentScene_", define.eScenes.Puzzle);
+		set(scene, "PosstionPickelList_", new[] { UserInfo.getPickel()[0] });
+		set(scene, "PickelDataBase_", JsonLoad.Load<CpickelList>("pickel"));
+		set(scene, "ScoreMagDataBase_", JsonLoad.Load<CscoreMAGList>("scoreMAG"));
+		set(scene, "GetItemList_", items.ToList());
+		set(scene, "ScoreCurrent_", score);
+		set(scene, "m_AddScoreType", new AddScoreType());
+		set(scene, "StageDatabase_", stage);
+		set(scene, "GetStarSetting_", new GetStarSetting(new GameObject(), new GameObject(), new GameObject(), stage));
+		set(scene, "AddDigList2_", new Dictionary<int, DigBlock>());
+		set(scene, "DigList_", new List<DigBlock>());
+		set(scene, "ChainResultList_", new List<ChainResult>());
+		FadeScreen fade = Object.FindObjectOfType<FadeScreen>();
+		set(fade, "CircleMaskTop_", new GameObject("mask"));
+		set(fade, "CircleMaskTex_", new GameObject("masu_kiri").AddComponent<UITexture>());
+		MethodInfo goal = typeof(ScenePuzzle).GetMethod("StageGoalProc", BindingFlags.NonPublic | BindingFlags.Instance);
+		for (int i = 0; i < 300 && phase.GetValue(scene).ToString() != "NW_PUZZLEGOAL_WAIT"; i++) goal.Invoke(scene, null);
+		Assert.True(Play.Until(() => Ctrl.Status != ENetworkStatus.CONNECT), "no answer");
+		return Ctrl.Code;
 	}
 
 	// 1 start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
@@ -231,8 +266,10 @@ public class JobTests
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
-	// event with its kind, period and target world; the ended one kept but not open); a cleared
-	// stage's points rank the player; an ended event's info is time over, handled by the screen.
+	// event with its kind, period and event world; the ended one kept but not open); a stage of the
+	// event world, open from the world list, earns points through the puzzle's goal, ranks the
+	// player and reaches the first reward; an ended event's info ends the call as the event screen
+	// waits for it, and the screen then finds no event.
 	[Fact]
 	public void Events_ListAndTimeOver()
 	{
@@ -243,21 +280,29 @@ public class JobTests
 		EventInfo running = EventListMng.GetRankingEvent_OnlyOne();
 		Assert.Equal(eEventKind.Ranking, running.EventKind);
 		Assert.True(running.StartDay <= Common.nowServerTime && Common.nowServerTime < running.EndDay);
-		Assert.True(EventListMng.IsRankingWorld(1, WorldInfo.eWorldType.Normal, 0));
-		Assert.Equal(new[] { running }, EventListMng.NowEventList);
+		Assert.True(EventListMng.IsRankingWorld(1, WorldInfo.eWorldType.Event, running.EventID));
 		Assert.False(EventListMng.IsExistOpenEvent(102, false));
 		Assert.Equal(eEventKind.Campaign, EventListMng.GetEventInfo_FromAll(102).EventKind);
 
-		UserInfo_Event.EventPoint = 50;
-		ClearStage(3000, 0, 0);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Event)));
+		Assert.True(UserInfo.EventWorldList.Single(w => w.EventID == running.EventID).IsUnlock);
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
+		UserInfo.PlayWorld = running.WorldID;
+		UserInfo.PlayEvent = running.EventID;
+		UserInfo.PlayStage = 1;
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1200));
+		Assert.Equal(1200, UserInfo_Event.EventPoint);
+		Assert.Equal(300, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventMyRanking(running.EventID)));
-		Assert.Equal(50, UserInfo_Event.EventTotalPoint);
-		Assert.Equal(3000, UserInfo_Event.EventHighScore);
+		Assert.Equal(1200, UserInfo_Event.EventTotalPoint);
+		Assert.Equal(1200, UserInfo_Event.EventHighScore);
 		Assert.Equal(1, UserInfo_Event.EventRank_Point);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(running.WorldID, WorldInfo.eWorldType.Event, running.EventID)));
+		Assert.True(UserInfo.isStageOpen(running.WorldID, WorldInfo.eWorldType.Event, 1, running.EventID));
 
-		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.GetEventInfo(102)));
-		Assert.True(Ctrl.NetworkConnect_ERR());
-		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GetEventInfo(102)));
+		Assert.True(Ctrl.NetworkConnect_END() && !Ctrl.NetworkConnect_ERR());
+		Assert.Null(EventListMng.GetEventInfo(102, true));
 	}
 
 	// 13 movie: system/start names the movies' address; a listed movie is fetched from it, kept,
