@@ -230,4 +230,113 @@ public class RuleTests
 		small.Set(Flag.eFlg.RunLevel_2);
 		Assert.True(small.Get(14));
 	}
+
+	static void PlayEventWorld(int eventId)
+	{
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
+		UserInfo.PlayWorld = EventListMng.GetEventInfo_FromAll(eventId).WorldID;
+		UserInfo.PlayEvent = eventId;
+		UserInfo.PlayStage = 1;
+	}
+
+	// A screen object of type T, asleep, set as its class's instance (static field) for the calls.
+	static T Window<T>(System.Type owner, string instance)
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		object window = go.AddComponent(typeof(T));
+		owner.GetField(instance, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, window);
+		return (T)window;
+	}
+
+	// The event services answer from the events' data and refuse what their screens check: the
+	// login bonus stamps one day a day; a point exchange with too few points (the button's own
+	// check) is refused, then goes through on the points a stage of the event world gave; gifts
+	// found in a stage go to another player up to those held and once a day, reach the sent-gift
+	// reward, and show in the other's gift list; the contest score reaches its reward once.
+	[Fact]
+	public void EventServices_FromDataAndMistakes()
+	{
+		Play.Master();
+		int other = Play.NewPlayer();
+		string uuidOther = Play.Uuid;
+		int me = Play.NewPlayer();
+		EventListMng.Init();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+		UserInfo_Event.ReleaseLBInfo_Event();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventLoginBonusList(104)));
+		EventInfo exchange = EventListMng.GetEventInfo(104);
+		Assert.Equal(new[] { true, false, false }, exchange.LoginBonusList.Select(d => d.isStanp));
+		Assert.Equal(1, UserInfo_Event.GetLBInfo_Event(104).newStamp);
+		UserInfo_Event.ReleaseLBInfo_Event();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventLoginBonusList(104)));
+		Assert.Equal(0, UserInfo_Event.GetLBInfo_Event(104).newStamp);
+
+		apiData_PointTradeItem goods = exchange.PointTradeItems[0];
+		Assert.True(exchange.TotalEventTradePoint < goods.consume_event_point);
+		Assert.Equal(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, Play.Call(c => c.EventPointItemExchange(104, goods.goods_id)));
+		PlayEventWorld(104);
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000));
+		Assert.Equal(1500, Ctrl.paramReceivePuzzleGoal.event_info.get_event_trade_point);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GetEventInfo(104)));
+		Assert.Equal(1500, exchange.TotalEventTradePoint);
+		goods = exchange.PointTradeItems[0];
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventPointItemExchange(104, goods.goods_id)));
+		Assert.Equal((500, 1), (exchange.TotalEventTradePoint, goods.RestExchangeCount));
+
+		PlayEventWorld(103);
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, new PuzzleGame.GetItem(null, 7, "gift_001", null, GameCommon.eMatItemRare.HI_RARE, null)));
+		Assert.Equal(7, UserInfo_Event.HaveGiftNum);
+		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 8, other)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPoint(103, 7, other)));
+		Assert.Equal((0, 7, 7), (UserInfo_Event.HaveGiftNum, UserInfo_Event.SendGiftNum, UserInfo_Event.SendGiftSum));
+		Assert.Equal(200, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
+		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 7, other)));
+
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendContestScore(105, 50)));
+		Assert.Equal(100, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendContestScore(105, 50)));
+		Assert.Empty(UserInfo_Event.EventRewardGetList);
+
+		Play.Login(uuidOther);
+		EventMainUI_GiftList list = Window<EventMainUI_GiftList>(typeof(EventMainUI_GiftList), "g_Instance");
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventGiftReceiveList()));
+		Assert.Equal(7, UserInfo_Event.ReceiveGiftSum);
+		EventMainUI_GiftList.SenderData sender = ((List<EventMainUI_GiftList.SenderData>)typeof(EventMainUI_GiftList)
+			.GetField("m_clsDataList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).Single();
+		Assert.Equal((me, 7, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
+	}
+
+	// Event ranking: the friends view lists only the player and friends, and the friend sum adds
+	// their best scores in the event's stages.
+	[Fact]
+	public void EventRanking_FriendsViewAndSum()
+	{
+		Play.Master();
+		EventListMng.Init();
+		int[] scores = { 3000, 2000, 1000 };
+		List<int> ids = new List<int>();
+		string uuid = null;
+		foreach (int score in scores)
+		{
+			ids.Add(Play.NewPlayer());
+			if (uuid == null) uuid = Play.Uuid;
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+			PlayEventWorld(101);
+			Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(score));
+		}
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendRequest(ids[0])));
+		Play.Login(uuid);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendAllow(ids[2])));
+		EventMainUI_SubWindow_Ranking window = Window<EventMainUI_SubWindow_Ranking>(typeof(EventMainUI_SubWindow_Ranking_Base), "g_Instance");
+		System.Type basis = typeof(EventMainUI_SubWindow_Ranking_Base);
+		object tabs = System.Activator.CreateInstance(basis.GetField("m_scrRankingTabDataList", BindingFlags.NonPublic | BindingFlags.Instance).FieldType);
+		basis.GetField("m_scrRankingTabDataList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, tabs);
+		basis.GetField("m_iNowTab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, (int)EventMainUI_SubWindow_Ranking.eTabKind.OnlyFriend);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventRanking(101, (int)EventInfo.eRankingType.HighScore, 3, 1)));
+		object tab = ((System.Collections.IList)tabs)[0];
+		List<EventMainUI_SubWindow_Ranking_Base.RankingData> rows = (List<EventMainUI_SubWindow_Ranking_Base.RankingData>)tab.GetType().GetField("scrDataList").GetValue(tab);
+		Assert.Equal(new[] { ids[0], ids[2] }, rows.Select(x => x.iUserId));
+		Assert.Equal(4000, UserInfo_Event.EventHighScoreSum_MineFriend);
+	}
 }
