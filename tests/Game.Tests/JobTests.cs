@@ -290,12 +290,12 @@ public class JobTests
 		UserInfo.PlayWorld = running.WorldID;
 		UserInfo.PlayEvent = running.EventID;
 		UserInfo.PlayStage = 1;
-		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1200));
-		Assert.Equal(1200, UserInfo_Event.EventPoint);
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(5000));
+		Assert.Equal(5000, UserInfo_Event.EventPoint);
 		Assert.Equal(300, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventMyRanking(running.EventID)));
-		Assert.Equal(1200, UserInfo_Event.EventTotalPoint);
-		Assert.Equal(1200, UserInfo_Event.EventHighScore);
+		Assert.Equal(5000, UserInfo_Event.EventTotalPoint);
+		Assert.Equal(5000, UserInfo_Event.EventHighScore);
 		Assert.Equal(1, UserInfo_Event.EventRank_Point);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(running.WorldID, WorldInfo.eWorldType.Event, running.EventID)));
 		Assert.True(UserInfo.isStageOpen(running.WorldID, WorldInfo.eWorldType.Event, 1, running.EventID));
