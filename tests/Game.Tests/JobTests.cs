@@ -33,9 +33,9 @@ public class JobTests
 	}
 
 	// Ends the stage set in UserInfo as ScenePuzzle's goal does from its END phase (after the
-	// wipe): the tally with this score, one pickel and these items found, the points of the play's
-	// event, then puzzle/goal; the answer's code.
-	public static ENetworkCode GoalThroughPuzzle(int score, params GetItem[] items)
+	// wipe): the tally with this score, one pickel and these items (sprite names) collected as
+	// the puzzle collects them, the points of the play's event, then puzzle/goal; the answer's code.
+	public static ENetworkCode GoalThroughPuzzle(int score, params string[] found)
 	{
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleStart()));
@@ -49,7 +49,7 @@ public class JobTests
 		set(scene, "PosstionPickelList_", new[] { UserInfo.getPickel()[0] });
 		set(scene, "PickelDataBase_", JsonLoad.Load<CpickelList>("pickel"));
 		set(scene, "ScoreMagDataBase_", JsonLoad.Load<CscoreMAGList>("scoreMAG"));
-		set(scene, "GetItemList_", items.ToList());
+		set(scene, "GetItemList_", new List<GetItem>());
 		set(scene, "ScoreCurrent_", score);
 		set(scene, "m_AddScoreType", new AddScoreType());
 		set(scene, "StageDatabase_", stage);
@@ -57,6 +57,7 @@ public class JobTests
 		set(scene, "AddDigList2_", new Dictionary<int, DigBlock>());
 		set(scene, "DigList_", new List<DigBlock>());
 		set(scene, "ChainResultList_", new List<ChainResult>());
+		foreach (string item in found) typeof(ScenePuzzle).GetMethod("GetItemUpdate", BindingFlags.NonPublic | BindingFlags.Instance, new[] { typeof(string) }).Invoke(scene, new object[] { item });
 		FadeScreen fade = Object.FindObjectOfType<FadeScreen>();
 		set(fade, "CircleMaskTop_", new GameObject("mask"));
 		set(fade, "CircleMaskTex_", new GameObject("masu_kiri").AddComponent<UITexture>());
@@ -118,7 +119,7 @@ public class JobTests
 	{
 		Play.Master();
 		Play.NewPlayer();
-		ClearStage(1000, 0, 0, "material_001", "material_001");
+		ClearStage(1000, 0, 0, "it_r0a", "it_r0a");
 		int gold = UserInfo.Gold;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
 		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
@@ -230,6 +231,23 @@ public class JobTests
 		Assert.True(search.SearchStart(twoBelow, start).Count < 2);
 		board[below].SetActive(false);
 		Assert.Equal(3, search.SearchStart(twoBelow, start).Count);
+
+		// The board holds a motif, a gimmick and a treasure; a treasure's box and item come from the
+		// stage's tables as the puzzle draws them (one of the world's materials), and the motif's item,
+		// collected as the puzzle collects it, reaches the server's stock through the goal.
+		Assert.Contains(stage.BlockList, b => b.type == StageParam.BlockType.BlockTypeGimmick);
+		Assert.Contains(stage.BlockList, b => b.type == StageParam.BlockType.BlockTypeTreasure);
+		ScenePuzzle scene = new ScenePuzzle();
+		typeof(ScenePuzzle).GetField("m_WorldMaterialList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, M_MaterialWorldManager.GetMaterialWorldList(1, WorldInfo.eWorldType.Normal, 0, 1));
+		System.Func<string, object, object> call = (name, arg) => typeof(ScenePuzzle).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene, new[] { arg });
+		Database.WorldStage tables = MasterData.World.GetNormal(1).FindStage(1);
+		int box = (int)call("RandomTableIndex", JsonLoad.Load<Ctreasure_box_ratioList>("treasure_box_ratio").list[0].table);
+		int rare = (int)call("RandomTableIndex", JsonLoad.Load<Cns_bronzList>(new[] { tables.gold_box, tables.silver_box, tables.bronz_box }[box]).list[0].table);
+		Assert.Equal("it_r0a", call("GetTreasureItemName", rare));
+		BlockParam motif = stage.BlockList.First(b => b.type == StageParam.BlockType.BlockTypeMotif);
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1000, "it_r0" + motif.Motif));
+		int material = Common.ItemMaterialDatabase.Single(m => m.image == "it_r0" + motif.Motif).id;
+		Assert.Equal(1, Ctrl.paramReceivePuzzleGoal.material.list.Single(m => m.material_id == material).material_num);
 	}
 
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
@@ -240,7 +258,7 @@ public class JobTests
 		Play.Master();
 		Play.NewPlayer();
 		int gold = UserInfo.Gold;
-		ClearStage(3000, 200, 40, "material_001");
+		ClearStage(3000, 200, 40, "it_r0a");
 		Assert.Equal(gold + 200, UserInfo.Gold);
 		Assert.Equal(2, UserInfo.Rank);
 		Assert.Equal(1, UserInfo.SearchUserMaterialData(1).Num);

@@ -285,13 +285,13 @@ public class RuleTests
 		Assert.Equal((500, 1), (exchange.TotalEventTradePoint, goods.RestExchangeCount));
 
 		PlayEventWorld(103);
-		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, new PuzzleGame.GetItem(null, 7, "gift_001", null, GameCommon.eMatItemRare.HI_RARE, null)));
-		Assert.Equal(7, UserInfo_Event.HaveGiftNum);
-		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 8, other)));
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPoint(103, 7, other)));
-		Assert.Equal((0, 7, 7), (UserInfo_Event.HaveGiftNum, UserInfo_Event.SendGiftNum, UserInfo_Event.SendGiftSum));
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d"));
+		Assert.Equal(1, UserInfo_Event.HaveGiftNum);
+		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 2, other)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPoint(103, 1, other)));
+		Assert.Equal((0, 1, 1), (UserInfo_Event.HaveGiftNum, UserInfo_Event.SendGiftNum, UserInfo_Event.SendGiftSum));
 		Assert.Equal(200, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
-		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 7, other)));
+		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 1, other)));
 
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendContestScore(105, 50)));
 		Assert.Equal(100, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
@@ -301,10 +301,10 @@ public class RuleTests
 		Play.Login(uuidOther);
 		EventMainUI_GiftList list = Window<EventMainUI_GiftList>(typeof(EventMainUI_GiftList), "g_Instance");
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventGiftReceiveList()));
-		Assert.Equal(7, UserInfo_Event.ReceiveGiftSum);
+		Assert.Equal(1, UserInfo_Event.ReceiveGiftSum);
 		EventMainUI_GiftList.SenderData sender = ((List<EventMainUI_GiftList.SenderData>)typeof(EventMainUI_GiftList)
 			.GetField("m_clsDataList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).Single();
-		Assert.Equal((me, 7, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
+		Assert.Equal((me, 1, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
 	}
 
 	// Event ranking: the friends view lists only the player and friends, and the friend sum adds
