@@ -181,7 +181,7 @@ public class JobTests
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
-	// by index as StageMass reads them (stage 1 at 0).
+	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data.
 	[Fact]
 	public void StageSelect_WorldsAndStages()
 	{
@@ -195,6 +195,8 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
 		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 0, 0));
 		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Kids)));
+		Assert.True(UserInfo.KidsWorldList.Single().IsUnlock);
 	}
 
 	// 9 puzzle: the start takes stamina; the stage's board is built from the master data as
