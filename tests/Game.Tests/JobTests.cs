@@ -247,6 +247,7 @@ public class JobTests
 		int rare = (int)call("RandomTableIndex", JsonLoad.Load<Cns_bronzList>(new[] { tables.gold_box, tables.silver_box, tables.bronz_box }[box]).list[0].table);
 		Assert.Equal("it_r0a", call("GetTreasureItemName", rare));
 		BlockParam motif = stage.BlockList.First(b => b.type == StageParam.BlockType.BlockTypeMotif);
+		Assert.Contains("it_r0" + motif.Motif, stage.MotifItemList);
 		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1000, "it_r0" + motif.Motif));
 		int material = Common.ItemMaterialDatabase.Single(m => m.image == "it_r0" + motif.Motif).id;
 		Assert.Equal(1, Ctrl.paramReceivePuzzleGoal.material.list.Single(m => m.material_id == material).material_num);

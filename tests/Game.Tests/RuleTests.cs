@@ -286,10 +286,11 @@ public class RuleTests
 
 		PlayEventWorld(103);
 		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d"));
-		Assert.Equal(1, UserInfo_Event.HaveGiftNum);
-		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 2, other)));
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d"));
+		Assert.Equal(2, UserInfo_Event.HaveGiftNum);
+		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 3, other)));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPoint(103, 1, other)));
-		Assert.Equal((0, 1, 1), (UserInfo_Event.HaveGiftNum, UserInfo_Event.SendGiftNum, UserInfo_Event.SendGiftSum));
+		Assert.Equal((1, 1, 1), (UserInfo_Event.HaveGiftNum, UserInfo_Event.SendGiftNum, UserInfo_Event.SendGiftSum));
 		Assert.Equal(200, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
 		Assert.Equal(ENetworkCode.eErrorId_Gift_Point_Max, Play.Call(c => c.EventSendPoint(103, 1, other)));
 
