@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using PuzzleGame;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,41 @@ public class JobTests
 		foreach (string image in materials)
 			PuzzleResultSave.ItemList.Add(new GetItem(null, 1, image, null, GameCommon.eMatItemRare.RARE, null));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleGoal(false, false, 100, 100)));
+	}
+
+	// Ends the stage set in UserInfo as ScenePuzzle's goal does from its END phase (after the
+	// wipe): the tally with this score, one pickel and these items (sprite names) collected as
+	// the puzzle collects them, the points of the play's event, then puzzle/goal; the answer's code.
+	public static ENetworkCode GoalThroughPuzzle(int score, params string[] found)
+	{
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PuzzleStart()));
+		ScenePuzzle scene = new ScenePuzzle();
+		System.Action<object, string, object> set = (o, name, value) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+		FieldInfo phase = typeof(ScenePuzzle).GetField("GoalPhase_", BindingFlags.NonPublic | BindingFlags.Instance);
+		Database.WorldStage stage = UserInfo.PlayWorldType == WorldInfo.eWorldType.Event ? MasterData.World.GetEvent(UserInfo.PlayEvent).FindStage(UserInfo.PlayStage)
+			: MasterData.World.GetNormal(UserInfo.PlayWorld).FindStage(UserInfo.PlayStage);
+		phase.SetValue(scene, System.Enum.Parse(phase.FieldType, "END"));
+		set(scene, "CurrentScene_", define.eScenes.Puzzle);
+		set(scene, "PosstionPickelList_", new[] { UserInfo.getPickel()[0] });
+		set(scene, "PickelDataBase_", JsonLoad.Load<CpickelList>("pickel"));
+		set(scene, "ScoreMagDataBase_", JsonLoad.Load<CscoreMAGList>("scoreMAG"));
+		set(scene, "GetItemList_", new List<GetItem>());
+		set(scene, "ScoreCurrent_", score);
+		set(scene, "m_AddScoreType", new AddScoreType());
+		set(scene, "StageDatabase_", stage);
+		set(scene, "GetStarSetting_", new GetStarSetting(new GameObject(), new GameObject(), new GameObject(), stage));
+		set(scene, "AddDigList2_", new Dictionary<int, DigBlock>());
+		set(scene, "DigList_", new List<DigBlock>());
+		set(scene, "ChainResultList_", new List<ChainResult>());
+		foreach (string item in found) typeof(ScenePuzzle).GetMethod("GetItemUpdate", BindingFlags.NonPublic | BindingFlags.Instance, new[] { typeof(string) }).Invoke(scene, new object[] { item });
+		FadeScreen fade = Object.FindObjectOfType<FadeScreen>();
+		set(fade, "CircleMaskTop_", new GameObject("mask"));
+		set(fade, "CircleMaskTex_", new GameObject("masu_kiri").AddComponent<UITexture>());
+		MethodInfo goal = typeof(ScenePuzzle).GetMethod("StageGoalProc", BindingFlags.NonPublic | BindingFlags.Instance);
+		for (int i = 0; i < 300 && phase.GetValue(scene).ToString() != "NW_PUZZLEGOAL_WAIT"; i++) goal.Invoke(scene, null);
+		Assert.True(Play.Until(() => Ctrl.Status != ENetworkStatus.CONNECT), "no answer");
+		return Ctrl.Code;
 	}
 
 	// 1 start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
@@ -91,7 +127,7 @@ public class JobTests
 	{
 		Play.Master();
 		Play.NewPlayer();
-		ClearStage(1000, 0, 0, "material_001", "material_001", "material_001", "material_001");
+		ClearStage(1000, 0, 0, "it_r0a", "it_r0a", "it_r0a", "it_r0a");
 		PuzzleResultSave.Clear();
 		int gold = UserInfo.Gold;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
@@ -204,7 +240,7 @@ public class JobTests
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
-	// by index as StageMass reads them (stage 1 at 0).
+	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data.
 	[Fact]
 	public void StageSelect_WorldsAndStages()
 	{
@@ -218,6 +254,8 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
 		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 0, 0));
 		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Kids)));
+		Assert.True(UserInfo.KidsWorldList.Single().IsUnlock);
 	}
 
 	// 9 puzzle: the start takes stamina; the stage's board is built from the master data as
@@ -254,6 +292,24 @@ public class JobTests
 		Assert.True(search.SearchStart(twoBelow, start).Count < 2);
 		board[below].SetActive(false);
 		Assert.Equal(3, search.SearchStart(twoBelow, start).Count);
+
+		// The board holds a motif, a gimmick and a treasure; a treasure's box and item come from the
+		// stage's tables as the puzzle draws them (one of the world's materials), and the motif's item,
+		// collected as the puzzle collects it, reaches the server's stock through the goal.
+		Assert.Contains(stage.BlockList, b => b.type == StageParam.BlockType.BlockTypeGimmick);
+		Assert.Contains(stage.BlockList, b => b.type == StageParam.BlockType.BlockTypeTreasure);
+		ScenePuzzle scene = new ScenePuzzle();
+		typeof(ScenePuzzle).GetField("m_WorldMaterialList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, M_MaterialWorldManager.GetMaterialWorldList(1, WorldInfo.eWorldType.Normal, 0, 1));
+		System.Func<string, object, object> call = (name, arg) => typeof(ScenePuzzle).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scene, new[] { arg });
+		Database.WorldStage tables = MasterData.World.GetNormal(1).FindStage(1);
+		int box = (int)call("RandomTableIndex", JsonLoad.Load<Ctreasure_box_ratioList>("treasure_box_ratio").list[0].table);
+		int rare = (int)call("RandomTableIndex", JsonLoad.Load<Cns_bronzList>(new[] { tables.gold_box, tables.silver_box, tables.bronz_box }[box]).list[0].table);
+		Assert.Equal("it_r0a", call("GetTreasureItemName", rare));
+		BlockParam motif = stage.BlockList.First(b => b.type == StageParam.BlockType.BlockTypeMotif);
+		Assert.Contains("it_r0" + motif.Motif, stage.MotifItemList);
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1000, "it_r0" + motif.Motif));
+		int material = Common.ItemMaterialDatabase.Single(m => m.image == "it_r0" + motif.Motif).id;
+		Assert.Equal(1, Ctrl.paramReceivePuzzleGoal.material.list.Single(m => m.material_id == material).material_num);
 	}
 
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
@@ -266,7 +322,7 @@ public class JobTests
 		Play.Master();
 		Play.NewPlayer();
 		int gold = UserInfo.Gold;
-		ClearStage(3000, 200, 40, "material_001");
+		ClearStage(3000, 200, 40, "it_r0a");
 		TutorialManager.SendFlag_Server();
 		Assert.True(Play.Until(() => Ctrl.NetworkConnect_END()));
 		Assert.Equal(gold, UserInfo.Gold);
@@ -299,8 +355,10 @@ public class JobTests
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
-	// event with its kind, period and target world; the ended one kept but not open); a cleared
-	// stage's points rank the player; an ended event's info is time over, handled by the screen.
+	// event with its kind, period and event world; the ended one kept but not open); a stage of the
+	// event world, open from the world list, earns points through the puzzle's goal, ranks the
+	// player and reaches the first reward; an ended event's info ends the call as the event screen
+	// waits for it, and the screen then finds no event.
 	[Fact]
 	public void Events_ListAndTimeOver()
 	{
@@ -311,21 +369,29 @@ public class JobTests
 		EventInfo running = EventListMng.GetRankingEvent_OnlyOne();
 		Assert.Equal(eEventKind.Ranking, running.EventKind);
 		Assert.True(running.StartDay <= Common.nowServerTime && Common.nowServerTime < running.EndDay);
-		Assert.True(EventListMng.IsRankingWorld(1, WorldInfo.eWorldType.Normal, 0));
-		Assert.Equal(new[] { running }, EventListMng.NowEventList);
+		Assert.True(EventListMng.IsRankingWorld(1, WorldInfo.eWorldType.Event, running.EventID));
 		Assert.False(EventListMng.IsExistOpenEvent(102, false));
 		Assert.Equal(eEventKind.Campaign, EventListMng.GetEventInfo_FromAll(102).EventKind);
 
-		UserInfo_Event.EventPoint = 50;
-		ClearStage(3000, 0, 0);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Event)));
+		Assert.True(UserInfo.EventWorldList.Single(w => w.EventID == running.EventID).IsUnlock);
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
+		UserInfo.PlayWorld = running.WorldID;
+		UserInfo.PlayEvent = running.EventID;
+		UserInfo.PlayStage = 1;
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(5000));
+		Assert.Equal(5000, UserInfo_Event.EventPoint);
+		Assert.Equal(300, UserInfo_Event.EventRewardGetList.Single().scrItemList.Single().iNum);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventMyRanking(running.EventID)));
-		Assert.Equal(50, UserInfo_Event.EventTotalPoint);
-		Assert.Equal(3000, UserInfo_Event.EventHighScore);
+		Assert.Equal(5000, UserInfo_Event.EventTotalPoint);
+		Assert.Equal(5000, UserInfo_Event.EventHighScore);
 		Assert.Equal(1, UserInfo_Event.EventRank_Point);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(running.WorldID, WorldInfo.eWorldType.Event, running.EventID)));
+		Assert.True(UserInfo.isStageOpen(running.WorldID, WorldInfo.eWorldType.Event, 1, running.EventID));
 
-		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.GetEventInfo(102)));
-		Assert.True(Ctrl.NetworkConnect_ERR());
-		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GetEventInfo(102)));
+		Assert.True(Ctrl.NetworkConnect_END() && !Ctrl.NetworkConnect_ERR());
+		Assert.Null(EventListMng.GetEventInfo(102, true));
 	}
 
 	// 13 movie: the movie list comes with the master data; system/start names the movies'
