@@ -292,6 +292,7 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyFurniturePos(param.furniturePos);
 			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
+			UserInfo.SbFurnitureMf = param.scoreBonus.furniture_bonus / 100f;
 		});
 	}
 

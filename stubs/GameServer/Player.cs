@@ -47,6 +47,16 @@ namespace GameServer
 		public SortedDictionary<int, int> Furniture = new SortedDictionary<int, int>();
 		public JsonData FurniturePos = Json.Arr(new JsonData[0], x => x);
 		public int DoorId = 1;
+		public int Ring;	// stage rings, the trade shop's points
+		public Dictionary<int, Dictionary<int, int>> BoxDraw = new Dictionary<int, Dictionary<int, int>>();	// gacha id: prize id: drawn
+		public Dictionary<int, int> Tickets = new Dictionary<int, int>();
+		public Dictionary<int, int> Traded = new Dictionary<int, int>();	// by goods id
+		public HashSet<string> Serials = new HashSet<string>();
+		public Dictionary<int, HashSet<int>> Answered = new Dictionary<int, HashSet<int>>();	// question id: seq ids
+		public Dictionary<string, JsonData> Tokens = new Dictionary<string, JsonData>();	// apiData_EventTokenParts by token
+		private DateTime today_;
+		private Dictionary<string, int> todayCalls_ = new Dictionary<string, int>();
+		public HashSet<int> MissionsClaimed = new HashSet<int>();
 
 		// Stages by "world_type/world_id/event_id/stage_id"; Open holds the playable ones.
 		public Dictionary<string, StageRecord> Stages = new Dictionary<string, StageRecord>();
@@ -71,6 +81,32 @@ namespace GameServer
 			StageRecord rec;
 			if (!Stages.TryGetValue(key, out rec)) Stages[key] = rec = new StageRecord();
 			return rec;
+		}
+
+		// Calls of each route made today (daily missions count them).
+		public Dictionary<string, int> TodayCalls()
+		{
+			if (today_ != DateTime.Today)
+			{
+				today_ = DateTime.Today;
+				todayCalls_.Clear();
+				MissionsClaimed.Clear();
+			}
+			return todayCalls_;
+		}
+
+		// What a consume item id (GameCommon.eConsumeItem) spends.
+		public ref int Point(int consumeItem)
+		{
+			switch ((GameCommon.eConsumeItem)consumeItem)
+			{
+			case GameCommon.eConsumeItem.Jem: return ref GemPay;
+			case GameCommon.eConsumeItem.Drop: return ref GemFree;
+			case GameCommon.eConsumeItem.Gold: return ref Gold;
+			case GameCommon.eConsumeItem.GachaP: return ref GachaPt;
+			case GameCommon.eConsumeItem.Ring: return ref Ring;
+			}
+			throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "no consume item " + consumeItem);
 		}
 
 		// Stamina comes back by one every GameCommon.STAMINA_RECOVERYTIME seconds up to the maximum.

@@ -32,7 +32,7 @@ namespace GameServer
 		public Routes(Server server)
 		{
 			// Calls that only log or ask for the user block.
-			foreach (string route in new[] { "user/logSNS", "user/setBirthday", "user/setTokenCount", "tutorial/listAll", "puzzle/review", "furniture/catalog" })
+			foreach (string route in new[] { "user/logSNS", "user/setBirthday", "tutorial/listAll", "puzzle/review", "furniture/catalog" })
 				routes_[route] = (r, s, p) => null;
 			server_ = server;
 			master_ = server.Master;
@@ -61,6 +61,7 @@ namespace GameServer
 				if (session.Player == null && !NoPlayer.Contains(route)) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "no player in this session");
 			}
 			JsonData answer = handler(r, session, session != null ? session.Player : null);
+			if (session != null && session.Player != null) session.Player.TodayCalls()[route] = Count(session.Player.TodayCalls(), route) + 1;
 			if (answer == null) answer = new JsonData();
 			if (session != null && session.Player != null && !answer.ContainsKey("user")) answer["user"] = session.Player.User();
 			return answer;
@@ -99,7 +100,7 @@ namespace GameServer
 				if (p != null) Login(p);
 				s.Player = p;
 				return Obj("user", p != null ? p.User() : Obj("player_id", 0), "config", (p ?? new Player()).Config,
-					"system", Obj("info", Obj("purchase_return_url", "", "purchase_return_date", "", "purchase_return_text", "", "gem_pay", 1, "service_end_date", "")));
+					"system", Obj("info", Json.Get(conf_, "system_info")));
 			};
 			routes_["user/create"] = (r, s, p) =>
 			{
@@ -112,7 +113,7 @@ namespace GameServer
 			};
 			routes_["user/statusAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "material", p.MaterialBlock(master_),
 				"furniturePos", p.FurniturePosBlock(), "room", p.RoomBlock(), "world", WorldBlock(p, 1), "furniture", p.FurnitureBlock(),
-				"scoreBonus", Obj("rank_bonus", 0, "furniture_bonus", 0));
+				"scoreBonus", Obj("rank_bonus", p.Rank * Json.Int(Json.Get(conf_, "score_bonus"), "rank"), "furniture_bonus", Json.Int(Json.Get(conf_, "score_bonus"), "furniture")));
 			routes_["user/invite"] = (r, s, p) =>
 			{
 				Player inviter = Players.Values.FirstOrDefault(x => x.InviteCode == Json.Str(Json.Get(r["user"], "status"), "invite_code"));
@@ -126,7 +127,7 @@ namespace GameServer
 			{
 				JsonData list = Json.Arr(Json.Items(Json.Get(conf_, "login_bonus")), b => Obj("day", Json.Int(b, "day"), "type", Json.Int(b, "type"),
 					"item_id", Json.Int(b, "item_id"), "num", Json.Int(b, "num"), "no", Json.Int(b, "day"), "event_id", 0, "level", 1, "is_get", Json.Int(b, "day") <= BonusDay(p)));
-				JsonData answer = Obj("lbonus", Obj("days", BonusDay(p), "stamp", p.LoginStamp ? 1 : 0, "list", list), "gacha", GachaBadge(p));
+				JsonData answer = Obj("lbonus", Obj("days", BonusDay(p), "stamp", p.LoginStamp ? BonusDay(p) : 0, "list", list), "gacha", GachaBadge(p));
 				p.LoginStamp = false;
 				return answer;
 			};
@@ -147,7 +148,15 @@ namespace GameServer
 			};
 			routes_["user/setName"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), p.Comment, p.FacebookShow);
 			routes_["user/setProfile"] = (r, s, p) => SetProfile(p, r.Str("user", "name"), r.Str("user", "message"), r.Int("user", "facebook_show_flg"));
-			routes_["user/getTokenCountList"] = (r, s, p) => Obj("token", Obj("token_list", Json.Arr(new JsonData[0], x => x)));
+			routes_["user/getTokenCountList"] = (r, s, p) => Obj("token", Obj("token_list", Json.Arr(p != null ? p.Tokens.Values : null, x => x)));
+			routes_["user/setTokenCount"] = (r, s, p) =>
+			{
+				string token = r.Str("token", "token");
+				JsonData t = p.Tokens.ContainsKey(token) ? p.Tokens[token] : p.Tokens[token] = Obj("id", p.Tokens.Count + 1, "token", token);
+				t["last_event_id"] = r.Int("token", "event_id");
+				t["count"] = r.Int("token", "token_count");
+				return null;
+			};
 			routes_["inherit/getPassword"] = (r, s, p) =>
 			{
 				if (p.Password == null) p.Password = (p.Id * 7919 + random_.Next(100000, 999999)).ToString("x8");
@@ -160,6 +169,7 @@ namespace GameServer
 				string password = Json.Str(Json.Get(r["user"], "inherit"), "password");
 				Player old = Players.Values.FirstOrDefault(x => x.Password != null && x.Password == password && x != p);
 				if (old == null) throw new ApiError(ENetworkCode.eErrorId_InheritSetPassword_Not_Exist, "no such password", 0);
+				foreach (Player own in Players.Values.Where(x => x.UserId == r.Str("user", "user_id"))) own.UserId = null;
 				old.UserId = r.Str("user", "user_id");
 				old.DeviceUuid = r.Str("user", "device_uuid");
 				old.Password = null;
@@ -171,8 +181,16 @@ namespace GameServer
 				foreach (string key in new[] { "bgm", "se", "payment", "push_stamina", "push_info", "homeicon" }) p.Config[key] = r.Int("config", key);
 				return null;
 			};
-			routes_["serial/setCode"] = (r, s, p) => Obj("serial", Obj("serial_code", r.Str("serial", "serial_code"),
-				"campaign_code", r.Str("serial", "campaign_code"), "status", 1, "message", "This serial code does not exist."));
+			routes_["serial/setCode"] = (r, s, p) =>
+			{
+				// status 0: given, with the data's message; 1: unknown or already used.
+				JsonData serial = Json.Items(Json.Get(conf_, "serial")).FirstOrDefault(x => Json.Str(x, "serial_code") == r.Str("serial", "serial_code")
+					&& Json.Str(x, "campaign_code") == r.Str("serial", "campaign_code"));
+				bool given = serial != null && p.Serials.Add(Json.Str(serial, "serial_code"));
+				if (given) Give(p, Json.Int(serial, "type"), Json.Int(serial, "item_id"), Json.Int(serial, "num"));
+				return Obj("serial", Obj("serial_code", r.Str("serial", "serial_code"), "campaign_code", r.Str("serial", "campaign_code"), "status", given ? 0 : 1,
+					"message", given ? Json.Str(serial, "message") : serial != null ? "This serial code was already used." : "This serial code does not exist."));
+			};
 			routes_["tutorial/setAchieve"] = (r, s, p) =>
 			{
 				JsonData status = Json.Get(r["user"], "status");
@@ -198,6 +216,15 @@ namespace GameServer
 				FriendMax = Json.Int(c, "friend_max"), FurnitureSetMax = Json.Int(c, "furniture_set_max") };
 			p.InviteCode = (100000 + p.Id).ToString();
 			foreach (JsonData pk in Json.Items(Json.Get(c, "pickel"))) p.AddPickel(Json.Int(pk, "pickel_id"), Json.Int(pk, "level"));
+			p.Ring = Json.Int(c, "ring");
+			foreach (JsonData t in Json.Items(Json.Get(c, "ticket"))) p.Tickets[Json.Int(t, "ticket_id")] = Json.Int(t, "num");
+			foreach (JsonData f in Json.Items(Json.Get(c, "furniture_pos")))
+			{
+				JsonData pos = JsonMapper.ToObject(f.ToJson());
+				pos["room_id"] = p.HomeRoomId;
+				p.FurniturePos.Add(pos);
+				p.Furniture[Json.Int(f, "furniture_id")] = Count(p.Furniture, Json.Int(f, "furniture_id")) + 1;
+			}
 			// The first stage of each first world is open (map/worldInfo shows its world unlocked).
 			foreach (JsonData w in Json.Items(Json.Get(master_.Table("world"), "normal")).Take(1))
 				foreach (JsonData st in Json.Items(Json.Get(w, "stage")).Take(1)) p.Open.Add(Player.Key(1, Json.Int(w, "world_id"), 0, Json.Int(st, "id")));
@@ -237,7 +264,7 @@ namespace GameServer
 			}
 		}
 
-		private static int Count(IDictionary<int, int> d, int id)
+		private static int Count<TKey>(IDictionary<TKey, int> d, TKey id)
 		{
 			int n;
 			d.TryGetValue(id, out n);
@@ -248,7 +275,7 @@ namespace GameServer
 		private JsonData SetProfile(Player p, string name, string comment, int facebookShow)
 		{
 			int flag = 0;
-			if (name.Trim() == "" || name.Length > Conf("name_max") || comment.Length > Conf("message_max")) flag = 3;
+			if (name.Trim() == "" || Util.CalcCharCount(name) > Conf("name_max") || Util.CalcCharCount(comment) > Conf("message_max")) flag = 3;
 			else if (Json.Items(Json.Get(conf_, "ng_words")).Any(w => name.Contains((string)w) || comment.Contains((string)w))) flag = 2;
 			if (flag == 0)
 			{
@@ -298,11 +325,12 @@ namespace GameServer
 			return Json.List(list, x => x, "world_id", worldId, "world_type", type, "event_id", eventId);
 		}
 
-		// The stage of a puzzle block; it must be open to the player.
+		// The stage of a puzzle block; it must be open to the player (else the code the stage select
+		// reads for a stage that can no longer be played).
 		private string PlayStage(Request r, Player p)
 		{
 			string key = Player.Key(r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
-			if (!p.Open.Contains(key)) throw Bad("stage " + key + " is not open");
+			if (!p.Open.Contains(key)) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "stage " + key + " is not open");
 			return key;
 		}
 
@@ -315,7 +343,7 @@ namespace GameServer
 			{
 				PlayStage(r, p);
 				p.Recover();
-				if (p.Stamina < Conf("play_stamina")) throw Bad("not enough stamina");
+				if (p.Stamina < Conf("play_stamina")) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough stamina");
 				if (p.Stamina >= p.StaminaMax) p.StaminaTime = DateTime.Now;
 				p.Stamina -= Conf("play_stamina");
 				return Obj("puzzle", Obj("bonus_pickelrest", 1000, "bonusrate_pickelbonus", 100, "jerry_score_coef", 1000));
@@ -389,7 +417,7 @@ namespace GameServer
 
 		private void AddItems()
 		{
-			routes_["pickel/listAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "ticket", Empty());
+			routes_["pickel/listAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "ticket", TicketBlock(p));
 			routes_["pickel/extend"] = (r, s, p) => { Extend(p, r.Int("pickel", "purchase_type"), ref p.PickelMax, UserInfo.PICKEL_LIMIT); return null; };
 			routes_["pickel/grow"] = (r, s, p) =>
 			{
@@ -472,10 +500,12 @@ namespace GameServer
 			};
 			routes_["furniture/update"] = (r, s, p) =>
 			{
-				JsonData list = Json.Get(r["furniturePos"], "list");
-				foreach (IGrouping<int, JsonData> set in Json.Items(list).Where(f => Json.Int(f, "is_set") != 0).GroupBy(f => Json.Int(f, "furniture_id")))
+				// The client sends the changed pieces only: they replace the stored ones of the same set_furniture_id.
+				List<JsonData> list = Json.Items(Json.Get(r["furniturePos"], "list")).ToList();
+				JsonData room = Json.Arr(Json.Items(p.FurniturePos).Where(f => !list.Any(x => Json.Int(x, "set_furniture_id") == Json.Int(f, "set_furniture_id"))).Concat(list), x => x);
+				foreach (IGrouping<int, JsonData> set in Json.Items(room).Where(f => Json.Int(f, "is_set") != 0).GroupBy(f => Json.Int(f, "furniture_id")))
 					if (set.Count() > Count(p.Furniture, set.Key)) throw Bad("furniture " + set.Key + " is not owned so many times");
-				p.FurniturePos = list != null && list.IsArray ? list : Json.Arr(new JsonData[0], x => x);
+				p.FurniturePos = room;
 				p.DoorId = Math.Max(1, r.Int("furniturePos", "door_id"));
 				return null;
 			};
@@ -488,6 +518,13 @@ namespace GameServer
 			JsonData g = Json.Items(Json.Get(conf_, "gacha")).FirstOrDefault(x => Json.Int(x, "gacha_id") == id);
 			if (g == null) throw new ApiError(ENetworkCode.eErrorId_GachaID_not_Found, "no gacha " + id);
 			return g;
+		}
+
+		// Whether now is within a data row's start_date and end_date.
+		private static bool InTime(JsonData row)
+		{
+			DateTime now = DateTime.Now;
+			return Common.ConvertToDateTime(Json.Str(row, "start_date"), DateTime.MinValue) <= now && now < Common.ConvertToDateTime(Json.Str(row, "end_date"), DateTime.MaxValue);
 		}
 
 		private int[] GachaCount(Player p, int id)
@@ -505,7 +542,7 @@ namespace GameServer
 		private JsonData GachaJson(Player p, JsonData g)
 		{
 			JsonData d = Obj();
-			foreach (string key in g.Keys) if (key != "prize" && key != "rarity") d[key] = g[key];
+			foreach (string key in g.Keys) if (key != "prize" && key != "rarity" && key != "box") d[key] = g[key];
 			int[] count = GachaCount(p, Json.Int(g, "gacha_id"));
 			d["gacha_first"] = count[0];
 			d["now_try_count_one"] = count[1];
@@ -513,25 +550,48 @@ namespace GameServer
 			d["now_try_count_ten"] = count[3];
 			d["gacha_count"] = count[1] + count[2] + count[3];
 			d["jem_once_a_day_is_execute"] = p.GemGachaDay == DateTime.Today ? 1 : 0;
+			d["ticket_own_count"] = Count(p.Tickets, Json.Int(g, "ticket_id"));
 			return d;
 		}
 
-		// Draws num pickels paid with the stone type (ObjectGacha.eStoneType) as the screen prices it;
-		// stone -1: already paid (exchange draw).
-		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter)
+		// A box gacha's draws so far by prize (null for other gachas), and what is left of a prize.
+		private static Dictionary<int, int> Box(Player p, JsonData g)
+		{
+			if (Json.Int(g, "box_id") == 0) return null;
+			if (!p.BoxDraw.ContainsKey(Json.Int(g, "gacha_id"))) p.BoxDraw[Json.Int(g, "gacha_id")] = new Dictionary<int, int>();
+			return p.BoxDraw[Json.Int(g, "gacha_id")];
+		}
+
+		private static int Left(Dictionary<int, int> box, JsonData prize)
+		{
+			return box == null ? Math.Max(1, Json.Int(prize, "weight")) : Json.Int(prize, "get_possible_count") - Count(box, Json.Int(prize, "prize_id"));
+		}
+
+		// Draws num pickels paid with the gacha's ticket, or the stone type (ObjectGacha.eStoneType) as
+		// the screen prices it; stone -1: paid by pay (exchange draw), once every check has passed.
+		// A box gacha draws from what is left in its box.
+		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter, Action pay = null)
 		{
 			JsonData g = Gacha(r.Int("gacha", "gacha_id"));
 			int num = r.Int("gacha", "num");
 			int kind = Array.IndexOf(new[] { 0, 1, 5, 10 }, num);
 			if (kind < 1) throw Bad("draw count " + num);
-			if (r.Int("gacha", "ticket_use_flg") != 0) throw new ApiError(ENetworkCode.eErrorId_Gacha_Ticket_Gacha_Not_Try, "no ticket");
 			int[] count = GachaCount(p, Json.Int(g, "gacha_id"));
 			int limit = Json.Int(g, new[] { "", "try_count_one", "try_count_five", "try_count_ten" }[kind]);
 			if (limit > 0 && count[kind] >= limit) throw new ApiError(ENetworkCode.eErrorId_Gacha_Try_Count_Fill, "draw limit");
 			if (p.Pickels.Count + num > p.PickelMax) throw new ApiError(ENetworkCode.eErrorId_Gacha_Not_Try, "pickels are full");
-			List<JsonData> prizes = Json.Items(Json.Get(g, "prize")).Where(x => prizeFilter(master_.Row("pickel", Json.Int(x, "pickel_id")))).ToList();
+			Dictionary<int, int> box = Box(p, g);
+			string prizeId = box != null ? "prize_id" : "pickel_id";
+			List<JsonData> prizes = Json.Items(Json.Get(g, box != null ? "box" : "prize")).Where(x => Left(box, x) > 0 && prizeFilter(master_.Row("pickel", Json.Int(x, prizeId)))).ToList();
 			if (prizes.Count == 0) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Master_Not_Exist, "no prize");
-			if (stone >= 0)
+			if (box != null && prizes.Sum(x => Left(box, x)) < num) throw new ApiError(ENetworkCode.eErrorId_Gacha_Not_Try, "the box holds less than " + num);
+			if (r.Int("gacha", "ticket_use_flg") != 0)
+			{
+				int ticket = Json.Int(g, "ticket_id"), cost = Json.Int(g, new[] { "", "ticket_cost_one", "ticket_cost_five", "ticket_cost_ten" }[kind]);
+				if (ticket == 0 || Count(p.Tickets, ticket) < cost) throw new ApiError(ENetworkCode.eErrorId_Gacha_Ticket_Gacha_Not_Try, "no ticket");
+				p.Tickets[ticket] -= cost;
+			}
+			else if (stone >= 0)
 			{
 				// cost_type lists the stones a draw takes: 0 gacha points, 1 gems, 2 free gems.
 				string types = Json.Str(g, new[] { "", "cost_type", "cost_type_five", "cost_type_ten" }[kind]);
@@ -548,13 +608,15 @@ namespace GameServer
 				else p.Spend(stone, cost, cost);
 				if (stone == (int)ObjectGacha.eStoneType.Jem) { count[0]++; p.GemGachaDay = DateTime.Today; }
 			}
+			else pay();
 			count[kind]++;
 			List<OwnPickel> drawn = new List<OwnPickel>();
 			for (int i = 0; i < num; i++)
 			{
-				int at = random_.Next(prizes.Sum(x => Math.Max(1, Json.Int(x, "weight"))));
-				JsonData prize = prizes.First(x => (at -= Math.Max(1, Json.Int(x, "weight"))) < 0);
-				drawn.Add(p.AddPickel(Json.Int(prize, "pickel_id"), Json.Int(prize, "level", 1)));
+				int at = random_.Next(prizes.Sum(x => Left(box, x)));
+				JsonData prize = prizes.First(x => Left(box, x) > 0 && (at -= Left(box, x)) < 0);
+				drawn.Add(p.AddPickel(Json.Int(prize, prizeId), Json.Int(prize, box != null ? "first_level" : "level", 1)));
+				if (box != null) box[Json.Int(prize, prizeId)] = Count(box, Json.Int(prize, prizeId)) + 1;
 			}
 			return Obj("pickel", p.PickelBlock(drawn));
 		}
@@ -569,7 +631,11 @@ namespace GameServer
 					"start_date", "2000-01-01 00:00:00", "end_date", "2099-12-31 23:59:59", "campaign_flg", 0))).ToList();
 				return Obj("gacha", Json.List(gachas, g => GachaJson(p, g)),
 					"gachaMst", Json.List(gachas.SelectMany(g => Json.Items(Json.Get(g, "prize")).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"), "prize_id", Json.Int(x, "pickel_id")))), x => x),
-					"boxMst", Empty(), "boxDraw", Empty(), "gachaSchedule", Empty(), "gachaRearitySchedule", Json.List(rarity, x => x));
+					"boxMst", Json.List(gachas.SelectMany(g => Json.Items(Json.Get(g, "box")).Select(x => Obj("box_id", Json.Int(g, "box_id"), "prize_id", Json.Int(x, "prize_id"),
+						"get_possible_count", Json.Int(x, "get_possible_count"), "special_pickel_flg", Json.Int(x, "special_pickel_flg"), "first_level", Json.Int(x, "first_level")))), x => x),
+					"boxDraw", Json.List(gachas.Where(g => Box(p, g) != null).SelectMany(g => Box(p, g).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"), "box_id", Json.Int(g, "box_id"),
+						"prize_id", x.Key, "get_now_count", x.Value))), x => x),
+					"gachaSchedule", Empty(), "gachaRearitySchedule", Json.List(rarity, x => x));
 			};
 			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"));
 			routes_["gacha/draw"] = (r, s, p) => Draw(r, p, r.Int("user", "purchase_type"), x => true);
@@ -583,32 +649,88 @@ namespace GameServer
 				List<OwnPickel> given = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
 				if (given.Count < Json.Int(price, "pickel_cost")) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Pickel_Shortage, "not enough pickels given");
 				int stone = r.Int("user", "purchase_type");
-				if (stone == (int)ObjectGacha.eStoneType.Jem || stone == (int)ObjectGacha.eStoneType.FreeJem) p.Spend(stone, Json.Int(price, "jem_cost"), Json.Int(price, "niji_cost"));
-				foreach (OwnPickel own in given) p.Pickels.Remove(own);
-				return Draw(r, p, -1, x => Json.Int(x, "rare") == rarity);
+				return Draw(r, p, -1, x => Json.Int(x, "rare") == rarity, () =>
+				{
+					if (stone == (int)ObjectGacha.eStoneType.Jem || stone == (int)ObjectGacha.eStoneType.FreeJem) p.Spend(stone, Json.Int(price, "jem_cost"), Json.Int(price, "niji_cost"));
+					foreach (OwnPickel own in given) p.Pickels.Remove(own);
+				});
 			};
 			routes_["gacha/reset"] = (r, s, p) =>
 			{
-				if (Json.Int(Gacha(r.Int("gacha", "gacha_id")), "box_id") == 0) throw new ApiError(ENetworkCode.eErrorId_Gacha_Reset_Impossibility_Not_BoxGacha, "not a box gacha");
+				// A box gacha that allows it (reset_flg 1) and was drawn from gets its full box back.
+				JsonData g = Gacha(r.Int("gacha", "gacha_id"));
+				if (Box(p, g) == null) throw new ApiError(ENetworkCode.eErrorId_Gacha_Reset_Impossibility_Not_BoxGacha, "not a box gacha");
+				if (Json.Int(g, "reset_flg") != 1) throw new ApiError(ENetworkCode.eErrorId_Gacha_Reset_Impossibility_ResetFlg_Off, "no reset");
+				if (Box(p, g).Count == 0) throw new ApiError(ENetworkCode.eErrorId_Gacha_Reset_Impossibility_Not_BoxGacha_Try, "nothing drawn");
+				Box(p, g).Clear();
 				return null;
 			};
-			routes_["shop/listAll"] = (r, s, p) => Obj("shop", Empty());
-			routes_["shop/buy"] = (r, s, p) => { throw Bad("no product " + r.Str("shop", "product_id")); };
+			routes_["shop/listAll"] = (r, s, p) => Obj("shop", Obj("list", Json.Get(conf_, "shop")));
+			routes_["shop/buy"] = (r, s, p) =>
+			{
+				// The store's receipt (its purchase data, signed) must be a paid purchase of a listed
+				// product; the refusal ends the call (status 0) so the shop closes the transaction.
+				JsonData product = Json.Items(Json.Get(conf_, "shop")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("shop", "purchase_item_id")
+					&& Json.Str(x, "product_id") == r.Str("shop", "product_id"));
+				if (product == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no product " + r.Str("shop", "product_id"), 0);
+				JsonData receipt = null;
+				try { receipt = JsonMapper.ToObject(r.Str("shop", "receipt")); }
+				catch (Exception) { }
+				if (r.Str("shop", "signature") == "" || Json.Str(receipt, "productId") != Json.Str(product, "product_id") || Json.Int(receipt, "purchaseState", -1) != 0)
+					throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "the receipt is not a paid purchase of " + Json.Str(product, "product_id"), 0);
+				p.GemPay += Json.Int(product, "num") + Json.Int(product, "bonus_num");
+				return null;
+			};
 			routes_["shop/paymentLimit"] = (r, s, p) => Obj("shop", Obj("payment", Obj("limit_id", 0, "limit_value", 0, "cur_month_value", 0)));
-			routes_["trade/list"] = (r, s, p) => Obj("trade", Empty(), "item", Empty(), "trade_count", Empty());
-			routes_["trade/buy"] = (r, s, p) => { throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + r.Int("trade", "goods_id")); };
+			routes_["trade/list"] = (r, s, p) =>
+			{
+				IEnumerable<JsonData> trades = Json.Items(Json.Get(conf_, "trade"));
+				return Obj("trade", Json.List(trades, x => x), "item", Json.List(trades.Select(x => Json.Int(x, "consume_item_id")).Distinct(),
+					x => Obj("consume_item_id", x, "own_point", p.Point(x))), "trade_count", Json.List(p.Traded, x => Obj("goods_id", x.Key, "reduction_point", x.Value)));
+			};
+			routes_["trade/buy"] = (r, s, p) =>
+			{
+				// The goods of the trade while they run and are left, for what they cost.
+				IEnumerable<JsonData> trade = Json.Items(Json.Get(conf_, "trade")).Where(x => Json.Int(x, "trade_id") == r.Int("trade", "trade_id"));
+				if (!trade.Any()) throw new ApiError(ENetworkCode.eErrorId_Trade_Info_Not_Exist, "no trade " + r.Int("trade", "trade_id"));
+				JsonData goods = trade.FirstOrDefault(x => Json.Int(x, "goods_id") == r.Int("trade", "goods_id"));
+				if (goods == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + r.Int("trade", "goods_id"));
+				if (!InTime(goods)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods out of time");
+				int id = Json.Int(goods, "goods_id");
+				if (Count(p.Traded, id) >= Json.Int(goods, "exchange_count")) throw new ApiError(ENetworkCode.eErrorId_Goods_Exchange_Limit_Over, "goods " + id + " traded up");
+				if (p.Point(Json.Int(goods, "consume_item_id")) < Json.Int(goods, "consume_item_count")) throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "not enough to trade");
+				p.Point(Json.Int(goods, "consume_item_id")) -= Json.Int(goods, "consume_item_count");
+				p.Traded[id] = Count(p.Traded, id) + 1;
+				Give(p, Json.Int(goods, "goods_item_type"), Json.Int(goods, "goods_item_id"), Json.Int(goods, "get_item_count"));
+				JsonData answer = Obj();
+				foreach (string key in new[] { "trade_id", "goods_id", "goods_item_type", "goods_item_id", "get_item_count", "get_message" }) answer[key] = goods[key];
+				return Obj("trade", answer);
+			};
 		}
 		#endregion
 
 		#region home / info / missions / questions
 		private void AddHome()
 		{
-			routes_["home/integrate"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"), "badge", Empty(), "ticket", Empty(),
-				"question", Empty("url", server_.BaseUrl + "question/"), "question_answer", Empty(), "question_reward", Empty(), "info", Info());
+			routes_["home/integrate"] = (r, s, p) =>
+			{
+				// The running questionnaires of the data, how far this player answered them, and their rewards.
+				IEnumerable<JsonData> questions = Json.Items(Json.Get(conf_, "question")).Where(InTime);
+				return Obj("banner", Json.List(Json.Items(Json.Get(conf_, "banner")), x => x, "url", server_.BaseUrl + "banner/"), "badge", Empty(), "ticket", TicketBlock(p),
+					"question", Json.List(questions, q => Obj("question_id", Json.Int(q, "question_id"), "title", Json.Str(q, "title"), "start_date", Json.Str(q, "start_date"),
+						"end_date", Json.Str(q, "end_date"), "banner_image", Json.Str(q, "banner_image"), "note_main", Json.Get(q, "note_main"), "note_detail", Json.Get(q, "note_detail")),
+						"url", server_.BaseUrl + "question/"),
+					"question_answer", Json.List(questions, q => Obj("question_id", Json.Int(q, "question_id"), "already_answer_count", Answered(p, Json.Int(q, "question_id")).Count,
+						"question_all_count", Json.Get(q, "detail").Count)),
+					"question_reward", Json.List(questions.SelectMany(q => Json.Items(Json.Get(q, "reward")).Select(x => Obj("question_id", Json.Int(q, "question_id"),
+						"reward_seq_id", Json.Int(x, "reward_seq_id"), "present_id", Json.Int(x, "present_id"), "param_id", Json.Int(x, "param_id"), "present_num", Json.Int(x, "present_num")))), x => x),
+					"info", Info());
+			};
 			routes_["home/statusAll"] = (r, s, p) =>
 			{
-				JsonData answer = Obj("home", Obj("news", Empty()), "material", p.MaterialBlock(master_), "gacha", GachaBadge(p),
-					"receive", Obj("applause_latest", p.ApplauseCount.ToString(), "giftpoint_latest", "0"), "ticket", Empty());
+				JsonData answer = Obj("home", Obj("news", Json.List(Json.Items(Json.Get(conf_, "news")), x => Obj("url", server_.BaseUrl + Json.Str(x, "url")))),
+					"material", p.MaterialBlock(master_), "gacha", GachaBadge(p),
+					"receive", Obj("applause_latest", p.ApplauseCount.ToString(), "giftpoint_latest", "0"), "ticket", TicketBlock(p));
 				answer["pickel"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.PICKEL_LIMIT);
 				answer["furniture"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.FurnitureExtendMax);
 				return answer;
@@ -621,12 +743,19 @@ namespace GameServer
 				if (r.List("present").Any()) throw Bad("no such present");
 				return Obj("present", Empty());
 			};
-			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission());
+			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission(p));
 			routes_["dmission/setAchieve"] = (r, s, p) =>
 			{
-				// No mission progress is counted, so none can be claimed.
-				if (r.List("dmission").Any()) throw Bad("mission not reached");
-				return Obj("dmission", DMission());
+				// A mission reached today and not yet claimed gives its present.
+				foreach (JsonData m in r.List("dmission"))
+				{
+					JsonData row = master_.Row("dailymission", Json.Int(m, "dmission_tbl_id"));
+					JsonData mission = Json.Items(Json.Get(conf_, "dmission")).FirstOrDefault(x => Json.Int(x, "id") == Json.Int(row, "id"));
+					if (mission == null || MissionCount(p, mission) < Json.Int(row, "dailymission_value") || !p.MissionsClaimed.Add(Json.Int(row, "id")))
+						throw Bad("mission " + Json.Int(m, "dmission_tbl_id") + " not reached");
+					Give(p, Json.Int(mission, "type"), Json.Int(mission, "item_id"), Json.Int(mission, "num"));
+				}
+				return Obj("dmission", DMission(p));
 			};
 			routes_["reward/listAll"] = (r, s, p) => Obj("reward", Json.List(Achievements(p).Where(x => !p.Claimed.Contains(Json.Int(x, "id"))), x => Achievement(p, x)));
 			routes_["reward/checkAchieve"] = (r, s, p) => Obj("reward", Json.List(r.List("reward").Select(x => master_.Row("reward", Json.Int(x, "achievement_id")) ?? master_.Row("reward_ext", Json.Int(x, "achievement_id")))
@@ -646,9 +775,39 @@ namespace GameServer
 				}
 				return Obj("reward", Json.List(next, x => Achievement(p, x)));
 			};
-			routes_["question/info"] = routes_["question/answer"] = (r, s, p) =>
+			routes_["question/info"] = (r, s, p) =>
 			{
-				throw new ApiError(ENetworkCode.eErrorId_Question_Not_Exist, "no question " + r.Int("question", "question_id"));
+				JsonData q = Question(r, p);
+				IEnumerable<JsonData> left = Json.Items(Json.Get(q, "detail")).Where(d => !Answered(p, Json.Int(q, "question_id")).Contains(Json.Int(d, "seq_id")));
+				return Obj("question_detail", Json.List(left, d => Obj("question_id", Json.Int(q, "question_id"), "seq_id", Json.Int(d, "seq_id"), "answer_type", Json.Int(d, "answer_type"),
+						"note", Json.Str(d, "note"), "is_answer_complete", 0, "already_answer_count", Answered(p, Json.Int(q, "question_id")).Count)),
+					"question_choice", Json.List(left.SelectMany(d => Json.Items(Json.Get(d, "choice")).Select(c => Obj("question_id", Json.Int(q, "question_id"), "seq_id", Json.Int(d, "seq_id"),
+						"choice_id", Json.Int(c, "choice_id"), "choices_type", Json.Int(c, "choices_type"), "note", Json.Str(c, "note"), "free_word_length", Json.Int(c, "free_word_length")))), x => x));
+			};
+			routes_["question/answer"] = (r, s, p) =>
+			{
+				// One question (seq_id) answered with its listed choices: one for a single-choice
+				// question (answer_type 1), a free word where the choice takes one; the last answer
+				// gives the rewards.
+				JsonData q = Question(r, p);
+				HashSet<int> answered = Answered(p, Json.Int(q, "question_id"));
+				JsonData d = Json.Items(Json.Get(q, "detail")).FirstOrDefault(x => Json.Int(x, "seq_id") == r.Int("question", "seq_id"));
+				if (d == null) throw new ApiError(ENetworkCode.eErrorId_Question_detail_Not_Exist, "no seq_id " + r.Int("question", "seq_id"));
+				if (answered.Contains(Json.Int(d, "seq_id"))) throw new ApiError(ENetworkCode.eErrorId_Question_Already_Answer_Seqid, "seq_id answered");
+				List<JsonData> answers = r.List("answer").ToList();
+				if (answers.Count == 0) throw new ApiError(ENetworkCode.eErrorId_Question_Answer_Empty, "no answer");
+				if (Json.Int(d, "answer_type") == (int)QuestionnaireUI.eOptionType.RadioButton && answers.Count > 1) throw new ApiError(ENetworkCode.eErrorId_Question_Choice_Count_Over, "one choice only");
+				foreach (JsonData a in answers)
+				{
+					JsonData c = Json.Items(Json.Get(d, "choice")).FirstOrDefault(x => Json.Int(x, "choice_id") == Json.Int(a, "choice_id"));
+					if (c == null || Json.Int(c, "choices_type") != Json.Int(a, "choices_type")) throw new ApiError(ENetworkCode.eErrorId_Question_Choice_Type_Mismatch, "no choice " + Json.Int(a, "choice_id"));
+					if (Json.Int(c, "choices_type") == (int)QuestionnaireUI.eAnswerType.FreeWord && Json.Str(a, "note").Trim() == "") throw new ApiError(ENetworkCode.eErrorId_Question_Note_Empty, "no free word");
+				}
+				answered.Add(Json.Int(d, "seq_id"));
+				bool complete = answered.Count == Json.Get(q, "detail").Count;
+				if (complete) foreach (JsonData x in Json.Items(Json.Get(q, "reward"))) Give(p, Json.Int(x, "present_id"), Json.Int(x, "param_id"), Json.Int(x, "present_num"));
+				return Obj("question", Obj("question_id", Json.Int(q, "question_id"), "seq_id", Json.Int(d, "seq_id"), "is_answer_complete", complete ? 1 : 0,
+					"already_answer_count", answered.Count));
 			};
 		}
 
@@ -657,12 +816,45 @@ namespace GameServer
 			return Empty("page", Obj("tab", 0, "sort_flag", 0, "current", 0, "item", 0, "total", 0));
 		}
 
-		// Today's missions of the "dailymission" master, none counted yet.
-		private JsonData DMission()
+		// Today's missions of the "dailymission" master that the data counts ("dmission": the route
+		// whose calls today count), with this player's count.
+		private JsonData DMission(Player p)
 		{
-			return Json.List(master_.Rows("dailymission"), m => Obj("dmission_tbl_id", Json.Int(m, "id"), "dmission_id", (long)Json.Int(m, "id"),
-				"count", 0, "achievement_count_ui", 0, "achievement_max_ui", Json.Int(m, "dailymission_value"), "is_achieve", 0, "show_type", 0),
-				"date", DateTime.Today.ToString("yyyy-MM-dd"));
+			return Json.List(master_.Rows("dailymission").Where(m => Json.Items(Json.Get(conf_, "dmission")).Any(x => Json.Int(x, "id") == Json.Int(m, "id"))), m =>
+			{
+				int count = MissionCount(p, Json.Items(Json.Get(conf_, "dmission")).First(x => Json.Int(x, "id") == Json.Int(m, "id")));
+				return Obj("dmission_tbl_id", Json.Int(m, "id"), "dmission_id", (long)Json.Int(m, "id"), "count", count, "achievement_count_ui", Math.Min(count, Json.Int(m, "dailymission_value")),
+					"achievement_max_ui", Json.Int(m, "dailymission_value"), "is_achieve", p.MissionsClaimed.Contains(Json.Int(m, "id")) ? 1 : 0, "show_type", 0);
+			}, "date", DateTime.Today.ToString("yyyy-MM-dd"));
+		}
+
+		private static int MissionCount(Player p, JsonData mission)
+		{
+			return Count(p.TodayCalls(), Json.Str(mission, "route"));
+		}
+
+		// The running questionnaire asked for, not yet fully answered by the player.
+		private JsonData Question(Request r, Player p)
+		{
+			JsonData q = Json.Items(Json.Get(conf_, "question")).FirstOrDefault(x => Json.Int(x, "question_id") == r.Int("question", "question_id") && InTime(x));
+			if (q == null) throw new ApiError(ENetworkCode.eErrorId_Question_Not_Exist, "no question " + r.Int("question", "question_id"));
+			if (Answered(p, Json.Int(q, "question_id")).Count >= Json.Get(q, "detail").Count) throw new ApiError(ENetworkCode.eErrorId_Question_Already_All_Answer, "all answered");
+			return q;
+		}
+
+		private static HashSet<int> Answered(Player p, int questionId)
+		{
+			if (!p.Answered.ContainsKey(questionId)) p.Answered[questionId] = new HashSet<int>();
+			return p.Answered[questionId];
+		}
+
+		// The player's gacha tickets as the data describes them (APIData_Ticket).
+		private JsonData TicketBlock(Player p)
+		{
+			return Json.List(Json.Items(Json.Get(conf_, "ticket")).Where(t => Count(p.Tickets, Json.Int(t, "ticket_id")) > 0), t => Obj("ticket_id", Json.Int(t, "ticket_id"),
+				"ticket_type", Json.Int(t, "ticket_type"), "name", Json.Int(t, "name"), "start_date", Json.Str(t, "start_date"), "end_date", Json.Str(t, "end_date"),
+				"own_count", Count(p.Tickets, Json.Int(t, "ticket_id")), "note", Json.Str(t, "note"), "gacha_id", Json.Int(t, "gacha_id"), "is_enabled", InTime(t) ? 1 : 0,
+				"ticket_num", Count(p.Tickets, Json.Int(t, "ticket_id"))));
 		}
 
 		private IEnumerable<JsonData> Achievements(Player p)
@@ -736,12 +928,16 @@ namespace GameServer
 			};
 			routes_["friend/search"] = (r, s, p) =>
 			{
-				Player other = Other(r);
-				if (other == p) throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "that is you");
+				// Not found ends the call (status 0) with the code that FriendAdmin reads after it.
+				Player other;
+				if (!Players.TryGetValue(r.Int("friend", "friend_id"), out other) || other == p)
+					throw new ApiError(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, "no player " + r.Int("friend", "friend_id"), 0);
 				return Obj("friend", FriendList(p, new[] { other }));
 			};
-			routes_["friend/searchRandom"] = routes_["friend/searchRandomByRank"] = (r, s, p) =>
+			routes_["friend/searchRandom"] = (r, s, p) =>
 				Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == 0).OrderBy(x => random_.Next()).Take(10)));
+			routes_["friend/searchRandomByRank"] = (r, s, p) => Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == 0
+				&& Math.Abs(x.Rank - p.Rank) <= Conf("friend_rank_range")).OrderBy(x => random_.Next()).Take(10)));
 			routes_["friend/searchExtcoop"] = (r, s, p) =>
 			{
 				JsonData coop = Json.Get(r["user"], "extcoop");

@@ -279,20 +279,34 @@ public class JobTests
 	}
 
 	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
-	// open transaction), and the trade shop.
+	// open transaction) and the server refuses, and the trade shop: a trade spends the rings and
+	// gives the goods, one it cannot pay is refused with the code the shop shows.
 	[Fact]
 	public void Shop_PurchaseAnsweredUnpaid()
 	{
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ShopListAll()));
+		Assert.Equal(new[] { "gem_100", "gem_500" }, Ctrl.paramReceiveShop.shop.list.Select(x => x.product_id));
 		EPurchaseResult? result = null;
 		PurchaseManager.BuyStart("gem_100", (r, info) => result = r);
 		Assert.True(Play.Until(() => result != null));
 		Assert.Equal(EPurchaseResult.eFAILED, result);
 		Assert.False(PurchaseManager.IsExistIncompleteItem);
 		Assert.Equal(0, UserInfo.JemNum);
+		Ctrl.paramSendShop.shop = new CAPIData_Shop { purchase_item_id = 1, product_id = "gem_100", receipt = "{\"productId\":\"gem_100\",\"purchaseState\":1}", signature = "x" };
+		Assert.Equal(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, Play.Call(c => c.ShopBuy()));
+		Assert.True(Ctrl.NetworkConnect_END());
+		Assert.Equal(0, UserInfo.JemNum);
+
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ChangeShopList()));
-		Assert.Equal(ENetworkCode.eErrorId_Goods_Not_Exist, Play.Call(c => c.ChangeShopBuy(1, 1)));
+		Assert.Equal(20, Ctrl.paramChangeShop.item.list.Single(x => x.consume_item_id == 5).own_point);
+		int gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ChangeShopBuy(1, 1)));
+		Assert.Equal(gems + 50, UserInfo.FreeJemNum);
+		Assert.Equal(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, Play.Call(c => c.ChangeShopBuy(1, 2)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ChangeShopList()));
+		Assert.Equal(10, Ctrl.paramChangeShop.item.list.Single().own_point);
+		Assert.Equal(1, Ctrl.paramChangeShop.trade_count.list.Single(x => x.goods_id == 1).reduction_point);
 	}
 
 	// 15 tutorial: a seen entry of the second flag word goes to the server and comes back.
