@@ -60,29 +60,33 @@ public class JobTests
 	}
 
 	// 3 title and account: a player is created and logged in again; its data transfer password
-	// moves it to another device.
+	// moves it to another device, one that had its own player.
 	[Fact]
 	public void Account_CreateLoginAndTransfer()
 	{
+		Play.NewPlayer();
+		string device = Play.Uuid;
 		int id = Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InheritGetPassword()));
 		string password = UserInfo.InheritPassword;
 		Assert.False(string.IsNullOrEmpty(password));
 
-		PlayerPrefs.DeleteKey("uuid");
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStartLogin()));
+		Play.Login(device);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InheritSetPassword(password)));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStartLogin()));
 		Assert.Equal(id, UserInfo.Id);
 	}
 
-	// 4 home room: furniture made from the materials a stage gave, placed in the room, and the
-	// room read back as a visit reads it.
+	// 4 home room: a new player's room holds the data's furniture, as a visit lays it out;
+	// furniture made from the materials a stage gave, placed in the room (the pieces not sent
+	// stay), and the room read back as a visit reads it; the score bonus of a furniture kind.
 	[Fact]
 	public void HomeRoom_CreatePlaceAndViewFurniture()
 	{
 		Play.Master();
 		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
+		Assert.Equal(2, FriendData.MoveRoomData.ConvertRoomFurniture().Length);
 		ClearStage(1000, 0, 0, "material_001", "material_001");
 		int gold = UserInfo.Gold;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
@@ -93,9 +97,13 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
 		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
+		Assert.Equal(20, FriendData.MoveRoomData.getFurniture(2).ArrayID);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(0.02f, UserInfo.SbFurnitureMf);
 	}
 
-	// 5 home services: the login bonus list shows the first day stamped, and its gold was given.
+	// 5 home services: the login bonus list shows the first day stamped, and its gold was given;
+	// the next day's login stamps the second day.
 	[Fact]
 	public void HomeServices_LoginBonus()
 	{
@@ -107,6 +115,11 @@ public class JobTests
 		Assert.Equal(1, bonus.newStamp);
 		Assert.Equal(7, bonus.data.Count);
 		Assert.Equal(1000 + 500, UserInfo.Gold);
+
+		Play.Server.Routes.Players[UserInfo.Id].LoginDay = System.DateTime.Today.AddDays(-1);
+		Play.Login(Play.Uuid);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLoginBonusList()));
+		Assert.Equal(2, UserInfo.LoginBonus.newStamp);
 	}
 
 	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows.
@@ -123,6 +136,26 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, false)));
 		Assert.Equal(gems - cost, UserInfo.FreeJemNum);
 		Assert.Single(Ctrl.gacha_pickel.pickel.list);
+
+		// A box gacha: a draw takes from the box, a reset fills it again.
+		apiData_Gacha box = Ctrl.paramReceiveGacha.gacha.list.Find(x => x.reset_flg == 1);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, box.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, false)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		Assert.Equal(1, Ctrl.paramReceiveGacha.boxDraw.list.Single().get_now_count);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaReset(box.gacha_id)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		Assert.Empty(Ctrl.paramReceiveGacha.boxDraw.list);
+
+		// The pickel exchange takes gems and pickels only for a draw it makes.
+		apiData_Gacha exchange = Ctrl.paramReceiveGacha.gacha.list.Find(x => x.type == (int)ObjectGacha.eIronpotRank.Platinum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.TutorialGiveStone()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		List<ObjectGacha.SacrificePickel> given = UserInfo.getPickel().Take(2).Select(x => new ObjectGacha.SacrificePickel(x.PickelId, x.UniqueId)).ToList();
+		gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.eErrorId_Gacha_Ticket_Gacha_Not_Try, Play.Call(c => c.GachaDrawPickelExchange(exchange.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, UserPickel.eRare.eRare, given, true)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		Assert.Equal(gems, UserInfo.FreeJemNum);
+		Assert.Equal(3, UserInfo.getPickel().Count);
 	}
 
 	// 7 pickels: the list, an extension paid with free gems, and a sale at the price the screen shows.
@@ -228,6 +261,8 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendAllow(b)));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendListAll((int)FriendData.eFriendStatus.FRIEND)));
 		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
+		Assert.Equal(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, Play.Call(c => c.FriendSearch(b + 100)));
+		Assert.True(Ctrl.NetworkConnect_END());
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking

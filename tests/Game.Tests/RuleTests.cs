@@ -230,4 +230,57 @@ public class RuleTests
 		small.Set(Flag.eFlg.RunLevel_2);
 		Assert.True(small.Get(14));
 	}
+
+	// Server rules the screens read, through Network_Ctrl: a locked stage and missing stamina end
+	// with codes the stage select handles (no unknown-error dialog); the profile comment is counted
+	// in width units as the option screen counts it; the one-time analytics counts are kept; a
+	// serial code gives its present once; a questionnaire question is answered once; a daily
+	// mission counted from the day's calls is claimed.
+	[Fact]
+	public void Server_RulesWithTheScreensCodes()
+	{
+		Play.Master();
+		int other = Play.NewPlayer();
+		Play.NewPlayer();
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Normal;
+		UserInfo.PlayWorld = 1;
+		UserInfo.PlayStage = 2;
+		UserInfo.PlayEvent = 0;
+		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.PuzzleStart()));
+		Assert.Null(DialogTitle());
+		UserInfo.PlayStage = 1;
+		Play.Server.Routes.Players[UserInfo.Id].Stamina = 0;
+		Assert.Equal(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, Play.Call(c => c.PuzzleStart()));
+		Assert.Null(DialogTitle());
+
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserSetProfile(new string('あ', 76), "name", 0)));
+		Assert.Equal(0, UserInfo.NGWardFlag);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserSetProfile(new string('あ', 76) + "a", "name", 0)));
+		Assert.Equal(3, UserInfo.NGWardFlag);
+
+		Ctrl.paramSetTokenCount.token = new CAPIData_EventToken { event_id = 101, token = "first_clear", token_count = 1 };
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SetTokenCounter()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GetTokenCountList()));
+		Assert.Equal(1, EventCountManager.getInstance().GetTokneCnt("first_clear", 101));
+
+		int gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SerialSetCode("WELCOME2026", "")));
+		Assert.Equal(0, Ctrl.paramReceiveSerialSetCode.serial.status);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SerialSetCode("WELCOME2026", "")));
+		Assert.Equal(1, Ctrl.paramReceiveSerialSetCode.serial.status);
+		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+
+		List<QuestionnaireUI.AnswerInfo> answer = new List<QuestionnaireUI.AnswerInfo> { new QuestionnaireUI.AnswerInfo(1, "", QuestionnaireUI.eAnswerType.Choose) };
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.QuestionAnswer(1, 1, QuestionnaireUI.eOptionType.RadioButton, answer)));
+		Assert.Equal(ENetworkCode.eErrorId_Question_Already_Answer_Seqid, Play.Call(c => c.QuestionAnswer(1, 1, QuestionnaireUI.eOptionType.RadioButton, answer)));
+
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ApplauseSend(other, 1)));
+		UserInfo.InitDairyMissionList();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.D_missionListAll()));
+		UserInfo.dailyMissonList.UpdateAchieve();
+		Assert.Equal(new long[] { 2 }, UserInfo.dailyMissonList.AchievePostList);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.D_missionSetAchieve()));
+		Assert.Equal(gems + 110, UserInfo.FreeJemNum);
+		Assert.Equal(1, UserInfo.dailyMissonList.MissionData[2].is_achieve);
+	}
 }
