@@ -568,9 +568,9 @@ namespace GameServer
 		}
 
 		// Draws num pickels paid with the gacha's ticket, or the stone type (ObjectGacha.eStoneType) as
-		// the screen prices it; stone -1: paid by pay (exchange draw), once every check has passed.
-		// A box gacha draws from what is left in its box.
-		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter, Action pay = null)
+		// the screen prices it; stone -1: paid by pay (exchange draw, giving up freed pickels), once
+		// every check has passed. A box gacha draws from what is left in its box.
+		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter, Action pay = null, int freed = 0)
 		{
 			JsonData g = Gacha(r.Int("gacha", "gacha_id"));
 			int num = r.Int("gacha", "num");
@@ -579,7 +579,7 @@ namespace GameServer
 			int[] count = GachaCount(p, Json.Int(g, "gacha_id"));
 			int limit = Json.Int(g, new[] { "", "try_count_one", "try_count_five", "try_count_ten" }[kind]);
 			if (limit > 0 && count[kind] >= limit) throw new ApiError(ENetworkCode.eErrorId_Gacha_Try_Count_Fill, "draw limit");
-			if (p.Pickels.Count + num > p.PickelMax) throw new ApiError(ENetworkCode.eErrorId_Gacha_Not_Try, "pickels are full");
+			if (p.Pickels.Count - freed + num > p.PickelMax) throw new ApiError(ENetworkCode.eErrorId_Gacha_Not_Try, "pickels are full");
 			Dictionary<int, int> box = Box(p, g);
 			string prizeId = box != null ? "prize_id" : "pickel_id";
 			List<JsonData> prizes = Json.Items(Json.Get(g, box != null ? "box" : "prize")).Where(x => Left(box, x) > 0 && prizeFilter(master_.Row("pickel", Json.Int(x, prizeId)))).ToList();
@@ -653,7 +653,7 @@ namespace GameServer
 				{
 					if (stone == (int)ObjectGacha.eStoneType.Jem || stone == (int)ObjectGacha.eStoneType.FreeJem) p.Spend(stone, Json.Int(price, "jem_cost"), Json.Int(price, "niji_cost"));
 					foreach (OwnPickel own in given) p.Pickels.Remove(own);
-				});
+				}, given.Count);
 			};
 			routes_["gacha/reset"] = (r, s, p) =>
 			{
