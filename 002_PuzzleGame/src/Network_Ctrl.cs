@@ -117,6 +117,7 @@ public class Network_Ctrl : MonoBehaviour
 	public CParamBanner paramReceiveGachaBanner = new CParamBanner();
 	public CParamBanner paramReceiveHomeBanner = new CParamBanner();
 	public CParamInfo paramReceiveInfoGetNewBadge = new CParamInfo();
+	public CParamInfo paramReceiveInfoPage = new CParamInfo();
 	public CParamHomeStatauAll paramHomeStatus = new CParamHomeStatauAll();
 	public CParamGachaDrawPickelExchange gacha_pickel = new CParamGachaDrawPickelExchange();
 	#endregion
@@ -124,6 +125,10 @@ public class Network_Ctrl : MonoBehaviour
 	// The Network_Base route of the current call (sent again on retry), and what reads its answer.
 	private System.Action request_;
 	private System.Action receive_;
+	// The items of the stage reported with puzzle/goal. SceneResult adds its gold, exp (with the
+	// rank it makes) and materials to UserInfo itself: they stay as before the goal until it
+	// clears PuzzleResultSave.
+	private List<PuzzleGame.GetItem> goalItems_;
 
 	void Awake()
 	{
@@ -290,6 +295,7 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyPickel(param.pickel);
 			ApplyMaterial(param.material);
 			ApplyFurniturePos(param.furniturePos);
+			ApplyFurniture(param.furniture);
 			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
 			UserInfo.SbFurnitureMf = param.scoreBonus.furniture_bonus / 100f;
@@ -555,10 +561,10 @@ public class Network_Ctrl : MonoBehaviour
 		AddGoalItem(PuzzleGame.PuzzleResultSave.BonusItemList);
 		Send(Network.PuzzleGoal, () =>
 		{
+			goalItems_ = PuzzleGame.PuzzleResultSave.ItemList;
 			paramReceivePuzzleGoal = Receive<CParamPuzzle>();
 			ApplyUser(paramReceivePuzzleGoal.user);
 			UserInfo_Event.EventRewardGetList = EventInfo.MakeRewardList(paramReceivePuzzleGoal.reward.list);
-			ApplyMaterial(paramReceivePuzzleGoal.material);
 			if (paramReceivePuzzleGoal.world.list != null) ApplyWorld(paramReceivePuzzleGoal.world, null);
 		});
 	}
@@ -642,6 +648,30 @@ public class Network_Ctrl : MonoBehaviour
 		Send(Network.PickelExtend, ReceiveUser);
 	}
 
+	public void PickelGrow(UserPickel basePickel, List<UserPickel> materials)
+	{
+		paramSendPickelGrow.SetRequestParameter();
+		paramSendPickelGrow.pickel.list.Clear();
+		paramSendPickelGrow.pickel.Add((int)basePickel.UniqueId);
+		foreach (UserPickel pickel in materials)
+		{
+			paramSendPickelGrow.pickel.Add((int)pickel.UniqueId);
+		}
+		Send(Network.PickelGrow, () =>
+		{
+			CParamPickel param = Receive<CParamPickel>();
+			ApplyUser(param.user);
+			foreach (UserPickel pickel in materials)
+			{
+				UserInfo.removePickel(pickel);
+			}
+			foreach (apiData_Pickel data in param.pickel.list)
+			{
+				UserInfo.updatePickel((uint)data.own_pickel_id, data.level, data.exp, data.rebirth_count);
+			}
+		});
+	}
+
 	public void PickelSell(List<UserPickel> pickels)
 	{
 		paramSendPickelGrow.SetRequestParameter();
@@ -652,8 +682,10 @@ public class Network_Ctrl : MonoBehaviour
 		}
 		Send(Network.PickelSell, () =>
 		{
-			CParamPickel param = Receive<CParamPickel>();
-			ApplyUser(param.user);
+			// The answer's gold holds the sale, which ObjectPickelSell.sellProc adds itself.
+			int gold = UserInfo.Gold;
+			ApplyUser(Receive<CParamPickel>().user);
+			UserInfo.Gold = gold;
 			foreach (UserPickel pickel in pickels)
 			{
 				UserInfo.removePickel(pickel);
@@ -737,13 +769,24 @@ public class Network_Ctrl : MonoBehaviour
 		paramSendFurnitureSell.SetRequestParameter();
 		paramSendFurnitureSell.furniture.list.Clear();
 		paramSendFurnitureSell.furniture.Add(furnitureId, num, price);
-		Send(Network.FurnitureSell, () => ApplyUser(Receive<CParamFurnitureSell>().user));
+		Send(Network.FurnitureSell, () =>
+		{
+			CParamFurnitureSell param = Receive<CParamFurnitureSell>();
+			ApplyUser(param.user);
+			ApplyFurniture(param.furniture);
+		});
 	}
 
 	public void FurnitureUpdate(List<apiData_FurniturePos> list)
 	{
 		paramSendFurnitureUpdate.SetRequestParameter();
-		paramSendFurnitureUpdate.furniturePos.door_id = UserInfo.RoomGrade;
+		// door_id: the furniture id of the placed door, as a visit reads it (FriendData.SetDoorSprite).
+		paramSendFurnitureUpdate.furniturePos.door_id = 0;
+		foreach (UserFurniture furniture in UserInfo.Furniture)
+		{
+			DecorationData data = DecorationDataList.Instance.getDecorationData(furniture.FurnitureID);
+			if (furniture.IsSet && data != null && data.category == (int)DecorationData.eCategory.Door) paramSendFurnitureUpdate.furniturePos.door_id = furniture.FurnitureID;
+		}
 		paramSendFurnitureUpdate.furniturePos.list = list;
 		Send(Network.FurnitureUpdate, ReceiveUser);
 	}
@@ -880,6 +923,12 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyMaterial(paramHomeStatus.material);
 			ApplyTicket(paramHomeStatus.ticket);
 			UserInfo.IsExecuteJemOnceADay = paramHomeStatus.gacha.jem_once_a_day_is_execute != 0;
+			GameCommon.ExtendPickelNumCount = paramHomeStatus.pickel.extend_count;
+			UserInfo.ExpandPickelUseJem = paramHomeStatus.pickel.extend_cost_jem;
+			UserInfo.ExpandPickelUseFreeJem = paramHomeStatus.pickel.extend_cost_rainbow;
+			GameCommon.ExtendFurnitureNumCount = paramHomeStatus.furniture.extend_count;
+			UserInfo.ExpandFurnitureUseJem = paramHomeStatus.furniture.extend_cost_jem;
+			UserInfo.ExpandFurnitureUseFreeJem = paramHomeStatus.furniture.extend_cost_rainbow;
 		});
 	}
 
@@ -887,6 +936,31 @@ public class Network_Ctrl : MonoBehaviour
 	{
 		paramSendUser.SetRequestParameter();
 		Send(Network.InfoNewCount, () => paramReceiveInfoGetNewBadge = Receive<CParamInfo>());
+	}
+
+	public void InfoPage(int tab, int page)
+	{
+		paramSendInfo.SetRequestParameter();
+		paramSendInfo.info.page.tab = tab;
+		paramSendInfo.info.page.current = page;
+		Send(Network.InfoPage, () => paramReceiveInfoPage = Receive<CParamInfo>());
+	}
+
+	public void InfoGetPresent(List<int> presentIds)
+	{
+		paramSendPresent.SetRequestParameter();
+		paramSendPresent.present.list.Clear();
+		foreach (int id in presentIds)
+		{
+			paramSendPresent.present.Add(id);
+		}
+		Send(Network.InfoGetPresent, () =>
+		{
+			CParamPresent param = Receive<CParamPresent>();
+			ApplyUser(param.user);
+			ApplyPickel(param.pickel);
+			ApplyTicket(param.ticket);
+		});
 	}
 
 	public void InfoCheckBadge(int attentionId)
@@ -1307,19 +1381,21 @@ public class Network_Ctrl : MonoBehaviour
 
 		apiData_UserStatus status = user.status;
 		if (status == null) return;
-		UserInfo.Rank = status.rank;
+		bool counted = goalItems_ != PuzzleGame.PuzzleResultSave.ItemList;
+		if (counted) UserInfo.Rank = status.rank;
 		UserInfo.UnlockToolRank = status.icon_rank;
-		UserInfo.Exp = status.exp;
+		if (counted) UserInfo.Exp = status.exp;
 		UserInfo.Stamina = status.stamina;
 		UserInfo.StaminaMax = status.stamina_max;
 		UserInfo.StarAllNum = status.star_all;
 		UserInfo.HomeRoomId = status.home_room_id;
 		UserInfo.RoomGrade = UserInfo.ServerRoomGrade = status.room_grade_max;
-		UserInfo.Gold = status.gold;
+		if (counted) UserInfo.Gold = status.gold;
 		UserInfo.FreeJemNum = status.gem_free;
 		UserInfo.JemNum = status.gem_pay;
 		UserInfo.GachaP = status.gacha_pt;
 		UserInfo.FurnitureMaxNum = status.furniture_max;
+		UserInfo.RoomFurnitureMaxNum = status.furniture_set_max;
 		UserInfo.PickelMaxNum = status.pickel_max;
 		UserInfo.PickelMaterialMaxNum = status.pickel_material_max;
 		UserInfo.FriendMaxNum = status.friend_max;
@@ -1358,6 +1434,20 @@ public class Network_Ctrl : MonoBehaviour
 		foreach (apiData_FurniturePos data in pos.list)
 		{
 			UserInfo.AddFurniture(data.set_furniture_id, data.furniture_id, data.rotate, data.set_type, data.pos_idx, data.parent_furniture_id, data.is_set != 0);
+		}
+	}
+
+	// furniture_num owned and arrange_num placed of each piece held; a piece not listed is held no more.
+	private void ApplyFurniture(CAPIData_Furniture furniture)
+	{
+		if (furniture.list == null) return;
+		foreach (DecorationData data in DecorationDataList.Instance.getPossessionList()) data.count = data.set_count = 0;
+		foreach (apiData_Furniture data in furniture.list)
+		{
+			DecorationData deco = DecorationDataList.Instance.getDecorationData(data.furniture_id);
+			if (deco == null) continue;
+			deco.count = data.furniture_num;
+			deco.set_count = data.arrange_num;
 		}
 	}
 

@@ -91,7 +91,8 @@ namespace GameServer
 			routes_["system/start"] = (r, s, p) =>
 			{
 				JsonData system = Obj("url_master_json", server_.MasterUrl, "url_assets", server_.BaseUrl + "assets/", "svr_sw", 0);
-				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright", "movie" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
+				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
+				system["url_movie"] = server_.BaseUrl + Server.MOVIE_PATH;
 				return Obj("system", system);
 			};
 			routes_["user/startLogin"] = (r, s, p) =>
@@ -408,6 +409,13 @@ namespace GameServer
 			return own;
 		}
 
+		// A level table as UserPickel reads it: the pickel master's row of that table, column of the level.
+		private int LevelTable(string name, OwnPickel own)
+		{
+			JsonData table = Json.Get(master_.Rows(name).ElementAtOrDefault(Json.Int(master_.Row("pickel", own.PickelId), name) - 1), "table");
+			return (table != null && own.Level >= 1 && own.Level <= table.Count) ? (int)table[own.Level - 1] : 0;
+		}
+
 		private void Extend(Player p, int purchaseType, ref int max, int limit)
 		{
 			if (max + Conf("extend_num") > limit) throw Bad("extended to the limit");
@@ -421,12 +429,22 @@ namespace GameServer
 			routes_["pickel/extend"] = (r, s, p) => { Extend(p, r.Int("pickel", "purchase_type"), ref p.PickelMax, UserInfo.PICKEL_LIMIT); return null; };
 			routes_["pickel/grow"] = (r, s, p) =>
 			{
-				// The first pickel listed grows by one level per other pickel listed, which are used up.
-				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).ToList();
+				// The first pickel listed takes the exp the others give (UserPickel.GainExp), which are
+				// used up; each NextExp (pickelgrow) it reaches is one level, up to its level_max.
+				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
 				if (list.Count < 2) throw Bad("nothing to grow with");
-				int max = Json.Int(master_.Row("pickel", list[0].PickelId), "level_max", int.MaxValue);
-				list[0].Level = Math.Max(list[0].Level, Math.Min(max, list[0].Level + list.Count - 1));
-				foreach (OwnPickel used in list.Skip(1)) p.Pickels.Remove(used);
+				OwnPickel grown = list[0];
+				foreach (OwnPickel used in list.Skip(1))
+				{
+					grown.Exp += LevelTable("pickelexp", used);
+					p.Pickels.Remove(used);
+				}
+				int max = Json.Int(master_.Row("pickel", grown.PickelId), "level_max", int.MaxValue);
+				for (int next = LevelTable("pickelgrow", grown); grown.Level < max && next > 0 && grown.Exp >= next; next = LevelTable("pickelgrow", grown))
+				{
+					grown.Exp -= next;
+					grown.Level++;
+				}
 				return Obj("pickel", p.PickelBlock(list.Take(1)));
 			};
 			routes_["pickel/sell"] = (r, s, p) =>
@@ -735,13 +753,29 @@ namespace GameServer
 				answer["furniture"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.FurnitureExtendMax);
 				return answer;
 			};
-			routes_["info/newCount"] = (r, s, p) => Obj("info", Info(), "badge", Empty());
+			routes_["info/newCount"] = (r, s, p) => Obj("info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x), "badge", Empty());
 			routes_["info/checkBadge"] = (r, s, p) => Obj("badge", Empty());
-			routes_["info/page"] = (r, s, p) => Obj("info", Info());
+			routes_["info/page"] = (r, s, p) =>
+			{
+				// A page of INFO_PAGE_NUM rows (current from 1); the notices shown are read from then on.
+				JsonData page = Json.Get(r["info"], "page");
+				List<JsonData> rows = InfoRows(p, Json.Int(page, "tab"));
+				int current = Math.Max(1, Json.Int(page, "current"));
+				List<JsonData> shown = rows.Skip((current - 1) * INFO_PAGE_NUM).Take(INFO_PAGE_NUM).ToList();
+				foreach (JsonData x in shown) if ((int)x["tab"] == (int)InformationData.eTabType.INFO) p.ReadNotices.Add((int)x["id"]);
+				return Obj("info", Json.List(shown, x => x, "page", Obj("tab", Json.Int(page, "tab"), "sort_flag", Json.Int(page, "sort_flag"), "current", current,
+					"item", rows.Count, "total", (rows.Count + INFO_PAGE_NUM - 1) / INFO_PAGE_NUM)));
+			};
 			routes_["info/getPresent"] = (r, s, p) =>
 			{
-				if (r.List("present").Any()) throw Bad("no such present");
-				return Obj("present", Empty());
+				List<JsonData> taken = r.List("present").Select(x => Presents(p).FirstOrDefault(g => Json.Int(g, "give_present_id") == Json.Int(x, "give_present_id"))).Distinct().ToList();
+				if (taken.Contains(null)) throw Bad("no such present");
+				foreach (JsonData g in taken)
+				{
+					Give(p, Json.Int(g, "type"), Json.Int(g, "item_id"), Json.Int(g, "num"));
+					p.Presents.Remove(g);
+				}
+				return Obj("present", Json.List(taken, g => Obj("give_present_id", Json.Int(g, "give_present_id"))), "pickel", p.PickelBlock(p.Pickels));
 			};
 			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission(p));
 			routes_["dmission/setAchieve"] = (r, s, p) =>
@@ -809,6 +843,36 @@ namespace GameServer
 				return Obj("question", Obj("question_id", Json.Int(q, "question_id"), "seq_id", Json.Int(d, "seq_id"), "is_answer_complete", complete ? 1 : 0,
 					"already_answer_count", answered.Count));
 			};
+		}
+
+		private const int INFO_PAGE_NUM = 10;
+
+		// The player's present box: server.json's "presents" numbered from 1, each until taken.
+		private List<JsonData> Presents(Player p)
+		{
+			if (p.Presents == null)
+			{
+				p.Presents = Json.Items(Json.Get(conf_, "presents")).Select(x => JsonMapper.ToObject(x.ToJson())).ToList();
+				for (int i = 0; i < p.Presents.Count; i++) p.Presents[i]["give_present_id"] = i + 1;
+			}
+			return p.Presents;
+		}
+
+		// apiData_Info rows of a tab (InformationData.eTabType, 0 all), newest first: server.json's
+		// "notices", new until a page showed them, and the player's presents (prm1 their
+		// GameCommon.eGoodType, prm2 the item, prm3 the number).
+		private List<JsonData> InfoRows(Player p, int tab)
+		{
+			List<JsonData> rows = new List<JsonData>();
+			if (tab == 0 || tab == (int)InformationData.eTabType.INFO)
+				foreach (JsonData n in Json.Items(Json.Get(conf_, "notices")))
+					rows.Add(Obj("id", Json.Int(n, "id"), "tab", (int)InformationData.eTabType.INFO, "time", Json.Str(n, "time"), "isNew", p.ReadNotices.Contains(Json.Int(n, "id")) ? 0 : 1,
+						"sprite", Json.Str(n, "sprite"), "atlas", Json.Str(n, "atlas"), "msg", Json.Str(n, "msg"), "type", Json.Int(n, "type"), "url", Json.Str(n, "url")));
+			if (tab == 0 || tab == (int)InformationData.eTabType.PRESENT)
+				foreach (JsonData g in Presents(p))
+					rows.Add(Obj("id", Json.Int(g, "give_present_id"), "tab", (int)InformationData.eTabType.PRESENT, "time", Json.Str(g, "time"), "isNew", 1,
+						"msg", Json.Str(g, "msg"), "prm1", Json.Int(g, "type"), "prm2", Json.Int(g, "item_id"), "prm3", Json.Int(g, "num")));
+			return rows.OrderByDescending(x => (string)x["time"]).ToList();
 		}
 
 		private static JsonData Info()

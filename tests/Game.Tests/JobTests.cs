@@ -44,7 +44,7 @@ public class JobTests
 	}
 
 	// 2 startup: system/init, login, system/start, then the master list and db.zip (checked by
-	// MD5) and the assets; the start goes on to the logo.
+	// MD5) and the asset bundles (the sound ones kept); the start goes on to the logo.
 	[Fact]
 	public void Startup_DownloadsMasterDataAndGoesOn()
 	{
@@ -57,6 +57,7 @@ public class JobTests
 		using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
 			Assert.Equal(zip[1], System.Convert.ToHexString(md5.ComputeHash(File.ReadAllBytes(GameCommon.APPDATA_PATH + zip[0]))).ToLowerInvariant());
 		Assert.Null(MasterData.Error);
+		Assert.True(SystemRoot.AssetManagerScript.IsAssetsLoaded(new[] { "sound/se", "sound/jingle", "sound/voice" }));
 	}
 
 	// 3 title and account: a player is created and logged in again; its data transfer password
@@ -78,8 +79,10 @@ public class JobTests
 	}
 
 	// 4 home room: a new player's room holds the data's furniture, as a visit lays it out;
-	// furniture made from the materials a stage gave, placed in the room (the pieces not sent
-	// stay), and the room read back as a visit reads it; the score bonus of a furniture kind.
+	// furniture made from the materials a stage gave, placed in the room (sent with the placed
+	// door's id; the pieces not sent stay), and the room read back as a visit reads it;
+	// user/statusAll gives the pieces owned and placed, the room's cap and the score bonus of a
+	// furniture kind, and a sale the pieces left.
 	[Fact]
 	public void HomeRoom_CreatePlaceAndViewFurniture()
 	{
@@ -87,19 +90,42 @@ public class JobTests
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
 		Assert.Equal(2, FriendData.MoveRoomData.ConvertRoomFurniture().Length);
-		ClearStage(1000, 0, 0, "material_001", "material_001");
+		ClearStage(1000, 0, 0, "material_001", "material_001", "material_001", "material_001");
+		PuzzleResultSave.Clear();
 		int gold = UserInfo.Gold;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureCreate(1)));
 		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
-		Assert.Equal(gold - 100, UserInfo.Gold);
+		Assert.Equal(gold - 200, UserInfo.Gold);
 
-		apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+		// The room as the title leaves it, with a door placed (piece 3 taken as one: the data has none).
+		UserInfo.InitFurniture();
+		DecorationData door = DecorationDataList.Instance.getDecorationData(3);
+		int category = door.category;
+		door.category = (int)DecorationData.eCategory.Door;
+		try
+		{
+			UserInfo.AddFurniture(2, 3, 0, 0, 3, 0, true);
+			apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+		}
+		finally
+		{
+			door.category = category;
+		}
+		Assert.Equal(3, Play.Server.Routes.Players[UserInfo.Id].DoorId);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
 		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
 		Assert.Equal(20, FriendData.MoveRoomData.getFurniture(2).ArrayID);
+
+		DecorationData chair = DecorationDataList.Instance.getDecorationData(1);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(2, chair.count);
+		Assert.Equal(1, chair.set_count);
+		Assert.False(UserInfo.IsRoomFurnitureMax());
 		Assert.Equal(0.02f, UserInfo.SbFurnitureMf);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureSell(1, 1, chair.sell)));
+		Assert.Equal(1, chair.count);
 	}
 
 	// 5 home services: the login bonus list shows the first day stamped, and its gold was given;
@@ -158,7 +184,9 @@ public class JobTests
 		Assert.Equal(3, UserInfo.getPickel().Count);
 	}
 
-	// 7 pickels: the list, an extension paid with free gems, and a sale at the price the screen shows.
+	// 7 pickels: the list, an extension paid with free gems as the home's box extension values
+	// price and show it ("old → new"), and a sale at the price the screen shows, whose gold the
+	// screen (ObjectPickelSell.sellProc) adds.
 	[Fact]
 	public void Pickels_ListExtendAndSell()
 	{
@@ -167,14 +195,39 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		List<UserPickel> pickels = UserInfo.getPickel();
 		Assert.Single(pickels);
-		int max = UserInfo.PickelMaxNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeStatusAll()));
+		int max = UserInfo.PickelMaxNum, gems = UserInfo.FreeJemNum;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelExtend((int)ObjectGacha.eStoneType.FreeJem)));
 		Assert.Equal(max + 5, UserInfo.PickelMaxNum);
+		Assert.Equal(max, UserInfo.PickelMaxNum - GameCommon.ExtendPickelNumCount);
+		Assert.Equal(gems - UserInfo.ExpandPickelUseFreeJem, UserInfo.FreeJemNum);
 
 		int gold = UserInfo.Gold, price = pickels[0].SellValue;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelSell(new List<UserPickel>(pickels))));
-		Assert.Equal(gold + price, UserInfo.Gold);
+		Assert.Equal(gold, UserInfo.Gold);
+		Assert.Equal(gold + price, Play.Server.Routes.Players[UserInfo.Id].Gold);
 		Assert.Empty(UserInfo.getPickel());
+	}
+
+	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
+	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone.
+	[Fact]
+	public void Pickels_Combine()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaListAll()));
+		int gacha = Ctrl.paramReceiveGacha.gacha.list[0].gacha_id;
+		for (int i = 0; i < 2; i++)
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha, (int)ObjectGacha.eStoneType.FreeJem, false)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		UserPickel grown = UserInfo.getPickel()[0];
+		List<UserPickel> materials = UserInfo.getPickel().GetRange(1, 2);
+		int exp = grown.Exp + materials.Sum(m => m.GainExp), next = grown.NextExp;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelGrow(grown, materials)));
+		Assert.Equal(new[] { grown }, UserInfo.Pickel);
+		Assert.Equal(2, grown.Lv);
+		Assert.Equal(exp - next, grown.Exp);
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
@@ -231,7 +284,9 @@ public class JobTests
 	}
 
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
-	// the next stage.
+	// the next stage. SceneResult counts the winnings up itself: gold, rank and material stock
+	// stay as before the goal (through the tutorial flags it sends too) until it clears
+	// PuzzleResultSave.
 	[Fact]
 	public void Result_GoalReportsTallyAndOpensNextStage()
 	{
@@ -239,6 +294,13 @@ public class JobTests
 		Play.NewPlayer();
 		int gold = UserInfo.Gold;
 		ClearStage(3000, 200, 40, "material_001");
+		TutorialManager.SendFlag_Server();
+		Assert.True(Play.Until(() => Ctrl.NetworkConnect_END()));
+		Assert.Equal(gold, UserInfo.Gold);
+		Assert.Equal(1, UserInfo.Rank);
+		Assert.Equal(0, UserInfo.SearchUserMaterialData(1).Num);
+		PuzzleResultSave.Clear();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MaterialListAll()));
 		Assert.Equal(gold + 200, UserInfo.Gold);
 		Assert.Equal(2, UserInfo.Rank);
 		Assert.Equal(1, UserInfo.SearchUserMaterialData(1).Num);
@@ -295,22 +357,42 @@ public class JobTests
 		Assert.Null(SystemRoot.Network_Dialog_.GetComponentInChildren<CommonDialogResize>());
 	}
 
-	// 13 movie: system/start names the movies' address; a listed movie is fetched from it, kept,
-	// and its viewing logged.
+	// 13 movie: the movie list comes with the master data; system/start names the movies'
+	// address, and a listed movie is fetched from it, kept, and its viewing logged.
 	[Fact]
 	public void Movie_DownloadAndLog()
 	{
 		Play.NewPlayer();
+		Play.Master();
+		Assert.Equal(new[] { "color_01.usm", "color_02.usm" }, GameCommon.MovieFileInfo.Select(m => m.fileName));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemStart()));
 		Assert.Equal(Ctrl.paramReceiveSystemStart.system.url_movie, GameCommon.MovieURLBase);
-		GameCommon.MovieURLBase = Play.Serve("movie bytes");
-		GameCommon.MovieFileInfo = new[] { new GameCommon.MovieInfo { id = 3, fileName = "color_03.usm" } };
-		GameCommon.MovieID = 3;
+		GameCommon.MovieID = GameCommon.MovieFileInfo[1].id;
+		MovieDownloadManager.Instance.MovieDirectoryDelete();
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Start());
 		Assert.True(Play.Until(() => MovieDownloadManager.Instance.Result != MovieDownloadManager.eResult.NONE));
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Result);
-		Assert.Equal("movie bytes", File.ReadAllText(GameCommon.MovieFullPath()));
+		Assert.True(File.Exists(GameCommon.MovieFullPath()));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
+	}
+
+	// 13b post box: the home's unread count holds the player's notices and presents; the presents
+	// on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	[Fact]
+	public void PostBox_TakePresents()
+	{
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
+		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
+		Assert.Equal(2, presents.Count);
+		int gold = UserInfo.Gold, gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoGetPresent(presents)));
+		Assert.Equal(gold + 500, UserInfo.Gold);
+		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
 	}
 
 	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
@@ -377,13 +459,34 @@ public class JobTests
 		Assert.Equal("token-1", Play.Server.Routes.Players[UserInfo.Id].DeviceToken);
 	}
 
-	// 17 save and master data: the master tables come from db.zip through JsonLoad, and the
-	// pickels chosen for a stage are saved and read back.
+	// 17 save and master data: the master tables come from db.zip through JsonLoad (a db.zip
+	// downloaded later read by the next LoadAll, as startup does), and the pickels chosen for a
+	// stage are saved and read back.
 	[Fact]
 	public void SaveAndMasterData()
 	{
 		Play.Master();
 		Assert.Equal(2, MasterData.World.GetNormal(1).FindStage(2).id);
+		string zip = GameCommon.APPDATA_PATH + "db.zip", world = GameCommon.APPDATA_PATH + "world.json";
+		byte[] served = File.ReadAllBytes(zip);
+		try
+		{
+			string text = System.Text.Encoding.UTF8.GetString(Network_Cmn.RandXor(File.ReadAllBytes(world), 1));
+			using (Ionic.Zip.ZipFile db = Ionic.Zip.ZipFile.Read(zip))
+			{
+				db.UpdateEntry("world.json", Network_Cmn.RandXor(System.Text.Encoding.UTF8.GetBytes(text.Replace("\"scoreBorder\":4000", "\"scoreBorder\":4500")), 1));
+				db.Save();
+			}
+			File.Delete(world);
+			MasterData.LoadAll();
+			Assert.Equal(4500, MasterData.World.GetNormal(1).FindStage(2).scoreBorder);
+		}
+		finally
+		{
+			File.WriteAllBytes(zip, served);
+			File.Delete(world);
+			MasterData.LoadAll();
+		}
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		UserPickel pickel = UserInfo.getPickel()[0];
@@ -392,5 +495,16 @@ public class JobTests
 		Assert.Null(saved[0]);
 		Assert.Same(pickel, saved[1]);
 		Assert.Contains("H5n2zkCngmJiR4KF", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
+	}
+
+	// 18 texts: the master data holds the texts that the screens ask Message for, by key and by
+	// category and index.
+	[Fact]
+	public void Texts_ReadThroughMessage()
+	{
+		Play.Master();
+		Assert.NotEmpty(Message.GetMessage(message.e_common.CLOSE));
+		Assert.NotEmpty(Message.Instance.getMessage("decoration", 202));
+		Assert.NotEmpty(Message.Instance.getMessage("eventui", 70));
 	}
 }
