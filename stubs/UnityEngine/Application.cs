@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-		public static void Quit() => Debug.Log("Application.Quit");
+		public static void Quit() { Debug.Log("Application.Quit"); EngineLoop.Quitting = true; }
 		public static void LoadLevel(string name) => Debug.Log("LoadLevel " + name);
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 	}
@@ -75,7 +75,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
 		// No art ships with the project: every asset is a blank placeholder of the asked type.
 		public static Object Load(string path) => Load(path, typeof(GameObject));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type type)
 		{
 			string key = type.FullName + ":" + path;
@@ -107,8 +106,6 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message, Object context) => LogError(message);
 		internal static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
