@@ -299,6 +299,7 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyFurniture(param.furniture);
 			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
+			UserInfo.SbFurnitureMf = param.scoreBonus.furniture_bonus / 100f;
 		});
 	}
 
