@@ -17,6 +17,7 @@ public static class MasterData
 	private static KidsQuizDatabase quiz_;
 	private static KidsQuizAnswerDatabase quizAnswer_;
 	private static SkillDatabase skill_;
+	private static GameCommon.MovieInfo[] movie_;
 
 	public static bool IsLoading { get; private set; }
 	public static string Error { get; private set; }
@@ -30,6 +31,7 @@ public static class MasterData
 	public static ExStarDatabase ExStar { get { return Load(ref exStar_, "ex_star"); } }
 	public static KidsQuizDatabase Quiz { get { return Load(ref quiz_, "quizgroup"); } }
 	public static KidsQuizAnswerDatabase QuizAnswer { get { return Load(ref quizAnswer_, "ansquizgroup"); } }
+	public static GameCommon.MovieInfo[] Movie { get { return Load(ref movie_, "movie"); } }
 
 	public static SkillDatabase Skill
 	{
@@ -61,8 +63,8 @@ public static class MasterData
 
 		_ = Block; _ = Color; _ = Motif; _ = Gimmick; _ = Period;
 		_ = World; _ = ExStar; _ = Quiz; _ = QuizAnswer; _ = Skill;
-		GameCommon.MovieInfo[] movie = null;
-		GameCommon.MovieFileInfo = Load(ref movie, "movie");
+		Drop(ref movie_, "movie");
+		GameCommon.MovieFileInfo = Movie;
 		IsLoading = false;
 	}
 

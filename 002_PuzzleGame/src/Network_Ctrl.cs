@@ -297,6 +297,12 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyMaterial(param.material);
 			ApplyFurniturePos(param.furniturePos);
 			ApplyFurniture(param.furniture);
+			// The title clears the movie list and address (GameCommon.MovieClear) before it asks for the status.
+			if (GameCommon.MovieURLBase == string.Empty)
+			{
+				GameCommon.MovieURLBase = paramReceiveSystemStart.system.url_movie;
+				GameCommon.MovieFileInfo = MasterData.Movie;
+			}
 			if (param.room.room_grade_max > 0) UserInfo.RoomGrade = UserInfo.ServerRoomGrade = param.room.room_grade_max;
 			if (param.world.list != null) ApplyWorld(param.world, null);
 			UserInfo.SbFurnitureMf = param.scoreBonus.furniture_bonus / 100f;

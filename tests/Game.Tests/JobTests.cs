@@ -430,7 +430,8 @@ public class JobTests
 	}
 
 	// 13 movie: the movie list comes with the master data; system/start names the movies'
-	// address, and a listed movie is fetched from it, kept, and its viewing logged.
+	// address, which the title clears and the status call hands back; a listed movie is fetched
+	// from it, kept, and its viewing logged.
 	[Fact]
 	public void Movie_DownloadAndLog()
 	{
@@ -438,7 +439,10 @@ public class JobTests
 		Play.Master();
 		Assert.Equal(new[] { "color_01.usm", "color_02.usm" }, GameCommon.MovieFileInfo.Select(m => m.fileName));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.SystemStart()));
+		GameCommon.MovieClear();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
 		Assert.Equal(Ctrl.paramReceiveSystemStart.system.url_movie, GameCommon.MovieURLBase);
+		Assert.Equal(2, GameCommon.MovieFileInfo.Length);
 		GameCommon.MovieID = GameCommon.MovieFileInfo[1].id;
 		MovieDownloadManager.Instance.MovieDirectoryDelete();
 		Assert.Equal(MovieDownloadManager.eResult.OK, MovieDownloadManager.Instance.Start());
