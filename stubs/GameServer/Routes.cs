@@ -350,13 +350,15 @@ namespace GameServer
 			return Worlds(r.Int("puzzle", "world_type")).FirstOrDefault(w => WorldId(w) == r.Int("puzzle", "world_id") && Json.Int(w, "event_id") == r.Int("puzzle", "event_id"));
 		}
 
-		// The stage of a puzzle block; it must be open to the player (else the code the stage select
-		// reads for a stage that can no longer be played).
+		// The stage of a puzzle block; it must be open to the player. A world not served (an ended
+		// event's) answers the code the stage select reads as the event's end; a locked stage
+		// another code, which takes it back to the pickel choice.
 		private string PlayStage(Request r, Player p)
 		{
 			string key = Player.Key(r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
+			if (PlayWorld(r) == null) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "world of stage " + key + " is not served");
 			JsonData st = Json.Items(Json.Get(PlayWorld(r), "stage")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("puzzle", "stage_id"));
-			if (st == null || !IsOpen(p, r.Int("puzzle", "world_type"), PlayWorld(r), st)) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "stage " + key + " is not open");
+			if (st == null || !IsOpen(p, r.Int("puzzle", "world_type"), PlayWorld(r), st)) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "stage " + key + " is not open");
 			return key;
 		}
 

@@ -344,7 +344,8 @@ public class RuleTests
 	}
 
 	// Server rules the screens read, through Network_Ctrl: a locked stage and missing stamina end
-	// with codes the stage select handles (no unknown-error dialog); the profile comment is counted
+	// with codes the stage select takes back to the pickel choice (no unknown-error dialog), an
+	// ended event's stage with its event-ended code; the profile comment is counted
 	// in width units as the option screen counts it; the one-time analytics counts are kept; a
 	// serial code gives its present once; a questionnaire question is answered once; a daily
 	// mission counted from the day's calls is claimed.
@@ -358,8 +359,13 @@ public class RuleTests
 		UserInfo.PlayWorld = 1;
 		UserInfo.PlayStage = 2;
 		UserInfo.PlayEvent = 0;
-		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.PuzzleStart()));
+		Assert.Equal(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, Play.Call(c => c.PuzzleStart()));
 		Assert.Null(DialogTitle());
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
+		UserInfo.PlayEvent = 102;
+		Assert.Equal(ENetworkCode.eErrorId_EventTimeOver, Play.Call(c => c.PuzzleStart()));
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Normal;
+		UserInfo.PlayEvent = 0;
 		UserInfo.PlayStage = 1;
 		Play.Server.Routes.Players[UserInfo.Id].Stamina = 0;
 		Assert.Equal(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, Play.Call(c => c.PuzzleStart()));
