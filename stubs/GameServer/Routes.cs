@@ -771,7 +771,7 @@ namespace GameServer
 						"question_all_count", Json.Get(q, "detail").Count)),
 					"question_reward", Json.List(questions.SelectMany(q => Json.Items(Json.Get(q, "reward")).Select(x => Obj("question_id", Json.Int(q, "question_id"),
 						"reward_seq_id", Json.Int(x, "reward_seq_id"), "present_id", Json.Int(x, "present_id"), "param_id", Json.Int(x, "param_id"), "present_num", Json.Int(x, "present_num")))), x => x),
-					"info", Info());
+					"info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x));
 			};
 			routes_["home/statusAll"] = (r, s, p) =>
 			{
@@ -902,11 +902,6 @@ namespace GameServer
 					rows.Add(Obj("id", Json.Int(g, "give_present_id"), "tab", (int)InformationData.eTabType.PRESENT, "time", Json.Str(g, "time"), "isNew", 1,
 						"msg", Json.Str(g, "msg"), "prm1", Json.Int(g, "type"), "prm2", Json.Int(g, "item_id"), "prm3", Json.Int(g, "num")));
 			return rows.OrderByDescending(x => (string)x["time"]).ToList();
-		}
-
-		private static JsonData Info()
-		{
-			return Empty("page", Obj("tab", 0, "sort_flag", 0, "current", 0, "item", 0, "total", 0));
 		}
 
 		// Today's missions of the "dailymission" master that the data counts ("dmission": the route
