@@ -620,6 +620,9 @@ namespace GameServer
 		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter, Action pay = null, int freed = 0)
 		{
 			JsonData g = Gacha(r.Int("gacha", "gacha_id"));
+			// A gacha with sale schedules ("gacha_sale") is drawn only within one of them.
+			IEnumerable<JsonData> sale = Json.Items(Json.Get(conf_, "gacha_sale")).Where(x => Json.Int(x, "gacha_id") == Json.Int(g, "gacha_id"));
+			if (!InTime(g) || (sale.Any() && !sale.Any(InTime))) throw new ApiError(ENetworkCode.eErrorId_GachaTime_Ended, "gacha " + Json.Int(g, "gacha_id") + " is not on sale");
 			int num = r.Int("gacha", "num");
 			int kind = Array.IndexOf(new[] { 0, 1, 5, 10 }, num);
 			if (kind < 1) throw Bad("draw count " + num);
@@ -682,9 +685,9 @@ namespace GameServer
 						"get_possible_count", Json.Int(x, "get_possible_count"), "special_pickel_flg", Json.Int(x, "special_pickel_flg"), "first_level", Json.Int(x, "first_level")))), x => x),
 					"boxDraw", Json.List(gachas.Where(g => Box(p, g) != null).SelectMany(g => Box(p, g).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"), "box_id", Json.Int(g, "box_id"),
 						"prize_id", x.Key, "get_now_count", x.Value))), x => x),
-					"gachaSchedule", Empty(), "gachaRearitySchedule", Json.List(rarity, x => x));
+					"gachaSchedule", Json.List(Json.Items(Json.Get(conf_, "gacha_sale")), x => x), "gachaRearitySchedule", Json.List(rarity, x => x));
 			};
-			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"));
+			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Json.List(Json.Items(Json.Get(conf_, "gacha_banner")), x => x, "url", server_.BaseUrl + "banner/"));
 			routes_["gacha/draw"] = (r, s, p) => Draw(r, p, r.Int("user", "purchase_type"), x => true);
 			routes_["gacha/draw_stone"] = (r, s, p) => Draw(r, p, (int)ObjectGacha.eStoneType.GachaPoint, x => true);
 			routes_["gacha/draw_pickel_exchange"] = (r, s, p) =>
