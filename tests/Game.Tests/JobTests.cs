@@ -452,13 +452,13 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
 	}
 
-	// 13b post box: the home's unread count holds the player's notices and presents; the presents
-	// on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	// 13b post box: the home's unread count (home/integrate) holds the player's notices and presents;
+	// the presents on the post box page are taken, their gold and gems arrive, and nothing is left unread.
 	[Fact]
 	public void PostBox_TakePresents()
 	{
 		Play.NewPlayer();
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeIntegrate()));
 		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
 		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
