@@ -126,17 +126,18 @@ namespace GameServer
 			StaminaTime = StaminaTime.AddSeconds(n * GameCommon.STAMINA_RECOVERYTIME);
 		}
 
-		// Spends gems: purchase_type 1 paid gems, 2 free gems (ObjectGacha.eStoneType.Jem/FreeJem).
+		// Spends gems: purchase_type 1 paid gems, 2 free gems (ObjectGacha.eStoneType.Jem/FreeJem); too
+		// few answer the code the gacha screen reads for a shortage of the stone paid with.
 		public void Spend(int purchaseType, int paid, int free)
 		{
 			if (purchaseType == (int)ObjectGacha.eStoneType.FreeJem)
 			{
-				if (GemFree < free) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough free gems");
+				if (GemFree < free) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough free gems");
 				GemFree -= free;
 			}
 			else
 			{
-				if (GemPay < paid) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough gems");
+				if (GemPay < paid) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough gems");
 				GemPay -= paid;
 			}
 		}

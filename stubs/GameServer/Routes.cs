@@ -652,7 +652,7 @@ namespace GameServer
 				int cost = first ? Json.Int(g, "first_cost") : Json.Int(g, "cost") * StoneCost[stone] * num;
 				if (stone == (int)ObjectGacha.eStoneType.GachaPoint)
 				{
-					if (p.GachaPt < cost) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough gacha points");
+					if (p.GachaPt < cost) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough gacha points");
 					p.GachaPt -= cost;
 				}
 				else p.Spend(stone, cost, cost);

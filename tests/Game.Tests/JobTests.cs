@@ -190,7 +190,8 @@ public class JobTests
 		Assert.Equal(2, UserInfo.LoginBonus.newStamp);
 	}
 
-	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows.
+	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows; one
+	// without the stones it costs is refused with the code the screen reads for that.
 	[Fact]
 	public void Gacha_DrawSpendsGemsAtShownPrice()
 	{
@@ -204,6 +205,7 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, false)));
 		Assert.Equal(gems - cost, UserInfo.FreeJemNum);
 		Assert.Single(Ctrl.gacha_pickel.pickel.list);
+		Assert.Equal(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, Play.Call(c => c.GachaDrawStone(1, 2, false)));
 
 		// A box gacha: a draw takes from the box, a reset fills it again.
 		apiData_Gacha box = Ctrl.paramReceiveGacha.gacha.list.Find(x => x.reset_flg == 1);
