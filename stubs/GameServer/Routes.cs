@@ -350,13 +350,15 @@ namespace GameServer
 			return Worlds(r.Int("puzzle", "world_type")).FirstOrDefault(w => WorldId(w) == r.Int("puzzle", "world_id") && Json.Int(w, "event_id") == r.Int("puzzle", "event_id"));
 		}
 
-		// The stage of a puzzle block; it must be open to the player (else the code the stage select
-		// reads for a stage that can no longer be played).
+		// The stage of a puzzle block; it must be open to the player. A world not served (an ended
+		// event's) answers the code the stage select reads as the event's end; a locked stage
+		// another code, which takes it back to the pickel choice.
 		private string PlayStage(Request r, Player p)
 		{
 			string key = Player.Key(r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
+			if (PlayWorld(r) == null) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "world of stage " + key + " is not served");
 			JsonData st = Json.Items(Json.Get(PlayWorld(r), "stage")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("puzzle", "stage_id"));
-			if (st == null || !IsOpen(p, r.Int("puzzle", "world_type"), PlayWorld(r), st)) throw new ApiError(ENetworkCode.eErrorId_EventTimeOver, "stage " + key + " is not open");
+			if (st == null || !IsOpen(p, r.Int("puzzle", "world_type"), PlayWorld(r), st)) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "stage " + key + " is not open");
 			return key;
 		}
 
@@ -618,6 +620,9 @@ namespace GameServer
 		private JsonData Draw(Request r, Player p, int stone, Func<JsonData, bool> prizeFilter, Action pay = null, int freed = 0)
 		{
 			JsonData g = Gacha(r.Int("gacha", "gacha_id"));
+			// A gacha with sale schedules ("gacha_sale") is drawn only within one of them.
+			IEnumerable<JsonData> sale = Json.Items(Json.Get(conf_, "gacha_sale")).Where(x => Json.Int(x, "gacha_id") == Json.Int(g, "gacha_id"));
+			if (!InTime(g) || (sale.Any() && !sale.Any(InTime))) throw new ApiError(ENetworkCode.eErrorId_GachaTime_Ended, "gacha " + Json.Int(g, "gacha_id") + " is not on sale");
 			int num = r.Int("gacha", "num");
 			int kind = Array.IndexOf(new[] { 0, 1, 5, 10 }, num);
 			if (kind < 1) throw Bad("draw count " + num);
@@ -647,7 +652,7 @@ namespace GameServer
 				int cost = first ? Json.Int(g, "first_cost") : Json.Int(g, "cost") * StoneCost[stone] * num;
 				if (stone == (int)ObjectGacha.eStoneType.GachaPoint)
 				{
-					if (p.GachaPt < cost) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough gacha points");
+					if (p.GachaPt < cost) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough gacha points");
 					p.GachaPt -= cost;
 				}
 				else p.Spend(stone, cost, cost);
@@ -680,9 +685,9 @@ namespace GameServer
 						"get_possible_count", Json.Int(x, "get_possible_count"), "special_pickel_flg", Json.Int(x, "special_pickel_flg"), "first_level", Json.Int(x, "first_level")))), x => x),
 					"boxDraw", Json.List(gachas.Where(g => Box(p, g) != null).SelectMany(g => Box(p, g).Select(x => Obj("gacha_id", Json.Int(g, "gacha_id"), "box_id", Json.Int(g, "box_id"),
 						"prize_id", x.Key, "get_now_count", x.Value))), x => x),
-					"gachaSchedule", Empty(), "gachaRearitySchedule", Json.List(rarity, x => x));
+					"gachaSchedule", Json.List(Json.Items(Json.Get(conf_, "gacha_sale")), x => x), "gachaRearitySchedule", Json.List(rarity, x => x));
 			};
-			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Empty("url", server_.BaseUrl + "banner/"));
+			routes_["banner/gachaList"] = (r, s, p) => Obj("banner", Json.List(Json.Items(Json.Get(conf_, "gacha_banner")), x => x, "url", server_.BaseUrl + "banner/"));
 			routes_["gacha/draw"] = (r, s, p) => Draw(r, p, r.Int("user", "purchase_type"), x => true);
 			routes_["gacha/draw_stone"] = (r, s, p) => Draw(r, p, (int)ObjectGacha.eStoneType.GachaPoint, x => true);
 			routes_["gacha/draw_pickel_exchange"] = (r, s, p) =>
@@ -769,7 +774,7 @@ namespace GameServer
 						"question_all_count", Json.Get(q, "detail").Count)),
 					"question_reward", Json.List(questions.SelectMany(q => Json.Items(Json.Get(q, "reward")).Select(x => Obj("question_id", Json.Int(q, "question_id"),
 						"reward_seq_id", Json.Int(x, "reward_seq_id"), "present_id", Json.Int(x, "present_id"), "param_id", Json.Int(x, "param_id"), "present_num", Json.Int(x, "present_num")))), x => x),
-					"info", Info());
+					"info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x));
 			};
 			routes_["home/statusAll"] = (r, s, p) =>
 			{
@@ -900,11 +905,6 @@ namespace GameServer
 					rows.Add(Obj("id", Json.Int(g, "give_present_id"), "tab", (int)InformationData.eTabType.PRESENT, "time", Json.Str(g, "time"), "isNew", 1,
 						"msg", Json.Str(g, "msg"), "prm1", Json.Int(g, "type"), "prm2", Json.Int(g, "item_id"), "prm3", Json.Int(g, "num")));
 			return rows.OrderByDescending(x => (string)x["time"]).ToList();
-		}
-
-		private static JsonData Info()
-		{
-			return Empty("page", Obj("tab", 0, "sort_flag", 0, "current", 0, "item", 0, "total", 0));
 		}
 
 		// Today's missions of the "dailymission" master that the data counts ("dmission": the route
@@ -1138,7 +1138,7 @@ namespace GameServer
 				int goods = r.Int("event_info", "goods_id");
 				JsonData g = Json.Items(Json.Get(e, "point_trade_item")).FirstOrDefault(x => Json.Int(x, "goods_id") == goods);
 				if (g == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + goods);
-				if (!InDates(g)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods " + goods + " is not open");
+				if (!InTime(g)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods " + goods + " is not open");
 				if (State(p, e, "goods/" + goods) >= Json.Int(g, "exchange_max")) throw new ApiError(ENetworkCode.eErrorId_Goods_Exchange_Limit_Over, "goods " + goods + " exchanged up to its limit");
 				if (TradePoint(p, e) < Json.Int(g, "consume_event_point")) throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "not enough points for goods " + goods);
 				AddState(p, e, "trade_used", Json.Int(g, "consume_event_point"));
@@ -1210,12 +1210,6 @@ namespace GameServer
 		}
 
 		private static int Today() { return int.Parse(DateTime.Today.ToString("yyyyMMdd")); }
-
-		private static bool InDates(JsonData o)
-		{
-			DateTime now = DateTime.Now;
-			return Common.ConvertToDateTime(Json.Str(o, "start_date"), DateTime.MinValue) <= now && now < Common.ConvertToDateTime(Json.Str(o, "end_date"), DateTime.MinValue);
-		}
 
 		// Gifts held: those earned in the event's stages less those sent; trade points: earned less used.
 		private static int OwnGift(Player p, JsonData e) { return Count(p.EventPoints, Json.Int(e, "event_id")) - State(p, e, "gift_used"); }

@@ -190,7 +190,8 @@ public class JobTests
 		Assert.Equal(2, UserInfo.LoginBonus.newStamp);
 	}
 
-	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows.
+	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows; one
+	// without the stones it costs is refused with the code the screen reads for that.
 	[Fact]
 	public void Gacha_DrawSpendsGemsAtShownPrice()
 	{
@@ -204,6 +205,7 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.GachaDraw(1, gacha.gacha_id, (int)ObjectGacha.eStoneType.FreeJem, false)));
 		Assert.Equal(gems - cost, UserInfo.FreeJemNum);
 		Assert.Single(Ctrl.gacha_pickel.pickel.list);
+		Assert.Equal(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, Play.Call(c => c.GachaDrawStone(1, 2, false)));
 
 		// A box gacha: a draw takes from the box, a reset fills it again.
 		apiData_Gacha box = Ctrl.paramReceiveGacha.gacha.list.Find(x => x.reset_flg == 1);
@@ -452,13 +454,13 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
 	}
 
-	// 13b post box: the home's unread count holds the player's notices and presents; the presents
-	// on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	// 13b post box: the home's unread count (home/integrate) holds the player's notices and presents;
+	// the presents on the post box page are taken, their gold and gems arrive, and nothing is left unread.
 	[Fact]
 	public void PostBox_TakePresents()
 	{
 		Play.NewPlayer();
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeIntegrate()));
 		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
 		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
