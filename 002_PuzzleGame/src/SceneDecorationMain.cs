@@ -1212,7 +1212,8 @@ public partial class SceneDecoration : ManageObject
 		reqEventContestWebView = false;
 		eventContestDialog_ = null;
 		EventInfo contestInfo = EventListMng.GetContestEventInfo(false);
-		if (null == contestInfo) {
+		if (null == contestInfo)
+		{
 			return;
 		}
 		eventContestDialog_ = NGUITools.AddChild(getGameObject(), Resources.Load("Prefabs/webviewObject") as GameObject);
