@@ -128,7 +128,7 @@ public class Network_Ctrl : MonoBehaviour
 	private System.Action receive_;
 	// The items of the stage reported with puzzle/goal. SceneResult adds its gold, exp (with the
 	// rank it makes) and materials to UserInfo itself: they stay as before the goal until it
-	// clears PuzzleResultSave.
+	// clears PuzzleResultSave, or until user/statusAll (two of its ways to the home don't clear it).
 	private List<PuzzleGame.GetItem> goalItems_;
 
 	void Awake()
@@ -292,6 +292,7 @@ public class Network_Ctrl : MonoBehaviour
 		Send(Network.UserStatusAll, () =>
 		{
 			CParamStatusAll param = Receive<CParamStatusAll>();
+			goalItems_ = null;
 			ApplyUser(param.user);
 			ApplyPickel(param.pickel);
 			ApplyMaterial(param.material);

@@ -348,7 +348,7 @@ public class JobTests
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
 	// the next stage. SceneResult counts the winnings up itself: gold, rank and material stock
 	// stay as before the goal (through the tutorial flags it sends too) until it clears
-	// PuzzleResultSave.
+	// PuzzleResultSave, or until the home's status call when it leaves for the home without that.
 	[Fact]
 	public void Result_GoalReportsTallyAndOpensNextStage()
 	{
@@ -369,6 +369,9 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapStageInfo(1, WorldInfo.eWorldType.Normal, 0)));
 		Assert.True(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
 		Assert.Equal(3000, UserInfo.Hiscore(1, WorldInfo.eWorldType.Normal, 0, 0));
+		ClearStage(3000, 200, 0);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(gold + 400, UserInfo.Gold);
 	}
 
 	// 11 friends: one player asks, the other sees the request, allows it, and both are friends.
