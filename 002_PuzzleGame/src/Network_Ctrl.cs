@@ -967,6 +967,7 @@ public class Network_Ctrl : MonoBehaviour
 			CParamPresent param = Receive<CParamPresent>();
 			ApplyUser(param.user);
 			ApplyPickel(param.pickel);
+			ApplyFurniture(param.furniture);
 			ApplyTicket(param.ticket);
 		});
 	}

@@ -802,7 +802,7 @@ namespace GameServer
 					Give(p, Json.Int(g, "type"), Json.Int(g, "item_id"), Json.Int(g, "num"));
 					p.Presents.Remove(g);
 				}
-				return Obj("present", Json.List(taken, g => Obj("give_present_id", Json.Int(g, "give_present_id"))), "pickel", p.PickelBlock(p.Pickels));
+				return Obj("present", Json.List(taken, g => Obj("give_present_id", Json.Int(g, "give_present_id"))), "pickel", p.PickelBlock(p.Pickels), "furniture", p.FurnitureBlock());
 			};
 			routes_["dmission/listAll"] = (r, s, p) => Obj("dmission", DMission(p));
 			routes_["dmission/setAchieve"] = (r, s, p) =>
