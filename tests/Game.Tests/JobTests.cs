@@ -58,9 +58,6 @@ public class JobTests
 		set(scene, "DigList_", new List<DigBlock>());
 		set(scene, "ChainResultList_", new List<ChainResult>());
 		foreach (string item in found) typeof(ScenePuzzle).GetMethod("GetItemUpdate", BindingFlags.NonPublic | BindingFlags.Instance, new[] { typeof(string) }).Invoke(scene, new object[] { item });
-		FadeScreen fade = Object.FindObjectOfType<FadeScreen>();
-		set(fade, "CircleMaskTop_", new GameObject("mask"));
-		set(fade, "CircleMaskTex_", new GameObject("masu_kiri").AddComponent<UITexture>());
 		MethodInfo goal = typeof(ScenePuzzle).GetMethod("StageGoalProc", BindingFlags.NonPublic | BindingFlags.Instance);
 		for (int i = 0; i < 300 && phase.GetValue(scene).ToString() != "NW_PUZZLEGOAL_WAIT"; i++) goal.Invoke(scene, null);
 		Assert.True(Play.Until(() => Ctrl.Status != ENetworkStatus.CONNECT), "no answer");
