@@ -1138,7 +1138,7 @@ namespace GameServer
 				int goods = r.Int("event_info", "goods_id");
 				JsonData g = Json.Items(Json.Get(e, "point_trade_item")).FirstOrDefault(x => Json.Int(x, "goods_id") == goods);
 				if (g == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no goods " + goods);
-				if (!InDates(g)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods " + goods + " is not open");
+				if (!InTime(g)) throw new ApiError(ENetworkCode.eErrorId_Goods_Time_Ended, "goods " + goods + " is not open");
 				if (State(p, e, "goods/" + goods) >= Json.Int(g, "exchange_max")) throw new ApiError(ENetworkCode.eErrorId_Goods_Exchange_Limit_Over, "goods " + goods + " exchanged up to its limit");
 				if (TradePoint(p, e) < Json.Int(g, "consume_event_point")) throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "not enough points for goods " + goods);
 				AddState(p, e, "trade_used", Json.Int(g, "consume_event_point"));
@@ -1210,12 +1210,6 @@ namespace GameServer
 		}
 
 		private static int Today() { return int.Parse(DateTime.Today.ToString("yyyyMMdd")); }
-
-		private static bool InDates(JsonData o)
-		{
-			DateTime now = DateTime.Now;
-			return Common.ConvertToDateTime(Json.Str(o, "start_date"), DateTime.MinValue) <= now && now < Common.ConvertToDateTime(Json.Str(o, "end_date"), DateTime.MinValue);
-		}
 
 		// Gifts held: those earned in the event's stages less those sent; trade points: earned less used.
 		private static int OwnGift(Player p, JsonData e) { return Count(p.EventPoints, Json.Int(e, "event_id")) - State(p, e, "gift_used"); }
