@@ -1127,7 +1127,7 @@ namespace GameServer
 						Give(p, Json.Int(b, "type"), Json.Int(b, "item_id"), Json.Int(b, "num"));
 				}
 				int days = State(p, e, "login_days");
-				return Obj("leventLoginBonus", Obj("days", days, "stamp", stamp ? 1 : 0, "list", Json.Arr(Json.Items(Json.Get(e, "login_bonus")), b => Obj("day", Json.Int(b, "day"),
+				return Obj("leventLoginBonus", Obj("days", days, "stamp", stamp ? days : 0, "list", Json.Arr(Json.Items(Json.Get(e, "login_bonus")), b => Obj("day", Json.Int(b, "day"),
 					"type", Json.Int(b, "type"), "item_id", Json.Int(b, "item_id"), "num", Json.Int(b, "num"), "no", Json.Int(b, "day"), "event_id", Json.Int(e, "event_id"),
 					"level", 1, "is_get", Json.Int(b, "day") <= days))));
 			};

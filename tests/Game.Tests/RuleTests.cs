@@ -273,6 +273,10 @@ public class RuleTests
 		UserInfo_Event.ReleaseLBInfo_Event();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventLoginBonusList(104)));
 		Assert.Equal(0, UserInfo_Event.GetLBInfo_Event(104).newStamp);
+		Play.Server.Routes.Players[me].EventState["104/login_date"] = int.Parse(System.DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+		UserInfo_Event.ReleaseLBInfo_Event();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventLoginBonusList(104)));
+		Assert.Equal(2, UserInfo_Event.GetLBInfo_Event(104).newStamp);
 
 		apiData_PointTradeItem goods = exchange.PointTradeItems[0];
 		Assert.True(exchange.TotalEventTradePoint < goods.consume_event_point);
