@@ -1357,7 +1357,7 @@ public class Network_Ctrl : MonoBehaviour
 			UserInfo_Event.ReceiveGiftSum = param.gift.receive_total_point;
 			EventMainUI_GiftList window = EventMainUI_GiftList.GetInst();
 			if (window != null && param.gift.list != null) window.SetSenderDataList(param.gift.list.ConvertAll(x => new EventMainUI_GiftList.SenderData(x.player_id, x.name,
-				x.message, x.status, x.gift_point, x.is_today_gift, x.gift_time, Common.nowServerTime, giftListTime_, string.Empty)));
+				x.message, x.status, x.gift_point, x.is_today_gift, x.gift_time, Common.nowServerTime, giftListTime_, Message.GetMessage(message.e_common.PASSEDTIME))));
 			giftListTime_ = Common.nowServerTime;
 		});
 	}
