@@ -72,6 +72,7 @@ namespace GameServer
 		public Dictionary<int, int> EventPoints = new Dictionary<int, int>();	// by event id
 		public List<JsonData> Presents;	// the present box, filled at its first look
 		public HashSet<int> ReadNotices = new HashSet<int>();
+		public HashSet<int> CheckedBadges = new HashSet<int>();	// the home badges' attention ids checked
 		public Dictionary<string, int> EventState = new Dictionary<string, int>();	// by "event id/what": points used, rewards got, ...
 
 		public static string Key(int type, int world, int eventId, int stage)

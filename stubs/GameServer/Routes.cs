@@ -375,7 +375,7 @@ namespace GameServer
 				if (p.Stamina < Conf("play_stamina")) throw new ApiError(ENetworkCode.eErrorId_Pickel_Gacha_Consume_Item_not_Enough, "not enough stamina");
 				if (p.Stamina >= p.StaminaMax) p.StaminaTime = DateTime.Now;
 				p.Stamina -= Conf("play_stamina");
-				return Obj("puzzle", Obj("bonus_pickelrest", 1000, "bonusrate_pickelbonus", 100, "jerry_score_coef", 1000));
+				return Obj("puzzle", Json.Get(conf_, "puzzle"));
 			};
 			routes_["puzzle/goal"] = (r, s, p) =>
 			{
@@ -392,7 +392,7 @@ namespace GameServer
 				foreach (JsonData m in r.List("material")) p.AddMaterial(Json.Int(m, "material_id"), Math.Max(0, Json.Int(m, "material_num")));
 				foreach (JsonData pk in r.List("pickel")) for (int i = 0; i < Json.Int(pk, "pickel_num"); i++) p.AddPickel(Json.Int(pk, "pickel_id"), 1);
 				OpenNext(p, r.Int("puzzle", "world_type"), r.Int("puzzle", "world_id"), r.Int("puzzle", "event_id"), r.Int("puzzle", "stage_id"));
-				JsonData answer = Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")), "weekly_reward", Empty());
+				JsonData answer = Obj("material", p.MaterialBlock(master_), "world", WorldBlock(p, r.Int("puzzle", "world_type")));
 				GoalEvent(r, p, key, answer);
 				return answer;
 			};
@@ -766,7 +766,7 @@ namespace GameServer
 			{
 				// The running questionnaires of the data, how far this player answered them, and their rewards.
 				IEnumerable<JsonData> questions = Json.Items(Json.Get(conf_, "question")).Where(InTime);
-				return Obj("banner", Json.List(Json.Items(Json.Get(conf_, "banner")), x => x, "url", server_.BaseUrl + "banner/"), "badge", Empty(), "ticket", TicketBlock(p),
+				return Obj("banner", Json.List(Json.Items(Json.Get(conf_, "banner")), x => x, "url", server_.BaseUrl + "banner/"), "badge", Badges(p), "ticket", TicketBlock(p),
 					"question", Json.List(questions, q => Obj("question_id", Json.Int(q, "question_id"), "title", Json.Str(q, "title"), "start_date", Json.Str(q, "start_date"),
 						"end_date", Json.Str(q, "end_date"), "banner_image", Json.Str(q, "banner_image"), "note_main", Json.Get(q, "note_main"), "note_detail", Json.Get(q, "note_detail")),
 						"url", server_.BaseUrl + "question/"),
@@ -785,8 +785,11 @@ namespace GameServer
 				answer["furniture"] = Obj("extend_count", Conf("extend_num"), "extend_cost_jem", Conf("extend_gem"), "extend_cost_rainbow", Conf("extend_gem"), "extend_max", UserInfo.FurnitureExtendMax);
 				return answer;
 			};
-			routes_["info/newCount"] = (r, s, p) => Obj("info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x), "badge", Empty());
-			routes_["info/checkBadge"] = (r, s, p) => Obj("badge", Empty());
+			routes_["info/newCount"] = routes_["info/checkBadge"] = (r, s, p) =>
+			{
+				foreach (JsonData b in r.List("badge")) p.CheckedBadges.Add(Json.Int(b, "attention_id"));
+				return Obj("info", Json.List(InfoRows(p, 0).Where(x => (int)x["isNew"] != 0), x => x), "badge", Badges(p));
+			};
 			routes_["info/page"] = (r, s, p) =>
 			{
 				// A page of INFO_PAGE_NUM rows (current from 1); the notices shown are read from then on.
@@ -905,6 +908,14 @@ namespace GameServer
 					rows.Add(Obj("id", Json.Int(g, "give_present_id"), "tab", (int)InformationData.eTabType.PRESENT, "time", Json.Str(g, "time"), "isNew", 1,
 						"msg", Json.Str(g, "msg"), "prm1", Json.Int(g, "type"), "prm2", Json.Int(g, "item_id"), "prm3", Json.Int(g, "num")));
 			return rows.OrderByDescending(x => (string)x["time"]).ToList();
+		}
+
+		// The home's icon badges (apiData_Badge): server.json's "badge", each checked once the
+		// player's info/checkBadge sent its attention id (a movie's is the movie id).
+		private JsonData Badges(Player p)
+		{
+			return Json.List(Json.Items(Json.Get(conf_, "badge")), b => Obj("attention_id", Json.Int(b, "attention_id"), "icon_id", Json.Int(b, "icon_id"), "param", Json.Str(b, "param"),
+				"url", Json.Str(b, "url"), "title", Json.Str(b, "title"), "is_check", p.CheckedBadges.Contains(Json.Int(b, "attention_id")) ? 1 : 0));
 		}
 
 		// Today's missions of the "dailymission" master that the data counts ("dmission": the route
@@ -1223,13 +1234,14 @@ namespace GameServer
 				.SelectMany(m => Json.Items(Json.Get(m, "list"))));
 		}
 
-		// Gives the rewards the player's value reaches (gifts sent, contest score, else points) and
-		// has not got yet; those given.
+		// Gives the rewards the player's value reaches (gifts sent, contest score, a weekly
+		// challenge's best score in its stages, else points) and has not got yet; those given.
 		private List<JsonData> Reach(Player p, JsonData e)
 		{
 			int kind = Json.Int(e, "event_kind");
 			int value = kind == (int)eEventKind.GiftExchange || kind == (int)eEventKind.GiftExchangeRanking ? State(p, e, "gift_sent")
-				: kind == (int)eEventKind.FurnitureContest ? State(p, e, "contest") : Count(p.EventPoints, Json.Int(e, "event_id"));
+				: kind == (int)eEventKind.FurnitureContest ? State(p, e, "contest") : kind == (int)eEventKind.WeeklyChallenge
+				? p.Stages.Where(st => Counts(e, st.Key)).Select(st => st.Value.Score).DefaultIfEmpty(0).Max() : Count(p.EventPoints, Json.Int(e, "event_id"));
 			List<JsonData> got = new List<JsonData>();
 			int i = 0;
 			foreach (JsonData row in Rewards(e))
@@ -1274,11 +1286,12 @@ namespace GameServer
 
 		// A cleared stage's points go to the running events it counts for (a point-exchange event's:
 		// the score at the stage's rp_ratio, and the skills' boost); the answer's event_info is the
-		// stage's own event with what it got, its reward the rewards the points reached.
+		// stage's own event with what it got, its reward the rewards the points reached (a weekly
+		// challenge's: weekly_reward).
 		private void GoalEvent(Request r, Player p, string stageKey, JsonData answer)
 		{
 			JsonData st = Json.Items(Json.Get(PlayWorld(r), "stage")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("puzzle", "stage_id"));
-			List<JsonData> reward = new List<JsonData>();
+			List<JsonData> reward = new List<JsonData>(), weekly = new List<JsonData>();
 			answer["event_info"] = Obj();
 			foreach (JsonData e in Json.Items(events_).Where(x => Running(x) && Counts(x, stageKey)))
 			{
@@ -1289,13 +1302,14 @@ namespace GameServer
 					boost = point * Math.Max(0, r.Int("puzzle", "boost_value")) / 100;
 				}
 				p.EventPoints[id] = Count(p.EventPoints, id) + point + boost;
-				reward.AddRange(Reach(p, e));
+				(Json.Int(e, "event_kind") == (int)eEventKind.WeeklyChallenge ? weekly : reward).AddRange(Reach(p, e));
 				if (id != r.Int("puzzle", "event_id")) continue;
 				JsonData info = answer["event_info"] = EventJson(e, p, 0);
 				info["get_event_point"] = info["get_event_trade_point"] = point;
 				info["get_event_trade_point_boost"] = boost;
 			}
 			answer["reward"] = Json.List(reward, x => x);
+			answer["weekly_reward"] = Json.List(weekly, x => x);
 		}
 
 		// The event as the data holds it with the player's part: rewards got (is_get), trade points

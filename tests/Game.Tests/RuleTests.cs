@@ -347,6 +347,32 @@ public class RuleTests
 		Assert.Equal(4000, UserInfo_Event.EventHighScoreSum_MineFriend);
 	}
 
+	// The home's icon badges stay checked once their attention id was sent, as the home checks
+	// the icon opened; a weekly challenge stage's score reaches its reward once.
+	[Fact]
+	public void Server_BadgeCheckedAndWeeklyRewardOnce()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeIntegrate()));
+		apiData_Badge gacha = Ctrl.paramReceiveInfoGetNewBadge.badge.list.Single(x => x.icon_id == (int)HomeWindowIcon.eWindowIcon.Gacha + 1);
+		Assert.Equal(0, gacha.is_check);
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoCheckBadge(gacha.attention_id)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
+		Assert.Equal(new[] { gacha.attention_id }, Ctrl.paramReceiveInfoGetNewBadge.badge.list.Where(x => x.is_check != 0).Select(x => x.attention_id));
+
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.WeeklyChallange;
+		UserInfo.PlayWorld = 1;
+		UserInfo.PlayEvent = 106;
+		UserInfo.PlayStage = 1;
+		int gems = UserInfo.FreeJemNum;
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(3000));
+		Assert.Equal(30, Ctrl.paramReceivePuzzleGoal.weekly_reward.list.Single().present_num);
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(3000));
+		Assert.Empty(Ctrl.paramReceivePuzzleGoal.weekly_reward.list);
+		Assert.Equal(gems + 30, UserInfo.FreeJemNum);
+	}
+
 	// Server rules the screens read, through Network_Ctrl: a locked stage and missing stamina end
 	// with codes the stage select takes back to the pickel choice (no unknown-error dialog), an
 	// ended event's stage with its event-ended code; the profile comment is counted
