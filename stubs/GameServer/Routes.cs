@@ -314,14 +314,21 @@ namespace GameServer
 				|| (type != (int)WorldInfo.eWorldType.Normal && st == Json.Items(Json.Get(w, "stage")).First());
 		}
 
+		// The worlds of a type with their type; type 0 (None) asks for the worlds of every type.
+		private IEnumerable<KeyValuePair<int, JsonData>> TypedWorlds(int type)
+		{
+			return (type == 0 ? new[] { 1, 2, 3, 4 } : new[] { type }).SelectMany(t => Worlds(t).Select(w => new KeyValuePair<int, JsonData>(t, w)));
+		}
+
 		private JsonData WorldBlock(Player p, int type)
 		{
-			return Json.List(Worlds(type), w =>
+			return Json.List(TypedWorlds(type), tw =>
 			{
+				JsonData w = tw.Value;
 				int id = WorldId(w);
-				string prefix = type + "/" + id + "/" + Json.Int(w, "event_id") + "/";
-				bool open = Json.Items(Json.Get(w, "stage")).Any(st => IsOpen(p, type, w, st));
-				return Obj("world_id", id, "world_type", type, "event_id", Json.Int(w, "event_id"), "unlock_flag", open ? 0 : 1, "star_all", p.StarAll(false, prefix),
+				string prefix = tw.Key + "/" + id + "/" + Json.Int(w, "event_id") + "/";
+				bool open = Json.Items(Json.Get(w, "stage")).Any(st => IsOpen(p, tw.Key, w, st));
+				return Obj("world_id", id, "world_type", tw.Key, "event_id", Json.Int(w, "event_id"), "unlock_flag", open ? 0 : 1, "star_all", p.StarAll(false, prefix),
 					"special_star_all", p.StarAll(true, prefix), "world_name", id, "furniture_image", "", "is_stage_select", 1, "play_stamina", Conf("play_stamina"));
 			}, "world_type", type, "furniture_image_url", server_.BaseUrl + "furniture/");
 		}
@@ -365,7 +372,7 @@ namespace GameServer
 		private void AddPuzzle()
 		{
 			routes_["map/worldInfo"] = (r, s, p) => Obj("world", WorldBlock(p, r.Int("world", "world_type")), "event0", Json.List(Json.Items(events_)
-				.Where(e => Worlds(r.Int("world", "world_type")).Any(w => Json.Int(w, "event_id") == Json.Int(e, "event_id"))), e => EventJson(e, p, 0), "ver", "", "url", ""));
+				.Where(e => TypedWorlds(r.Int("world", "world_type")).Any(tw => Json.Int(tw.Value, "event_id") == Json.Int(e, "event_id"))), e => EventJson(e, p, 0), "ver", "", "url", ""));
 			routes_["map/stageInfo"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), r.Int("stage", "world_id"), r.Int("stage", "event_id"), false));
 			routes_["map/getOpenStage"] = (r, s, p) => Obj("stage", StageBlock(p, r.Int("stage", "world_type"), 0, r.Int("stage", "event_id"), true));
 			routes_["puzzle/start"] = (r, s, p) =>
