@@ -1301,9 +1301,11 @@ namespace GameServer
 		// The event as the data holds it with the player's part: rewards got (is_get), trade points
 		// and goods exchanged, gifts held and sent; its ranking block with the player's points, best
 		// score in the counted stages and their ranks among all players (0: not ranked), the best
-		// scores of the player and friends summed (friend_sum_num of them), and for a ranking type
-		// (EventInfo.eRankingType) the rows of that ranking in the view (1 top, 2 around the player,
-		// 3 the player and friends).
+		// scores of the player and friends summed (friend_sum_num of them), a gift ranking's gifts sent
+		// and received with their ranks, and for a ranking type (EventInfo.eRankingType; a gift
+		// ranking's 6 gifts sent, 7 received) the rows of that ranking in the view (1 top, 2 around
+		// the player, 3 the player and friends; a gift ranking's 5, 6, 7 the same; a group or company
+		// ranking's 2 its group, here all players), each with the player's friend status.
 		private JsonData EventJson(JsonData e, Player p, int rankingType, int viewType = 1)
 		{
 			JsonData d = JsonMapper.ToObject(e.ToJson());
@@ -1324,13 +1326,20 @@ namespace GameServer
 			t["my_point_list"] = Json.Arr(new[] { p }, x => Obj("my_point", point(x), "my_point_rank", rank(point, x)));
 			t["my_score_list"] = Json.Arr(new[] { p }, x => Obj("my_score", score(x), "my_score_rank", rank(score, x)));
 			t["friend_score_list"] = Json.Arr(new[] { p }, x => Obj("friend_score", friends.Select(score).OrderByDescending(v => v).Take(Json.Int(t, "friend_sum_num")).Sum()));
+			int kind = Json.Int(e, "event_kind"), view = viewType > 4 ? viewType - 4 : viewType;
+			Func<Player, int> sent = x => State(x, e, "gift_sent"), got = x => Players.Values.Sum(o => State(x, e, "gift_from/" + o.Id));
+			if (kind == (int)eEventKind.GiftExchangeRanking)
+			{
+				t["give_point_list"] = Json.Arr(new[] { p }, x => Obj("my_gift_give_point", sent(x), "my_gift_give_point_rank", rank(sent, x)));
+				t["receive_point_list"] = Json.Arr(new[] { p }, x => Obj("my_gift_receive_point", got(x), "my_gift_receive_point_rank", rank(got, x)));
+			}
 			if (rankingType == 0) return d;
-			Func<Player, int> by = rankingType == (int)EventInfo.eRankingType.HighScore ? score : point;
-			List<Player> rows = (viewType == 3 ? friends : Players.Values.ToList()).Where(x => by(x) > 0).OrderByDescending(by).ToList();
-			if (viewType == 2) rows = rows.Skip(Math.Max(0, rows.IndexOf(p) - 5)).Take(11).ToList();
+			Func<Player, int> by = rankingType == 7 ? got : rankingType == 6 ? sent : rankingType == (int)EventInfo.eRankingType.HighScore ? score : point;
+			List<Player> rows = (view == 3 ? friends : Players.Values.ToList()).Where(x => by(x) > 0).OrderByDescending(by).ToList();
+			if (view == 2 && kind != (int)eEventKind.GroupRanking && kind != (int)eEventKind.CompanyRanking) rows = rows.Skip(Math.Max(0, rows.IndexOf(p) - 5)).Take(11).ToList();
 			t["ranking_list"] = Json.Arr(rows, x => Obj("player_id", x.Id, "user_rank", x.Rank,
 				"name", x.Name, "facebook_id", "", "facebook_name", "", "message", x.Comment, "score", by(x), "rank", rank(by, x), "room_id", x.HomeRoomId,
-				"status", 0, "is_today_applause", 0, "used_pickel", x.FriendJson(0, false)["used_pickel"]));
+				"status", Link(p, x), "is_today_applause", 0, "used_pickel", x.FriendJson(0, false)["used_pickel"]));
 			return d;
 		}
 		#endregion

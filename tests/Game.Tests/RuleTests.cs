@@ -314,8 +314,10 @@ public class RuleTests
 		Assert.Equal((me, 1, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
 	}
 
-	// Event ranking: the friends view lists only the player and friends, and the friend sum adds
-	// their best scores in the event's stages.
+	// Event ranking: the friends view lists only the player and friends, each row with its friend
+	// status, and the friend sum adds their best scores in the event's stages; a gift ranking's
+	// friends view of gifts received lists friends by gifts, and the sender's gifts sent (with the
+	// friend bonus) and rank come with it.
 	[Fact]
 	public void EventRanking_FriendsViewAndSum()
 	{
@@ -343,8 +345,19 @@ public class RuleTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventRanking(101, (int)EventInfo.eRankingType.HighScore, 3, 1)));
 		object tab = ((System.Collections.IList)tabs)[0];
 		List<EventMainUI_SubWindow_Ranking_Base.RankingData> rows = (List<EventMainUI_SubWindow_Ranking_Base.RankingData>)tab.GetType().GetField("scrDataList").GetValue(tab);
-		Assert.Equal(new[] { ids[0], ids[2] }, rows.Select(x => x.iUserId));
+		Assert.Equal(new[] { (ids[0], FriendData.eFriendStatus.NONE), (ids[2], FriendData.eFriendStatus.FRIEND) }, rows.Select(x => (x.iUserId, x.eFriendStatus)));
 		Assert.Equal(4000, UserInfo_Event.EventHighScoreSum_MineFriend);
+
+		PlayEventWorld(103);
+		foreach (int to in new[] { ids[1], ids[2] })
+		{
+			Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d"));
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPointRanking(106, 1, to)));
+		}
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventRanking(106, (int)EventInfo.eRankingType.HighScore + 5, 7, 1)));
+		rows = (List<EventMainUI_SubWindow_Ranking_Base.RankingData>)tab.GetType().GetField("scrDataList").GetValue(tab);
+		Assert.Equal((ids[2], 1), rows.Select(x => (x.iUserId, x.iPoint)).Single());
+		Assert.Equal((3, 1), (UserInfo_Event.GiftRankingGivePoint.my_gift_give_point, UserInfo_Event.GiftRankingGivePoint.my_gift_give_point_rank));
 	}
 
 	// Server rules the screens read, through Network_Ctrl: a locked stage and missing stamina end
