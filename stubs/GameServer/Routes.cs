@@ -1088,8 +1088,8 @@ namespace GameServer
 
 		#region event
 		// The events of the data ("events"): apiData_Event objects whose *_date given as a number is
-		// that many days from the server's start (also in point_trade_item). The version names this
-		// list, so a client that holds it gets no list.
+		// that many days from the server's start (also in point_trade_item and ranking_seq's rounds).
+		// The version names this list, so a client that holds it gets no list.
 		private JsonData events_;
 		private string eventVer_;
 
@@ -1098,7 +1098,8 @@ namespace GameServer
 			DateTime start = DateTime.Now;
 			eventVer_ = start.ToString("yyyyMMddHHmmss");
 			events_ = JsonMapper.ToObject(Json.Get(conf_, "events").ToJson());
-			foreach (JsonData o in Json.Items(events_).SelectMany(e => Json.Items(Json.Get(e, "point_trade_item")).Concat(new[] { e })))
+			foreach (JsonData o in Json.Items(events_).SelectMany(e => Json.Items(Json.Get(e, "point_trade_item")).Concat(new[] { e })
+				.Concat(Json.Items(Json.Get(e, "ranking_seq")).SelectMany(q => Json.Items(Json.Get(q, "list"))))))
 				foreach (string key in o.Keys.Where(k => k.EndsWith("_date") && o[k].IsInt).ToList())
 					o[key] = start.AddDays((int)o[key]).ToString(Common.DateFormat_Server_);
 			routes_["event/listAll"] = (r, s, p) =>
