@@ -37,8 +37,8 @@ namespace GameServer
 		private HttpListener listener_;
 		private Thread thread_;
 		private readonly object lock_ = new object();
+		// The files served, by path: the master files, the asset bundles and the movies.
 		private readonly Dictionary<string, byte[]> files_ = new Dictionary<string, byte[]>();
-		private readonly Dictionary<string, byte[]> assets_ = new Dictionary<string, byte[]>();
 
 		public Master Master { get; private set; }
 		public Routes Routes { get; private set; }
@@ -61,8 +61,13 @@ namespace GameServer
 			// The request check hash is the client's own (EncryptionUtil), which reads the client
 			// version through Network_Mng.Instance.
 			if (Network_Mng.Instance == null) new UnityEngine.GameObject("GameServer").AddComponent<Network_Mng>();
-			Master.Build(files_);
-			Master.BuildAssets(assets_);
+			Dictionary<string, byte[]> master = new Dictionary<string, byte[]>(), assets = new Dictionary<string, byte[]>();
+			Master.Build(master);
+			Master.BuildAssets(assets);
+			foreach (KeyValuePair<string, byte[]> f in master) files_[MASTER_PATH + f.Key] = f.Value;
+			foreach (KeyValuePair<string, byte[]> f in assets) files_[ASSETS_PATH + f.Key] = f.Value;
+			// The movies of the master's movie list, as blank placeholders.
+			foreach (JsonData movie in Json.Items(Master.Table("movie"))) files_[MOVIE_PATH + Json.Str(movie, "fileName")] = new byte[0];
 			listener_ = new HttpListener();
 			listener_.Prefixes.Add(BaseUrl);
 			listener_.Start();
@@ -95,23 +100,11 @@ namespace GameServer
 		private void Handle(HttpListenerContext ctx)
 		{
 			string path = ctx.Request.Url.AbsolutePath.TrimStart('/');
-			if (path.StartsWith(MASTER_PATH) || path.StartsWith(ASSETS_PATH))
+			byte[] file;
+			if (files_.TryGetValue(path, out file))
 			{
-				byte[] file;
-				bool found = path.StartsWith(MASTER_PATH) ? files_.TryGetValue(path.Substring(MASTER_PATH.Length), out file)
-					: assets_.TryGetValue(path.Substring(ASSETS_PATH.Length), out file);
-				ctx.Response.StatusCode = found ? 200 : 404;
-				if (found) ctx.Response.OutputStream.Write(file, 0, file.Length);
-				Write("GET /" + path + " " + ctx.Response.StatusCode);
-				return;
-			}
-			// The movies of the master's movie list, as blank placeholders.
-			if (path.StartsWith(MOVIE_PATH))
-			{
-				bool found = false;
-				foreach (JsonData movie in Json.Items(Master.Table("movie"))) found |= MOVIE_PATH + Json.Str(movie, "fileName") == path;
-				ctx.Response.StatusCode = found ? 200 : 404;
-				Write("GET /" + path + " " + ctx.Response.StatusCode);
+				ctx.Response.OutputStream.Write(file, 0, file.Length);
+				Write("GET /" + path + " 200");
 				return;
 			}
 			if (!path.StartsWith(API_PATH) || ctx.Request.HttpMethod != "POST")
