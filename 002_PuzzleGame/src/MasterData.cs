@@ -58,11 +58,27 @@ public static class MasterData
 	{
 		IsLoading = true;
 		Error = null;
-		Drop(ref block_, "blockgroup"); Drop(ref color_, "stefc_color"); Drop(ref motif_, "stefc_motif"); Drop(ref gimmick_, "stefc_gimmick"); Drop(ref period_, "period");
-		Drop(ref world_, "world"); Drop(ref exStar_, "ex_star"); Drop(ref quiz_, "quizgroup"); Drop(ref quizAnswer_, "ansquizgroup"); Drop(ref skill_, "skill");
+		Drop(ref block_, "blockgroup");
+		Drop(ref color_, "stefc_color");
+		Drop(ref motif_, "stefc_motif");
+		Drop(ref gimmick_, "stefc_gimmick");
+		Drop(ref period_, "period");
+		Drop(ref world_, "world");
+		Drop(ref exStar_, "ex_star");
+		Drop(ref quiz_, "quizgroup");
+		Drop(ref quizAnswer_, "ansquizgroup");
+		Drop(ref skill_, "skill");
 
-		_ = Block; _ = Color; _ = Motif; _ = Gimmick; _ = Period;
-		_ = World; _ = ExStar; _ = Quiz; _ = QuizAnswer; _ = Skill;
+		_ = Block;
+		_ = Color;
+		_ = Motif;
+		_ = Gimmick;
+		_ = Period;
+		_ = World;
+		_ = ExStar;
+		_ = Quiz;
+		_ = QuizAnswer;
+		_ = Skill;
 		Drop(ref movie_, "movie");
 		GameCommon.MovieFileInfo = Movie;
 		IsLoading = false;
@@ -72,7 +88,10 @@ public static class MasterData
 	// downloaded since is read.
 	private static void Drop<T>(ref T data, string name) where T : class
 	{
-		if (data != null) JsonLoad.Remove(name);
+		if (data != null)
+		{
+			JsonLoad.Remove(name);
+		}
 		data = null;
 	}
 

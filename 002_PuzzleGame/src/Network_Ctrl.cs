@@ -794,7 +794,10 @@ public class Network_Ctrl : MonoBehaviour
 		foreach (UserFurniture furniture in UserInfo.Furniture)
 		{
 			DecorationData data = DecorationDataList.Instance.getDecorationData(furniture.FurnitureID);
-			if (furniture.IsSet && data != null && data.category == (int)DecorationData.eCategory.Door) paramSendFurnitureUpdate.furniturePos.door_id = furniture.FurnitureID;
+			if (furniture.IsSet && data != null && data.category == (int)DecorationData.eCategory.Door)
+			{
+				paramSendFurnitureUpdate.furniturePos.door_id = furniture.FurnitureID;
+			}
 		}
 		paramSendFurnitureUpdate.furniturePos.list = list;
 		Send(Network.FurnitureUpdate, ReceiveUser);
@@ -1297,8 +1300,12 @@ public class Network_Ctrl : MonoBehaviour
 			{
 				foreach (apiData_Event data in eventInfo.list)
 				{
-					if (data.ranking == null || data.ranking.ranking_list == null) continue;
-					window.AddRankingTabData(data.ranking.ranking_list.ConvertAll(x => new EventMainUI_SubWindow_Ranking_Base.RankingData(x.rank, x.player_id, x.name, x.user_rank, x.facebook_id, x.facebook_name, x.message, x.score, x.status, x.used_pickel)));
+					if (data.ranking == null || data.ranking.ranking_list == null)
+					{
+						continue;
+					}
+					window.AddRankingTabData(data.ranking.ranking_list.ConvertAll(x => new EventMainUI_SubWindow_Ranking_Base.RankingData(x.rank,
+						x.player_id, x.name, x.user_rank, x.facebook_id, x.facebook_name, x.message, x.score, x.status, x.used_pickel)));
 				}
 			}
 			isEnd_SetRanking = true;
@@ -1314,9 +1321,16 @@ public class Network_Ctrl : MonoBehaviour
 		{
 			CParamEventPointItemExchange param = Receive<CParamEventPointItemExchange>();
 			EventInfo info = EventListMng.GetEventInfo_FromAll(eventId);
-			if (info != null && param.event_info != null) info.TotalEventTradePoint = param.event_info.total_event_trade_point;
-			apiData_PointTradeItem item = (info != null && info.PointTradeItems != null) ? info.PointTradeItems.Find(x => x.goods_id == goodsId) : null;
-			if (item != null && param.exchange_item != null) item.now_exchange_count = param.exchange_item.now_exchange_count;
+			if (info != null && param.event_info != null)
+			{
+				info.TotalEventTradePoint = param.event_info.total_event_trade_point;
+			}
+			apiData_PointTradeItem item = (info != null && info.PointTradeItems != null)
+				? info.PointTradeItems.Find(x => x.goods_id == goodsId) : null;
+			if (item != null && param.exchange_item != null)
+			{
+				item.now_exchange_count = param.exchange_item.now_exchange_count;
+			}
 		});
 	}
 
@@ -1356,8 +1370,12 @@ public class Network_Ctrl : MonoBehaviour
 			ApplyUser(param.user);
 			UserInfo_Event.ReceiveGiftSum = param.gift.receive_total_point;
 			EventMainUI_GiftList window = EventMainUI_GiftList.GetInst();
-			if (window != null && param.gift.list != null) window.SetSenderDataList(param.gift.list.ConvertAll(x => new EventMainUI_GiftList.SenderData(x.player_id, x.name,
-				x.message, x.status, x.gift_point, x.is_today_gift, x.gift_time, Common.nowServerTime, giftListTime_, Message.GetMessage(message.e_common.PASSEDTIME))));
+			if (window != null && param.gift.list != null)
+			{
+				window.SetSenderDataList(param.gift.list.ConvertAll(x => new EventMainUI_GiftList.SenderData(x.player_id, x.name, x.message,
+					x.status, x.gift_point, x.is_today_gift, x.gift_time, Common.nowServerTime, giftListTime_,
+					Message.GetMessage(message.e_common.PASSEDTIME))));
+			}
 			giftListTime_ = Common.nowServerTime;
 		});
 	}
@@ -1366,7 +1384,10 @@ public class Network_Ctrl : MonoBehaviour
 	private void ApplyGift(apiData_Event data)
 	{
 		EventInfo gift = EventListMng.GetGiftEvent_OnlyOne(true);
-		if (data == null || gift == null || data.event_id != gift.EventID) return;
+		if (data == null || gift == null || data.event_id != gift.EventID)
+		{
+			return;
+		}
 		UserInfo_Event.HaveGiftNum = data.own_event_point;
 		UserInfo_Event.SendGiftNum = data.send_event_point;
 		UserInfo_Event.SendGiftSum = data.use_total_event_point;
@@ -1403,28 +1424,53 @@ public class Network_Ctrl : MonoBehaviour
 	#region 受信データの反映
 	private void ApplyUser(CAPIData_User user)
 	{
-		if (user == null) return;
+		if (user == null)
+		{
+			return;
+		}
 		if (user.player_id > 0)
 		{
 			rsv_player_id = user.player_id;
 			UserInfo.Id = user.player_id;
 		}
-		if (user.name != null) UserInfo.Name = user.name;
-		if (user.message != null) UserInfo.Comment = user.message;
-		if (user.inherit != null) UserInfo.InheritPassword = user.inherit.password;
+		if (user.name != null)
+		{
+			UserInfo.Name = user.name;
+		}
+		if (user.message != null)
+		{
+			UserInfo.Comment = user.message;
+		}
+		if (user.inherit != null)
+		{
+			UserInfo.InheritPassword = user.inherit.password;
+		}
 
 		apiData_UserStatus status = user.status;
-		if (status == null) return;
+		if (status == null)
+		{
+			return;
+		}
 		bool counted = goalItems_ != PuzzleGame.PuzzleResultSave.ItemList;
-		if (counted) UserInfo.Rank = status.rank;
+		if (counted)
+		{
+			UserInfo.Rank = status.rank;
+		}
 		UserInfo.UnlockToolRank = status.icon_rank;
-		if (counted) UserInfo.Exp = status.exp;
+		if (counted)
+		{
+			UserInfo.Exp = status.exp;
+		}
 		UserInfo.Stamina = status.stamina;
 		UserInfo.StaminaMax = status.stamina_max;
 		UserInfo.StarAllNum = status.star_all;
 		UserInfo.HomeRoomId = status.home_room_id;
-		UserInfo.RoomGrade = UserInfo.ServerRoomGrade = status.room_grade_max;
-		if (counted) UserInfo.Gold = status.gold;
+		UserInfo.ServerRoomGrade = status.room_grade_max;
+		UserInfo.RoomGrade = status.room_grade_max;
+		if (counted)
+		{
+			UserInfo.Gold = status.gold;
+		}
 		UserInfo.FreeJemNum = status.gem_free;
 		UserInfo.JemNum = status.gem_pay;
 		UserInfo.GachaP = status.gacha_pt;
@@ -1474,12 +1520,22 @@ public class Network_Ctrl : MonoBehaviour
 	// furniture_num owned and arrange_num placed of each piece held; a piece not listed is held no more.
 	private void ApplyFurniture(CAPIData_Furniture furniture)
 	{
-		if (furniture.list == null) return;
-		foreach (DecorationData data in DecorationDataList.Instance.getPossessionList()) data.count = data.set_count = 0;
+		if (furniture.list == null)
+		{
+			return;
+		}
+		foreach (DecorationData data in DecorationDataList.Instance.getPossessionList())
+		{
+			data.count = 0;
+			data.set_count = 0;
+		}
 		foreach (apiData_Furniture data in furniture.list)
 		{
 			DecorationData deco = DecorationDataList.Instance.getDecorationData(data.furniture_id);
-			if (deco == null) continue;
+			if (deco == null)
+			{
+				continue;
+			}
 			deco.count = data.furniture_num;
 			deco.set_count = data.arrange_num;
 		}

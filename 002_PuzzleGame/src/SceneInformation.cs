@@ -90,7 +90,10 @@ public class SceneInformation : ManageObject
 			break;
 
 		case ePhase.NetWait:
-			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END()) break;
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			{
+				break;
+			}
 			// 最後のページを受け取りきったら前のページへ
 			if (pageNum_ > 1 && pageNum_ > SystemRoot.Network_Ctrl_.paramReceiveInfoPage.info.page.total)
 			{
@@ -109,7 +112,10 @@ public class SceneInformation : ManageObject
 			break;
 
 		case ePhase.FadeInWait:
-			if (SystemRoot.SceneManagerScript.isFade()) break;
+			if (SystemRoot.SceneManagerScript.isFade())
+			{
+				break;
+			}
 			phase_ = ePhase.Loop;
 			break;
 
@@ -135,7 +141,10 @@ public class SceneInformation : ManageObject
 			break;
 
 		case ePhase.PresentWait:
-			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END()) break;
+			if (!SystemRoot.Network_Ctrl_.NetworkConnect_END())
+			{
+				break;
+			}
 			// 受け取った分をコックピットへ, ページを読み直す
 			sendMessage(SceneManager.eSendMessage.UpdateUserInfo, null);
 			phase_ = ePhase.NetInit;
@@ -175,7 +184,10 @@ public class SceneInformation : ManageObject
 
 	public override void receiveButtonMessage(int sceneId, int buttonId, int subId)
 	{
-		if (phase_ != ePhase.Loop) return;
+		if (phase_ != ePhase.Loop)
+		{
+			return;
+		}
 		buttonId_ = (eButtonId)buttonId;
 		selectIndex_ = subId;
 		SystemRoot.SoundManagerScript.SePlay((buttonId_ == eButtonId.Back) ? SoundManager.eSe.BUTTON_CANCEL : SoundManager.eSe.BUTTON_INPUT, 1f);

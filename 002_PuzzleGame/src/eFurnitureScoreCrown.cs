@@ -3,5 +3,4 @@
 /// </summary>
 public enum eFurnitureScoreCrown
 {
-	None = 0,
 }

@@ -73,7 +73,6 @@ namespace GameServer
 		}
 
 		private static JsonData Obj(params object[] kv) { return Json.Obj(kv); }
-		private static JsonData Empty(params object[] kv) { return Json.List(new JsonData[0], x => x, kv); }
 		private int Conf(string key) { return Json.Int(conf_, key); }
 
 		private Session NewSession(Player player)

@@ -120,7 +120,7 @@ namespace UnityEngine
 		public static bool fullScreen { get; set; } = true;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended, Canceled }
 
 	public struct Touch
 	{

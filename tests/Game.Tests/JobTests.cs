@@ -121,7 +121,7 @@ public class JobTests
 	// furniture made from the materials a stage gave, placed in the room (sent with the placed
 	// door's id; the pieces not sent stay), and the room read back as a visit reads it;
 	// user/statusAll gives the pieces owned and placed, the room's cap and the score bonus of a
-	// furniture kind, and a sale the pieces left.
+	// furniture kind, and a sale the pieces left; another player's search gets the door a visit shows.
 	[Fact]
 	public void HomeRoom_CreatePlaceAndViewFurniture()
 	{
@@ -152,7 +152,6 @@ public class JobTests
 		{
 			door.category = category;
 		}
-		Assert.Equal(3, Play.Server.Routes.Players[UserInfo.Id].DoorId);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
 		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
 		Assert.Equal(20, FriendData.MoveRoomData.getFurniture(2).ArrayID);
@@ -165,6 +164,11 @@ public class JobTests
 		Assert.Equal(0.02f, UserInfo.SbFurnitureMf);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureSell(1, 1, chair.sell)));
 		Assert.Equal(1, chair.count);
+
+		int owner = UserInfo.Id;
+		Play.NewPlayer();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendSearch(owner)));
+		Assert.Equal(3, Ctrl.paramReceiveFriendSearch.friend.list.Single().door_id);
 	}
 
 	// 5 home services: the login bonus list shows the first day stamped, and its gold was given;
@@ -227,7 +231,7 @@ public class JobTests
 
 	// 7 pickels: the list, an extension paid with free gems as the home's box extension values
 	// price and show it ("old → new"), and a sale at the price the screen shows, whose gold the
-	// screen (ObjectPickelSell.sellProc) adds.
+	// screen (ObjectPickelSell.sellProc) adds, and the status call brings.
 	[Fact]
 	public void Pickels_ListExtendAndSell()
 	{
@@ -246,8 +250,9 @@ public class JobTests
 		int gold = UserInfo.Gold, price = pickels[0].SellValue;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelSell(new List<UserPickel>(pickels))));
 		Assert.Equal(gold, UserInfo.Gold);
-		Assert.Equal(gold + price, Play.Server.Routes.Players[UserInfo.Id].Gold);
 		Assert.Empty(UserInfo.getPickel());
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(gold + price, UserInfo.Gold);
 	}
 
 	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
@@ -580,14 +585,14 @@ public class JobTests
 		Assert.Contains("H5n2zkCngmJiR4KF", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
 	}
 
-	// 18 texts: the master data holds the texts that the screens ask Message for, by key and by
-	// category and index.
+	// 18 texts: the master data's text tables (message_world.json) give the texts that the screens
+	// ask Message for, by key and by category and index.
 	[Fact]
 	public void Texts_ReadThroughMessage()
 	{
 		Play.Master();
-		Assert.NotEmpty(Message.GetMessage(message.e_common.CLOSE));
-		Assert.NotEmpty(Message.Instance.getMessage("decoration", 202));
-		Assert.NotEmpty(Message.Instance.getMessage("eventui", 70));
+		System.Enum key = (System.Enum)System.Enum.Parse(typeof(Message).Assembly.GetType("message.e_world"), "WORLD_NAME_0001");
+		Assert.Equal("World 1", Message.GetMessage(key));
+		Assert.Equal("World 3", Message.Instance.getMessage("world", 3));
 	}
 }

@@ -11,7 +11,6 @@ namespace PuzzleGame
 		public enum ePhase
 		{
 			BEGIN,		// まだ取られていない
-			OPEN,
 			END,
 		}
 
