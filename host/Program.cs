@@ -245,6 +245,9 @@ namespace Host
 			Make(root, "cockpit_hart_plus_btn", typeof(UIButton));
 			Make(root, "cockpit_jem_plus_btn", typeof(UIButton));
 			Make(root, "gem_shop");
+			foreach (string name in new[] { "cockpit_rank_level", "cockpit_hart_max", "cockpit_coin_num" })
+				Make(root, name, typeof(UILabel));
+			Make(root, "cockpit_rank_gage", typeof(UISprite));
 			GameObject stamina = Make(root, "stamina_dlog_01", typeof(UIPanel));
 			Make(stamina, "stamina_dlog_01_win");
 			foreach (string name in new[] { "title", "msg", "btn_02_txt_01", "btn_00_txt_01" })

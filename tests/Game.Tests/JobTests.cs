@@ -459,20 +459,50 @@ public class JobTests
 	}
 
 	// 13b post box: the home's unread count (home/integrate) holds the player's notices and presents;
-	// the presents on the post box page are taken, their gold and gems arrive, and nothing is left unread.
+	// with the cockpit started as the title starts it, the post box scene (SceneInformation) lists its
+	// page and its presents are taken one after the other with their buttons: their gold and gems
+	// arrive, the cockpit shows the new gold, and nothing is left unread.
 	[Fact]
 	public void PostBox_TakePresents()
 	{
+		Play.Master();
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.HomeIntegrate()));
 		Assert.Equal(4, Ctrl.paramReceiveInfoGetNewBadge.info.list.Count(x => 0 < x.isNew));
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoPage((int)InformationData.eTabType.NONE, 1)));
-		List<int> presents = Ctrl.paramReceiveInfoPage.info.list.Where(x => x.tab == (int)InformationData.eTabType.PRESENT).Select(x => x.id).ToList();
-		Assert.Equal(2, presents.Count);
+		GameObject root = new GameObject("InformationRoot");
+		System.Func<GameObject, string, System.Type, GameObject> make = (parent, name, component) =>
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			if (component != null) go.AddComponent(component);
+			return go;
+		};
+		GameObject list = make(root, "info_item_list", null);
+		GameObject item = make(root, "info_item_base", null);
+		make(item, "info_item_msg", typeof(UILabel));
+		make(item, "info_item_time", typeof(UILabel));
+		make(item, "info_item_new", null);
+		make(item, "info_item_get_btn", typeof(UIButton));
+		foreach (string name in new[] { "info_back_btn", "info_arrow_l_button", "info_arrow_r_button" }) make(root, name, typeof(UIButton));
+		foreach (string name in new[] { "info_page_num", "info_page_max" }) make(root, name, typeof(UILabel));
+		Play.Scenes.CockpitManager.start();
+		Play.Scenes.sendMessage(SceneManager.eSendMessage.ForceChangeScene, define.eScenes.Information);
+		Assert.True(Play.Until(() => define.eScenes.Information.Equals(Play.Current)));
+		ManageObject scene = ((Dictionary<int, ManageObject>)typeof(BaseManager).GetField("rootObjectList_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Play.Scenes))[(int)define.eScenes.Information];
+		FieldInfo phase = typeof(SceneInformation).GetField("phase_", BindingFlags.NonPublic | BindingFlags.Instance);
 		int gold = UserInfo.Gold, gems = UserInfo.FreeJemNum;
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoGetPresent(presents)));
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.True(Play.Until(() => phase.GetValue(scene).ToString() == "Loop"));
+			GameObject get = list.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).First(x => x.name == "info_item_get_btn" && x.activeSelf);
+			get.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Assert.True(Play.Until(() => phase.GetValue(scene).ToString() == "NetInit"));
+		}
+		Assert.True(Play.Until(() => phase.GetValue(scene).ToString() == "Loop"));
 		Assert.Equal(gold + 500, UserInfo.Gold);
 		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+		Assert.Equal(string.Format("{0:#,0}", gold + 500), GameObject.Find("cockpit_coin_num").GetComponent<UILabel>().text);
+		Assert.DoesNotContain(Ctrl.paramReceiveInfoPage.info.list, x => x.tab == (int)InformationData.eTabType.PRESENT);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.InfoNewCount()));
 		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
 	}
