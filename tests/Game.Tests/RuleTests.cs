@@ -314,6 +314,20 @@ public class RuleTests
 		Assert.Equal((me, 1, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
 	}
 
+	// The puzzle counts each pickup of an item the board shows no count for, as it counts the
+	// first: two gifts found in a gift event's stage send 2 gifts with the goal.
+	[Fact]
+	public void Puzzle_ItemWithoutCountCountedEachPickup()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		EventListMng.Init();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+		PlayEventWorld(103);
+		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d", "it_r0d"));
+		Assert.Equal(2, Ctrl.paramSendPuzzleGoal.puzzle.event_point);
+	}
+
 	// Event ranking: the friends view lists only the player and friends, each row with its friend
 	// status, and the friend sum adds their best scores in the event's stages; a gift ranking's
 	// friends view of gifts received lists friends by gifts, and the sender's gifts sent (with the

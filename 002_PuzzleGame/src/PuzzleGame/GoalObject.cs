@@ -221,6 +221,10 @@ namespace PuzzleGame
 		{
 			get{ return Kind_; }
 		}
+		public GameObject	Object
+		{
+			get{ return Object_; }
+		}
 		public int		Num
 		{
 			get{ return Num_; }

@@ -675,6 +675,11 @@ namespace PuzzleGame
 			{
 				AddGetItemList( kind, 1, null );
 			}
+			else if( getItem.Object == null )
+			{
+				// 画面下の表示がないので数だけ数える
+				getItem.Num += 1;
+			}
 			else
 			{
 				getItem.AddItem( 1, CurrentScene_ );
