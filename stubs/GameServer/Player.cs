@@ -68,6 +68,7 @@ namespace GameServer
 		public bool LoginStamp;
 		public HashSet<int> Claimed = new HashSet<int>();
 		public HashSet<int> Applauded = new HashSet<int>();
+		public Dictionary<int, DateTime> ApplauseTime = new Dictionary<int, DateTime>();	// when each player (by id) last applauded this one
 		public int ApplauseCount;
 		public Dictionary<int, int> EventPoints = new Dictionary<int, int>();	// by event id
 		public List<JsonData> Presents;	// the present box, filled at its first look
@@ -229,12 +230,13 @@ namespace GameServer
 			return Json.List(new int[] { HomeRoomId }, r => Json.Obj("room_id", r, "grade", RoomGradeMax, "applause_count", ApplauseCount), "room_grade_max", RoomGradeMax);
 		}
 
-		// apiData_Friend of this player as another player sees it.
-		public JsonData FriendJson(int status, bool applauded)
+		// apiData_Friend of this player as another player sees it: whether that player applauded it
+		// and sent it a gift today, and when this player last applauded that player.
+		public JsonData FriendJson(int status, bool applauded, bool gifted, string applauseTime)
 		{
 			return Json.Obj("friend_id", Id, "room_id", HomeRoomId, "name", Name, "message", Comment,
 				"last_login", LoginDay.ToString("yyyy-MM-dd HH:mm:ss"), "rank", Rank, "status", status, "facebook_id", "",
-				"facebook_name", "", "is_today_applause", applauded ? 1 : 0, "is_today_gift", 0, "applause_time", "",
+				"facebook_name", "", "is_today_applause", applauded ? 1 : 0, "is_today_gift", gifted ? 1 : 0, "applause_time", applauseTime,
 				"used_pickel", Json.Arr(Pickels.GetRange(0, Math.Min(1, Pickels.Count)), p => Json.Obj("pickel_id", p.PickelId,
 					"level", p.Level, "hierarchy_no", 0, "rebirth_count", p.Rebirth)), "door_id", DoorId);
 		}

@@ -61,7 +61,10 @@ namespace GameServer
 				if (session.Player == null && !NoPlayer.Contains(route)) throw new ApiError(ENetworkCode.eErrorId_Session_has_Expired, "no player in this session");
 			}
 			JsonData answer = handler(r, session, session != null ? session.Player : null);
-			if (session != null && session.Player != null) session.Player.TodayCalls()[route] = Count(session.Player.TodayCalls(), route) + 1;
+			// The daily missions count the calls accepted: not a refused applause (its answer names no
+			// other player, as FriendRoom reads it).
+			if (session != null && session.Player != null && !(route == "applause/send" && Json.Int(Json.Get(answer, "user"), "other_player_id") == 0))
+				session.Player.TodayCalls()[route] = Count(session.Player.TodayCalls(), route) + 1;
 			if (answer == null) answer = new JsonData();
 			if (session != null && session.Player != null && !answer.ContainsKey("user")) answer["user"] = session.Player.User();
 			return answer;
@@ -183,9 +186,10 @@ namespace GameServer
 			};
 			routes_["serial/setCode"] = (r, s, p) =>
 			{
-				// status 0: given, with the data's message; 1: unknown or already used.
+				// status 0: given, with the data's message; 1: unknown or already used. A code of no
+				// campaign is taken from any screen (the options screen sends campaign "info").
 				JsonData serial = Json.Items(Json.Get(conf_, "serial")).FirstOrDefault(x => Json.Str(x, "serial_code") == r.Str("serial", "serial_code")
-					&& Json.Str(x, "campaign_code") == r.Str("serial", "campaign_code"));
+					&& (Json.Str(x, "campaign_code") == "" || Json.Str(x, "campaign_code") == r.Str("serial", "campaign_code")));
 				bool given = serial != null && p.Serials.Add(Json.Str(serial, "serial_code"));
 				if (given) Give(p, Json.Int(serial, "type"), Json.Int(serial, "item_id"), Json.Int(serial, "num"));
 				return Obj("serial", Obj("serial_code", r.Str("serial", "serial_code"), "campaign_code", r.Str("serial", "campaign_code"), "status", given ? 0 : 1,
@@ -725,18 +729,10 @@ namespace GameServer
 			routes_["shop/listAll"] = (r, s, p) => Obj("shop", Obj("list", Json.Get(conf_, "shop")));
 			routes_["shop/buy"] = (r, s, p) =>
 			{
-				// The store's receipt (its purchase data, signed) must be a paid purchase of a listed
-				// product; the refusal ends the call (status 0) so the shop closes the transaction.
-				JsonData product = Json.Items(Json.Get(conf_, "shop")).FirstOrDefault(x => Json.Int(x, "id") == r.Int("shop", "purchase_item_id")
-					&& Json.Str(x, "product_id") == r.Str("shop", "product_id"));
-				if (product == null) throw new ApiError(ENetworkCode.eErrorId_Goods_Not_Exist, "no product " + r.Str("shop", "product_id"), 0);
-				JsonData receipt = null;
-				try { receipt = JsonMapper.ToObject(r.Str("shop", "receipt")); }
-				catch (Exception) { }
-				if (r.Str("shop", "signature") == "" || Json.Str(receipt, "productId") != Json.Str(product, "product_id") || Json.Int(receipt, "purchaseState", -1) != 0)
-					throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "the receipt is not a paid purchase of " + Json.Str(product, "product_id"), 0);
-				p.GemPay += Json.Int(product, "num") + Json.Int(product, "bonus_num");
-				return null;
+				// A billing stand-in answers unpaid: no store's signature can be checked here, so every
+				// purchase is refused as unpaid; the refusal ends the call (status 0) so the shop closes
+				// the transaction.
+				throw new ApiError(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, "no purchase is paid: " + r.Str("shop", "product_id"), 0);
 			};
 			routes_["shop/paymentLimit"] = (r, s, p) => Obj("shop", Obj("payment", Obj("limit_id", 0, "limit_value", 0, "cur_month_value", 0)));
 			routes_["trade/list"] = (r, s, p) =>
@@ -1011,9 +1007,17 @@ namespace GameServer
 			return other;
 		}
 
+		// The rows as p sees them: p's applause and gifts (in a running event) to each today, and
+		// each one's last applause to p.
 		private JsonData FriendList(Player p, IEnumerable<Player> list, int status = 0)
 		{
-			return Json.List(list, x => x.FriendJson(Link(p, x), x.Applauded.Contains(p.Id) && x.ApplauseDay == DateTime.Today), "status", status);
+			return Json.List(list, x => x.FriendJson(Link(p, x), Applauded(p, x), Json.Items(events_).Any(e => Running(e) && State(p, e, "gift_day/" + x.Id) == Today()),
+				p.ApplauseTime.ContainsKey(x.Id) ? p.ApplauseTime[x.Id].ToString(Common.DateFormat_Server_) : ""), "status", status);
+		}
+
+		private static bool Applauded(Player by, Player x)
+		{
+			return x.Applauded.Contains(by.Id) && x.ApplauseDay == DateTime.Today;
 		}
 
 		private int FriendCount(Player p)
@@ -1095,6 +1099,7 @@ namespace GameServer
 				other.ApplauseDay = DateTime.Today;
 				bool accepted = other.Applauded.Add(p.Id);
 				if (accepted) other.ApplauseCount++;
+				if (accepted) other.ApplauseTime[p.Id] = DateTime.Now;
 				// The applause gives the sender the stones FriendRoom shows: 20 from a friend's room, else 5.
 				if (accepted) p.GachaPt += Link(p, other) == (int)FriendData.eFriendStatus.FRIEND ? 20 : 5;
 				JsonData user = p.User();
@@ -1327,7 +1332,8 @@ namespace GameServer
 		// and received with their ranks, and for a ranking type (EventInfo.eRankingType; a gift
 		// ranking's 6 gifts sent, 7 received) the rows of that ranking in the view (1 top, 2 around
 		// the player, 3 the player and friends; a gift ranking's 5, 6, 7 the same; a group or company
-		// ranking's 2 its group, here all players), each with the player's friend status.
+		// ranking's 2 its group, here all players), each with the player's friend status and whether
+		// the player applauded it today.
 		private JsonData EventJson(JsonData e, Player p, int rankingType, int viewType = 1)
 		{
 			JsonData d = JsonMapper.ToObject(e.ToJson());
@@ -1361,7 +1367,7 @@ namespace GameServer
 			if (view == 2 && kind != (int)eEventKind.GroupRanking && kind != (int)eEventKind.CompanyRanking) rows = rows.Skip(Math.Max(0, rows.IndexOf(p) - 5)).Take(11).ToList();
 			t["ranking_list"] = Json.Arr(rows, x => Obj("player_id", x.Id, "user_rank", x.Rank,
 				"name", x.Name, "facebook_id", "", "facebook_name", "", "message", x.Comment, "score", by(x), "rank", rank(by, x), "room_id", x.HomeRoomId,
-				"status", Link(p, x), "is_today_applause", 0, "used_pickel", x.FriendJson(0, false)["used_pickel"]));
+				"status", Link(p, x), "is_today_applause", Applauded(p, x) ? 1 : 0, "used_pickel", x.FriendJson(0, false, false, "")["used_pickel"]));
 			return d;
 		}
 		#endregion

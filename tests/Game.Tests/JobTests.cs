@@ -187,6 +187,36 @@ public class JobTests
 		Assert.Equal(2, UserInfo.LoginBonus.newStamp);
 	}
 
+	// 5b options screen: a serial code sent with its present button shows the server's message
+	// and gives its present once; sent again, the screen's own refusal.
+	[Fact]
+	public void Options_SerialCodeOnce()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+		GameObject root = new GameObject("option");
+		foreach (string name in new[] { "option_dialog_close", "dialog_close_box_txt" }) new GameObject(name).transform.parent = root.transform;
+		UILabel dialog = root.transform.FindChild("dialog_close_box_txt").gameObject.AddComponent<UILabel>();
+		OptionSelect option = new OptionSelect();
+		typeof(ManageObject).GetField("gameObject_", flags).SetValue(option, root);
+		option.setChildObjectList((string[])typeof(OptionSelect).GetField("objectNameList", flags).GetValue(option));
+		typeof(OptionSelect).GetMethod("SetupDialog", flags).Invoke(option, null);
+		UIInput input = new GameObject("serial").AddComponent<UIInput>();
+		typeof(OptionSelect).GetField("serial_", flags).SetValue(option, input);
+		int gems = UserInfo.FreeJemNum;
+		foreach (string shown in new[] { "100 free gems were given.", Message.Instance.getMessage("decoration", 96) })
+		{
+			input.value = "WELCOME2026";
+			option.receiveButtonMessage(0, (int)OptionSelect.eButtonId.PRESENT_SERIAL, -1);
+			option.update();
+			Assert.True(Play.Until(() => Ctrl.NetworkConnect_END()));
+			option.update();
+			Assert.Equal(shown, dialog.text);
+		}
+		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
+	}
+
 	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows; one
 	// without the stones it costs is refused with the code the screen reads for that.
 	[Fact]
@@ -348,6 +378,25 @@ public class JobTests
 		Assert.Equal(1, Ctrl.paramReceivePuzzleGoal.material.list.Single(m => m.material_id == material).material_num);
 	}
 
+	// 9b weekly challenge: its board, built as ScenePuzzle builds it, holds no motif, so its goal
+	// brings no item that the weekly play takes for a pickel, and the pickel list stays readable.
+	[Fact]
+	public void Puzzle_WeeklyChallengeWithoutMotif()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.WeeklyChallange;
+		UserInfo.PlayWorld = 1;
+		UserInfo.PlayEvent = 106;
+		UserInfo.PlayStage = 1;
+		StageParam stage = new StageParam(define.eScenes.Puzzle);
+		Assert.True(Play.Until(() => stage.IsCreateEnd));
+		Assert.Empty(stage.MotifItemList);
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(3000, stage.MotifItemList.ToArray()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+		Assert.Single(UserInfo.getPickel());
+	}
+
 	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
 	// the next stage. SceneResult counts the winnings up itself: gold, rank and material stock
 	// stay as before the goal (through the tutorial flags it sends too) until it clears
@@ -393,6 +442,30 @@ public class JobTests
 		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
 		Assert.Equal(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, Play.Call(c => c.FriendSearch(b + 100)));
 		Assert.True(Ctrl.NetworkConnect_END());
+	}
+
+	// 11b gift window: after today's gift to a player, that player's room as the gift list finds
+	// it holds today's gift, so the friend room offers no second one.
+	[Fact]
+	public void Friends_TodayGiftInRoom()
+	{
+		Play.Master();
+		int other = Play.NewPlayer();
+		Play.NewPlayer();
+		EventListMng.Init();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
+		UserInfo.PlayWorld = EventListMng.GetEventInfo_FromAll(103).WorldID;
+		UserInfo.PlayEvent = 103;
+		UserInfo.PlayStage = 1;
+		Assert.Equal(ENetworkCode.OK, GoalThroughPuzzle(1000, "it_r0d"));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventSendPoint(103, 1, other)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendSearch(other)));
+		GameObject go = new GameObject("gift_list");
+		go.SetActive(false);
+		typeof(EventMainUI_GiftList).GetMethod("MakeFriendData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(go.AddComponent<EventMainUI_GiftList>(), null);
+		Assert.Equal(other, FriendData.MoveRoomData.user_id);
+		Assert.True(FriendData.MoveRoomData.isTodayGift);
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
@@ -478,8 +551,9 @@ public class JobTests
 	}
 
 	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
-	// open transaction) and the server refuses, and the trade shop: a trade spends the rings and
-	// gives the goods, one it cannot pay is refused with the code the shop shows.
+	// open transaction) and the server refuses, even with a receipt that reads paid, and the trade
+	// shop: a trade spends the rings and gives the goods, one it cannot pay is refused with the
+	// code the shop shows.
 	[Fact]
 	public void Shop_PurchaseAnsweredUnpaid()
 	{
@@ -492,7 +566,7 @@ public class JobTests
 		Assert.Equal(EPurchaseResult.eFAILED, result);
 		Assert.False(PurchaseManager.IsExistIncompleteItem);
 		Assert.Equal(0, UserInfo.JemNum);
-		Ctrl.paramSendShop.shop = new CAPIData_Shop { purchase_item_id = 1, product_id = "gem_100", receipt = "{\"productId\":\"gem_100\",\"purchaseState\":1}", signature = "x" };
+		Ctrl.paramSendShop.shop = new CAPIData_Shop { purchase_item_id = 1, product_id = "gem_100", receipt = "{\"productId\":\"gem_100\",\"purchaseState\":0}", signature = "forged" };
 		Assert.Equal(ENetworkCode.eErrorId_Goods_Consume_Item_Not_Enough, Play.Call(c => c.ShopBuy()));
 		Assert.True(Ctrl.NetworkConnect_END());
 		Assert.Equal(0, UserInfo.JemNum);
