@@ -29,6 +29,9 @@ public class ObjectPickelCombine : ManageObject
 	CombineDialog dialog_ = null;
 	int selectIndex_ = 0;
 	
+	// 共通ダイアログ
+	CommonDialog commonDialog_ = null;
+	
 	private string[] objectNameList = new string[] {
 		"cmb_combine_window",
 		"cmb_combine_win_bg",
@@ -44,6 +47,7 @@ public class ObjectPickelCombine : ManageObject
 		"cmb_combine_page_num",	// eObject.TEXT_PAGE_NUM
 		"cmb_combine_page_max",	// eObject.TEXT_PAGE_MAX
 		"cmb_combine_exp_num",	// eObject.TEXT_EXP_NUM
+		"cmb_combine_price_num",	// eObject.TEXT_GOLD_NUM
 	};
 	
 	enum eObject
@@ -62,6 +66,7 @@ public class ObjectPickelCombine : ManageObject
 		TEXT_PAGE_NUM,
 		TEXT_PAGE_MAX,
 		TEXT_EXP_NUM,
+		TEXT_GOLD_NUM,
 	}
 	
 	public enum eButtonId
@@ -185,6 +190,12 @@ public class ObjectPickelCombine : ManageObject
 			switch(buttonId_)
 			{
 			case eButtonId.Combine:
+				// ゴールドが足りなければ合成しない
+				if (UserInfo.Gold < basePickel_.GoldCost)
+				{
+					CreateCommonDialog(Message.GetMessage(message.e_common.GOLD_SHORTAGE), CommonDialog.eType.CLOSE_ONLY_MINI);
+					break;
+				}
 				phase_ = ePhase.DialogInit;
 				break;
 				
@@ -347,10 +358,8 @@ public class ObjectPickelCombine : ManageObject
 			// ピックルが存在するならデータをセット
 			if (active)
 			{
-				if (false == pickelDataList_[pickelIndex].Equals(pickelObjectList_[i].data))
-				{
-					pickelObjectList_[i].data = pickelDataList_[pickelIndex];
-				}
+				// 合成したベースはその場で育つので、毎回セットし直す
+				pickelObjectList_[i].data = pickelDataList_[pickelIndex];
 				bool select = (pickelObjectList_[i].data == basePickel_) || selectPickelInfoList_.Contains(pickelObjectList_[i].data);
 				pickelObjectList_[i].IsSelect = select;
 				pickelObjectList_[i].setToneDown((false == enable) && (false == select));
@@ -394,12 +403,16 @@ public class ObjectPickelCombine : ManageObject
 		updateView();
 	}
 	
-	// 素材が選べるか : 最大数まで、通常ピックルはUserInfo.PICKEL_MINを残す
+	// 素材が選べるか : 最大レベルのベースは取らない、最大数まで、通常ピックルはUserInfo.PICKEL_MINを残す
 	private bool checkPickelButtonEnable()
 	{
 		if (null == basePickel_)
 		{
 			return true;
+		}
+		if (basePickel_.IsMaxLv)
+		{
+			return false;
 		}
 		if (selectPickelInfoList_.Count >= SELECT_MAX_NUM)
 		{
@@ -416,7 +429,7 @@ public class ObjectPickelCombine : ManageObject
 		return (normalNum > UserInfo.PICKEL_MIN);
 	}
 	
-	// 素材から得られる経験値
+	// 素材から得られる経験値 : 合成アップキャンペーン中はその倍率
 	private int gainExp_Total()
 	{
 		int ret = 0;
@@ -424,7 +437,12 @@ public class ObjectPickelCombine : ManageObject
 		{
 			ret += selectPickelInfoList_[i].GainExp;
 		}
-		return ret;
+		float rate = EventListMng.GetCampaignRate(eCampaignKind.CombineUp);
+		if (CampaignInfo.NONRATE_ == rate)
+		{
+			rate = 1.0f;
+		}
+		return (int)(ret * rate);
 	}
 	
 	private void updateView()
@@ -438,6 +456,14 @@ public class ObjectPickelCombine : ManageObject
 		
 		getChildObject((int)eObject.TEXT_SELECT_NUM).GetComponent<UILabel>().text = "" + selectPickelInfoList_.Count;
 		getChildObject((int)eObject.TEXT_EXP_NUM).GetComponent<UILabel>().text = string.Format("{0:#,0}", gainExp_Total());
+		
+		// 合成に必要なゴールド
+		int gold = 0;
+		if (null != basePickel_)
+		{
+			gold = basePickel_.GoldCost;
+		}
+		getChildObject((int)eObject.TEXT_GOLD_NUM).GetComponent<UILabel>().text = string.Format("{0:#,0}", gold);
 		
 		// 最大ページ数
 		int maxPage = (pickelDataList_.Count - 1) / PICKEL_OBJECT_VIEW_NUM + 1;
@@ -461,6 +487,34 @@ public class ObjectPickelCombine : ManageObject
 		
 		pageNum_ = page;
 		updateView();
+	}
+	
+	private void CreateCommonDialog(string mes, CommonDialog.eType type)
+	{
+		// 消す
+		if (null != commonDialog_)
+		{
+			commonDialog_.Destroy();
+		}
+		
+		// 作成
+		GameObject dialog = NGUITools.AddChild(
+							getGameObject(),
+							UnityEngine.Resources.Load("Prefabs/common_dialog/common_dialog") as GameObject) as GameObject;
+		
+		// 全暗転でも暗転するように（子もレイヤー変更）
+		Transform[] transList = dialog.GetComponentsInChildren<Transform>(true);
+		for (int i = 0; i < transList.Length; ++i)
+		{
+			transList[i].gameObject.layer = getGameObject().layer;
+		}
+		
+		commonDialog_ = dialog.GetComponent<CommonDialog>();
+		commonDialog_.anmSkip = true;
+		commonDialog_.Init();
+		commonDialog_.mainText = mes;
+		commonDialog_.closeBtnText = Message.Instance.getMessage("common", 4/*閉じる*/);
+		commonDialog_.Type = type;
 	}
 	
 	// SEを鳴らす

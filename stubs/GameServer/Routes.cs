@@ -465,17 +465,19 @@ namespace GameServer
 			routes_["pickel/extend"] = (r, s, p) => { Extend(p, r.Int("pickel", "purchase_type"), ref p.PickelMax, UserInfo.PICKEL_LIMIT); return null; };
 			routes_["pickel/grow"] = (r, s, p) =>
 			{
-				// The first pickel listed takes the exp the others give (UserPickel.GainExp), which are
-				// used up; each NextExp (pickelgrow) it reaches is one level, up to its level_max.
+				// The first pickel listed, below its level_max, pays its consumption (UserPickel.GoldCost)
+				// and takes the exp the others give (UserPickel.GainExp, times a running combine-up
+				// campaign's exp_rate), which are used up; each NextExp (pickelgrow) it reaches is one level.
 				List<OwnPickel> list = r.List("pickel").Select(x => Own(p, Json.Int(x, "own_pickel_id"))).Distinct().ToList();
 				if (list.Count < 2) throw Bad("nothing to grow with");
 				OwnPickel grown = list[0];
-				foreach (OwnPickel used in list.Skip(1))
-				{
-					grown.Exp += LevelTable("pickelexp", used);
-					p.Pickels.Remove(used);
-				}
 				int max = Json.Int(master_.Row("pickel", grown.PickelId), "level_max", int.MaxValue);
+				if (grown.Level >= max) throw Bad("pickel " + grown.OwnId + " is at its top level");
+				if (p.Gold < LevelTable("consumption", grown)) throw new ApiError(ENetworkCode.eErrorId_FurnitureCreate_Gold_not_Enough, "not enough gold");
+				p.Gold -= LevelTable("consumption", grown);
+				JsonData campaign = Json.Items(events_).FirstOrDefault(e => Json.Int(e, "event_kind") == (int)eEventKind.Campaign && Json.Int(e, "campaign_kind") == (int)eCampaignKind.CombineUp && Running(e));
+				grown.Exp += (int)(list.Skip(1).Sum(used => LevelTable("pickelexp", used)) * (campaign == null ? 1.0f : Json.Int(campaign, "exp_rate") / 100.0f));
+				foreach (OwnPickel used in list.Skip(1)) p.Pickels.Remove(used);
 				for (int next = LevelTable("pickelgrow", grown); grown.Level < max && next > 0 && grown.Exp >= next; next = LevelTable("pickelgrow", grown))
 				{
 					grown.Exp -= next;

@@ -251,7 +251,8 @@ public class JobTests
 	}
 
 	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
-	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone.
+	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone; the combine takes
+	// the third's GoldCost.
 	[Fact]
 	public void Pickels_Combine()
 	{
@@ -264,11 +265,12 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
 		UserPickel grown = UserInfo.getPickel()[0];
 		List<UserPickel> materials = UserInfo.getPickel().GetRange(1, 2);
-		int exp = grown.Exp + materials.Sum(m => m.GainExp), next = grown.NextExp;
+		int exp = grown.Exp + materials.Sum(m => m.GainExp), next = grown.NextExp, gold = UserInfo.Gold - grown.GoldCost;
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelGrow(grown, materials)));
 		Assert.Equal(new[] { grown }, UserInfo.Pickel);
 		Assert.Equal(2, grown.Lv);
 		Assert.Equal(exp - next, grown.Exp);
+		Assert.Equal(gold, UserInfo.Gold);
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept

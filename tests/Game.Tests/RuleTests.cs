@@ -444,4 +444,122 @@ public class RuleTests
 		Assert.Equal(gems + 110, UserInfo.FreeJemNum);
 		Assert.Equal(1, UserInfo.dailyMissonList.MissionData[2].is_achieve);
 	}
+
+	// A child of that name holding the widgets the screens read from their parts.
+	static GameObject Part(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		foreach (Type type in new[] { typeof(UILabel), typeof(UISprite), typeof(UITexture), typeof(UIButton), typeof(BoxCollider) }) go.AddComponent(type);
+		return go;
+	}
+
+	// ScenePickelManage's combine window (combine_all) with the children ObjectPickelCombine, its
+	// dialog and its pickel buttons look up.
+	static GameObject CombineWindow()
+	{
+		GameObject root = new GameObject("combine_all");
+		foreach (string name in new[] { "cmb_combine_window", "cmb_combine_win_bg", "psw_pickel_button_list", "cmb_combine_btn_00", "cmb_combine_arrow_r_button", "cmb_combine_arrow_l_button",
+			"cmb_combine_btn_00_tonedown", "cmb_combine_select_cnt_num", "cmb_combine_select_cnt_max", "cmb_combine_page_num", "cmb_combine_page_max", "cmb_combine_exp_num", "cmb_combine_price_num" })
+			Part(root, name);
+		GameObject dialog = Part(root, "cmb_combine_dialog_panel");
+		foreach (string name in new[] { "exp_num", "nobutton", "yesbutton" }) Part(dialog, "cmb_combine_dialog_" + name);
+		GameObject button = Part(root, "psw_pickel_button_base");
+		foreach (string name in new[] { "pickel_0000", "psw_pb_img", "psw_pb_attri", "psw_pb_name", "psw_pb_rarity", "psw_pb_dig_num", "psw_pb_lv_num", "psw_pb_coin_num_label",
+			"psw_pickel_select_frame", "psw_pb_coin", "psw_pb_waku_base", "psw_pb_waku_rarity", "psw_pickel_lucrative", "psw_pickel_cosplay_icon", "psw_tone_down" })
+			Part(button, name);
+		for (int i = 1; i <= 4; i++)
+		{
+			Part(button, "psw_pb_skill_Label" + i);
+			Part(button, "psw_pb_skill_event" + i);
+		}
+		return root;
+	}
+
+	// The combine screen: a base at its top level takes no material; during a combine-up campaign
+	// (a server whose data runs one at 150%) the exp shown is the exp the base is given, and the
+	// grown base's button shows its new level; with less gold than the base's cost, combining is
+	// refused with the game's gold shortage dialog and nothing is sent.
+	[Fact]
+	public void PickelCombine_MaxLevelCampaignAndGoldShort()
+	{
+		Play.Master();
+		Play.NewPlayer();
+		string dir = Path.Combine(Play.DataPath, "combine-up");
+		Directory.CreateDirectory(dir);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+			File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
+		LitJson.JsonData conf = LitJson.JsonMapper.ToObject(File.ReadAllText(Path.Combine(dir, "server.json")));
+		conf["events"].Add(LitJson.JsonMapper.ToObject("{\"event_id\":199,\"event_kind\":5,\"campaign_kind\":3,\"start_date\":-1,\"end_date\":7,\"exp_rate\":150}"));
+		File.WriteAllText(Path.Combine(dir, "server.json"), conf.ToJson());
+		GameServer.Server server = new GameServer.Server(Play.FreePort(), dir);
+		server.Start();
+		string url = Network_Mng.Instance.ServerURL;
+		Network_Mng.Instance.ServerURL = server.BaseUrl + GameServer.Server.API_PATH;
+		// The host's cockpit lacks the rank level and gauge that the screen's UpdateUserInfo sets.
+		CockpitManager cockpit = Play.Scenes.CockpitManager;
+		foreach (string name in new[] { "cockpit_rank_level", "cockpit_rank_gage" })
+			Part(cockpit.getGameObject(), name);
+		cockpit.setChildObjectList((string[])typeof(CockpitManager).GetField("objectNameList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cockpit));
+		GameObject window = CombineWindow();
+		ObjectPickelCombine screen = new ObjectPickelCombine(null);
+		try
+		{
+			PlayerPrefs.DeleteKey("uuid");
+			Ctrl.rsv_player_id = 0;
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStartLogin()));
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserCreate()));
+			GameServer.Player player = server.Routes.Players[UserInfo.Id];
+			for (int i = 0; i < 6; i++)
+				player.AddPickel(1, 1);
+			player.Pickels[0].Level = 10;
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.PickelListAll()));
+			EventListMng.Init();
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.EventListAll()));
+			screen.setupObject(define.eManages.PICKEL_COMBINE, window);
+			Func<string, string> label = name => Common.GetChildObject(window, name).GetComponent<UILabel>().text;
+			Action<ObjectPickelCombine.eButtonId, int> tap = (id, slot) =>
+			{
+				screen.receiveButtonMessage(0, (int)id, slot);
+				EngineLoop.Run(3);
+				Assert.True(Play.Until(() => Ctrl.Status != ENetworkStatus.CONNECT));
+				EngineLoop.Run(3);
+			};
+			EngineLoop.Run(3);
+
+			tap(ObjectPickelCombine.eButtonId.PickelInfo, 0);
+			tap(ObjectPickelCombine.eButtonId.PickelInfo, 1);
+			Assert.Equal("0", label("cmb_combine_select_cnt_num"));
+			Assert.False(Common.GetChildObject(window, "cmb_combine_btn_00").GetComponent<UIButton>().enabled);
+			tap(ObjectPickelCombine.eButtonId.PickelInfo, 0);
+
+			UserPickel grown = UserInfo.Pickel[1];
+			int gold = UserInfo.Gold;
+			foreach (int slot in new[] { 1, 2, 3 })
+				tap(ObjectPickelCombine.eButtonId.PickelInfo, slot);
+			Assert.Equal(("15", "100"), (label("cmb_combine_exp_num"), label("cmb_combine_price_num")));
+			tap(ObjectPickelCombine.eButtonId.Combine, -1);
+			tap(ObjectPickelCombine.eButtonId.DialogYes, -1);
+			Assert.Equal((2, 15 - 10, gold - 100), (grown.Lv, grown.Exp, UserInfo.Gold));
+			Assert.Equal("2", Common.GetChildObject(Common.GetChildObject(window, "psw_pickel_button_1"), "psw_pb_lv_num").GetComponent<UILabel>().text);
+
+			player.Gold = 50;
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+			int count = UserInfo.Pickel.Count;
+			foreach (int slot in new[] { 1, 2 })
+				tap(ObjectPickelCombine.eButtonId.PickelInfo, slot);
+			tap(ObjectPickelCombine.eButtonId.Combine, -1);
+			Assert.Equal(Message.GetMessage(message.e_common.GOLD_SHORTAGE), window.GetComponentInChildren<CommonDialog>().MainLabel.text);
+			Assert.False(Common.GetChildObject(window, "cmb_combine_dialog_panel").activeSelf);
+			Assert.Equal(count, UserInfo.Pickel.Count);
+		}
+		finally
+		{
+			screen.RemoveManage();
+			UnityEngine.Object.DestroyImmediate(window);
+			Network_Mng.Instance.ServerURL = url;
+			server.Stop();
+			EventListMng.Init();
+		}
+	}
 }
