@@ -237,14 +237,16 @@ namespace Host
 			return new CommonDialogResize.ButtonInfo { sButton = button.GetComponent<UIButton>(), sText = Add<UILabel>(button, "label") };
 		}
 
-		// The cockpit and the children CockpitManager and its stamina window look up.
+		// The cockpit and the children CockpitManager, its stamina window and its gem shop look up.
 		static GameObject BuildCockpit()
 		{
 			GameObject root = Make(null, "cockpit");
 			Make(root, "cockpit_panel", typeof(UIPanel));
 			Make(root, "cockpit_hart_plus_btn", typeof(UIButton));
 			Make(root, "cockpit_jem_plus_btn", typeof(UIButton));
-			Make(root, "gem_shop");
+			GameObject shop = Make(root, "gem_shop");
+			Make(shop, "shop_item_grid");
+			Make(shop, "shop_back_btn", typeof(UIButton));
 			foreach (string name in new[] { "cockpit_rank_level", "cockpit_hart_max", "cockpit_coin_num" })
 				Make(root, name, typeof(UILabel));
 			Make(root, "cockpit_rank_gage", typeof(UISprite));

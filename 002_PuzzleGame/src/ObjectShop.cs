@@ -56,7 +56,7 @@ public class ObjectShop : ManageObject
 	public override void initialize()
 	{
 		setChildObjectList(objectNameList);
-		ButtonMessage.Attach(getChildObject((int)eObject.BTN_BACK), (int)eButtonId.Back);
+		ButtonMessage.Attach(getChildObject((int)eObject.BTN_BACK), (int)eButtonId.Back, -1, IsCockpit ? (int)define.eScenes.Cockpit : -1);
 	}
 
 	/// <summary>
@@ -218,7 +218,7 @@ public class ObjectShop : ManageObject
 			{
 				label.text = itemList_[i].name + " " + product.priceText;
 			}
-			ButtonMessage.Attach(obj, (int)eButtonId.ITEM_TOP + i);
+			ButtonMessage.Attach(obj, (int)eButtonId.ITEM_TOP + i, -1, IsCockpit ? (int)define.eScenes.Cockpit : -1);
 			itemObject_.Add(obj);
 		}
 		phase_ = ePhase.Select;

@@ -587,7 +587,8 @@ public class JobTests
 		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
 	}
 
-	// 14 shop and purchase: the shop list, a purchase that the store answers unpaid (no gems, no
+	// 14 shop and purchase: the cockpit's gem shop opened with its gem button and closed with its
+	// back button, the shop list, a purchase that the store answers unpaid (no gems, no
 	// open transaction) and the server refuses, even with a receipt that reads paid, and the trade
 	// shop: a trade spends the rings and gives the goods, one it cannot pay is refused with the
 	// code the shop shows.
@@ -595,6 +596,20 @@ public class JobTests
 	public void Shop_PurchaseAnsweredUnpaid()
 	{
 		Play.NewPlayer();
+		Play.Scenes.CockpitManager.start();
+		Play.Until(() => false, 2);
+		Play.Scenes.CockpitManager.setActive(true);
+		Common.enableShopOpen = true;
+		GameObject.Find("cockpit_jem_plus_btn").SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		object shopObj = typeof(CockpitManager).GetField("shopObj_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Play.Scenes.CockpitManager);
+		FieldInfo shopPhase = typeof(ObjectShop).GetField("phase_", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.True(Play.Until(() => shopPhase.GetValue(shopObj).ToString() == "Select"));
+		Assert.True(Common.isShopOpen);
+		GameObject shop = GameObject.Find("gem_shop");
+		Assert.True(shop.activeSelf);
+		GameObject.Find("shop_back_btn").SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Assert.True(Play.Until(() => !Common.isShopOpen));
+		Assert.False(shop.activeSelf);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ShopListAll()));
 		Assert.Equal(new[] { "gem_100", "gem_500" }, Ctrl.paramReceiveShop.shop.list.Select(x => x.product_id));
 		EPurchaseResult? result = null;
