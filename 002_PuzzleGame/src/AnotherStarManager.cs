@@ -428,10 +428,10 @@ public class AnotherStarManager
 			int num2 = 0;
 			for( int i = 0 ; i < brokenList.Count ; i++ )
 			{
-				// This counts non-motif blocks whose colour differs from t_val, that is, blocks
-				// other than the specified one, and requires that total to be at most val.
+				// This counts non-motif blocks whose colour matches t_val, that is, the specified
+				// one, and requires that total to be at most val.
 				if( !brokenList[i].IsMotif &&
-				    (int)brokenList[i].Color != t_val )
+				    (int)brokenList[i].Color == t_val )
 				{
 					num2 += brokenList[i].BrokenNum;
 				}
