@@ -253,6 +253,8 @@ public class AssetManager : MonoBehaviour {
 		}
 
 		StopCoroutine( coroutine_ );
+		// A stopped retry would leave the error wait with nothing to end it.
+		errorRefresh();
 		Downloading_ = false;
 		
 	}
@@ -457,11 +459,11 @@ public class AssetManager : MonoBehaviour {
 		Downloading_ = true;
 
 		if( requestLoadList_[ 0 ].bMount ) {
-			// coroutine_ is never assigned here, so the StopCoroutine calls that check it have
-			// nothing to stop.
-			StartCoroutine( DownloadAndCache( requestLoadList_[ 0 ].bundleName ) );
+			// coroutine_ holds the running download so that the StopCoroutine calls that check it
+			// can stop it.
+			coroutine_ = StartCoroutine( DownloadAndCache( requestLoadList_[ 0 ].bundleName ) );
 		} else {
-			StartCoroutine( DownloadAndCache_UnMount( requestLoadList_[ 0 ].bundleName ) );
+			coroutine_ = StartCoroutine( DownloadAndCache_UnMount( requestLoadList_[ 0 ].bundleName ) );
 		}
 	}
 
@@ -536,6 +538,7 @@ public class AssetManager : MonoBehaviour {
 		
 		if( coroutine_ != null ) {
 			StopCoroutine( coroutine_ );
+			errorRefresh();
 		}
 		
 		Downloading_ = false;
@@ -711,9 +714,9 @@ public class AssetManager : MonoBehaviour {
 			AddAssetNameToList( strWorldAssetName, strAssetNameList );
 		}
 
-		// Materials are always taken from UserInfo.PlayWorld, whatever world_id is passed. Tuples
+		// Materials are taken from the world_id that is passed. Tuples
 		// already seen are skipped.
-		List<Cmaterial_world> MaterialWorldList = M_MaterialWorldManager.GetMaterialWorldList( UserInfo.PlayWorld );
+		List<Cmaterial_world> MaterialWorldList = M_MaterialWorldManager.GetMaterialWorldList( world_id );
 		
 		Dictionary<Wellalia.Tuple<int, int, int>, bool> materialBundle = new Dictionary<Wellalia.Tuple<int, int, int>, bool>();
 
