@@ -22,7 +22,7 @@ public class apiData_EventFurniture
 	/// <summary>
 	/// コラボ家具フラグ（1＝コラボ、0＝通常）
 	/// </summary>
-	public int collabo = 1;
+	public int collabo = 0;
 };
 
 public class apiData_Campaign
