@@ -209,7 +209,7 @@ public static class Common
 
 		try
 		{
-			result = DateTime.ParseExact(strTime, strFormat, System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat);
+			result = DateTime.ParseExact(strTime, strFormat, System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat);
 		}
 		catch
 		{
@@ -226,7 +226,7 @@ public static class Common
 	{
 		DateTime date = new DateTime();
 
-		if (!DateTime.TryParse(StartDateText, out date))
+		if (!DateTime.TryParse(StartDateText, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
 		{
 			return true;
 		}
@@ -243,7 +243,7 @@ public static class Common
 	{
 		DateTime date = new DateTime();
 
-		if (!DateTime.TryParse(EndDateText, out date))
+		if (!DateTime.TryParse(EndDateText, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date))
 		{
 			return false;
 		}
