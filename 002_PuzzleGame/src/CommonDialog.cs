@@ -290,6 +290,7 @@ public class CommonDialog : MonoBehaviour
 		InitCommon();
 		titleLabel_.text = title_txt;
 		mainLabel_.text = main_txt;
+		updateMsgPosition();
 		// The mini types null the button labels, so only the labels that exist are written.
 		if (btn0Label_ != null ) {
 			btn0Label_.text = ok_txt;
@@ -592,6 +593,7 @@ public class CommonDialog : MonoBehaviour
 
 	/** 再表示する */
 	public void Restart() {
+		phase_ = ePhase.INIT;
 		if( anmSkip_ == true ) {	// 開始アニメスキップ
 			anm_.tweenFactor = 1.0f;
 		}
