@@ -310,6 +310,7 @@ public class CommonDialogResize : MonoBehaviour
 		}
 		base.gameObject.SetActive(true);
 		inoutAnim.PlayForward();	// アニメスタート
+		m_ePhase = ePhase.INIT;
 	}
 
 	/// 非表示にする
