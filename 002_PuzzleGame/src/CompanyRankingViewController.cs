@@ -164,6 +164,11 @@ public class CompanyRankingViewController : UIBase {
       companys.Remove(targetInfo);
     }  // foreach(apiData_TeamScore ct in UserInfo_Event.CompanyRankingList)
 
+    // Companies with no ranking row yet get an item without a score.
+    foreach (var company in companys) {
+      this.itemInfos.Add(new ItemInfo(company, null));
+    }
+
     // ソートする
     this.itemInfos.Sort((a, b) => { return b.Score - a.Score; });
   }  // private void SetItemInfo(EventInfo info)
