@@ -185,9 +185,8 @@ public class DecorationCharaAnimation
 			// Integer division drops a short last row: 10 cells with 4 columns gives 2 rows, and
 			// cells 8 and 9 then have no slot in the array.
 			ArryMaxY_ = blockList.Count / Column_;
-			// Indexed [y, x] here, while the search writes [idx % column, idx / column], so the
-			// shape only lines up when the row count and the column count are equal.
-			NodeArray_ = new Node[ArryMaxY_, Column_];
+			// Indexed [idx % column, idx / column], the same order the search writes.
+			NodeArray_ = new Node[Column_, ArryMaxY_];
 		}
 
 		/// <summary>
@@ -204,7 +203,7 @@ public class DecorationCharaAnimation
 			{
 				for (int w = 0; w < Column_; ++w)
 				{
-					NodeArray_[h, w] = null;
+					NodeArray_[w, h] = null;
 				}
 			}
 
@@ -363,7 +362,7 @@ public class DecorationCharaAnimation
 					}
 				}
 
-				if (i == GoalIdx_)
+				if ((i == GoalIdx_) && (NodeArray_[BaseNodeY_ - 1, BaseNodeX_ - 1] != null))
 				{
 					return NodeArray_[BaseNodeY_ - 1, BaseNodeX_ - 1];
 				}
@@ -384,7 +383,7 @@ public class DecorationCharaAnimation
 					}
 				}
 
-				if (j == GoalIdx_)
+				if ((j == GoalIdx_) && (NodeArray_[BaseNodeY_ + 1, BaseNodeX_ + 1] != null))
 				{
 					return NodeArray_[BaseNodeY_ + 1, BaseNodeX_ + 1];
 				}
@@ -405,7 +404,7 @@ public class DecorationCharaAnimation
 					}
 				}
 
-				if (k == GoalIdx_)
+				if ((k == GoalIdx_) && (NodeArray_[BaseNodeY_ - 1, BaseNodeX_ + 1] != null))
 				{
 					return NodeArray_[BaseNodeY_ - 1, BaseNodeX_ + 1];
 				}
@@ -427,7 +426,7 @@ public class DecorationCharaAnimation
 					}
 				}
 
-				if (l == GoalIdx_)
+				if ((l == GoalIdx_) && (NodeArray_[BaseNodeY_ + 1, BaseNodeX_ - 1] != null))
 				{
 					return NodeArray_[BaseNodeY_ + 1, BaseNodeX_ - 1];
 				}
