@@ -364,7 +364,7 @@ public class DecorationCharaAnimation_Base
             // The step is taken modulo iLength and then shifted by iStartWallIndex, so the index
             // can land outside the wall list; checkIndex below skips those. With roomSizeY 4 the
             // window is 12 slots, and a coprime offset visits each of the 12 offsets once.
-            iSearchIndex = (iSearchIndex + iOffset) % iLength + iStartWallIndex;
+            iSearchIndex = (iSearchIndex - iStartWallIndex + iOffset) % iLength + iStartWallIndex;
             if (!decoBase_.checkIndex(eBaseType, iSearchIndex) || decoBase_.IsEmpty(iSearchIndex, eBaseType))
             {
                 continue;
