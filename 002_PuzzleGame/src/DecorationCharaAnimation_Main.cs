@@ -662,7 +662,7 @@ public abstract class DecorationCharaAnimation_Main : DecorationCharaAnimation_B
 			
 			// Assumes the tile count is a multiple of the column count.
 			ArryMaxY_ = blockList.Count / Column_;
-			NodeArray_ = new Node[ArryMaxY_, Column_];
+			NodeArray_ = new Node[Column_, ArryMaxY_];
 		}
 		public List<int> SearchStart(int startIdx, int goalIdx)
 		{
@@ -670,7 +670,7 @@ public abstract class DecorationCharaAnimation_Main : DecorationCharaAnimation_B
 			{
 				for (int j = 0; j < Column_; j++)
 				{
-					NodeArray_[i, j] = null;
+					NodeArray_[j, i] = null;
 				}
 			}
 			NodeList_.Clear();
