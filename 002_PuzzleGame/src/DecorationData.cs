@@ -654,8 +654,8 @@ public class DecorationData
         int materialId = 0;
         ItemMaterial materialData = null;
         Citem_material materialInfo = null;
-        // Assumes MATERIAL_NUM is at most 6, the length of the id lists. Materials the user lacks
-        // or with unknown ids are skipped, so they never block crafting.
+        // Assumes MATERIAL_NUM is at most 6, the length of the id lists. Materials with unknown
+        // ids are skipped, so they never block crafting.
         for (int i = 0; i < FurnitureData.MATERIAL_NUM; ++i)
         {
             materialId = materialIdList[i];
@@ -663,12 +663,12 @@ public class DecorationData
             materialData = UserInfo.SearchUserMaterialData(materialId);
             materialInfo = Common.GetItemMaterial(materialId);
             
-            if (null == materialData || null == materialInfo)
+            if (null == materialInfo || (null == materialData && materialValueList[i] <= 0))
             {
                 continue;
             }
             
-            if (materialData.Num < materialValueList[i])
+            if (null == materialData || materialData.Num < materialValueList[i])
             {
                 return false;
             }
