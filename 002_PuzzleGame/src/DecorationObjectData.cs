@@ -784,7 +784,7 @@ public class DecorationObjectData
 				for(int i=0;i<leftWallList.Length;++i){
 					spriteSetting(leftWallList[i].gObj.GetComponent<UISprite>(), BaseType.LeftWall, dData, i);
 				}
-				for(int i=0;i<rightWallList.Length;++i){
+				for(int i=0;rightWallList!=null && i<rightWallList.Length;++i){
 					spriteSetting(rightWallList[i].gObj.GetComponent<UISprite>(), BaseType.RightWall, dData, i);
 				}
 				break;
