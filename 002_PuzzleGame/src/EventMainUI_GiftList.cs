@@ -388,6 +388,7 @@ public class EventMainUI_GiftList : MonoBehaviour
 		// Only the first search result is used; a null list or first entry sends the flow back to
 		// the list.
 		m_bNullFriendSearch = ((null == SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list) ||
+								(0 >= SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count) ||
 								(null == SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list[0]));
 		
 		if(false == m_bNullFriendSearch)
