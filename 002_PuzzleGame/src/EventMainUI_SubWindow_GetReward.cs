@@ -150,8 +150,8 @@ public class EventMainUI_SubWindow_GetReward : EventMainUI_SubWindow_Base
 		{
 		//開始直後処理初期化.
 		case eSubStep.SubFirst_Init:
-			// A null reward entry skips straight to SubEnd_Init; SubEnd_Wait then reads
-			// scrItemList from that same entry, so the entry must be non-null there too. An empty
+			// A null reward entry skips straight to SubEnd_Init; SubEnd_Wait then moves on to
+			// the next reward without reading that entry. An empty
 			// list fails this indexing because index 0 does not exist.
 			if( null != m_scrRewardList[ m_iRewardIndex ] )
 			{
@@ -190,7 +190,8 @@ public class EventMainUI_SubWindow_GetReward : EventMainUI_SubWindow_Base
 				// Advances item first, then reward: with rewards holding 2 and 1 items the order
 				// shown is (0,0), (0,1), (1,0), and then the method returns true.
 				m_iItemIndex++;
-				if( m_iItemIndex >= m_scrRewardList[ m_iRewardIndex ].scrItemList.Count )
+				if( ( null == m_scrRewardList[ m_iRewardIndex ] ) ||
+					( m_iItemIndex >= m_scrRewardList[ m_iRewardIndex ].scrItemList.Count ) )
 				{
 					m_iItemIndex = 0;
 					m_iRewardIndex++;
