@@ -921,8 +921,9 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 		if (SystemRoot.Network_Ctrl_.NetworkConnect_END())
 		{// 通信終了したならば
 			// Only the first match is used; the room target is only rewritten when the list is
-			// present, but the wait still ends either way.
-			if (null != SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list)
+			// present and not empty, but the wait still ends either way.
+			if (null != SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list
+				&& SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count > 0)
 			{
 				apiData_Friend data = SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list[0];
 
