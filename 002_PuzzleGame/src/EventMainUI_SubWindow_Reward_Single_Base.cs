@@ -99,7 +99,7 @@ public class EventMainUI_SubWindow_Reward_Single_Base : EventMainUI_SubWindow_Re
                     // コンテストの場合
                     case eEventKind.FurnitureContest:
                         // 存在チェック
-                        if (null != m_scrInfo.FurnitureContestInfo)
+                        if (null != m_scrInfo.FurnitureContestInfo && null != m_scrInfo.RewardList[i])
                         {
                             // 到達回数に応じた王冠画像を取得
                             texIcon = m_scrInfo.FurnitureContestInfo.GetCrownTexture(m_scrInfo.RewardList[i].iBorder);
