@@ -905,7 +905,7 @@ public class FriendAdmin : ManageObject {
 	public override void receiveButtonMessage( int sceneId, int buttonId, int subId )
 	{
 		// 終了処理中・サーバー通信中はなにもしない
-		if( (int)phase_ >= (int)ePhase.End )
+		if( (int)phase_ >= (int)ePhase.End || (int)phase_ < (int)ePhase.Wait )
 		{
 			return;
 		}
