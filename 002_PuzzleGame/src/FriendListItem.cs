@@ -221,8 +221,7 @@ public class FriendListItem : MonoBehaviour
 		{ newObj.SetActive(_isNew); }
 
 		// Runs on the scene manager instead of this object, so the load keeps going even if this
-		// item is deactivated; it may then write to an icon that has since been reused for another
-		// user.
+		// item is deactivated; the icon is applied only if the item still shows the same user.
 		SystemRoot.SceneManagerScript.StartCoroutine(FacebookIconLoad());
 		if (null != pickelFrameRoot)
 		{
@@ -278,12 +277,16 @@ public class FriendListItem : MonoBehaviour
 
 	private IEnumerator FacebookIconLoad()
 	{
-		if (string.IsNullOrEmpty(this.facebookID_)) yield break;
+		string fbId = this.facebookID_;
+		if (string.IsNullOrEmpty(fbId))
+		{
+			yield break;
+		}
 
-		var url = GameCommon.GetFacebookIconUrl(this.facebookID_);
+		var url = GameCommon.GetFacebookIconUrl(fbId);
 		WWW www = new WWW(url);
 		yield return www;
-		if (string.IsNullOrEmpty(www.error))
+		if (string.IsNullOrEmpty(www.error) && this != null && iconFb != null && fbId == this.facebookID_)
 		{
 			Texture2D icon = www.texture;
 			iconFb.mainTexture = icon;
