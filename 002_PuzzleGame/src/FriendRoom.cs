@@ -747,7 +747,6 @@ public class FriendRoom : ManageObject
 				sendMessage(SceneManager.eSendMessage.ChangeFriendRoom);
 				break;
 			}
-			friendWindow_.receiveButtonMessage_clap(sceneId, buttonId, subId);
 			playButtonSound((eButtonId)buttonId);
 			return;
 		}
