@@ -350,6 +350,10 @@ public class FriendRoomPickelList : MonoBehaviour
 		//総数を割り出す
 		SetPickelLastIndex();
 
+		// Back to the first page for the new user
+		m_iPageNow_ = 0;
+		m_iPageNow_Log = 0;
+
 		Init(scrCollider, scrSwipeCamera);
 
 		//初期化しなおす
