@@ -836,6 +836,11 @@ namespace Furniture
 				if(dataList[i].categoryId == (int)eButtonIdCategory.CATEGORY_TYPE16 ||
 				   dataList[i].categoryId == (int)eButtonIdCategory.CATEGORY_TYPE17)
 				{
+					if(groupData != null && groupData.furnitureData.Count > 0)
+					{
+						retDataList.Add(groupData);
+						groupID ++;
+					}
 					groupData = new FurnitureGroupData();
 					groupData.furnitureData.Add(dataList[i]);
 					groupData.groupId = groupID;					
