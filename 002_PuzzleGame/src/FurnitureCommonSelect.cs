@@ -156,7 +156,7 @@ public class FurnitureCommonSelect : ManageObject {
 	{
 		setChildObjectList(objectArray);
 
-		SwitchButtonEnable((int)eObject.RETURN, false);
+		SwitchButtonEnable((int)eButtonType.RETURN, false);
 		SetupText();
 
 		phase_ = ePhase.INIT;
