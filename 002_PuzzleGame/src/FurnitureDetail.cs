@@ -116,6 +116,10 @@ public class FurnitureDetail : UnityEngine.MonoBehaviour
 	#region Money
 	public UILabel m_scrMoneyLabel;
 
+	private bool m_bMoneyColorSaved;
+
+	private UnityEngine.Color m_moneyDefaultColor;
+
 	/// <summary>
 	/// 所持金
 	/// </summary>
@@ -125,11 +129,20 @@ public class FurnitureDetail : UnityEngine.MonoBehaviour
 
 		m_scrMoneyLabel.text = m_scrDecoData.moneycost.ToString("D2");
 
+		if(!m_bMoneyColorSaved)
+		{
+			m_moneyDefaultColor = m_scrMoneyLabel.color;
+			m_bMoneyColorSaved = true;
+		}
+
 		if(!FurnitureDataMaker.Instance.IsCost(m_scrDecoData.id))
 		{
-			// Only the not-affordable color is set here. The label keeps whatever color it had
-			// before, so another path must restore it.
+			// The not-affordable color is set here; otherwise the label's original color is restored.
 			m_scrMoneyLabel.color = FurnitureSettingSelect.NOT_MATERIAL_COLOR;
+		}
+		else
+		{
+			m_scrMoneyLabel.color = m_moneyDefaultColor;
 		}
 	}
 
