@@ -146,8 +146,8 @@ public class FurnitureObjectData : MonoBehaviour {
 		
 		int ret;
 		// 引く数 部品Index = ( 切り出し率 ) × インデックス数
-		int t_iDownX = Mathf.RoundToInt( (float)( t_iYPos * ( t_iParentNowSizeX - 1 ) ) / (float)( t_iXLength - 1 ) );
-		int t_iDownZ = Mathf.RoundToInt( (float)( t_iXPos * ( t_iParentNowSizeZ - 1 ) ) / (float)( t_iZLength - 1 ) );
+		int t_iDownX = ( t_iXLength > 1 ) ? Mathf.RoundToInt( (float)( t_iYPos * ( t_iParentNowSizeX - 1 ) ) / (float)( t_iXLength - 1 ) ) : 0;
+		int t_iDownZ = ( t_iZLength > 1 ) ? Mathf.RoundToInt( (float)( t_iXPos * ( t_iParentNowSizeZ - 1 ) ) / (float)( t_iZLength - 1 ) ) : 0;
 		
 		// 実際のインデックス　＝　親のインデックス　−　切り出し率分インデックス　×　一列のインデックス数	
 		ret = t_parentData.Index - ( ( t_iParentNowSizeZ - 1 - t_iDownZ ) + ( ( t_iParentNowSizeX - 1 - t_iDownX ) * iRoomSizeZ ) );
@@ -434,7 +434,7 @@ public class FurnitureObjectData : MonoBehaviour {
 		// この家具の、on_sxでのコライダ内に足りない部分がないか計算
 		if(onObjectDataList_ == null) return false;
 		int x;
-		for(int i = 0; i < retNum; ++i) {
+		for(int i = 0; i < ySize * downY; ++i) {
 			x = index + downX * (i/ySize) + start * (i%ySize);
 			if(x < 0 || x >= onObjectDataList_.Length) return false;
 			if(true == onObjectDataList_[x].isSet) return false;						// もう置いてある
@@ -499,7 +499,7 @@ public class FurnitureObjectData : MonoBehaviour {
 		// この家具の、on_sxでのコライダ内に足りない部分がないか計算
 		if(onObjectDataList_ == null) return false;
 		int x;
-		for(int i = 0; i < retNum; ++i) {
+		for(int i = 0; i < checkData.Length; ++i) {
 			x = index + downX * (i/ySize) + start * (i%ySize);
 			checkData[i] = x;
 			if(x < 0 || x >= onObjectDataList_.Length) return false;
