@@ -5391,6 +5391,7 @@ public class FurnitureSettingSelect : ManageObject
 			if(categorySelectId_ != oldId)
 			{
 				groupSelectId_ = 0;
+				categoryId_ = categorySelectId_ + Furniture.FurnitureCategory.CATEGORY_ID_MIN;
 			}
 			else
 			{
