@@ -824,6 +824,7 @@ public static class UserInfo_Event
 	{
 		// Returns the first entry matching the event id, or null if none matches. The list is null
 		// until AddLBInfo_Event runs and again after ReleaseLBInfo_Event.
+		if( LoginBonusList_Event_ == null ) return null;
 		LoginBonusInfo_Event findInfo = LoginBonusList_Event_.Find(delegate(LoginBonusInfo_Event info) {
 			return eventId == info.eventID;
 		});
@@ -858,7 +859,7 @@ public static class UserInfo_Event
 	//-----------------------------------------------
 	public static int GetNeedPoint_NextReward( List<EventReward> scrRewardList,int iPoint)
 	{
-		return UserInfo_Event.GetNeedPoint_NextReward( scrRewardList.AsReadOnly(), iPoint );
+		return UserInfo_Event.GetNeedPoint_NextReward( scrRewardList == null ? null : scrRewardList.AsReadOnly(), iPoint );
 	}
 
 	public static int GetNeedPoint_NextReward( IList<EventReward> scrRewardList, int iPoint )
