@@ -147,7 +147,6 @@ public class INetwork_Base
 
 		// エラーが発生していない場合のみSessionIDの更新を行う
 		if (!IsError ()) {
-			if(succeedCallback != null)
 			{
 				int run_level = (int)m_jsonData["api"]["run_level"];
 				string message = string.Empty;
@@ -191,7 +190,7 @@ public class INetwork_Base
 				}
 				// SessionIDのみの更新処理はここまで
 
-				if (run_level != 2) {
+				if (run_level != 2 && succeedCallback != null) {
 					yield return null; // ※callback内でseSendMessageを呼んでるのでYieldで一個抜ける必要がある
 					succeedCallback.Invoke();
 				}
