@@ -220,9 +220,9 @@ public class KidsPassword : MonoBehaviour {
 			transform.Find("password_window/password_box/password_text").GetComponent<UILabel>().text = string.Empty ;
 			Clock_.SetActive(true);
 			Ret_.gameObject.SetActive(true);
-			// Moves the decide button to x = RET_BTN_POS on the return button's row while the
+			// Moves the decide button to x = DECID_BTN_POS on the return button's row while the
 			// return button is shown for the book prompt.
-			Decide_.gameObject.transform.localPosition = new Vector3( RET_BTN_POS, Ret_.gameObject.transform.localPosition.y, 0f ) ;
+			Decide_.gameObject.transform.localPosition = new Vector3( DECID_BTN_POS, Ret_.gameObject.transform.localPosition.y, 0f ) ;
 			
 			PasswordWindowOpen();
 			Phase_ = ePhase.PASS_INPUT_IN ;
