@@ -541,9 +541,9 @@ public class MenuMaterial : ManageObject
 			getChildObject( (int)eObjects.PAGE_LEFT_BUT ).SetActive( !( pageNo_ == 0 ) );
 			break;
 		case eButtonId.SCROLLVIEW_RIGHT_BUT:
-			// This bound allows pageNo_ to reach pageMax_, one past the last group. Swipes use
-			// pageNo_ + 1 < pageMax_ instead.
-			if( pageNo_ < pageMax_ )
+			// This bound keeps pageNo_ below pageMax_, the same as swipes, which use
+			// pageNo_ + 1 < pageMax_.
+			if( pageNo_ + 1 < pageMax_ )
 			{
 				pageNo_++;
 				SetupUIObject( pageNo_ );
