@@ -1147,11 +1147,12 @@ public class MenuRoom : ManageObject
 			furniture = list[j];
 			roomFurnitureData = null;
 			// dictionary2 maps a saved unique id to the one UserInfo.AddFurniture returned. A
-			// child whose parent is missing from dictionary2 (parent skipped or never saved) makes
-			// this indexer throw KeyNotFoundException.
-			if (dictionary.ContainsKey(dictionary2[furniture.parentUniqueId]))
+			// child whose parent is missing from dictionary2 (parent skipped or never saved) is
+			// placed without a parent.
+			int parentNewId;
+			if (dictionary2.TryGetValue(furniture.parentUniqueId, out parentNewId) && dictionary.ContainsKey(parentNewId))
 			{
-				roomFurnitureData = dictionary[dictionary2[furniture.parentUniqueId]];
+				roomFurnitureData = dictionary[parentNewId];
 			}
 			userFurniture = UserInfo.AddFurniture(furniture.uniqueId, furniture.furnitureId);
 			if (userFurniture != null)
