@@ -17,6 +17,9 @@ public class NormalLoadingManager : MonoBehaviour {
             Instance = FindObjectOfType<NormalLoadingManager>();
             if (Instance == null) {
                 Instance = new GameObject ("NormalLoadingManager").AddComponent<NormalLoadingManager> ();
+                GameObject panel = new GameObject ("loading_Panel_small");
+                panel.transform.SetParent (Instance.transform, false);
+                panel.SetActive (false);
             }
             DontDestroyOnLoad(Instance.gameObject);
         }
