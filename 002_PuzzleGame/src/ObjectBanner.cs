@@ -226,6 +226,16 @@ public class ObjectBanner
 
 	private void updateInfoList( BannerInfo[] list )
 	{
+		if( spriteList_ != null )
+		{
+			for( int i = 0; i < spriteList_.Length; ++ i )
+			{
+				// Taken out of the grid first, since Destroy waits for the frame end.
+				spriteList_[ i ].transform.parent = null;
+				GameObject.Destroy( spriteList_[ i ].gameObject );
+			}
+			spriteList_ = null;
+		}
 		infoList_ = list;
 		nowIndex_ = 0;
 		bool enable = list != null;
@@ -241,14 +251,18 @@ public class ObjectBanner
             // the change cycle.
             rotateAnime_.enabled = false;
         }
+        else
+        {
+            rotateAnime_.enabled = true;
+        }
 		spriteList_ = new UISprite[infoList_.Length];
 		pageDotBase_.SetActive( true );
 		GameObject obj = null;
 		for ( int i = 0; i < infoList_.Length; ++ i )
 		{
 			infoList_[ i ].LoadTexture();
-			// One page dot is cloned per banner; the template is hidden again afterwards. Setting
-			// the list again adds another set of dots without removing the old ones.
+			// One page dot is cloned per banner; the template is hidden again afterwards. Dots
+			// from an earlier list are removed first.
 			obj = NGUITools.AddChild( grid_.gameObject , pageDotBase_ );
 			spriteList_[ i ] = obj.GetComponent<UISprite>();
 		}
