@@ -937,8 +937,8 @@ public class ObjectGacha : ManageObject
 			buffer.obj.name = objName + "_" + idx;
 			buffer.obj.transform.localPosition = initPos + new Vector3( idxUnit.x * (idx%2), idxUnit.y * (idx/2));
 			
-			ButtonMessage.Attach(buffer.obj, btnIdDetail_, idx);
-			ButtonMessage.Attach(Common.GetChildObject(buffer.obj, "psw_pb_detail_btn"),btnIdDetail_, idx);
+			ButtonMessage.Attach(buffer.obj, btnIdDetail_, pickelObjectList_.Count);
+			ButtonMessage.Attach(Common.GetChildObject(buffer.obj, "psw_pb_detail_btn"),btnIdDetail_, pickelObjectList_.Count);
 			buffer.data = picInfo.Info;
 
 			buffer.obj.AddComponent<UIDragScrollView>();
@@ -2891,9 +2891,6 @@ public class ObjectGacha : ManageObject
 				TicketUIManager.GetInst().SetActiveGachaButton(false);
 			}
 
-			// This call runs even when GetInst returned null above.
-			TicketUIManager.GetInst().SetEnable_CockpitButton(false);
-
 			getChildObject((int)eObject.UI_PARENT).SetActive(false);
 			getChildObject((int)eObject.DIR_PARENT).SetActive(true);
 
@@ -3139,14 +3136,18 @@ public class ObjectGacha : ManageObject
 						phase_ = ePhase.Gacha_Stone_NetInit;
 						break;
 					case eIronpotRank.Platinum:
-						sacrificePickelList_.Clear();
-						{
-							// The chosen tools are copied before the selector is destroyed,
-							// because the exchange request needs them after it closes.
-							IList<UserPickel> list = platinumPickelSelect_.GetSelectedPickelList();
-							for(int i=0; i<list.Count; i++){ sacrificePickelList_.Add(new SacrificePickel(list[i].PickelId, list[i].UniqueId)); }
+						// Once the selector is gone (a second confirm after backing out of the
+						// ticket prompt), the tools copied at the first confirm are sent.
+						if( null != platinumPickelSelect_ ){
+							sacrificePickelList_.Clear();
+							{
+								// The chosen tools are copied before the selector is destroyed,
+								// because the exchange request needs them after it closes.
+								IList<UserPickel> list = platinumPickelSelect_.GetSelectedPickelList();
+								for(int i=0; i<list.Count; i++){ sacrificePickelList_.Add(new SacrificePickel(list[i].PickelId, list[i].UniqueId)); }
+							}
+							platinumPickelSelect_.Kill(); platinumPickelSelect_ = null;
 						}
-						platinumPickelSelect_.Kill(); platinumPickelSelect_ = null;
 						phase_ = ePhase.Gacha_Platinum_NetInit;
 						break;
 					default:
@@ -3164,12 +3165,14 @@ public class ObjectGacha : ManageObject
 
 				if(checkStone(useStoneType_)){
 					if((eIronpotRank)SelectGachaInfo.GachaData.type == eIronpotRank.Platinum){
-						sacrificePickelList_.Clear();
-						{
-							IList<UserPickel> list = platinumPickelSelect_.GetSelectedPickelList();
-							for(int i=0; i<list.Count; i++){ sacrificePickelList_.Add(new SacrificePickel(list[i].PickelId, list[i].UniqueId)); }
+						if( null != platinumPickelSelect_ ){
+							sacrificePickelList_.Clear();
+							{
+								IList<UserPickel> list = platinumPickelSelect_.GetSelectedPickelList();
+								for(int i=0; i<list.Count; i++){ sacrificePickelList_.Add(new SacrificePickel(list[i].PickelId, list[i].UniqueId)); }
+							}
+							platinumPickelSelect_.Kill(); platinumPickelSelect_ = null;
 						}
-						platinumPickelSelect_.Kill(); platinumPickelSelect_ = null;
 						phase_ = ePhase.Gacha_Platinum_NetInit;
 					}else{
 						phase_ = ePhase.GachaNetInit;
@@ -3736,7 +3739,7 @@ public class ObjectGacha : ManageObject
 			case ObjectGacha.eIronpotRank.High:
 			case ObjectGacha.eIronpotRank.Low_Mat:
 				// Box-type draws without a box_id, and exchange draws without a rarity schedule,
-				// stay null. A null info is still added, so indices match the server list.
+				// stay null. A null info is not added to the list.
 				if(paramGacha.gacha.list[mstIdx].box_id > 0){
 					
 					info = new GachaInfo(paramGacha.gacha.list[mstIdx],
@@ -3762,7 +3765,9 @@ public class ObjectGacha : ManageObject
 				break;
 			}
 
-			gachaInfoList_.Add(info);
+			if(info != null){
+				gachaInfoList_.Add(info);
+			}
 			
 		}
 	}
@@ -3840,14 +3845,18 @@ public class ObjectGacha : ManageObject
 		}
 
 		int toodlesIdx = 0;
+		int openPotCount = 0;
 		// By default the first type-2 (Mid) draw is centred.
 		for ( int i = 0; i < gachaInfoList_.Count; ++i )
 		{
+			if ( !gachaInfoList_[ i ].isOpenGacha() || !IsTutorialOpenEvent( gachaInfoList_[ i ].GachaData.gacha_id ) )
+				continue;
 			if ( 2 == gachaInfoList_[ i ].GachaData.type )
 			{
-				toodlesIdx = i;
+				toodlesIdx = openPotCount;
 				break;
 			}
+			openPotCount++;
 		}
 		ironpotList_ = new List<IronpotObject>();
 		pagetenList_ = new List<GameObject>();
@@ -3872,7 +3881,7 @@ public class ObjectGacha : ManageObject
 				}
 
 				// The first page dot reuses the template, and later dots are copies of it.
-				if(i > 0){
+				if(pagetenList_.Count > 0){
 					pageObj = NGUITools.AddChild(getChildObject((int)eObject.GACHA_PAGE_TEN),
 					                    getChildObject((int)eObject.GACHA_PAGE_TEN_OBJBASE));
 				}else{
