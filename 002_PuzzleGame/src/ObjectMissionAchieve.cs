@@ -57,8 +57,8 @@ public class ObjectMissionAchieve : ManageObject
 	private CommonDialog Dialog_ = null;
 
 	/// <summary>
-	/// The lists are filled during the network phases and never cleared here, so a second
-	/// SetActive(true) on the same object appends to the entries from the previous run.
+	/// The lists are filled during the network phases and cleared when SetActive(true) starts
+	/// a new run.
 	/// </summary>
 	private List<AchieveMissionUIData> dMissionAchieveList_  = new List<AchieveMissionUIData>();
 	private List<AchieveMissionUIData> cMissionAchieveList_  = new List<AchieveMissionUIData>();
@@ -404,6 +404,8 @@ public class ObjectMissionAchieve : ManageObject
 			// 動作中にする
 			phase_ = ePhase.Init;
 			isClose_ = false;
+			dMissionAchieveList_.Clear();
+			cMissionAchieveList_.Clear();
 		}
 		else {
 			// 非表示にする
