@@ -825,6 +825,8 @@ public class ObjectMissionPanel : ManageObject
 		}
 		else
 		{
+			// Rows are parked on every hide so the next open reuses them.
+			RemoveItemAll();
 			phase_ = ePhase.INVALID;
 		}
 	}
