@@ -347,7 +347,7 @@ public class ObjectScoreBonus : ManageObject {
 		val = CalcDecmal ( mfValue );
 		label = getChildObject ( (int)eObjects.RANK_DECIMAL ).GetComponent<UILabel>();
 		if ( label != null ) {
-			label.text = "" + val;
+			label.text = "" + val.ToString("D2");
 		}
 	}
 	
