@@ -47,6 +47,10 @@ public class PickUpBanner : MonoBehaviour
         while (m_clsBannerInfo.IsLoadEnd == false)
         {
             yield return null;
+            if (this == null)
+            {
+                yield break;
+            }
         }
         SetTexture();
     }
@@ -68,9 +72,12 @@ public class PickUpBanner : MonoBehaviour
     /// </summary>
     public void SetBannerInfo(BannerInfo clsBannerInfo)
     {
-        m_clsBannerInfo = clsBannerInfo;
         // A null info leaves the previous texture and visibility untouched and starts no load.
-        if (m_clsBannerInfo == null) return;
+        if (clsBannerInfo == null)
+        {
+            return;
+        }
+        m_clsBannerInfo = clsBannerInfo;
 
         //設定されたらロードを開始する
         SystemRoot.SceneManagerScript.StartCoroutine(LoadTexture());
