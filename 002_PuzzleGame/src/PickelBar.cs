@@ -129,6 +129,10 @@ public class PickelBar : MonoBehaviour {
         bool bActive = (null != clsPickel);
 
         SetActive(bActive);
+        if (null != m_corMadeSkill) {
+            SystemRoot.SceneManagerScript.StopCoroutine(m_corMadeSkill);
+            m_corMadeSkill = null;
+        }
         if (bActive) {
             m_corMadeSkill = SystemRoot.SceneManagerScript.StartCoroutine(SetSkill(clsPickel));
         }
