@@ -31,6 +31,7 @@ public class PickelFrame_ListWindow : MonoBehaviour {
             && null != SystemRoot.SceneManagerScript) {
 
             SystemRoot.SceneManagerScript.StopCoroutine(m_corMakeChild);
+            SystemRoot.SetLoadingObjectActive(false);
         }
     }
 
@@ -96,6 +97,7 @@ public class PickelFrame_ListWindow : MonoBehaviour {
         m_goRoot.SetActive(true);
         m_scrGrid.Reposition();
         SystemRoot.SetLoadingObjectActive(false);
+        m_corMakeChild = null;
     }
 
     /// <summary>
