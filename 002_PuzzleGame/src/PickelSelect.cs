@@ -601,6 +601,9 @@ public void resetPickelObject(){
 	pickelList_ = UserInfo.getPickel();
 	PickelSort.Sort( pickelList_, sortType_, bAscOrder_ );
 	
+	int maxPage = ( pickelList_.Count - 1 ) / PICKEL_OBJECT_VIEW_NUM + 1;
+	if( pageNum_ > maxPage ) pageNum_ = maxPage;
+	
 	updatePickelObject();
 	updateArrowVisible();
 	updatePageText();
