@@ -130,13 +130,13 @@ namespace PuzzleGame
 				}
 			}
 			
-			// Unlike the weekly path, S_RARE does not create the display here. An S_RARE item with
-			// a scene object therefore leaves label_ and Plus_ null, while AddItem still writes to
-			// them for S_RARE.
+			// As in the weekly path, S_RARE creates the display here too, so AddItem can write to
+			// label_ and Plus_ for S_RARE.
 			switch( Rare_ )
 			{
 			case GameCommon.eMatItemRare.RARE:
 			case GameCommon.eMatItemRare.HI_RARE:		//このへんはRAREと同じフラグ管理
+			case GameCommon.eMatItemRare.S_RARE:
 				if( o != null )
 				{
 					Object_	= o.transform.Find("item_1").gameObject;
