@@ -311,19 +311,19 @@ namespace PuzzleGame
 			// ワールド条件
 			if( 0 < skill.world_id )
 			{
-				isEnable &= ( m_sWorld.world_id == skill.world_id );
+				isEnable &= ( m_sWorld != null && m_sWorld.world_id == skill.world_id );
 			}
 			
 			// イベント条件
 			if( 0 < skill.event_id )
 			{
-				isEnable &= ( m_sWorld.event_id == skill.event_id );
+				isEnable &= ( m_sWorld != null && m_sWorld.event_id == skill.event_id );
 			}
 			
 			// タイプ条件
 			if( 0 < skill.world_type )
 			{
-				isEnable &= ( m_sWorld.type == skill.world_type );
+				isEnable &= ( m_sWorld != null && m_sWorld.type == skill.world_type );
 			}
 			
 			// 対象がステージに登場しているかチェック
