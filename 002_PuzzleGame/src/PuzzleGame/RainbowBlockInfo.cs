@@ -92,6 +92,7 @@ namespace PuzzleGame {
 			foreach (var n in anmPat_.Values){
 				n.gameObject.SetActive(false);
 			}
+			anmOrg_.SetActive(false);
 
 			// All cached patterns were hidden above, so only this one plays.
 			anm_ = anmPat_[noticeCurrent];
