@@ -194,7 +194,7 @@ namespace PuzzleGame
 				
 				// The coefficient is sent in thousandths, so 1500 becomes 1.5. Zero or a negative
 				// value is replaced by 1.0, so the Jerry score is never zeroed or inverted.
-				JerryScoreRatio_ = (float)SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle.jerry_score_coef / 1000.0f;
+				JerryScoreRatio_ = (null != SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle) ? (float)SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle.jerry_score_coef / 1000.0f : 1.0f;
 				if( JerryScoreRatio_ <= 0 )
 				{
 					JerryScoreRatio_ = 1.0f;
