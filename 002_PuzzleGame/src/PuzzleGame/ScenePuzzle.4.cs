@@ -739,10 +739,9 @@ namespace PuzzleGame
             for (int i = MoveBlockList_.Count - 1; i >= 0; --i)
             {
                 int idx = MoveBlockList_[i].idx;
-                // -1 marks a block with no cell. The row above must already be cleared for a block
-                // to move; this reads BlockList_ at idx minus BlockColumn_, so idx must be at
-                // least BlockColumn_.
-                if (idx == -1 || null == BlockList_[idx - BlockColumn_])
+                // A block with no cell (-1), in the first row, or under a row already removed from
+                // the top of the board does not move.
+                if (idx < BlockColumn_ || null == BlockList_[idx - BlockColumn_])
                 {
                     continue;
                 }
