@@ -79,7 +79,7 @@ namespace PuzzleGame
         {
             this.JerryMoveTween_.style = UITweener.Style.Once;
             ScenePuzzle.eObject object_Idx = this.CurrentScene_ == define.eScenes.Puzzle ? ScenePuzzle.eObject.JERRY_S : ScenePuzzle.eObject.JERRY_L;
-            if (((UnityEngine.Object)this.currentJerry_).name == "ch_j005_ch")
+            if (((UnityEngine.Object)this.currentJerry_).name == "ch_j005_set")
                 return;
             this.AnimChange("j005");
             this.MoveSe(object_Idx, SoundManager.eSe.JRY_RISE2);
