@@ -1127,6 +1127,7 @@ public partial class SceneDecoration : ManageObject
             UserFurniture uFurniture = UserInfo.GetFurniture(acceFurnitures[i].UniqueID);
             if (uFurniture == null || !uFurniture.IsSet)
             {
+                acceDecoDataList.Add(null);
                 continue;
             }
 
@@ -1137,6 +1138,17 @@ public partial class SceneDecoration : ManageObject
                 //最後の１つは削除しない
                 if (decoBase_.IndelibleCount(acceData.category) <= 1)
                 {
+                    if (data.IsIndelible)
+                    {
+                        decoBase_.IndelibleCount_Add(data.category, 1);
+                    }
+                    foreach (DecorationData d in acceDecoDataList)
+                    {
+                        if (d != null && d.IsIndelible)
+                        {
+                            decoBase_.IndelibleCount_Add(d.category, 1);
+                        }
+                    }
                     return;
                 }
 
@@ -1154,7 +1166,7 @@ public partial class SceneDecoration : ManageObject
         for (int i = 0; i < acceFurnitures.Length; i++)
         {
             acceFurnitures[i].IsSet = false;
-            if (i < acceDecoDataList.Count)
+            if (i < acceDecoDataList.Count && acceDecoDataList[i] != null)
             {
                 acceDecoDataList[i].set_count--;
             }
