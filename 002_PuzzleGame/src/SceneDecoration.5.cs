@@ -11,6 +11,7 @@ public partial class SceneDecoration : ManageObject
       this.subPhase_ = 9;
       this.isFirstSelect_ = false;
       this.isTouching = false;
+      return;
     }
     // On release, the chosen cell is written back as index plus adjustIndex. The placed piece must
     // record the same cell that the grid tint showed.
@@ -45,9 +46,9 @@ public partial class SceneDecoration : ManageObject
       {
         bool flag = false;
         Vector3 rawDelta = (Vector3) (this.beginPos - InputManager.Position());
-        // The raw drag is mapped onto the 640x1136 reference space so that it can be compared with
-        // step.
-        Vector3 dragDelta = new Vector3(640f * (rawDelta.x / screenWidth), 1136f * (rawDelta.y / height));
+        // The raw drag is mapped onto the 640x1136 reference space and back to screen pixels so
+        // that it can be compared with step.
+        Vector3 dragDelta = new Vector3(640f * (rawDelta.x / screenWidth), 1136f * (rawDelta.y / height)) * (height / 1136f);
         // The four diagonal screen directions follow the isometric grid axes. One axis changes the
         // index by 1 and the other by roomSizeX.
         if ((double) dragDelta.x < -(double) step.x && (double) dragDelta.y > (double) step.y)
