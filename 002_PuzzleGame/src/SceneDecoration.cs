@@ -942,8 +942,8 @@ public partial class SceneDecoration : ManageObject
             // 表示数より大きいというのはないためページカウントから実カウントを算出
             int count = ((this.bookListPage - 1) * MAX_BOOK_OBJECT) + j;
 
-            // Indices into this merged list, not EventWorldList, so the page count in
-            // updateArrow_WorldSelect may differ from what this list shows.
+            // Indices into this merged list, not EventWorldList; the page count in
+            // updateArrow_WorldSelect covers the same merged total.
             if (count >= aryWorldList.Length)
             {
                 bookObjectList_[j].gameObject.SetActive(false);
@@ -1073,7 +1073,7 @@ public partial class SceneDecoration : ManageObject
         int dir = -1;
         if (right)
         {
-            WorldInfo[] aryWorldList = bookNormalMode_ ? UserInfo.NormalWorldList.ToArray() : UserInfo.EventWorldList.ToArray();
+            WorldInfo[] aryWorldList = bookNormalMode_ ? UserInfo.NormalWorldList.ToArray() : UserInfo.EventWorldList.Concat(UserInfo.WeeklyChallengeWorldList).ToArray();
             // With 12 worlds: (12-1)/6+1 = 2 pages. With 13: (13-1)/6+1 = 3. An empty list gives
             // 1.
             int wslLen = aryWorldList.Length == 0 ? 0 : aryWorldList.Length - 1;
@@ -1088,7 +1088,7 @@ public partial class SceneDecoration : ManageObject
 
     private void updateArrow_WorldSelect()
     {
-        WorldInfo[] aryWorldList = bookNormalMode_ ? UserInfo.NormalWorldList.ToArray() : UserInfo.EventWorldList.ToArray();
+        WorldInfo[] aryWorldList = bookNormalMode_ ? UserInfo.NormalWorldList.ToArray() : UserInfo.EventWorldList.Concat(UserInfo.WeeklyChallengeWorldList).ToArray();
         int wslLen = aryWorldList.Length == 0 ? 0 : aryWorldList.Length - 1;
         int maxPage = (wslLen / MAX_BOOK_OBJECT) + 1;
 
