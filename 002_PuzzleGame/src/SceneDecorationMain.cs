@@ -625,6 +625,10 @@ public partial class SceneDecoration : ManageObject
 			if (UserInfo.LoginBonus.IsCheck == true || UserInfo_Event.LoginBonusList_Event != null) {
 				subPhase_ = (int)eMainPhase.LoginBonus_AssetDL_Init;
 			}
+			else
+			{
+				subPhase_ = (int)eMainPhase.DMission_NetInit;
+			}
 		}
 	}
 	
