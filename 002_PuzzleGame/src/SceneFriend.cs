@@ -529,6 +529,7 @@ public class SceneFriend : ManageObject
 			if( AssetErrorDialog_.Result == CommonDialog.eResult.CLOSE)
 			{
 				AssetErrorDialog_.Destroy();
+				AssetErrorDialog_ = null;
 				SystemRoot.AssetManagerScript.errorRefresh();
 				SystemRoot.AssetManagerScript.resetRequestLoad();
 				SystemRoot.TipsScript.StopTips();
