@@ -908,7 +908,10 @@ public class SceneFriendRoom : ManageObject
 		if( buttonId == 1000 )
 		{
 			resetDecorationBase();
-			furniture_.Clear();
+			if( furniture_ != null )
+			{
+				furniture_.Clear();
+			}
 			furniture_ = null;
 			phase_ = ePhase.FriendSearch_NetInit;
 			subPhase_ = 0;
