@@ -379,7 +379,16 @@ public class SceneStartup : ManageObject
 		case ePhase.NetWork_ListDL_Wait:
 			if (DataDownloadInit())
 			{
-				ChangePhase(ePhase.DataCheck);
+				if (!isDownLoadError)
+				{
+					ChangePhase(ePhase.DataCheck);
+				}
+				else
+				{
+					isDownLoadError = false;
+					CreateDbDownloadErrorDialog(); // ダウンロードエラー発生
+					ChangePhase(ePhase.NetWork_DL_Error);
+				}
 			}
 			break;
 		
