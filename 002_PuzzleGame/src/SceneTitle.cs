@@ -753,6 +753,7 @@ public class SceneTitle : ManageObject
 					string param2 = string.Empty;
 					mEventPhase_ = eEventPhase.eEnd;
 					GameCommon.GetScene_urlScheme(urlScheme_, ref scene, ref param, ref param2);
+					PlayerPrefs.DeleteKey(GameCommon.URL_SCHEME);
 					if (scene == GameCommon.URL_SCHEME_SCENE_STR[0])
 					{
 						SystemRoot.UrlSceneChangeStr_ = GameCommon.URL_SCHEME_SCENE_STR[0];
