@@ -83,8 +83,14 @@ public class ScrollViewArrowMng
 		}
 		if(!bMove)
 		{
-			m_goArrowList[0].SetActive(false);
-			m_goArrowList[1].SetActive(false);
+			if(null != m_goArrowList[0])
+			{
+				m_goArrowList[0].SetActive(false);
+			}
+			if(null != m_goArrowList[1])
+			{
+				m_goArrowList[1].SetActive(false);
+			}
 			return;
 		}
 
@@ -102,8 +108,14 @@ public class ScrollViewArrowMng
 		}
 
 		// 棒のポジションの上部、下部閾値以内ならば矢印を表示しない
-		m_goArrowList[(int)eArrowKind.Head].SetActive(Common.sc_fScrollTh_Top < fPos);
-		m_goArrowList[(int)eArrowKind.Tail].SetActive(fPos < Common.sc_fScrollTh_Bottom);
+		if(null != m_goArrowList[(int)eArrowKind.Head])
+		{
+			m_goArrowList[(int)eArrowKind.Head].SetActive(Common.sc_fScrollTh_Top < fPos);
+		}
+		if(null != m_goArrowList[(int)eArrowKind.Tail])
+		{
+			m_goArrowList[(int)eArrowKind.Tail].SetActive(fPos < Common.sc_fScrollTh_Bottom);
+		}
 	}
 
 	/// <summary>
