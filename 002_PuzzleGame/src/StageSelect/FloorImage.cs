@@ -195,9 +195,12 @@ namespace StageSelect {
 			if ( list == null || list.list == null ) return;
 			var spriteNames = new List<string>();
 			int i = 0;
-			// The index is bounded only by the duplicate check, so a fourth distinct sprite name
-			// would run past the three slots.
+			// The loop stops once all three slots are filled.
 			foreach( var m in list.list ) {
+				if ( i >= sprites.Length )
+				{
+					break;
+				}
 				// 同じpngを避ける
 				if ( spriteNames.Find( p => p == m.sprite ) != null ) continue;
 				
