@@ -1804,7 +1804,15 @@ public class SceneStageSelect : ManageObject
 							Phase_ = ePhase.EVENT_END_DIALOG;
 							break;
 						default:
-							Phase_ = ePhase.PICKEL_SELECT;
+							if (getChildObject((int)eObject.STAGE_SELECT).activeSelf)
+							{
+								StageMassButtonEnable(true);
+								Phase_ = PickelSelectTop_.activeSelf ? ePhase.PICKEL_FADEOUT : ePhase.STAGE_SELECT;
+							}
+							else
+							{
+								Phase_ = ePhase.STAGE_IMAGE;
+							}
 							break;
 					}
 				}
@@ -3046,7 +3054,7 @@ public class SceneStageSelect : ManageObject
 			{
 				pick = pickelList[j];
 
-				eva = pick.GetEvaluation(UserInfo.PlayMotif, floorList[i].Stefc_motif, UserInfo.PlayStage, floorList[i].FloorNum, nowEventInfo, WorldDataBase_, StageParam_.GetGimmickByPeriod(i),tokkoMag);
+				eva = pick.GetEvaluation(UserInfo.PlayMotif, floorList[i].Stefc_motif, UserInfo.PlayStage, floorList[i].FloorNum, nowEventInfo, WorldDataBase_, StageParam_.GetGimmickByPeriod(floorList[i].FloorNum),tokkoMag);
 				if (eva > maxEva)
 				{
 					maxEva = eva;
