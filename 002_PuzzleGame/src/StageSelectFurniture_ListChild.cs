@@ -282,7 +282,7 @@ public class StageSelectFurniture_ListChild : MonoBehaviour {
 			}
 			else
 			{
-				scrStage = goTemp.GetComponent<StageSelectFurniture_ListChild_Stage>();
+				scrStage = m_goStageIconBase.GetComponent<StageSelectFurniture_ListChild_Stage>();
 				if( scrStage )
 				{
 					scrStage.SetStageLabel( "ALL" );
