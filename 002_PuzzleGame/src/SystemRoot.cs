@@ -47,8 +47,8 @@ public class SystemRoot : MonoBehaviour
 		// SceneManager=引き継ぎしたくないもの
 		// SystemRoot=引き継ぎしたいもの
 		DontDestroyOnLoad (this);
-		// Caps rendering at 10 frames per second for every scene, because this object is never
-		// unloaded.
+		// Caps rendering at 10 frames per second only until SceneManager sets up the first scene,
+		// which sets each scene's own rate.
 		Application.targetFrameRate = 10;
 		Screen.fullScreen = false;
 
