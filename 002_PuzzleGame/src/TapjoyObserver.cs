@@ -267,8 +267,8 @@ public class TapjoyObserver : MonoBehaviour
 
 
 		m_eKind = kind;
-		// LoadPlacement returns null for a kind that has no placement name, and the IsContentReady
-		// call below then throws.
+		// LoadPlacement returns null for a kind that has no placement name, which is treated as a
+		// failure below.
 		m_sPlayPlacement = LoadPlacement( kind );
 		m_sDelegate = del;
 
@@ -283,7 +283,12 @@ public class TapjoyObserver : MonoBehaviour
 		}
 
 		// If the content is not ready yet, Show runs later from HandlePlacementContentReady.
-		if( m_sPlayPlacement.IsContentReady() )
+		if( m_sPlayPlacement == null )
+		{
+			DispFailedPopup( kind );
+			Reset( false );
+		}
+		else if( m_sPlayPlacement.IsContentReady() )
 		{
 			Show();
 		}
@@ -436,7 +441,7 @@ public class TapjoyObserver : MonoBehaviour
 	{
 		// This guard makes Reset safe to call repeatedly, and the delegate fires at most once per
 		// display.
-		if( ETapjoyKind.eNONE == m_eKind )
+		if( EStatus.eNONE == m_eStat )
 		{
 			return;
 		}
@@ -481,9 +486,8 @@ public class TapjoyObserver : MonoBehaviour
 		else
 		{
 			Log( "ダメだった", m_sPlayPlacement );
-			// Closing by kind skips the failure popup and Reset, so the loading screen and state
-			// stay as they are.
-			ClosePlacement( m_eKind, false );
+			// Closing by placement shows the failure popup and runs Reset.
+			ClosePlacement( m_sPlayPlacement, false );
 		}
 	}
 
@@ -642,9 +646,8 @@ public class TapjoyObserver : MonoBehaviour
 			else 
 			{
 				Log( "ダメだった", m_sPlayPlacement );
-				// This path also skips Reset, unlike a failure routed through the placement
-				// overload.
-				ClosePlacement( m_eKind, false );
+				// This failure is routed through the placement overload, so Reset runs.
+				ClosePlacement( m_sPlayPlacement, false );
 			}
 		}
 	}
