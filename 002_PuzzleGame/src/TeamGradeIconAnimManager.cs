@@ -80,7 +80,7 @@ public class TeamGradeIconAnimManager : MonoBehaviour
 			case eMainStep.Anim_ChangeSprite_Wait:
 
 				//タイミングでSprite変更
-				if(GetAnimeTime() > sc_fChangeTiming)
+				if(GetAnimeTime() > sc_fChangeTiming * m_fAnimetionLength)
 				{
 					EventInfo.SetTeamGradeSprite(m_scrGradeIcon, m_eAfterGrade);
 					eNextStep = eMainStep.Anim_Wait;
