@@ -104,7 +104,7 @@ public class UIGimmickAngelObject : UIBase
 		// Keeps the shot horizontal by moving only along x at the angel's current height.
 		targetPosInWorld.y = spriteAngelFiring.transform.position.y;
 		TweenPosition.Begin(spriteAngelFiring.gameObject, duration
-		                    , spriteAngelFiring.transform.InverseTransformPoint(targetPosInWorld));
+		                    , spriteAngelFiring.transform.parent.InverseTransformPoint(targetPosInWorld));
 		SystemRoot.SoundManagerScript.SePlay(SoundManager.eSe.ANGEL_ARROW, 1);
 
 		// Hides the firing sprite while its tween still runs, so IsFireFinished can still be
