@@ -883,7 +883,14 @@ public static class UserInfo
 			ClearWorldInfo( type );
 		}
 
-		WorldInfoList_ = list;
+		if( type == WorldInfo.eWorldType.None )
+		{
+			WorldInfoList_ = list;
+		}
+		else
+		{
+			WorldInfoList_.AddRange( list );
+		}
     }
 
 	public static void ClearWorldInfo( WorldInfo.eWorldType type = WorldInfo.eWorldType.None ){
@@ -1558,7 +1565,7 @@ public static class UserInfo
     {
         List<DecorationData> list = new List<DecorationData>( DecorationDataList.Instance.getDecorationDataList_().Values );
         List<DecorationData> world_furniture = list.FindAll( delegate(DecorationData a)
-                                { return ((a.world == worldId) && (a.w_type == worldType)); }
+                                { return ((a.world == worldId) && (a.w_type == worldType) && (a.w_event == eventId)); }
                                 );
         
 		// For events above the weekly ID outside weekly challenges, the total counts the event's
@@ -2188,7 +2195,7 @@ public static class UserInfo
 	/// </summary>
 	public static void saveAlreadyGetPickelList(List<int> list)
 	{
-		string saveText = "" + list[0];
+		string saveText = list.Count > 0 ? "" + list[0] : "";
 		
 		for( int i=1; i<list.Count; i++ )
 		{
