@@ -178,9 +178,9 @@ public static class Util
             address = GameCommon.KAKIN_MAIL_ADRESS;
         }
 
-        // Subject and body are put into the mailto link without escaping, so the newlines and any
-        // '&' or '?' in them go in as they are.
-        Application.OpenURL(@"mailto:" + address + "?subject=" + subject + "&body=" + body);
+        // Subject and body are percent-escaped, so newlines and reserved characters survive the
+        // mailto link.
+        Application.OpenURL(@"mailto:" + address + "?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
     }
 
     /// <summary>
