@@ -42,6 +42,7 @@ public class WebviewWrapper : MonoBehaviour {
 
   protected eButtonKind m_eButtonKind = eButtonKind.EnumMax;
   protected bool m_bTicketButtonEnable_Log;
+  private bool m_bCockpitButtonDisabled;
 
   // 参照.
   public GameObject m_goWebview;  // Webview.
@@ -181,6 +182,7 @@ public class WebviewWrapper : MonoBehaviour {
   protected void SetEnableCockpitButton(bool bEnable) {
     Common.enableShopOpen = bEnable;
     HalpButton_Question.SetEnable(bEnable);
+    m_bCockpitButtonDisabled = !bEnable;
 
     if (bEnable == true) {
       if (TicketUIManager.GetInst() != null) {
@@ -218,7 +220,9 @@ public class WebviewWrapper : MonoBehaviour {
   public void Kill(bool bImmediate = false) {
     // Re-enables the cockpit buttons, because a kill before Last_Wait would otherwise leave them
     // disabled.
-    SetEnableCockpitButton(true);
+    if (m_bCockpitButtonDisabled == true) {
+      SetEnableCockpitButton(true);
+    }
     if (bImmediate == true) {
       DestroyImmediate(this.gameObject);
     } else {
