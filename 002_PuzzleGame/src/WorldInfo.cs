@@ -45,8 +45,7 @@ public class WorldInfo
 	int ExpRate_ = 0;
 
 	/// <summary>
-	/// addmat and exprate are not stored by setParam, so AddMaterial and ExpRate stay 0 for every
-	/// constructor.
+	/// addmat and exprate are stored by setParam and returned by AddMaterial and ExpRate.
 	/// </summary>
 	public WorldInfo(int id, int nameId, int type, int eventId, bool unlock, string url, int addmat, int exprate, int play_stamina)
 	{
@@ -154,6 +153,8 @@ public class WorldInfo
         Type_ = type;
         EventId_ = eventId;
         isUnlock_ = unlock;
+        AddMaterial_ = addmat;
+        ExpRate_ = exprate;
         PlayStamina = play_stamina;
     }
 
