@@ -307,7 +307,7 @@ public class GachaInfo
         if( CurrentSale_ == null ) { return string.Empty; }
 
         DateTime endDateTime;
-        if( !DateTime.TryParse( CurrentSale_.end_date, out endDateTime ) ) { return string.Empty; }
+        if( !DateTime.TryParse( CurrentSale_.end_date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out endDateTime ) ) { return string.Empty; }
 
         TimeSpan leftTime = endDateTime - Common.nowServerTime;
 
