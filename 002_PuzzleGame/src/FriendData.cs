@@ -330,7 +330,7 @@ public class FriendData
                     use_list[i].door = list.list[i].door_id;
 					// DateTime.Parse throws on a null or unparseable last_login, which aborts the
 					// whole copy and leaves the list partly filled.
-					use_list [i].lastLogin = DateTime.Parse(list.list [i].last_login);
+					use_list [i].lastLogin = DateTime.Parse(list.list [i].last_login, System.Globalization.CultureInfo.InvariantCulture);
 					use_list [i].isTodayApplause = (list.list [i].is_today_applause > 0);
 					use_list [i].isTodayGift = (list.list [i].is_today_gift > 0);
 					// The entry's current clapTime, DateTime.MinValue, is passed as the second
