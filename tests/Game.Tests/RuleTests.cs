@@ -328,6 +328,21 @@ public class RuleTests
 		Assert.Equal(2, Ctrl.paramSendPuzzleGoal.puzzle.event_point);
 	}
 
+	// An extra star that allows at most 2 breaks of one colour counts that colour only: 1 break of
+	// it and 5 of another clear the star, with 1 shown as its progress.
+	[Fact]
+	public void Puzzle_ExStarColourLimitCountsThatColour()
+	{
+		AnotherStarManager.Init();
+		Cworld1 stage = new Cworld1 { stype_1 = (int)AnotherStarManager.eType.eTypeSpecificBlockBrokenUnder, val_1 = 2, t_val_1 = 1 };
+		List<AnotherStarManager.BrokenBlock> broken = new List<AnotherStarManager.BrokenBlock> { new AnotherStarManager.BrokenBlock(1, -1), new AnotherStarManager.BrokenBlock(2, -1) };
+		broken[1].AddBrokenNum(4);
+		bool star1, star2;
+		AnotherStarManager.IsExStar(stage, new List<PuzzleGame.GetItem>(), broken, 0, new AnotherStarManager.AnotherStarCheck(), new AnotherStarManager.GimmickCnt(), true, out star1, out star2);
+		Assert.True(star1);
+		Assert.Equal("1", AnotherStarManager.ProgressStr1);
+	}
+
 	// Event ranking: the friends view lists only the player and friends, each row with its friend
 	// status, and the friend sum adds their best scores in the event's stages; a gift ranking's
 	// friends view of gifts received lists friends by gifts, and the sender's gifts sent (with the
