@@ -171,6 +171,27 @@ public class RuleTests
 		Assert.Equal(0, span.iTime);
 	}
 
+	// The server's times are read in its fixed format whatever the device's culture: on a device in
+	// Thai (Buddhist calendar) the server's clock keeps the server's year, and a sale ending in
+	// that year has not ended.
+	[Fact]
+	public void ServerTime_ReadWhateverDeviceCulture()
+	{
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+		try
+		{
+			Common.SetServerTime("2030-01-02 03:04:05");
+			Assert.Equal(2030, Common.nowServerTime.Year);
+			Assert.False(Common.IsEndPeriod("2030-06-01 00:00:00"));
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			Common.SetServerTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+		}
+	}
+
 	// Save data: the "already got" pickels are kept scrambled and read back; accepting the terms
 	// clears the save data but keeps the device id.
 	[Fact]
