@@ -704,9 +704,10 @@ public class FriendAdmin : ManageObject {
 
 			if( netType_ == eNetType.Search )
 			{
-				// An unknown id clears the selection and searchUser_, so the list buttons cannot
-				// act on a stale result.
-				if( SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_FriendSearch_Player_not_Found )
+				// An unknown id or an empty result clears the selection and searchUser_, so the
+				// list buttons cannot act on a stale result.
+				if( SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_FriendSearch_Player_not_Found ||
+					0 >= SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count )
 				{
 					selectPlayerId_ = 0;
 					searchUser_ = null;
