@@ -470,9 +470,17 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendSearch(other)));
 		GameObject go = new GameObject("gift_list");
 		go.SetActive(false);
-		typeof(EventMainUI_GiftList).GetMethod("MakeFriendData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(go.AddComponent<EventMainUI_GiftList>(), null);
+		EventMainUI_GiftList giftList = go.AddComponent<EventMainUI_GiftList>();
+		MethodInfo makeFriendData = typeof(EventMainUI_GiftList).GetMethod("MakeFriendData", BindingFlags.NonPublic | BindingFlags.Instance);
+		makeFriendData.Invoke(giftList, null);
 		Assert.Equal(other, FriendData.MoveRoomData.user_id);
 		Assert.True(FriendData.MoveRoomData.isTodayGift);
+
+		// A search answered with no rows sends the window back to its list, the room target kept.
+		Ctrl.paramReceiveFriendSearch.friend.list = new List<apiData_Friend>();
+		makeFriendData.Invoke(giftList, null);
+		Assert.True((bool)typeof(EventMainUI_GiftList).GetField("m_bNullFriendSearch", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(giftList));
+		Assert.Equal(other, FriendData.MoveRoomData.user_id);
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
