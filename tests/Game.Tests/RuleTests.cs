@@ -254,6 +254,37 @@ public class RuleTests
 		Assert.True(small.Get(14));
 	}
 
+	// Stacking: a 2x2 piece on a 3x3 top is refused where any of its cells, in either row, is
+	// taken, and taken where all four are free (pieces 1 and 2 taken as such: the data has none).
+	[Fact]
+	public void Furniture_StackedPieceChecksEveryRow()
+	{
+		Play.Master();
+		DecorationData table = DecorationDataList.Instance.getDecorationData(1);
+		DecorationData box = DecorationDataList.Instance.getDecorationData(2);
+		int[] sizes = { table.on_size_x, table.on_size_z, box.size_x, box.size_y };
+		table.on_size_x = 3;
+		table.on_size_z = 3;
+		box.size_x = 2;
+		box.size_y = 2;
+		try
+		{
+			FurnitureObjectData top = new GameObject("table").AddComponent<FurnitureObjectData>();
+			top.setParam(0, DecorationObjectData.DecoBase.BaseType.Floor, 0, 1);
+			top.setOnObjectCollision(Enumerable.Range(0, 9).Select(i => new GameObject("furniture_on_pos_col")).ToArray());
+			top.OnObjectDataList[0].isSet = true;
+			Assert.False(top.IsPuttableOn(4, 2, 0));
+			Assert.True(top.IsPuttableOn(8, 2, 0));
+		}
+		finally
+		{
+			table.on_size_x = sizes[0];
+			table.on_size_z = sizes[1];
+			box.size_x = sizes[2];
+			box.size_y = sizes[3];
+		}
+	}
+
 	static void PlayEventWorld(int eventId)
 	{
 		UserInfo.PlayWorldType = WorldInfo.eWorldType.Event;
