@@ -366,6 +366,46 @@ public class RuleTests
 		Assert.Equal((me, 1, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
 	}
 
+	// The home banner: a list set again (a refresh) shows one page dot a banner, laid out from the
+	// first cell, and a list of several after one of one turns the banners again.
+	[Fact]
+	public void HomeBanner_ListSetAgain()
+	{
+		Play.Start();
+		GameObject go = new GameObject("banner");
+		GameObject board = Child(go, "deco_home_banner_acc");
+		Child(board, "deco_home_etc_img_banner").AddComponent<UITexture>();
+		UIGrid grid = Child(board, "Grid").AddComponent<UIGrid>();
+		Child(board, "page_obj_00").AddComponent<UISprite>();
+		Child(board, "deco_home_ranking_event_end_mark");
+		Child(go, "deco_home_banner_anm").AddComponent<Animator>();
+		GameObject button = new GameObject("btn");
+		button.AddComponent<UIButton>();
+		Func<int, BannerInfo[]> list = n => Enumerable.Range(0, n).Select(i => new BannerInfo { TextureURL = "http://127.0.0.1:1/" + i, BannerType = BannerInfo.eBannerType.DoNothing }).ToArray();
+		try
+		{
+			ObjectBanner banner = new ObjectBanner(go, button);
+			banner.BannerInfoList = list(1);
+			Assert.False(banner.rotateAnime_.enabled);
+			banner.BannerInfoList = list(2);
+			Assert.True(banner.rotateAnime_.enabled);
+			banner.BannerInfoList = list(2);
+			Assert.Equal(new[] { 0f, grid.cellWidth }, grid.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.localPosition.x));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+			UnityEngine.Object.DestroyImmediate(button);
+		}
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
 	// The puzzle counts each pickup of an item the board shows no count for, as it counts the
 	// first: two gifts found in a gift event's stage send 2 gifts with the goal.
 	[Fact]
