@@ -435,6 +435,55 @@ public class RuleTests
 		Assert.Equal("1", AnotherStarManager.ProgressStr1);
 	}
 
+	// Moving blocks (BlockMoveProc): a block on a rail moves into the dug cell beside it while the
+	// row above it is on the board; in the first row, or under a row already removed from the top
+	// of the board, it stays.
+	[Fact]
+	public void Puzzle_MovingBlockUnderRowAbove()
+	{
+		Play.Start();
+		PuzzleGame.ScenePuzzle scene = new PuzzleGame.ScenePuzzle();
+		Action<string, object> set = (name, value) => typeof(PuzzleGame.ScenePuzzle).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, value);
+		GameObject chara = new GameObject("chara");
+		chara.transform.localPosition = new Vector3(600, -2000, 0);
+		typeof(ManageObject).GetField("regObjectList_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, new GameObject[] { null, null, null, null, null, null, chara });
+		set("CurrentScene_", define.eScenes.Puzzle);
+		set("BlockColumn_", 7);
+		set("BlockSize_", 100f);
+		set("BomList_", new List<PuzzleGame.BomEffect>());
+		List<GameObject> board = Enumerable.Range(0, 21).Select(i => new GameObject("pz_block")).ToList();
+		board[2].SetActive(false);
+		board[9].SetActive(false);
+		set("BlockList_", board);
+		set("RailList_", new Dictionary<int, int> { { 1, 2 }, { 2, 2 }, { 8, 2 }, { 9, 2 } });
+		// The board's root is scaled down as the UI root scales it, so rows sit near the centre.
+		GameObject root = new GameObject("root");
+		root.transform.localScale = Vector3.one * 0.001f;
+		Func<int, PuzzleGame.RailGimmick> rail = idx =>
+		{
+			GameObject block = new GameObject("pz_block_move");
+			block.transform.parent = root.transform;
+			block.transform.localPosition = new Vector3(idx % 7 * 100, -(idx / 7 * 100), 0);
+			GameObject baseSprite = new GameObject("base");
+			baseSprite.transform.parent = block.transform;
+			baseSprite.AddComponent<UISprite>();
+			PuzzleGame.RailGimmick moving = new PuzzleGame.RailGimmick(idx, block, new PuzzleGame.BlockParam(idx, "0001", null, 1, 0, (int)PuzzleGame.RailGimmick.eDirection.R, 0, "BLOCK", 0, 0, 0, null, false));
+			moving.Initialized = true;
+			return moving;
+		};
+		PuzzleGame.RailGimmick top = rail(1);
+		PuzzleGame.RailGimmick second = rail(8);
+		set("MoveBlockList_", new List<PuzzleGame.RailGimmick> { top, second });
+		MethodInfo move = typeof(PuzzleGame.ScenePuzzle).GetMethod("BlockMoveProc", BindingFlags.NonPublic | BindingFlags.Instance);
+		move.Invoke(scene, null);
+		Assert.Equal(100f, top.blockObj.transform.localPosition.x);
+		float x = second.blockObj.transform.localPosition.x;
+		Assert.True(x > 100f);
+		board[1] = null;
+		move.Invoke(scene, null);
+		Assert.Equal(x, second.blockObj.transform.localPosition.x);
+	}
+
 	// Event ranking: the friends view lists only the player and friends, each row with its friend
 	// status, and the friend sum adds their best scores in the event's stages; a gift ranking's
 	// friends view of gifts received lists friends by gifts, and the sender's gifts sent (with the
