@@ -51,13 +51,17 @@ public class RuleTests
 	}
 
 	// SceneStartup: a local db.zip whose MD5 matches the master list is kept, a damaged one is
-	// fetched again; the old zip is deleted only inside the data folder.
+	// fetched again; a master list that fails to download stops the start at the download error
+	// (no going on with the list kept from before); the old zip is deleted only inside the data
+	// folder.
 	[Fact]
 	public void Startup_Md5CheckAndPathCheck()
 	{
 		Play.NewPlayer();
 		ConcurrentQueue<string> log = new ConcurrentQueue<string>();
 		Play.Server.Log = line => log.Enqueue(line);
+		Dictionary<string, byte[]> files = (Dictionary<string, byte[]>)typeof(GameServer.Server).GetField("files_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Play.Server);
+		byte[] list = files["master/_MasterList.csv"];
 		try
 		{
 			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
@@ -67,9 +71,15 @@ public class RuleTests
 			File.AppendAllText(GameCommon.APPDATA_PATH + "db.zip", "x");
 			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
 			Assert.Contains(log, l => l.StartsWith("GET /master/db.zip 200"));
+
+			files.Remove("master/_MasterList.csv");
+			log.Clear();
+			Assert.Equal(1, Play.Host("--until", "Logo", "--frames", "1000"));
+			Assert.Contains(log, l => l.StartsWith("GET /master/_MasterList.csv 404"));
 		}
 		finally
 		{
+			files["master/_MasterList.csv"] = list;
 			Play.Server.Log = null;
 		}
 
