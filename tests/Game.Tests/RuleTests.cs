@@ -114,6 +114,30 @@ public class RuleTests
 		}
 	}
 
+	// SceneTitle: a stored scene link, once the home tutorial is seen, is followed and deleted, so
+	// a later title visit does not follow it again.
+	[Fact]
+	public void Title_SceneLinkFollowedOnce()
+	{
+		Play.Start();
+		int seen = (int)eTutorialLabel.HOME_AllRelease_01;
+		bool wasSeen = TutorialManager.IsSee(eTutorialLabel.HOME_AllRelease_01);
+		TutorialManager.SetFlag(seen, true, false);
+		try
+		{
+			PlayerPrefs.SetString(GameCommon.URL_SCHEME, "x://?act=scene_change&scene=" + GameCommon.URL_SCHEME_SCENE_STR[0] + "&param1=1");
+			typeof(SceneTitle).GetMethod("UpdateUrlScheme", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new SceneTitle(), null);
+			Assert.Equal(GameCommon.URL_SCHEME_SCENE_STR[0], SystemRoot.UrlSceneChangeStr_);
+			Assert.Equal("notfound", PlayerPrefs.GetString(GameCommon.URL_SCHEME, "notfound"));
+		}
+		finally
+		{
+			TutorialManager.SetFlag(seen, wasSeen, false);
+			PlayerPrefs.DeleteKey(GameCommon.URL_SCHEME);
+			SystemRoot.UrlSceneChangeStr_ = string.Empty;
+		}
+	}
+
 	// JsonLoad: a table is read once (scrambled with RandXor) and kept; removing another tag keeps
 	// it, removing its tag reads the file again; a missing table is null and not kept.
 	[Fact]
