@@ -309,8 +309,9 @@ public class JobTests
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
-	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data; the
-	// worlds of every type for world type 0, as the event book asks.
+	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data, the
+	// normal worlds kept beside it; the worlds of every type for world type 0, as the event book
+	// asks.
 	[Fact]
 	public void StageSelect_WorldsAndStages()
 	{
@@ -326,6 +327,7 @@ public class JobTests
 		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Kids)));
 		Assert.True(UserInfo.KidsWorldList.Single().IsUnlock);
+		Assert.Equal(worlds.Select(w => w.WorldID), UserInfo.NormalWorldList.Select(w => w.WorldID));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.None)));
 		Assert.Equal(new[] { WorldInfo.eWorldType.Normal, WorldInfo.eWorldType.Kids, WorldInfo.eWorldType.Event, WorldInfo.eWorldType.WeeklyChallange },
 			UserInfo.WorldList.Select(w => w.Type).Distinct());
