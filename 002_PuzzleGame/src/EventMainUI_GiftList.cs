@@ -406,7 +406,7 @@ public class EventMainUI_GiftList : MonoBehaviour
 			clsData.isTodayApplause = ( friend.is_today_applause > 0 );
 			clsData.isTodayGift = ( friend.is_today_gift > 0 );
 			//final登場時間
-			DateTime.TryParse( friend.last_login, out clsData.lastLogin );
+			DateTime.TryParse( friend.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out clsData.lastLogin );
 			//ピックル上限
 			clsData.AddPickel( friend.used_pickel );
 			

@@ -943,7 +943,7 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 				saveData.AddPickel(data.used_pickel);
 
 				// If parsing fails, lastLogin is left as DateTime.MinValue.
-				DateTime.TryParse(data.last_login, out saveData.lastLogin);
+				DateTime.TryParse(data.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out saveData.lastLogin);
 
 				FriendData.MoveRoomData = saveData;
 				FriendRoom.UserId = saveData.user_id;

@@ -733,7 +733,7 @@ public class FriendAdmin : ManageObject {
 					searchUser_.isTodayApplause = (apiData.is_today_applause > 0);
 					searchUser_.isTodayGift = (apiData.is_today_gift > 0);
 					// If last_login does not parse, lastLogin is left at DateTime.MinValue.
-					DateTime.TryParse(apiData.last_login, out searchUser_.lastLogin);
+					DateTime.TryParse(apiData.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out searchUser_.lastLogin);
 					searchUser_.AddPickel(apiData.used_pickel);
 
 					// Setting MoveRoomData here lets the visit button on the result panel enter
@@ -1750,7 +1750,7 @@ public class FriendAdmin : ManageObject {
 					(int)eButtonId.LIST_BUTTON_3);
 
 				DateTime dateTime;
-				DateTime.TryParse( apiData.last_login, out dateTime );
+				DateTime.TryParse( apiData.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dateTime );
 
 				addItem.Init(
 					apiData.friend_id,

@@ -656,7 +656,7 @@ public class SceneFriendRoom : ManageObject
 						data.idFB_ = friend.facebook_id;		// Facebook
 						data.nameFB_ = friend.facebook_name;		// Facebook
 						data.door = friend.door_id;
-						data.lastLogin = System.DateTime.Parse(friend.last_login);
+						data.lastLogin = System.DateTime.Parse(friend.last_login, System.Globalization.CultureInfo.InvariantCulture);
 						data.isTodayApplause = (friend.is_today_applause > 0);
 						data.isTodayGift = (friend.is_today_gift > 0);
 						data.clapTime = Common.ConvertToDateTime(friend.applause_time, data.clapTime, "yyyy-MM-dd HH:mm:ss");

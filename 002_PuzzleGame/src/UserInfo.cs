@@ -2298,9 +2298,9 @@ public static class UserInfo
 
 		try
 		{
-			// The parse uses the current culture. Any failure, including null, stores MinValue, so
-			// a later comparison treats it as oldest.
-			LatestTimeList_[ (int)eTimeKind ] = DateTime.ParseExact( strTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture.DateTimeFormat );
+			// The server time is read in the invariant culture. Any failure, including null,
+			// stores MinValue, so a later comparison treats it as oldest.
+			LatestTimeList_[ (int)eTimeKind ] = DateTime.ParseExact( strTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture.DateTimeFormat );
 		}
 		catch
 		{
