@@ -388,6 +388,7 @@ public class EventMainUI_GiftList : MonoBehaviour
 		// Only the first search result is used; a null list or first entry sends the flow back to
 		// the list.
 		m_bNullFriendSearch = ((null == SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list) ||
+								(0 >= SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count) ||
 								(null == SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list[0]));
 		
 		if(false == m_bNullFriendSearch)
@@ -405,7 +406,7 @@ public class EventMainUI_GiftList : MonoBehaviour
 			clsData.isTodayApplause = ( friend.is_today_applause > 0 );
 			clsData.isTodayGift = ( friend.is_today_gift > 0 );
 			//final登場時間
-			DateTime.TryParse( friend.last_login, out clsData.lastLogin );
+			DateTime.TryParse( friend.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out clsData.lastLogin );
 			//ピックル上限
 			clsData.AddPickel( friend.used_pickel );
 			

@@ -921,8 +921,9 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 		if (SystemRoot.Network_Ctrl_.NetworkConnect_END())
 		{// 通信終了したならば
 			// Only the first match is used; the room target is only rewritten when the list is
-			// present, but the wait still ends either way.
-			if (null != SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list)
+			// present and not empty, but the wait still ends either way.
+			if (null != SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list
+				&& SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count > 0)
 			{
 				apiData_Friend data = SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list[0];
 
@@ -942,7 +943,7 @@ public abstract class EventMainUI_SubWindow_Ranking_Base : EventMainUI_SubWindow
 				saveData.AddPickel(data.used_pickel);
 
 				// If parsing fails, lastLogin is left as DateTime.MinValue.
-				DateTime.TryParse(data.last_login, out saveData.lastLogin);
+				DateTime.TryParse(data.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out saveData.lastLogin);
 
 				FriendData.MoveRoomData = saveData;
 				FriendRoom.UserId = saveData.user_id;

@@ -704,9 +704,10 @@ public class FriendAdmin : ManageObject {
 
 			if( netType_ == eNetType.Search )
 			{
-				// An unknown id clears the selection and searchUser_, so the list buttons cannot
-				// act on a stale result.
-				if( SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_FriendSearch_Player_not_Found )
+				// An unknown id or an empty result clears the selection and searchUser_, so the
+				// list buttons cannot act on a stale result.
+				if( SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_FriendSearch_Player_not_Found ||
+					0 >= SystemRoot.Network_Ctrl_.paramReceiveFriendSearch.friend.list.Count )
 				{
 					selectPlayerId_ = 0;
 					searchUser_ = null;
@@ -732,7 +733,7 @@ public class FriendAdmin : ManageObject {
 					searchUser_.isTodayApplause = (apiData.is_today_applause > 0);
 					searchUser_.isTodayGift = (apiData.is_today_gift > 0);
 					// If last_login does not parse, lastLogin is left at DateTime.MinValue.
-					DateTime.TryParse(apiData.last_login, out searchUser_.lastLogin);
+					DateTime.TryParse(apiData.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out searchUser_.lastLogin);
 					searchUser_.AddPickel(apiData.used_pickel);
 
 					// Setting MoveRoomData here lets the visit button on the result panel enter
@@ -905,7 +906,7 @@ public class FriendAdmin : ManageObject {
 	public override void receiveButtonMessage( int sceneId, int buttonId, int subId )
 	{
 		// 終了処理中・サーバー通信中はなにもしない
-		if( (int)phase_ >= (int)ePhase.End )
+		if( (int)phase_ >= (int)ePhase.End || (int)phase_ < (int)ePhase.Wait )
 		{
 			return;
 		}
@@ -1749,7 +1750,7 @@ public class FriendAdmin : ManageObject {
 					(int)eButtonId.LIST_BUTTON_3);
 
 				DateTime dateTime;
-				DateTime.TryParse( apiData.last_login, out dateTime );
+				DateTime.TryParse( apiData.last_login, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dateTime );
 
 				addItem.Init(
 					apiData.friend_id,

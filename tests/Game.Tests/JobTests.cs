@@ -309,8 +309,9 @@ public class JobTests
 	}
 
 	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
-	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data; the
-	// worlds of every type for world type 0, as the event book asks.
+	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data, the
+	// normal worlds kept beside it; the worlds of every type for world type 0, as the event book
+	// asks.
 	[Fact]
 	public void StageSelect_WorldsAndStages()
 	{
@@ -326,6 +327,7 @@ public class JobTests
 		Assert.False(UserInfo.isStageOpen(1, WorldInfo.eWorldType.Normal, 1, 0));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.Kids)));
 		Assert.True(UserInfo.KidsWorldList.Single().IsUnlock);
+		Assert.Equal(worlds.Select(w => w.WorldID), UserInfo.NormalWorldList.Select(w => w.WorldID));
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.MapWorldInfo(WorldInfo.eWorldType.None)));
 		Assert.Equal(new[] { WorldInfo.eWorldType.Normal, WorldInfo.eWorldType.Kids, WorldInfo.eWorldType.Event, WorldInfo.eWorldType.WeeklyChallange },
 			UserInfo.WorldList.Select(w => w.Type).Distinct());
@@ -470,9 +472,17 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendSearch(other)));
 		GameObject go = new GameObject("gift_list");
 		go.SetActive(false);
-		typeof(EventMainUI_GiftList).GetMethod("MakeFriendData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(go.AddComponent<EventMainUI_GiftList>(), null);
+		EventMainUI_GiftList giftList = go.AddComponent<EventMainUI_GiftList>();
+		MethodInfo makeFriendData = typeof(EventMainUI_GiftList).GetMethod("MakeFriendData", BindingFlags.NonPublic | BindingFlags.Instance);
+		makeFriendData.Invoke(giftList, null);
 		Assert.Equal(other, FriendData.MoveRoomData.user_id);
 		Assert.True(FriendData.MoveRoomData.isTodayGift);
+
+		// A search answered with no rows sends the window back to its list, the room target kept.
+		Ctrl.paramReceiveFriendSearch.friend.list = new List<apiData_Friend>();
+		makeFriendData.Invoke(giftList, null);
+		Assert.True((bool)typeof(EventMainUI_GiftList).GetField("m_bNullFriendSearch", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(giftList));
+		Assert.Equal(other, FriendData.MoveRoomData.user_id);
 	}
 
 	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking

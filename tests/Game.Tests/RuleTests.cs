@@ -51,13 +51,17 @@ public class RuleTests
 	}
 
 	// SceneStartup: a local db.zip whose MD5 matches the master list is kept, a damaged one is
-	// fetched again; the old zip is deleted only inside the data folder.
+	// fetched again; a master list that fails to download stops the start at the download error
+	// (no going on with the list kept from before); the old zip is deleted only inside the data
+	// folder.
 	[Fact]
 	public void Startup_Md5CheckAndPathCheck()
 	{
 		Play.NewPlayer();
 		ConcurrentQueue<string> log = new ConcurrentQueue<string>();
 		Play.Server.Log = line => log.Enqueue(line);
+		Dictionary<string, byte[]> files = (Dictionary<string, byte[]>)typeof(GameServer.Server).GetField("files_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Play.Server);
+		byte[] list = files["master/_MasterList.csv"];
 		try
 		{
 			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
@@ -67,9 +71,15 @@ public class RuleTests
 			File.AppendAllText(GameCommon.APPDATA_PATH + "db.zip", "x");
 			Assert.Equal(0, Play.Host("--until", "Logo", "--frames", "3000"));
 			Assert.Contains(log, l => l.StartsWith("GET /master/db.zip 200"));
+
+			files.Remove("master/_MasterList.csv");
+			log.Clear();
+			Assert.Equal(1, Play.Host("--until", "Logo", "--frames", "1000"));
+			Assert.Contains(log, l => l.StartsWith("GET /master/_MasterList.csv 404"));
 		}
 		finally
 		{
+			files["master/_MasterList.csv"] = list;
 			Play.Server.Log = null;
 		}
 
@@ -101,6 +111,30 @@ public class RuleTests
 		{
 			Play.Server.Log = null;
 			PlayerPrefs.DeleteKey("KEY_SERVER_REMOVAL_DATE");
+		}
+	}
+
+	// SceneTitle: a stored scene link, once the home tutorial is seen, is followed and deleted, so
+	// a later title visit does not follow it again.
+	[Fact]
+	public void Title_SceneLinkFollowedOnce()
+	{
+		Play.Start();
+		int seen = (int)eTutorialLabel.HOME_AllRelease_01;
+		bool wasSeen = TutorialManager.IsSee(eTutorialLabel.HOME_AllRelease_01);
+		TutorialManager.SetFlag(seen, true, false);
+		try
+		{
+			PlayerPrefs.SetString(GameCommon.URL_SCHEME, "x://?act=scene_change&scene=" + GameCommon.URL_SCHEME_SCENE_STR[0] + "&param1=1");
+			typeof(SceneTitle).GetMethod("UpdateUrlScheme", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new SceneTitle(), null);
+			Assert.Equal(GameCommon.URL_SCHEME_SCENE_STR[0], SystemRoot.UrlSceneChangeStr_);
+			Assert.Equal("notfound", PlayerPrefs.GetString(GameCommon.URL_SCHEME, "notfound"));
+		}
+		finally
+		{
+			TutorialManager.SetFlag(seen, wasSeen, false);
+			PlayerPrefs.DeleteKey(GameCommon.URL_SCHEME);
+			SystemRoot.UrlSceneChangeStr_ = string.Empty;
 		}
 	}
 
@@ -171,6 +205,27 @@ public class RuleTests
 		Assert.Equal(0, span.iTime);
 	}
 
+	// The server's times are read in its fixed format whatever the device's culture: on a device in
+	// Thai (Buddhist calendar) the server's clock keeps the server's year, and a sale ending in
+	// that year has not ended.
+	[Fact]
+	public void ServerTime_ReadWhateverDeviceCulture()
+	{
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+		try
+		{
+			Common.SetServerTime("2030-01-02 03:04:05");
+			Assert.Equal(2030, Common.nowServerTime.Year);
+			Assert.False(Common.IsEndPeriod("2030-06-01 00:00:00"));
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			Common.SetServerTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+		}
+	}
+
 	// Save data: the "already got" pickels are kept scrambled and read back; accepting the terms
 	// clears the save data but keeps the device id.
 	[Fact]
@@ -231,6 +286,37 @@ public class RuleTests
 		Assert.False(small.Get(64));
 		small.Set(Flag.eFlg.RunLevel_2);
 		Assert.True(small.Get(14));
+	}
+
+	// Stacking: a 2x2 piece on a 3x3 top is refused where any of its cells, in either row, is
+	// taken, and taken where all four are free (pieces 1 and 2 taken as such: the data has none).
+	[Fact]
+	public void Furniture_StackedPieceChecksEveryRow()
+	{
+		Play.Master();
+		DecorationData table = DecorationDataList.Instance.getDecorationData(1);
+		DecorationData box = DecorationDataList.Instance.getDecorationData(2);
+		int[] sizes = { table.on_size_x, table.on_size_z, box.size_x, box.size_y };
+		table.on_size_x = 3;
+		table.on_size_z = 3;
+		box.size_x = 2;
+		box.size_y = 2;
+		try
+		{
+			FurnitureObjectData top = new GameObject("table").AddComponent<FurnitureObjectData>();
+			top.setParam(0, DecorationObjectData.DecoBase.BaseType.Floor, 0, 1);
+			top.setOnObjectCollision(Enumerable.Range(0, 9).Select(i => new GameObject("furniture_on_pos_col")).ToArray());
+			top.OnObjectDataList[0].isSet = true;
+			Assert.False(top.IsPuttableOn(4, 2, 0));
+			Assert.True(top.IsPuttableOn(8, 2, 0));
+		}
+		finally
+		{
+			table.on_size_x = sizes[0];
+			table.on_size_z = sizes[1];
+			box.size_x = sizes[2];
+			box.size_y = sizes[3];
+		}
 	}
 
 	static void PlayEventWorld(int eventId)
@@ -314,6 +400,46 @@ public class RuleTests
 		Assert.Equal((me, 1, true), (sender.iUserId, sender.iGiftNum, sender.bNew));
 	}
 
+	// The home banner: a list set again (a refresh) shows one page dot a banner, laid out from the
+	// first cell, and a list of several after one of one turns the banners again.
+	[Fact]
+	public void HomeBanner_ListSetAgain()
+	{
+		Play.Start();
+		GameObject go = new GameObject("banner");
+		GameObject board = Child(go, "deco_home_banner_acc");
+		Child(board, "deco_home_etc_img_banner").AddComponent<UITexture>();
+		UIGrid grid = Child(board, "Grid").AddComponent<UIGrid>();
+		Child(board, "page_obj_00").AddComponent<UISprite>();
+		Child(board, "deco_home_ranking_event_end_mark");
+		Child(go, "deco_home_banner_anm").AddComponent<Animator>();
+		GameObject button = new GameObject("btn");
+		button.AddComponent<UIButton>();
+		Func<int, BannerInfo[]> list = n => Enumerable.Range(0, n).Select(i => new BannerInfo { TextureURL = "http://127.0.0.1:1/" + i, BannerType = BannerInfo.eBannerType.DoNothing }).ToArray();
+		try
+		{
+			ObjectBanner banner = new ObjectBanner(go, button);
+			banner.BannerInfoList = list(1);
+			Assert.False(banner.rotateAnime_.enabled);
+			banner.BannerInfoList = list(2);
+			Assert.True(banner.rotateAnime_.enabled);
+			banner.BannerInfoList = list(2);
+			Assert.Equal(new[] { 0f, grid.cellWidth }, grid.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.localPosition.x));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+			UnityEngine.Object.DestroyImmediate(button);
+		}
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
 	// The puzzle counts each pickup of an item the board shows no count for, as it counts the
 	// first: two gifts found in a gift event's stage send 2 gifts with the goal.
 	[Fact]
@@ -326,6 +452,70 @@ public class RuleTests
 		PlayEventWorld(103);
 		Assert.Equal(ENetworkCode.OK, JobTests.GoalThroughPuzzle(1000, "it_r0d", "it_r0d"));
 		Assert.Equal(2, Ctrl.paramSendPuzzleGoal.puzzle.event_point);
+	}
+
+	// An extra star that allows at most 2 breaks of one colour counts that colour only: 1 break of
+	// it and 5 of another clear the star, with 1 shown as its progress.
+	[Fact]
+	public void Puzzle_ExStarColourLimitCountsThatColour()
+	{
+		AnotherStarManager.Init();
+		Cworld1 stage = new Cworld1 { stype_1 = (int)AnotherStarManager.eType.eTypeSpecificBlockBrokenUnder, val_1 = 2, t_val_1 = 1 };
+		List<AnotherStarManager.BrokenBlock> broken = new List<AnotherStarManager.BrokenBlock> { new AnotherStarManager.BrokenBlock(1, -1), new AnotherStarManager.BrokenBlock(2, -1) };
+		broken[1].AddBrokenNum(4);
+		bool star1, star2;
+		AnotherStarManager.IsExStar(stage, new List<PuzzleGame.GetItem>(), broken, 0, new AnotherStarManager.AnotherStarCheck(), new AnotherStarManager.GimmickCnt(), true, out star1, out star2);
+		Assert.True(star1);
+		Assert.Equal("1", AnotherStarManager.ProgressStr1);
+	}
+
+	// Moving blocks (BlockMoveProc): a block on a rail moves into the dug cell beside it while the
+	// row above it is on the board; in the first row, or under a row already removed from the top
+	// of the board, it stays.
+	[Fact]
+	public void Puzzle_MovingBlockUnderRowAbove()
+	{
+		Play.Start();
+		PuzzleGame.ScenePuzzle scene = new PuzzleGame.ScenePuzzle();
+		Action<string, object> set = (name, value) => typeof(PuzzleGame.ScenePuzzle).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, value);
+		GameObject chara = new GameObject("chara");
+		chara.transform.localPosition = new Vector3(600, -2000, 0);
+		typeof(ManageObject).GetField("regObjectList_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(scene, new GameObject[] { null, null, null, null, null, null, chara });
+		set("CurrentScene_", define.eScenes.Puzzle);
+		set("BlockColumn_", 7);
+		set("BlockSize_", 100f);
+		set("BomList_", new List<PuzzleGame.BomEffect>());
+		List<GameObject> board = Enumerable.Range(0, 21).Select(i => new GameObject("pz_block")).ToList();
+		board[2].SetActive(false);
+		board[9].SetActive(false);
+		set("BlockList_", board);
+		set("RailList_", new Dictionary<int, int> { { 1, 2 }, { 2, 2 }, { 8, 2 }, { 9, 2 } });
+		// The board's root is scaled down as the UI root scales it, so rows sit near the centre.
+		GameObject root = new GameObject("root");
+		root.transform.localScale = Vector3.one * 0.001f;
+		Func<int, PuzzleGame.RailGimmick> rail = idx =>
+		{
+			GameObject block = new GameObject("pz_block_move");
+			block.transform.parent = root.transform;
+			block.transform.localPosition = new Vector3(idx % 7 * 100, -(idx / 7 * 100), 0);
+			GameObject baseSprite = new GameObject("base");
+			baseSprite.transform.parent = block.transform;
+			baseSprite.AddComponent<UISprite>();
+			PuzzleGame.RailGimmick moving = new PuzzleGame.RailGimmick(idx, block, new PuzzleGame.BlockParam(idx, "0001", null, 1, 0, (int)PuzzleGame.RailGimmick.eDirection.R, 0, "BLOCK", 0, 0, 0, null, false));
+			moving.Initialized = true;
+			return moving;
+		};
+		PuzzleGame.RailGimmick top = rail(1);
+		PuzzleGame.RailGimmick second = rail(8);
+		set("MoveBlockList_", new List<PuzzleGame.RailGimmick> { top, second });
+		MethodInfo move = typeof(PuzzleGame.ScenePuzzle).GetMethod("BlockMoveProc", BindingFlags.NonPublic | BindingFlags.Instance);
+		move.Invoke(scene, null);
+		Assert.Equal(100f, top.blockObj.transform.localPosition.x);
+		float x = second.blockObj.transform.localPosition.x;
+		Assert.True(x > 100f);
+		board[1] = null;
+		move.Invoke(scene, null);
+		Assert.Equal(x, second.blockObj.transform.localPosition.x);
 	}
 
 	// Event ranking: the friends view lists only the player and friends, each row with its friend
