@@ -1,4 +1,4 @@
-// One short test a job (issue 12), each through the game's own classes as the program joins them,
+// One short test a job, each through the game's own classes as the program joins them,
 // against the game-server stand-in.
 using System.Collections.Generic;
 using System.IO;
@@ -64,7 +64,7 @@ public class JobTests
 		return Ctrl.Code;
 	}
 
-	// 1 start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
+	// Start: the host's first scene wakes SystemRoot, whose SceneManager asks for the startup
 	// scene, fades and runs it; the cockpit is hidden there. A new device that refuses the terms
 	// is told why and the game quits, with no exception on the way.
 	[Fact]
@@ -82,7 +82,7 @@ public class JobTests
 		Assert.True(EngineLoop.Quitting && EngineLoop.FrameCount < 3000);
 	}
 
-	// 2 startup: system/init, login, system/start, then the master list and db.zip (checked by
+	// Startup: system/init, login, system/start, then the master list and db.zip (checked by
 	// MD5) and the asset bundles (the sound ones kept); the start goes on to the logo.
 	[Fact]
 	public void Startup_DownloadsMasterDataAndGoesOn()
@@ -99,7 +99,7 @@ public class JobTests
 		Assert.True(SystemRoot.AssetManagerScript.IsAssetsLoaded(new[] { "sound/se", "sound/jingle", "sound/voice" }));
 	}
 
-	// 3 title and account: a player is created and logged in again; its data transfer password
+	// Title and account: a player is created and logged in again; its data transfer password
 	// moves it to another device, one that had its own player.
 	[Fact]
 	public void Account_CreateLoginAndTransfer()
@@ -117,7 +117,7 @@ public class JobTests
 		Assert.Equal(id, UserInfo.Id);
 	}
 
-	// 4 home room: a new player's room holds the data's furniture, as a visit lays it out;
+	// Home room: a new player's room holds the data's furniture, as a visit lays it out;
 	// furniture made from the materials a stage gave, placed in the room (sent with the placed
 	// door's id; the pieces not sent stay), and the room read back as a visit reads it;
 	// user/statusAll gives the pieces owned and placed, the room's cap and the score bonus of a
@@ -171,7 +171,7 @@ public class JobTests
 		Assert.Equal(3, Ctrl.paramReceiveFriendSearch.friend.list.Single().door_id);
 	}
 
-	// 5 home services: the login bonus list shows the first day stamped, and its gold was given;
+	// Home services: the login bonus list shows the first day stamped, and its gold was given;
 	// the next day's login stamps the second day.
 	[Fact]
 	public void HomeServices_LoginBonus()
@@ -191,7 +191,7 @@ public class JobTests
 		Assert.Equal(2, UserInfo.LoginBonus.newStamp);
 	}
 
-	// 5b options screen: a serial code sent with its present button shows the server's message
+	// Options screen: a serial code sent with its present button shows the server's message
 	// and gives its present once; sent again, the screen's own refusal.
 	[Fact]
 	public void Options_SerialCodeOnce()
@@ -221,7 +221,7 @@ public class JobTests
 		Assert.Equal(gems + 100, UserInfo.FreeJemNum);
 	}
 
-	// 6 gacha: the list, then one draw paid with free gems at the price the screen shows; one
+	// Gacha: the list, then one draw paid with free gems at the price the screen shows; one
 	// without the stones it costs is refused with the code the screen reads for that.
 	[Fact]
 	public void Gacha_DrawSpendsGemsAtShownPrice()
@@ -259,7 +259,7 @@ public class JobTests
 		Assert.Equal(3, UserInfo.getPickel().Count);
 	}
 
-	// 7 pickels: the list, an extension paid with free gems as the home's box extension values
+	// Pickels: the list, an extension paid with free gems as the home's box extension values
 	// price and show it ("old → new"), and a sale at the price the screen shows, whose gold the
 	// screen (ObjectPickelSell.sellProc) adds, and the status call brings.
 	[Fact]
@@ -285,7 +285,7 @@ public class JobTests
 		Assert.Equal(gold + price, UserInfo.Gold);
 	}
 
-	// 7b pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
+	// Pickel combine: two pickels combined into a third give it the exp UserPickel shows (the
 	// 10 of two level-1 pickels reach its NextExp: one level up), and are gone; the combine takes
 	// the third's GoldCost.
 	[Fact]
@@ -308,7 +308,7 @@ public class JobTests
 		Assert.Equal(gold, UserInfo.Gold);
 	}
 
-	// 8 stage select: the worlds (first open, next locked) and the stages of the first world, kept
+	// Stage select: the worlds (first open, next locked) and the stages of the first world, kept
 	// by index as StageMass reads them (stage 1 at 0); the kids world open from the data, the
 	// normal worlds kept beside it; the worlds of every type for world type 0, as the event book
 	// asks.
@@ -333,7 +333,7 @@ public class JobTests
 			UserInfo.WorldList.Select(w => w.Type).Distinct());
 	}
 
-	// 9 puzzle: the start takes stamina; the stage's board is built from the master data as
+	// Puzzle: the start takes stamina; the stage's board is built from the master data as
 	// ScenePuzzle builds it, and only a block next to the open start cell can be dug.
 	[Fact]
 	public void Puzzle_StageBoardAndDigRule()
@@ -387,7 +387,7 @@ public class JobTests
 		Assert.Equal(1, Ctrl.paramReceivePuzzleGoal.material.list.Single(m => m.material_id == material).material_num);
 	}
 
-	// 9b weekly challenge: its board, built as ScenePuzzle builds it, holds no motif, so its goal
+	// Weekly challenge: its board, built as ScenePuzzle builds it, holds no motif, so its goal
 	// brings no item that the weekly play takes for a pickel, and the pickel list stays readable.
 	[Fact]
 	public void Puzzle_WeeklyChallengeWithoutMotif()
@@ -406,7 +406,7 @@ public class JobTests
 		Assert.Single(UserInfo.getPickel());
 	}
 
-	// 10 result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
+	// Result: the tally reported with puzzle/goal gives gold, rank and materials, and opens
 	// the next stage. SceneResult counts the winnings up itself: gold, rank and material stock
 	// stay as before the goal (through the tutorial flags it sends too) until it clears
 	// PuzzleResultSave, or until the home's status call when it leaves for the home without that.
@@ -435,7 +435,7 @@ public class JobTests
 		Assert.Equal(gold + 400, UserInfo.Gold);
 	}
 
-	// 11 friends: one player asks, the other sees the request, allows it, and both are friends.
+	// Friends: one player asks, the other sees the request, allows it, and both are friends.
 	[Fact]
 	public void Friends_RequestAllowAndList()
 	{
@@ -453,7 +453,7 @@ public class JobTests
 		Assert.True(Ctrl.NetworkConnect_END());
 	}
 
-	// 11b gift window: after today's gift to a player, that player's room as the gift list finds
+	// Gift window: after today's gift to a player, that player's room as the gift list finds
 	// it holds today's gift, so the friend room offers no second one.
 	[Fact]
 	public void Friends_TodayGiftInRoom()
@@ -485,7 +485,7 @@ public class JobTests
 		Assert.Equal(other, FriendData.MoveRoomData.user_id);
 	}
 
-	// 12 events: the server's list fills EventInfo as EventListMng reads it (the running ranking
+	// Events: the server's list fills EventInfo as EventListMng reads it (the running ranking
 	// event with its kind, period and event world; the ended one kept but not open); a stage of the
 	// event world, open from the world list, earns points through the puzzle's goal, ranks the
 	// player and reaches the first reward; an ended event's info ends the call as the event screen
@@ -525,7 +525,7 @@ public class JobTests
 		Assert.Null(EventListMng.GetEventInfo(102, true));
 	}
 
-	// 13 movie: the movie list comes with the master data; system/start names the movies'
+	// Movie: the movie list comes with the master data; system/start names the movies'
 	// address, which the title clears and the status call hands back; a listed movie is fetched
 	// from it, kept, and its viewing logged.
 	[Fact]
@@ -548,7 +548,7 @@ public class JobTests
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserLogMovie(GameCommon.MovieFileName())));
 	}
 
-	// 13b post box: the home's unread count (home/integrate) holds the player's notices and presents;
+	// Post box: the home's unread count (home/integrate) holds the player's notices and presents;
 	// with the cockpit started as the title starts it, the post box scene (SceneInformation) lists its
 	// page and its presents are taken one after the other with their buttons: their gold and gems
 	// arrive, the cockpit shows the new gold, and nothing is left unread.
@@ -597,7 +597,7 @@ public class JobTests
 		Assert.Empty(Ctrl.paramReceiveInfoGetNewBadge.info.list);
 	}
 
-	// 14 shop and purchase: the cockpit's gem shop opened with its gem button and closed with its
+	// Shop and purchase: the cockpit's gem shop opened with its gem button and closed with its
 	// back button, the shop list, a purchase that the store answers unpaid (no gems, no
 	// open transaction) and the server refuses, even with a receipt that reads paid, and the trade
 	// shop: a trade spends the rings and gives the goods, one it cannot pay is refused with the
@@ -644,7 +644,7 @@ public class JobTests
 		Assert.Equal(1, Ctrl.paramChangeShop.trade_count.list.Single(x => x.goods_id == 1).reduction_point);
 	}
 
-	// 15 tutorial: a seen entry of the second flag word goes to the server and comes back.
+	// Tutorial: a seen entry of the second flag word goes to the server and comes back.
 	[Fact]
 	public void Tutorial_FlagsKeptByServer()
 	{
@@ -659,7 +659,7 @@ public class JobTests
 		Assert.False(TutorialManager.IsSee((eTutorialLabel)6));
 	}
 
-	// 16 outside services: sign-in answers "not signed in", the offer wall takes the player's id
+	// Outside services: sign-in answers "not signed in", the offer wall takes the player's id
 	// and is not there, and a push token reaches the server.
 	[Fact]
 	public void OutsideServices_ThroughStandIns()
@@ -678,7 +678,7 @@ public class JobTests
 		Assert.Equal("token-1", Play.Server.Routes.Players[UserInfo.Id].DeviceToken);
 	}
 
-	// 17 save and master data: the master tables come from db.zip through JsonLoad (a db.zip
+	// Save and master data: the master tables come from db.zip through JsonLoad (a db.zip
 	// downloaded later read by the next LoadAll, as startup does), and the pickels chosen for a
 	// stage are saved and read back.
 	[Fact]
@@ -716,7 +716,7 @@ public class JobTests
 		Assert.Contains("H5n2zkCngmJiR4KF", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
 	}
 
-	// 18 texts: the master data's text tables (message_world.json) give the texts that the screens
+	// Texts: the master data's text tables (message_world.json) give the texts that the screens
 	// ask Message for, by key and by category and index.
 	[Fact]
 	public void Texts_ReadThroughMessage()
