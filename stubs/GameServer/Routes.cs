@@ -115,7 +115,7 @@ namespace GameServer
 				return null;
 			};
 			routes_["user/statusAll"] = (r, s, p) => Obj("pickel", p.PickelBlock(p.Pickels), "material", p.MaterialBlock(master_),
-				"furniturePos", p.FurniturePosBlock(), "room", p.RoomBlock(), "world", WorldBlock(p, 1), "furniture", p.FurnitureBlock(),
+				"furniturePos", p.FurniturePosBlock(), "room", p.RoomBlock(), "world", WorldBlock(p, (int)WorldInfo.eWorldType.Normal), "furniture", p.FurnitureBlock(),
 				"scoreBonus", Obj("rank_bonus", p.Rank * Json.Int(Json.Get(conf_, "score_bonus"), "rank"), "furniture_bonus", Json.Int(Json.Get(conf_, "score_bonus"), "furniture")));
 			routes_["user/invite"] = (r, s, p) =>
 			{
@@ -230,7 +230,7 @@ namespace GameServer
 			}
 			// The first stage of each first world is open (map/worldInfo shows its world unlocked).
 			foreach (JsonData w in Json.Items(Json.Get(master_.Table("world"), "normal")).Take(1))
-				foreach (JsonData st in Json.Items(Json.Get(w, "stage")).Take(1)) p.Open.Add(Player.Key(1, Json.Int(w, "world_id"), 0, Json.Int(st, "id")));
+				foreach (JsonData st in Json.Items(Json.Get(w, "stage")).Take(1)) p.Open.Add(Player.Key((int)WorldInfo.eWorldType.Normal, Json.Int(w, "world_id"), 0, Json.Int(st, "id")));
 			Players[p.Id] = p;
 			Login(p);
 			return p;
@@ -320,7 +320,7 @@ namespace GameServer
 		// The worlds of a type with their type; type 0 (None) asks for the worlds of every type.
 		private IEnumerable<KeyValuePair<int, JsonData>> TypedWorlds(int type)
 		{
-			return (type == 0 ? new[] { 1, 2, 3, 4 } : new[] { type }).SelectMany(t => Worlds(t).Select(w => new KeyValuePair<int, JsonData>(t, w)));
+			return (type == (int)WorldInfo.eWorldType.None ? new[] { (int)WorldInfo.eWorldType.Normal, (int)WorldInfo.eWorldType.Kids, (int)WorldInfo.eWorldType.Event, (int)WorldInfo.eWorldType.WeeklyChallange } : new[] { type }).SelectMany(t => Worlds(t).Select(w => new KeyValuePair<int, JsonData>(t, w)));
 		}
 
 		private JsonData WorldBlock(Player p, int type)
