@@ -89,10 +89,10 @@ namespace GameServer
 		private void AddSystem()
 		{
 			routes_["system/init"] = (r, s, p) => Obj("recvSystemInit", Obj("run_level", 1, "access_type", 0,
-				"asset_path", server_.ApiPath.Replace(Server.API_PATH, "assets/"), "api_path", server_.ApiPath, "config_list", Json.Get(conf_, "config_list")));
+				"asset_path", server_.ApiPath.Replace(Server.API_PATH, Server.ASSETS_PATH), "api_path", server_.ApiPath, "config_list", Json.Get(conf_, "config_list")));
 			routes_["system/start"] = (r, s, p) =>
 			{
-				JsonData system = Obj("url_master_json", server_.MasterUrl, "url_assets", server_.BaseUrl + "assets/", "svr_sw", 0);
+				JsonData system = Obj("url_master_json", server_.MasterUrl, "url_assets", server_.BaseUrl + Server.ASSETS_PATH, "svr_sw", 0);
 				foreach (string name in new[] { "kiyaku", "shikin", "tokutei", "contact", "help", "credit", "copyright" }) system["url_" + name] = server_.BaseUrl + "web/" + name;
 				system["url_movie"] = server_.BaseUrl + Server.MOVIE_PATH;
 				return Obj("system", system);
