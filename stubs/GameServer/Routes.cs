@@ -1033,7 +1033,7 @@ namespace GameServer
 
 		private void AddFriend()
 		{
-			const int APPLY = (int)FriendData.eFriendStatus.APPLY, FRIEND = (int)FriendData.eFriendStatus.FRIEND, RECEIVE = (int)FriendData.eFriendStatus.RECEIVE;
+			const int NONE = (int)FriendData.eFriendStatus.NONE, APPLY = (int)FriendData.eFriendStatus.APPLY, FRIEND = (int)FriendData.eFriendStatus.FRIEND, RECEIVE = (int)FriendData.eFriendStatus.RECEIVE;
 			routes_["friend/listAll"] = (r, s, p) =>
 			{
 				int status = r.Int("friend", "status");
@@ -1049,8 +1049,8 @@ namespace GameServer
 				return Obj("friend", FriendList(p, new[] { other }));
 			};
 			routes_["friend/searchRandom"] = (r, s, p) =>
-				Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == 0).OrderBy(x => random_.Next()).Take(10)));
-			routes_["friend/searchRandomByRank"] = (r, s, p) => Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == 0
+				Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == NONE).OrderBy(x => random_.Next()).Take(10)));
+			routes_["friend/searchRandomByRank"] = (r, s, p) => Obj("friend", FriendList(p, Players.Values.Where(x => x != p && Link(p, x) == NONE
 				&& Math.Abs(x.Rank - p.Rank) <= Conf("friend_rank_range")).OrderBy(x => random_.Next()).Take(10)));
 			routes_["friend/searchExtcoop"] = (r, s, p) =>
 			{
@@ -1079,8 +1079,8 @@ namespace GameServer
 			routes_["friend/reject"] = routes_["friend/delete"] = (r, s, p) =>
 			{
 				Player other = Other(r);
-				if (Link(p, other) == 0) throw Bad("no link to " + other.Id);
-				SetLink(p, other, 0, 0);
+				if (Link(p, other) == NONE) throw Bad("no link to " + other.Id);
+				SetLink(p, other, NONE, NONE);
 				return FriendAnswer(other);
 			};
 			routes_["friend/ranking"] = (r, s, p) =>
