@@ -14,7 +14,7 @@ public static class NGUITools
 	// A copy of prefab under parent, at the parent's origin.
 	public static GameObject AddChild( GameObject parent, GameObject prefab )
 	{
-		var go = (GameObject)Object.Instantiate( prefab );
+		var go = Object.Instantiate( prefab );
 		Attach( parent, go );
 		return go;
 	}
