@@ -167,8 +167,7 @@ public class UIGrid : UIWidgetContainer
 			if( !t.gameObject.activeSelf ) continue;
 			int a = maxPerLine > 0 ? i % maxPerLine : i;
 			int b = maxPerLine > 0 ? i / maxPerLine : 0;
-			float z = t.localPosition.z;
-			t.localPosition = new Vector3( a * cellWidth, -b * cellHeight, z );
+			t.localPosition = new Vector3( a * cellWidth, -b * cellHeight, t.localPosition.z );
 			i++;
 		}
 	}
