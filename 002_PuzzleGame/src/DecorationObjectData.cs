@@ -1037,33 +1037,33 @@ public class DecorationObjectData
 				// The last two characters of furniture_name are dropped, and a two-digit frame
 				// suffix is added in their place.
 				string furniture_name = data.furniture_name.Remove(data.furniture_name.Length-2);
-				UIBasicSprite.Flip fklp = UIBasicSprite.Flip.Nothing;
+				UIBasicSprite.Flip flip = UIBasicSprite.Flip.Nothing;
 				switch (data.rot_type) {
 					case 0:
 						break;
 					case 1:
 						//左右反転設定
 						if(rot % 2 != 0){
-							fklp = UISprite.Flip.Horizontally;
+							flip = UISprite.Flip.Horizontally;
 						}
-						gObj.GetComponent<UISprite>().flip = fklp;
-						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + "00", fklp);
+						gObj.GetComponent<UISprite>().flip = flip;
+						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + "00", flip);
 
 						break;
 					case 2:
 						// rot_type 2 has two images plus mirroring: rot / 2 picks the image and an
 						// odd rot flips it horizontally.
 						if(rot % 2 != 0){
-							fklp = UISprite.Flip.Horizontally;
+							flip = UISprite.Flip.Horizontally;
 						}
 						gObj.GetComponent<UISprite>().spriteName	= furniture_name + (rot / 2).ToString("00");
-						gObj.GetComponent<UISprite>().flip 			= fklp;
-						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + (rot / 2).ToString("00"), fklp);
+						gObj.GetComponent<UISprite>().flip 			= flip;
+						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + (rot / 2).ToString("00"), flip);
 						break;
 					case 3:
 					case 4:
 						gObj.GetComponent<UISprite>().spriteName	= furniture_name + rot.ToString("00");
-						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + rot.ToString("00"), fklp);
+						gObj.GetComponent<FurnitureObjectData>().setCoverSprite( furniture_name + "c" + rot.ToString("00"), flip);
 						break;
 				}
 			}else{
