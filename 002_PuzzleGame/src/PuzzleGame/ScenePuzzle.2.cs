@@ -87,18 +87,18 @@ namespace PuzzleGame
 			{
 				// Both ExStar objects are switched on first and then switched off again when the
 				// stage has no ExStar. With no world data they always end up off.
-				getChildObject(182).SetActive(true);
-				getChildObject(183).SetActive(true);
+				getChildObject((int)eObject.STAR_EX1_COOKIE_BASE).SetActive(true);
+				getChildObject((int)eObject.STAR_EX2_COOKIE_BASE).SetActive(true);
 				if (!StageDatabase_.IsExStar())
 				{
-					getChildObject(182).SetActive(false);
-					getChildObject(183).SetActive(false);
+					getChildObject((int)eObject.STAR_EX1_COOKIE_BASE).SetActive(false);
+					getChildObject((int)eObject.STAR_EX2_COOKIE_BASE).SetActive(false);
 				}
 			}
 			else
 			{
-				getChildObject(182).SetActive(false);
-				getChildObject(183).SetActive(false);
+				getChildObject((int)eObject.STAR_EX1_COOKIE_BASE).SetActive(false);
+				getChildObject((int)eObject.STAR_EX2_COOKIE_BASE).SetActive(false);
 			}
 
 			//////////////////////////////////
@@ -137,11 +137,11 @@ namespace PuzzleGame
 			progress.NextSection();
 			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
 
-			ScoreLabel_			= getChildObject(21).GetComponent<UILabel>();
+			ScoreLabel_			= getChildObject((int)eObject.SCORE).GetComponent<UILabel>();
 			ScoreLabel_.text	= ScoreCurrent_.ToString();
 			
-			ScoreEffectColor_	= getChildObject(21).GetComponent<TweenColor>();
-			ScoreEffectScale_	= getChildObject(21).GetComponent<TweenScale>();
+			ScoreEffectColor_	= getChildObject((int)eObject.SCORE).GetComponent<TweenColor>();
+			ScoreEffectScale_	= getChildObject((int)eObject.SCORE).GetComponent<TweenScale>();
 
 			// ボーナス時残ピッケル分ボーナス点
 			if (null != SystemRoot.Network_Ctrl_.paramReceivePuzzleStart.puzzle)
@@ -157,20 +157,20 @@ namespace PuzzleGame
 				BonusRate_PickelBonus_	= 1.0;
 			}
 
-			GoldLabel_ = getChildObject( 24 ).GetComponent<UILabel>();
+			GoldLabel_ = getChildObject( (int)eObject.GOLD_LABEL ).GetComponent<UILabel>();
 			GoldLabel_.text = CurrentGold_.ToString();
 
-			FlyItemScroll_ = getChildObject( 132 );
-			FlyItemTop_	   = getChildObject( 133 );
+			FlyItemScroll_ = getChildObject( (int)eObject.FLY_ITEM_SCROLL );
+			FlyItemTop_	   = getChildObject( (int)eObject.FLY_ITEM_TOP );
 
 
 			JerryInDoorTop_ = new GameObject( "JerryInDoorTop" );
-			JerryInDoorTop_.transform.parent		= getChildObject( 5 ).transform;
+			JerryInDoorTop_.transform.parent		= getChildObject( (int)eObject.CHARA_TOP ).transform;
 			JerryInDoorTop_.transform.localPosition = Vector3.zero;
 			JerryInDoorTop_.transform.localScale	= Vector3.one;
 
 			JerryOutDoorTop_ = new GameObject( "JerryOutDoorTop" );
-			JerryOutDoorTop_.transform.parent		= getChildObject( 5 ).transform;
+			JerryOutDoorTop_.transform.parent		= getChildObject( (int)eObject.CHARA_TOP ).transform;
 			JerryOutDoorTop_.transform.localPosition = Vector3.zero;
 			JerryOutDoorTop_.transform.localScale	= Vector3.one;
 			
@@ -184,13 +184,13 @@ namespace PuzzleGame
 				getChildObject( ScoreCount ).transform.localScale = vec;
 				
 				
-				UIPanel panel		= getChildObject( 3 ).GetComponent<UIPanel>();
+				UIPanel panel		= getChildObject( (int)eObject.SCROLL_VIEW ).GetComponent<UIPanel>();
 				panel.clipOffset	= Vector2.zero;
 				panel.baseClipRegion= new Vector4( 0, 0, 640, 1138 );
 				
 				
-				ChangeLayer(getChildObject( 146 ) , "Cockpit");
-				PowTimer_ = new PowTimer( getChildObject( 146 ).transform.localPosition, -1, getChildObject( 57 ), getChildObject( 146 ) );
+				ChangeLayer(getChildObject( (int)eObject.POW_TIME ) , "Cockpit");
+				PowTimer_ = new PowTimer( getChildObject( (int)eObject.POW_TIME ).transform.localPosition, -1, getChildObject( (int)eObject.COCKPIT_TOP ), getChildObject( (int)eObject.POW_TIME ) );
 				
 				// The coefficient is sent in thousandths, so 1500 becomes 1.5. Zero or a negative
 				// value is replaced by 1.0, so the Jerry score is never zeroed or inverted.
@@ -209,49 +209,49 @@ namespace PuzzleGame
 			IsGameOver_ = false;
 
 			//ゲームクリア後全体を見渡すとき用
-			ClipPanel_ = getChildObject( 3 ).GetComponent<UIPanel>();
+			ClipPanel_ = getChildObject( (int)eObject.SCROLL_VIEW ).GetComponent<UIPanel>();
 
-			DepthSprite_ = getChildObject( 168 ).GetComponent<UISprite>();
-			DepthGoalLabel_ = getChildObject( 169 ).GetComponent<UILabel>();
+			DepthSprite_ = getChildObject( (int)eObject.SPRITE_DEPTH ).GetComponent<UISprite>();
+			DepthGoalLabel_ = getChildObject( (int)eObject.LABEL_DEPTH_GOAL ).GetComponent<UILabel>();
 
 			SetDepthUI (false);
 		
-			PickelCount100_ = getChildObject( 54 ).GetComponent<UISprite>();
-			PickelCount010_ = getChildObject( 55 ).GetComponent<UISprite>();
-			PickelCount001_ = getChildObject( 56 ).GetComponent<UISprite>();
+			PickelCount100_ = getChildObject( (int)eObject.PICKEL_COUNT_100 ).GetComponent<UISprite>();
+			PickelCount010_ = getChildObject( (int)eObject.PICKEL_COUNT_010 ).GetComponent<UISprite>();
+			PickelCount001_ = getChildObject( (int)eObject.PICKEL_COUNT_001 ).GetComponent<UISprite>();
 
-			DigCount100Tween_ = getChildObject( 54 ).GetComponent<TweenScale>();
-			DigCount010Tween_ = getChildObject( 55 ).GetComponent<TweenScale>();
-			DigCount001Tween_ = getChildObject( 56 ).GetComponent<TweenScale>();
+			DigCount100Tween_ = getChildObject( (int)eObject.PICKEL_COUNT_100 ).GetComponent<TweenScale>();
+			DigCount010Tween_ = getChildObject( (int)eObject.PICKEL_COUNT_010 ).GetComponent<TweenScale>();
+			DigCount001Tween_ = getChildObject( (int)eObject.PICKEL_COUNT_001 ).GetComponent<TweenScale>();
 
-			PickelBonus_.Init(getChildObject( 193 ));
+			PickelBonus_.Init(getChildObject( (int)eObject.PICKELBONUS_ICON ));
 
 			//コンティニュー関連
-			ContinueDialog_ = getChildObject( 31 );
-			ContinueDialog_.layer = getChildObject( 57 ).layer;
-			ContinueDialog_.layer = getChildObject( 61 ).layer;
-			getChildObject( 40 ).GetComponent<UILabel>().text = "" + UserInfo.GetNeedFreeJemNum_OnClient( UserInfo.eUseFreeJem_OnClient.RetryPuzzle );
+			ContinueDialog_ = getChildObject( (int)eObject.CONTINUE_DIALOG );
+			ContinueDialog_.layer = getChildObject( (int)eObject.COCKPIT_TOP ).layer;
+			ContinueDialog_.layer = getChildObject( (int)eObject.TOM_STAGE_PARTS ).layer;
+			getChildObject( (int)eObject.CONT_FREEJEM_LABEL ).GetComponent<UILabel>().text = "" + UserInfo.GetNeedFreeJemNum_OnClient( UserInfo.eUseFreeJem_OnClient.RetryPuzzle );
 			ContinueDialog_.SetActive( false );
 
-			ContinueWindowTween_		= getChildObject( 32 ).GetComponent<TweenPosition>();
+			ContinueWindowTween_		= getChildObject( (int)eObject.CONTINUE_WINDOW ).GetComponent<TweenPosition>();
 
-			EventDelegate.Add(getChildObject( 33  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
-			EventDelegate.Add(getChildObject( 34 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
-			EventDelegate.Add(getChildObject( 35  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
-			EventDelegate.Add(getChildObject( 36 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.CONT_YES  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.CONT_NO ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.CONT_ITEM_WINDOW_ON  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.CONT_ITEM_WINDOW_OFF ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
 
 			EventDelegate.Add(ContinueWindowTween_.onFinished, new EventDelegate.Callback( ContDialogAnmEnd ));
 
-			GemWindowTween_ = getChildObject( 136 ).GetComponent<TweenPosition>();
-			EventDelegate.Add(getChildObject( 137  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
-			EventDelegate.Add(getChildObject( 138 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
-			EventDelegate.Add(getChildObject( 139 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			GemWindowTween_ = getChildObject( (int)eObject.GEM_SELECT_WINDOW ).GetComponent<TweenPosition>();
+			EventDelegate.Add(getChildObject( (int)eObject.GEM_SELECT_CLOSE  ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.GEM_SELECT_1 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.GEM_SELECT_2 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
 			
 			// Child 89 also gets PauseMenuButton further down, so one click on it calls both
 			// onContButton and PauseMenuButton, in the order they were added.
-			EventDelegate.Add(getChildObject( 89 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.GET_ITEM_WINDOW_CLOSE ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( onContButton ));
 
-			UnityEngine.GameObject getFreeJem = this.getChildObject( 143 );
+			UnityEngine.GameObject getFreeJem = this.getChildObject( (int)eObject.GET_FREE_JEM );
 			if (null != getFreeJem)
 			{
 				// The button is wired even while hidden, so turning the banner flag on later only
@@ -262,49 +262,49 @@ namespace PuzzleGame
 				getFreeJem.SetActive( disp );
 			}
 
-			EventDelegate.Add(getChildObject( 172 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
-			EventDelegate.Add(getChildObject( 173 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
-			EventDelegate.Add(getChildObject( 174 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
-			EventDelegate.Add(getChildObject( 175 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.COMBINE_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.GACHA_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.WORLD_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.STAGE_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( this.onContButton ));
 			
 
             //マテリアルウィンドウ
-            getChildObject(86).SetActive(false);
-            getChildObject(88).SetActive(false);
-            MatWindowTween_ = getChildObject(88).GetComponent<TweenPosition>();
+            getChildObject((int)eObject.PAUSE_MENU).SetActive(false);
+            getChildObject((int)eObject.GET_ITEM_WINDOW).SetActive(false);
+            MatWindowTween_ = getChildObject((int)eObject.GET_ITEM_WINDOW).GetComponent<TweenPosition>();
 
 			//ピックルシャッフルウィンドウ
-			GachaPWindowTween_ = getChildObject( 134 ).GetComponent<TweenPosition>();
+			GachaPWindowTween_ = getChildObject( (int)eObject.GACHA_PANEL_ANM ).GetComponent<TweenPosition>();
 
-			PauseWindowTween_ = getChildObject( 87 ).GetComponent<TweenPosition>();
+			PauseWindowTween_ = getChildObject( (int)eObject.PAUSE_WINDOW ).GetComponent<TweenPosition>();
 			
-			FinalindorsementTween_ = getChildObject( 98 ).GetComponent<TweenPosition>();
+			FinalindorsementTween_ = getChildObject( (int)eObject.FINALINDORSEMENT_WINDOW ).GetComponent<TweenPosition>();
 
-			EventDelegate.Add(getChildObject( 17 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 91 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 92 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 93 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 94 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 95 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 96 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
-			EventDelegate.Add(getChildObject( 89 ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.STOP_BUTTON ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.PAUSE_YES_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.PAUSE_NO_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.PAUSE_CATALOG_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.PAUSE_MATERIAL_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.END_CONFIRMATION_YES_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.END_CONFIRMATION_NO_BTN ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
+			EventDelegate.Add(getChildObject( (int)eObject.GET_ITEM_WINDOW_CLOSE ).GetComponent<UIButton>().onClick, new EventDelegate.Callback( PauseMenuButton ));
 
-			StarScoreBoardMove_ = getChildObject( 153 ).GetComponent<TweenPosition>();
+			StarScoreBoardMove_ = getChildObject( (int)eObject.STAR_SCORE_BOARD ).GetComponent<TweenPosition>();
 			if (null != StarScoreBoardMove_) {
 				// The star score board is shown only outside the Weekly and Kids play modes.
 				StarScoreBoardMove_.gameObject.SetActive(((ePlayMode.Weekly != UserInfo.PlayMode) && (ePlayMode.Kids != UserInfo.PlayMode)));
 			}
 
 			// 星の所で持ってくる。
-			this.getChildObject( 154 ).SetActive( true );
+			this.getChildObject( (int)eObject.STAR_SCORE_OPEN_BTN ).SetActive( true );
 			
-			UIButton SKillOpenButton = this.getChildObject( 154 ).GetComponent<UIButton>();
-			UIButton SkillWIndowButton = this.getChildObject( 160 ).GetComponent<UIButton>();
-			UIButton SkillWIndowPageL = this.getChildObject( 163 ).GetComponent<UIButton>();
-			UIButton SkillWIndowPageR = this.getChildObject( 164 ).GetComponent<UIButton>();
+			UIButton SKillOpenButton = this.getChildObject( (int)eObject.STAR_SCORE_OPEN_BTN ).GetComponent<UIButton>();
+			UIButton SkillWIndowButton = this.getChildObject( (int)eObject.SKILLWINDOW_CLOSE ).GetComponent<UIButton>();
+			UIButton SkillWIndowPageL = this.getChildObject( (int)eObject.SKILLWINDOW_PAGE_L ).GetComponent<UIButton>();
+			UIButton SkillWIndowPageR = this.getChildObject( (int)eObject.SKILLWINDOW_PAGE_R ).GetComponent<UIButton>();
 			
-			SkillWindow_ = new SkillWindow( this.getChildObject( 159 ), this.getChildObject( 161 ), this.getChildObject( 162 ),
-				this.getChildObject( 163 ), this.getChildObject( 164 ) );
+			SkillWindow_ = new SkillWindow( this.getChildObject( (int)eObject.SKILLWINDOW ), this.getChildObject( (int)eObject.SKILLWINDOW_LIST ), this.getChildObject( (int)eObject.SKILL_ITEM_BASE ),
+				this.getChildObject( (int)eObject.SKILLWINDOW_PAGE_L ), this.getChildObject( (int)eObject.SKILLWINDOW_PAGE_R ) );
 			
 			EventDelegate.Add(SKillOpenButton.onClick , new EventDelegate.Callback(CallSkillWindow) );
 			EventDelegate.Add(SkillWIndowButton.onClick , new EventDelegate.Callback(CallSkillWindow) );
@@ -313,8 +313,8 @@ namespace PuzzleGame
 
 			//ゲームスタート時の黒フィルター
 			BlackFilter_ = new GameObject( "BlackFilter" );
-			BlackFilter_.layer = getChildObject( 3 ).layer;
-			BlackFilter_.transform.parent = getChildObject( 3 ).transform;
+			BlackFilter_.layer = getChildObject( (int)eObject.SCROLL_VIEW ).layer;
+			BlackFilter_.transform.parent = getChildObject( (int)eObject.SCROLL_VIEW ).transform;
 			BlackFilter_.transform.localPosition = Vector3.zero;
 			BlackFilter_.transform.localScale = Vector3.one;
 			// The black filter reuses the fade texture. It is sized to the clip panel so it covers
@@ -327,14 +327,14 @@ namespace PuzzleGame
 			btex.alpha = 0.0f;
 			BlackFilter_.SetActive( false );
 
-			getChildObject( 166 ).SetActive( false );
+			getChildObject( (int)eObject.FIRE_WORK_BONUS ).SetActive( false );
 
 			//残り回数警告フィルター
-			WarningFilter_ = new WarningFilter( getChildObject( 57 ) );
+			WarningFilter_ = new WarningFilter( getChildObject( (int)eObject.COCKPIT_TOP ) );
 
 			//ジェリーステージリザルト
 			JerryResultFilter_ = new GameObject( "JerryResultFilter" );
-			JerryResultFilter_.transform.parent = getChildObject( 57 ).transform;
+			JerryResultFilter_.transform.parent = getChildObject( (int)eObject.COCKPIT_TOP ).transform;
 			JerryResultFilter_.transform.localPosition = Vector3.zero;
 			JerryResultFilter_.transform.localScale = Vector3.one;
 			// btex is reused here for the result filter's own texture. This one starts fully
@@ -354,7 +354,7 @@ namespace PuzzleGame
 			//------------------------------------------
 			// 共通アトラスロードに変更
 			//------------------------------------------
-			TomPickelEffect_ = getChildObject( 62 );
+			TomPickelEffect_ = getChildObject( (int)eObject.TOM_PICKEL_EFFECT );
 			TomPickelEffect_.SetActive( false );
 
 			//共通アトラスロード
@@ -369,30 +369,30 @@ namespace PuzzleGame
 					// ウィークリーの場合、ロードするアトラスを変更
 					LoadWeekItemAtlas();
 					// 行ける場合、Mapのボタンは表示しない
-					getChildObject( 75 ).SetActive( true );
-					getChildObject( 74 ).SetActive( false );
+					getChildObject( (int)eObject.WEEK_STAGE_ITEM_TOP ).SetActive( true );
+					getChildObject( (int)eObject.NORMAL_STAGE_ITEM_TOP ).SetActive( false );
 				}
 				else
 				{
-					getChildObject( 75 ).SetActive( false );
-					getChildObject( 74 ).SetActive( true );
+					getChildObject( (int)eObject.WEEK_STAGE_ITEM_TOP ).SetActive( false );
+					getChildObject( (int)eObject.NORMAL_STAGE_ITEM_TOP ).SetActive( true );
 				}
 				break;
 			case WorldInfo.eWorldType.Normal:
-				getChildObject( 75 ).SetActive( false );
-				getChildObject( 74 ).SetActive( true );
+				getChildObject( (int)eObject.WEEK_STAGE_ITEM_TOP ).SetActive( false );
+				getChildObject( (int)eObject.NORMAL_STAGE_ITEM_TOP ).SetActive( true );
 				break;
 			case WorldInfo.eWorldType.Kids:
 				// イベント用のアイテムアトラス使用
 				ItemAtlas_ = normalBlockOrg_.transform.Find( "base" ).GetComponent<UISprite>().atlas;
-				getChildObject( 75 ).SetActive( false );
-				getChildObject( 74 ).SetActive( true );
+				getChildObject( (int)eObject.WEEK_STAGE_ITEM_TOP ).SetActive( false );
+				getChildObject( (int)eObject.NORMAL_STAGE_ITEM_TOP ).SetActive( true );
 				break;
 			case WorldInfo.eWorldType.WeeklyChallange:
 				LoadWeeklyChallengeItemAtlas();
 				// 行ける場合、Mapのボタンは表示しない
-				getChildObject( 75 ).SetActive( true );
-				getChildObject( 74 ).SetActive( false );
+				getChildObject( (int)eObject.WEEK_STAGE_ITEM_TOP ).SetActive( true );
+				getChildObject( (int)eObject.NORMAL_STAGE_ITEM_TOP ).SetActive( false );
 
 				break;
 			}
@@ -402,55 +402,55 @@ namespace PuzzleGame
 			CreateBlockScore();
 
 			//チェイン終了の演出対象オブジェクトを非アクティブ化
-			getChildObject( 70 ).SetActive( false );
-			getChildObject( 71 ).SetActive( false );
-			getChildObject( 72 ).SetActive( false );
+			getChildObject( (int)eObject.STAR_1 ).SetActive( false );
+			getChildObject( (int)eObject.STAR_2 ).SetActive( false );
+			getChildObject( (int)eObject.STAR_3 ).SetActive( false );
 
 			//リザルトのアレ
 			if (WorldDataBase_ != null)
 			{
-				GetStarSetting_ = new GetStarSetting( getChildObject( 73 ) , getChildObject( 176 ) , getChildObject( 177 ) , StageDatabase_);
+				GetStarSetting_ = new GetStarSetting( getChildObject( (int)eObject.GET_STAR_ROOT ) , getChildObject( (int)eObject.STAR_EX1 ) , getChildObject( (int)eObject.STAR_EX2 ) , StageDatabase_);
 			}
 			else
 			{
-				GetStarSetting_ = new GetStarSetting( getChildObject( 73 ) , getChildObject( 176 ) , getChildObject( 177 ) , null);
+				GetStarSetting_ = new GetStarSetting( getChildObject( (int)eObject.GET_STAR_ROOT ) , getChildObject( (int)eObject.STAR_EX1 ) , getChildObject( (int)eObject.STAR_EX2 ) , null);
 			}
 
 			//ゲーム中に日和りくんオブジェクト表示
-			getChildObject( 17 ).SetActive( true );
+			getChildObject( (int)eObject.STOP_BUTTON ).SetActive( true );
 
 			//アイテムアンロードされていない場合非表示状態にする
-			getChildObject( 93 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
-			getChildObject( 94 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
-			getChildObject( 154 ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+			getChildObject( (int)eObject.PAUSE_CATALOG_BTN ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+			getChildObject( (int)eObject.PAUSE_MATERIAL_BTN ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
+			getChildObject( (int)eObject.STAR_SCORE_OPEN_BTN ).GetComponent<UIButton>().isEnabled =	(UserInfo.UnlockToolRank >= 1) ? true : false;
 
 			//ブロック上ギミック演出用
 			HitGimmickRoot_ = new GameObject( "HitGimmickRoot" );
-			HitGimmickRoot_.transform.parent		= getChildObject( 101 ).transform;
+			HitGimmickRoot_.transform.parent		= getChildObject( (int)eObject.GIMMICK_TOP ).transform;
 			HitGimmickRoot_.transform.localPosition	= Vector3.zero;
 			HitGimmickRoot_.transform.localScale	= Vector3.one;
 			
 			//トラック演出用
 			TruckRoot_ = new GameObject( "TruckRoot" );
-			TruckRoot_.transform.parent				= getChildObject( 101 ).transform;
+			TruckRoot_.transform.parent				= getChildObject( (int)eObject.GIMMICK_TOP ).transform;
 			TruckRoot_.transform.localPosition		= Vector3.zero;
 			TruckRoot_.transform.localScale			= Vector3.one;
 			
 			//アイテム花火
 			ItemFireWorkRoot_ = new GameObject( "ItemFireWorkRoot" );
-			ItemFireWorkRoot_.transform.parent		= getChildObject( 5 ).transform;
+			ItemFireWorkRoot_.transform.parent		= getChildObject( (int)eObject.CHARA_TOP ).transform;
 			ItemFireWorkRoot_.transform.localPosition = Vector3.zero;
 			ItemFireWorkRoot_.transform.localScale	= Vector3.one;
 			
 			//トレジャーボックス
 			TreasureRoot_ = new GameObject( "TreasureRoot" );
-			TreasureRoot_.transform.parent = getChildObject( 5 ).transform;
+			TreasureRoot_.transform.parent = getChildObject( (int)eObject.CHARA_TOP ).transform;
 			TreasureRoot_.transform.localPosition	= Vector3.zero;
 			TreasureRoot_.transform.localScale		= Vector3.one;
 			
 
 			RailOrgRoot_ = new GameObject( "RailOrgRoot" );
-			RailOrgRoot_.transform.parent = getChildObject( 5 ).transform;
+			RailOrgRoot_.transform.parent = getChildObject( (int)eObject.CHARA_TOP ).transform;
 			RailOrgRoot_.transform.localPosition	= Vector3.zero;
 			RailOrgRoot_.transform.localScale		= Vector3.one;
 			
@@ -468,7 +468,7 @@ namespace PuzzleGame
 			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
 			
 			//ジェリースタートボード演出
-			JerryStartBoardTween_	= getChildObject( 84 ).GetComponent<TweenRotation>();
+			JerryStartBoardTween_	= getChildObject( (int)eObject.JERRY_STAGE_BOARD_ANM ).GetComponent<TweenRotation>();
 
 			// チェイン結果
 			ChainResultList_		= new List<ChainResult>();
@@ -482,14 +482,14 @@ namespace PuzzleGame
 			// 週間は図鑑ボタンは表示しない
 			if (ePlayMode.Weekly == UserInfo.PlayMode)
 			{
-				this.getChildObject(147).SetActive(false);
-				this.getChildObject(93).SetActive(false);
-				Vector3 pmbpos = this.getChildObject(94).transform.localPosition;
+				this.getChildObject((int)eObject.SCORE_FRAME).SetActive(false);
+				this.getChildObject((int)eObject.PAUSE_CATALOG_BTN).SetActive(false);
+				Vector3 pmbpos = this.getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.localPosition;
 				// Moving child 94 left by 100 closes the gap left by hidden child 93. The endless
 				// event branch below shifts it again on its own, so if both conditions held, it
 				// would move 200 in total.
 				pmbpos.x -= 100;
-				this.getChildObject(94).transform.localPosition = pmbpos;
+				this.getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.localPosition = pmbpos;
 			}
 
 			//エンドレスの場合、表示しない
@@ -518,10 +518,10 @@ namespace PuzzleGame
 					if (catalogOff)
 					{
 						// 倉庫を非表示
-						this.getChildObject(93).SetActive(false);
-						Vector3 pmbpos = this.getChildObject(94).transform.localPosition;
+						this.getChildObject((int)eObject.PAUSE_CATALOG_BTN).SetActive(false);
+						Vector3 pmbpos = this.getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.localPosition;
 						pmbpos.x -= 100;
-						this.getChildObject(94).transform.localPosition = pmbpos;
+						this.getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.localPosition = pmbpos;
 					}
 				}
 			}
@@ -554,9 +554,9 @@ namespace PuzzleGame
 			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
 			
 			//パズル用ピックルを宣言する。
-			PickelImageChara_ = getChildObject( 19 ).transform.Find( "pickel_main" ).gameObject.GetComponent<UITexture>();
+			PickelImageChara_ = getChildObject( (int)eObject.DIG_FRAME ).transform.Find( "pickel_main" ).gameObject.GetComponent<UITexture>();
 			PickelImageChara_.depth = 34;
-			PickelImageFrame_ = getChildObject( 58 ).transform.Find( "pickel_main" ).GetComponent<UITexture>();
+			PickelImageFrame_ = getChildObject( (int)eObject.PICKEL_WINDOW ).transform.Find( "pickel_main" ).GetComponent<UITexture>();
 			
 			// Child 9 holds the characters of the Puzzle scene, and child ScoreCount holds them
 			// for other scenes. The check against 9 further down relies on this value.
@@ -613,36 +613,36 @@ namespace PuzzleGame
 			progress.NextSection();
 			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
 			
-			ChangeSpriteDepth( getChildObject( 115 ), 40 );
-			ChangeTextureDepth( getChildObject( 115 ), 40 );
+			ChangeSpriteDepth( getChildObject( (int)eObject.GIMMICK_SPARK ), 40 );
+			ChangeTextureDepth( getChildObject( (int)eObject.GIMMICK_SPARK ), 40 );
 
-			ChangeSpriteDepth( getChildObject( 114 ), 40 );
-			ChangeTextureDepth( getChildObject( 114 ), 40 );
+			ChangeSpriteDepth( getChildObject( (int)eObject.GIMMICK_RAINBOW ), 40 );
+			ChangeTextureDepth( getChildObject( (int)eObject.GIMMICK_RAINBOW ), 40 );
 			
-			AddSpriteDepth( getChildObject( 104 ), 15 );
-			AddTextureDepth( getChildObject( 104 ), 15 );
+			AddSpriteDepth( getChildObject( (int)eObject.GIMMICK_TRUCK ), 15 );
+			AddTextureDepth( getChildObject( (int)eObject.GIMMICK_TRUCK ), 15 );
 
-			ChangeSpriteDepth( getChildObject( 103 ), 40 );
-			ChangeSpriteDepth( getChildObject( 102 ), 40 );
-			AddSpriteDepth( getChildObject( 113 ), 40 );
-			AddSpriteDepth( getChildObject( 116 ), 40 );
-			AddSpriteDepth( getChildObject( 5 ), 31 );
-			AddTextureDepth( getChildObject( 5 ), 31 );
+			ChangeSpriteDepth( getChildObject( (int)eObject.GIMMICK_BALL ), 40 );
+			ChangeSpriteDepth( getChildObject( (int)eObject.GIMMICK_BOM ), 40 );
+			AddSpriteDepth( getChildObject( (int)eObject.GIMMICK_CRAB ), 40 );
+			AddSpriteDepth( getChildObject( (int)eObject.GIMMICK_GORILLA ), 40 );
+			AddSpriteDepth( getChildObject( (int)eObject.CHARA_TOP ), 31 );
+			AddTextureDepth( getChildObject( (int)eObject.CHARA_TOP ), 31 );
 
-			AddSpriteDepth( getChildObject( 144 ), ItemPoolMax50 );
-			AddTextureDepth( getChildObject( 144 ), ItemPoolMax50 );
-			AddSpriteDepth( getChildObject( 145 ), ItemPoolMax50 );
-			AddTextureDepth( getChildObject( 145 ), ItemPoolMax50 );
-			AddSpriteDepth( getChildObject( 146 ), ItemPoolMax50 );
-			AddTextureDepth( getChildObject( 146 ), ItemPoolMax50 );
+			AddSpriteDepth( getChildObject( (int)eObject.PIC_PLUS ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( (int)eObject.PIC_PLUS ), ItemPoolMax50 );
+			AddSpriteDepth( getChildObject( (int)eObject.TIME_PLUS ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( (int)eObject.TIME_PLUS ), ItemPoolMax50 );
+			AddSpriteDepth( getChildObject( (int)eObject.POW_TIME ), ItemPoolMax50 );
+			AddTextureDepth( getChildObject( (int)eObject.POW_TIME ), ItemPoolMax50 );
 
 			progress.NextSection();
 			SystemRoot.TipsScript.LoadCnt = progress.Parcent;
 
 			// ジェリーによるボーナス枚数
-			getChildObject( 149 ).SetActive( false );
-			JerryStageScore_				= new JerryStageScore( getChildObject( 150 ) );
-			PickelRestBonus_				= new JerryStageScore( getChildObject( 151 ) );
+			getChildObject( (int)eObject.JERRY_ITEM_INFO_ROOT ).SetActive( false );
+			JerryStageScore_				= new JerryStageScore( getChildObject( (int)eObject.JERRY_STAGE_SCORE ) );
+			PickelRestBonus_				= new JerryStageScore( getChildObject( (int)eObject.PICKEL_REST_BONUS ) );
 
 			// BGM再生
 			BgmName_ = string.Empty;
@@ -768,7 +768,7 @@ namespace PuzzleGame
 			
 			PuzzleSkill.DebugObj = skillDebug_;
 			
-			Fps_ = getChildObject(195).GetComponent<UILabel>();
+			Fps_ = getChildObject((int)eObject.FPS).GetComponent<UILabel>();
 			Fps_.gameObject.SetActive(false);
 
 			switch (UserInfo.PlayWorldType)
@@ -885,16 +885,16 @@ namespace PuzzleGame
 
 			// ---------------------
 			// ピックル詳細ウィンドウ
-			m_PickelDetailObj = NGUITools.AddChild( getChildObject( 61 ), Common.resourceLoad( "Prefabs/stageselect/pickel_detail_window") );
+			m_PickelDetailObj = NGUITools.AddChild( getChildObject( (int)eObject.TOM_STAGE_PARTS ), Common.resourceLoad( "Prefabs/stageselect/pickel_detail_window") );
 			// The close buttons of the detail window are moved onto child 61's layer, so the same
 			// camera as the rest of that window handles their input.
-			m_PickelDetailObj.transform.FindChild("information_subwin_btn_cls").gameObject.layer = getChildObject( 61 ).layer;
-			m_PickelDetailObj.transform.FindChild("pickel_detail_pk_cosplay_window/cosplay_window_btn_cls").gameObject.layer = getChildObject( 61 ).layer;
+			m_PickelDetailObj.transform.FindChild("information_subwin_btn_cls").gameObject.layer = getChildObject( (int)eObject.TOM_STAGE_PARTS ).layer;
+			m_PickelDetailObj.transform.FindChild("pickel_detail_pk_cosplay_window/cosplay_window_btn_cls").gameObject.layer = getChildObject( (int)eObject.TOM_STAGE_PARTS ).layer;
 			
 			m_PickelDetail = m_PickelDetailObj.GetComponent<PickelDetail>();
 			
 			m_PickelDetailObj.SetActive( false );
-			UIButton pickel_detail_btn = getChildObject( 170 ).GetComponent< UIButton >();
+			UIButton pickel_detail_btn = getChildObject( (int)eObject.PICKEL_DETAIL_BTN ).GetComponent< UIButton >();
 			EventDelegate.Add(pickel_detail_btn.onClick , new EventDelegate.Callback(OnClickPickelDetail) );
 			// ---------------------
 
@@ -925,7 +925,7 @@ namespace PuzzleGame
 
 			// スキルユニットの構築
 			SkillUI_.Init( StageParam_, WorldDataBase_, UserInfo.GetPuzzlePickel(), SkillWindow_,
-				              getChildObject(188), getChildObject(189), getChildObject(186), getChildObject(187) );
+				              getChildObject((int)eObject.SKILL_INFO_LIST_ROOT), getChildObject((int)eObject.SKILL_INFO_PREFAB), getChildObject((int)eObject.SKILL_ICON_LIST_ROOT), getChildObject((int)eObject.SKILL_ICON_PREFAB) );
 			this.Phase_ = ScenePuzzle.ePhase.NET_INIT;
 	
 		}

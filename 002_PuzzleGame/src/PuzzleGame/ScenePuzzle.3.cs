@@ -48,14 +48,14 @@ namespace PuzzleGame
 						SetCockpitMaterial ();
 					}
 					CreateStage();
-					getChildObject(6).SetActive(false);
-					getChildObject(7).SetActive(false);
-					getChildObject(8).SetActive(false);
+					getChildObject((int)eObject.TOM).SetActive(false);
+					getChildObject((int)eObject.JERRY_S).SetActive(false);
+					getChildObject((int)eObject.JERRY_L).SetActive(false);
 					
 					// 開始ドアの設定
-					getChildObject(15).GetComponent<UISprite>().depth = 1;
-					getChildObject(15).GetComponent<UISpriteAnimation>().ResetToBeginning();
-					getChildObject(15).GetComponent<UISpriteAnimation>().Pause();
+					getChildObject((int)eObject.START_DOOR).GetComponent<UISprite>().depth = 1;
+					getChildObject((int)eObject.START_DOOR).GetComponent<UISpriteAnimation>().ResetToBeginning();
+					getChildObject((int)eObject.START_DOOR).GetComponent<UISpriteAnimation>().Pause();
 					
 					SystemRoot.SetLoadingObjectActive( false );
 					
@@ -74,7 +74,7 @@ namespace PuzzleGame
 				case ePhase.STAGE_FADEWAIT:
 					if (!SystemRoot.SceneManagerScript.isFade())
 					{
-						getChildObject(3).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.None;
+						getChildObject((int)eObject.SCROLL_VIEW).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.None;
 						SystemRoot.SceneManagerScript.CircleMaskDisable();
 						
 						// ズームイン
@@ -91,9 +91,9 @@ namespace PuzzleGame
 					
 					// ドアが開く
 					if (SystemRoot.SceneManagerScript.CircleMaskValue() >= 600f) {
-						getChildObject(15).GetComponent<UISpriteAnimation>().enabled = true;
-						getChildObject(15).GetComponent<UISpriteAnimation>().ResetToBeginning();
-						getChildObject(15).GetComponent<UISpriteAnimation>().Play();
+						getChildObject((int)eObject.START_DOOR).GetComponent<UISpriteAnimation>().enabled = true;
+						getChildObject((int)eObject.START_DOOR).GetComponent<UISpriteAnimation>().ResetToBeginning();
+						getChildObject((int)eObject.START_DOOR).GetComponent<UISpriteAnimation>().Play();
 						
 						PlaySE(SoundManager.eSe.START_DOOR_OPEN);
 						
@@ -103,10 +103,10 @@ namespace PuzzleGame
 				case ePhase.STAGE_OPENING_DOOR:
 					// よーい・スタート
 					if (CurrentScene_ == define.eScenes.Puzzle) {
-						getChildObject(6).SetActive(true);
-						getChildObject(7).SetActive(true);
+						getChildObject((int)eObject.TOM).SetActive(true);
+						getChildObject((int)eObject.JERRY_S).SetActive(true);
 					} else {
-						getChildObject(8).SetActive(true);
+						getChildObject((int)eObject.JERRY_L).SetActive(true);
 					}
 					
 					StartZoomFlag_ = true;
@@ -151,15 +151,15 @@ namespace PuzzleGame
 					// ボーナスステージ開始ボードの設定
 					if (CurrentScene_ == define.eScenes.BonusStage) {
 						EventDelegate.Add(JerryStartBoardTween_.onFinished, OutJerryStageBoardInit);
-						getChildObject(83).SetActive(true);
+						getChildObject((int)eObject.JERRY_STAGE_BOARD).SetActive(true);
 					}
                     if (CurrentScene_ == define.eScenes.BonusStage)
                     {
-                        getChildObject(68).SetActive(true);
+                        getChildObject((int)eObject.END_COUNTDOWN_MINI).SetActive(true);
                     }
 					
 					// 開始ドアは閉じておく
-					getChildObject(15).GetComponent<UISprite>().spriteName = "pz_start_door_00";
+					getChildObject((int)eObject.START_DOOR).GetComponent<UISprite>().spriteName = "pz_start_door_00";
 					
 					// コスプレエフェクト OFF
 					SetActiveCosplayEffect(false);
@@ -198,14 +198,14 @@ namespace PuzzleGame
 					// SetReqDialog is retried every frame until it accepts. Only then are the
 					// button and the star timer paused; TUTORIAL_TOM_WAIT undoes both.
 					if ( TutorialManager.SetReqDialog( tutorialKind_, false, false, true ) ) {
-						getChildObject(17).GetComponent<UIButton>().enabled = false;
+						getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = false;
 						GetStarSetting_.Pause();
 						Phase_ = ePhase.TUTORIAL_TOM_WAIT;
 					}
 					break;
 				case ePhase.TUTORIAL_TOM_WAIT:
 					if ( !TutorialManager.IsExec() ) {
-						getChildObject(17).GetComponent<UIButton>().enabled = true;
+						getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = true;
 						GetStarSetting_.Resume();
 						tutorialKind_ = eTutorialLabel.EnumMax;
 						Phase_ = ePhase.STAGE_LOOP;
@@ -220,19 +220,19 @@ namespace PuzzleGame
 					if (!ContinueDialog_.activeSelf)
 					{
 						// コンティニュー数
-						getChildObject(38).GetComponent<UILabel>().text = ContinueCount_.ToString();
+						getChildObject((int)eObject.CONT_REPAIR_LABEL).GetComponent<UILabel>().text = ContinueCount_.ToString();
 						
 						// With no continues left, the Yes button is disabled and its label is
 						// drawn in the button's disabled colour.
 						if (ContinueCount_ <= 0)
 						{
-							getChildObject(33).GetComponent<UIButton>().isEnabled = false;
-							Color dayscolor = getChildObject(33).GetComponent<UIButton>().disabledColor;
-							getChildObject(33).transform.Find("cw_yesLabel").GetComponent<UILabel>().color = dayscolor;
+							getChildObject((int)eObject.CONT_YES).GetComponent<UIButton>().isEnabled = false;
+							Color dayscolor = getChildObject((int)eObject.CONT_YES).GetComponent<UIButton>().disabledColor;
+							getChildObject((int)eObject.CONT_YES).transform.Find("cw_yesLabel").GetComponent<UILabel>().color = dayscolor;
 						}
 						else
 						{
-							getChildObject(33).GetComponent<UIButton>().isEnabled = true;
+							getChildObject((int)eObject.CONT_YES).GetComponent<UIButton>().isEnabled = true;
 						}
 
 						
@@ -247,7 +247,7 @@ namespace PuzzleGame
 								break;
 							}
 						}
-						getChildObject(41).SetActive(disp_sr);
+						getChildObject((int)eObject.CONTINUE_INFO_SOZAI).SetActive(disp_sr);
 						
 						// 距離ランキング/ハイスコアの情報表示
 						if (!DispContinueDistUI())
@@ -258,8 +258,8 @@ namespace PuzzleGame
 						//Continue用ウィンドウとWaitInfo表示制御
 						ContinueWindowTween_.PlayForward();
 						ContinueDialog_.SetActive(true);
-						getChildObject(35).SetActive(true);
-						getChildObject(36).SetActive(false);
+						getChildObject((int)eObject.CONT_ITEM_WINDOW_ON).SetActive(true);
+						getChildObject((int)eObject.CONT_ITEM_WINDOW_OFF).SetActive(false);
 												
 						//ガチャ小窓表示制御
 						GachaPWindowTween_.PlayForward();
@@ -273,11 +273,11 @@ namespace PuzzleGame
 					TomStageJerryMove ();
 					//Continue用ウィンドウのTweenアニメの演出が終わったらコルバンダンス非表示
 					if (!FinalindorsementTween_.enabled){
-						getChildObject(90).SetActive(false);
+						getChildObject((int)eObject.END_CONFIRMATION_WINDOW).SetActive(false);
 					}
 					//Continue用ウィンドウのTweenアニメの演出が終わったら宝石非表示
 					if (!GemWindowTween_.enabled){
-						getChildObject(135).SetActive(false);
+						getChildObject((int)eObject.GEM_SELECT_TOP).SetActive(false);
 					}
 
 					break;
@@ -315,7 +315,7 @@ namespace PuzzleGame
 						case CommonDialog.eResult.OK:
 							Dialog_.Close();
 							// ジェムショップ起動
-							GemShop_ = NGUITools.AddChild(getChildObject(148), Resources.Load("Prefabs/shop/gem_shop") as GameObject);
+							GemShop_ = NGUITools.AddChild(getChildObject((int)eObject.DIALOG_ROOT), Resources.Load("Prefabs/shop/gem_shop") as GameObject);
 							GemShop_.SetActive(true);
 							GemshopObj_ = new ObjectShop();
 							GemshopObj_.setupObject(define.eManages.DECO_SHOP, GemShop_);
@@ -343,7 +343,7 @@ namespace PuzzleGame
 					break;
 					case ePhase.TUTORIAL_PICKELRECOV_INIT:
 						if ( TutorialManager.SetReqDialog( eTutorialLabel.MAIN_GAME_PickelRecovery_01, true, false, true ) ) {
-							getChildObject(17).GetComponent<UIButton>().enabled = false;
+							getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = false;
 							Phase_ = ePhase.TUTORIAL_PICKELRECOV_WAIT;
 						}
 						
@@ -359,15 +359,15 @@ namespace PuzzleGame
 								DigCountOld_ = DigCount_ = GetCurrentPickelDig();
 							}
 							
-							getChildObject(17).GetComponent<UIButton>().enabled = true;
+							getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = true;
 							Phase_ = ePhase.STAGE_LOOP;
 						}
 						
 						TomStageJerryMove();
 						break;
 				case ePhase.PAUSE_MENU_INIT:
-					getChildObject(86).SetActive(true);
-					getChildObject(97).SetActive(true);
+					getChildObject((int)eObject.PAUSE_MENU).SetActive(true);
+					getChildObject((int)eObject.PAUSE_BG).SetActive(true);
 
 					InitStarScoreBoard();
 
@@ -403,7 +403,7 @@ namespace PuzzleGame
 					
 					//Continue用ウィンドウのTweenアニメの演出が終わったらコルバンダンス非表示
 					if (!FinalindorsementTween_.enabled){
-						getChildObject(90).SetActive(false);
+						getChildObject((int)eObject.END_CONFIRMATION_WINDOW).SetActive(false);
 					}
 					break;
 				case ePhase.PAUSE_MENU_END:
@@ -460,7 +460,7 @@ namespace PuzzleGame
 						}
 					} else {
 						// 強制ゲームオーバー
-						getChildObject(171).SetActive(true);
+						getChildObject((int)eObject.FINAL_SCENE_SELECT_DIALOG).SetActive(true);
 						Phase_ = ePhase.SECHE_SELECT_PHASE;
 					}
 					break;
@@ -501,7 +501,7 @@ namespace PuzzleGame
 					if (!SystemRoot.SceneManagerScript.isFade())
 					{
 						puzzleDebug_.gameObject.SetActive( false );
-						getChildObject(28).SetActive(false);
+						getChildObject((int)eObject.SHAKE_TOP).SetActive(false);
 
 						Phase_ = ePhase.JERRY_STAGE_CIRCLE_IN;
 					}
@@ -518,7 +518,7 @@ namespace PuzzleGame
 							// Waits until the scene manager reports this scene as current again
 							// before showing the result.
 							if ( CurrentScene_ == (define.eScenes)base.sendMessage(SceneManager.eSendMessage.GetCurrent, null ) ) {
-								getChildObject(28).SetActive(true);
+								getChildObject((int)eObject.SHAKE_TOP).SetActive(true);
 								puzzleDebug_.gameObject.SetActive( true );
 								GoJerryStage_ = false;
 								Phase_ = ePhase.JERRY_STAGE_RESULT_INIT;
@@ -528,13 +528,13 @@ namespace PuzzleGame
 					break;
 					case ePhase.TUTORIAL_JERRY_INIT:
 						if ( TutorialManager.SetReqDialog( tutorialKind_, false, false, true ) ) {
-							getChildObject(17).GetComponent<UIButton>().enabled = false;
+							getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = false;
 							Phase_ = ePhase.TUTORIAL_JERRY_WAIT;
 						}
 						break;
 					case ePhase.TUTORIAL_JERRY_WAIT:
 						if ( !TutorialManager.IsExec() ) {
-							getChildObject(17).GetComponent<UIButton>().enabled = true;
+							getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = true;
 							tutorialKind_ = eTutorialLabel.EnumMax;
 							Phase_ = ePhase.JERRY_STAGE_LOOP;
 						}
@@ -553,7 +553,7 @@ namespace PuzzleGame
 					}
 					SystemRoot.SoundManagerScript.BgmPlay(BgmName_);
 					
-					getChildObject(7).SetActive(false);
+					getChildObject((int)eObject.JERRY_S).SetActive(false);
 					
 					AnimChange( "ch_shakehand_set", UIBasicSprite.Flip.Nothing );
 					
@@ -594,7 +594,7 @@ namespace PuzzleGame
 						JerryStageScore_.Start( PuzzleResultSave.BonusScore, -1 );
 					}
 					
-					getChildObject(7).SetActive(true);
+					getChildObject((int)eObject.JERRY_S).SetActive(true);
 					TomWaitMotion();
 					Phase_ = ePhase.STAGE_LOOP;
 					break;
@@ -618,7 +618,7 @@ namespace PuzzleGame
 			if ( Phase_ != ePhase.LOAD_STAGE ) {
 				if ( puzzleDebug_.clearStage_ ) {
 					puzzleDebug_.clearStage_ = false;
-					getChildObject(17).GetComponent<UIButton>().enabled = true;
+					getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = true;
 					Phase_ = ePhase.STAGE_GOAL;
 				}
 				// The current phase is stored and time is frozen. DEBUG_PAUSE puts the stored
@@ -635,7 +635,7 @@ namespace PuzzleGame
 			// Blocks that scroll out of view are moved under child 167. Keeping 167 on child 4's
 			// position each frame means they come back to the same place when moved back under
 			// child 4.
-			getChildObject ( 167 ).transform.position = getChildObject(4).transform.position;
+			getChildObject ( 167 ).transform.position = getChildObject((int)eObject.BLOCK_TOP).transform.position;
 			SetBlockVisible();
 			
 			// The phase wraps at PI so Sin stays between 0 and 1, giving a pulse with no negative
@@ -710,14 +710,14 @@ namespace PuzzleGame
 					// 見えない位置
 					if ( block.baseTransform.gameObject.activeSelf && BomScrollRetTarget_ == 0f ) {
 						// bomblockのスクロール開始応答ターゲットが0.0fの時は、0.0で固定されてるので、消さない
-						block.baseTransform.parent.transform.parent = getChildObject(167).transform;
+						block.baseTransform.parent.transform.parent = getChildObject((int)eObject.BLOCK_RESERVE_ROOT).transform;
 						block.baseTransform.gameObject.SetActive(false);
 					}
 				} else {
 					// 見える位置
 					if ( !block.baseTransform.gameObject.activeSelf ) {
 						// 見えない描画されるようになるとき
-						block.baseTransform.parent.transform.parent = getChildObject(4).transform;
+						block.baseTransform.parent.transform.parent = getChildObject((int)eObject.BLOCK_TOP).transform;
 						block.baseTransform.gameObject.SetActive( true );
 						
 						if ( block.truckTransform != null && block.truckTransform.gameObject.activeInHierarchy ) {
@@ -881,7 +881,7 @@ namespace PuzzleGame
 			// At size 1 the position and size are snapped exactly, clipping is restored and the
 			// start is reset for the next zoom.
 			if ( ZoomCamera_.orthographicSize >= 1f ) {
-				getChildObject(3).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.SoftClip;
+				getChildObject((int)eObject.SCROLL_VIEW).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.SoftClip;
 				
 				ZoomCamera_.transform.localPosition = Vector3.zero;
 				ZoomCamera_.orthographicSize = 1f;
@@ -891,14 +891,14 @@ namespace PuzzleGame
 			//子供ワールド時カメラ位置調整処理
 			if(UserInfo.PlayWorldType == WorldInfo.eWorldType.Kids)
 			{
-				Vector3 v = getChildObject(3).transform.localPosition;
+				Vector3 v = getChildObject((int)eObject.SCROLL_VIEW).transform.localPosition;
 				
 				// In the Kids world, child 3 is lowered by 4 per call toward y = 0 and never goes
 				// below it.
 				if(v.y > 0) v.y -= 4;
 				if(v.y < 0) v.y = 0;
 				
-				getChildObject(3).transform.localPosition = v;
+				getChildObject((int)eObject.SCROLL_VIEW).transform.localPosition = v;
 			}
 			
 			return ZoomCamera_.orthographicSize < 1f;

@@ -85,9 +85,9 @@ namespace PuzzleGame
 
                 if(exist)
                 {//初登場のゴール
-                    GameObject obj = UnityEngine.Object.Instantiate(getChildObject(14)) as GameObject;//ゴールパフォーマンス用オブジェクト
+                    GameObject obj = UnityEngine.Object.Instantiate(getChildObject((int)eObject.GOAL)) as GameObject;//ゴールパフォーマンス用オブジェクト
                     obj.name = "GoalDoor"+ GoalIdx_[i].ToString("0000");
-                    obj.transform.parent = getChildObject(5).transform;
+                    obj.transform.parent = getChildObject((int)eObject.CHARA_TOP).transform;
                     obj.transform.localScale = Vector3.one;
                     // The door is placed on the goal block, so BlockList_[GoalIdx_[i]] must exist
                     // when this runs.
@@ -246,7 +246,7 @@ namespace PuzzleGame
                 // Runs only on the first loop pass: shows the start object and plays the start
                 // jingle once.
                 GameStart_ = true;
-                getChildObject(131).SetActive(true);
+                getChildObject((int)eObject.GAME_START).SetActive(true);
                 SystemRoot.SoundManagerScript.JinglePlay(SoundManager.eJingle.START);
             }
 
@@ -304,8 +304,8 @@ namespace PuzzleGame
                 }
             }
 
-            FlyItemScroll_.transform.localPosition = getChildObject(3).transform.localPosition;
-            FlyItemTop_.transform.localPosition = getChildObject(5).transform.localPosition;
+            FlyItemScroll_.transform.localPosition = getChildObject((int)eObject.SCROLL_VIEW).transform.localPosition;
+            FlyItemTop_.transform.localPosition = getChildObject((int)eObject.CHARA_TOP).transform.localPosition;
 
             GimmickProc();
 
@@ -579,7 +579,7 @@ namespace PuzzleGame
                     JerryActionPhase_ = 3;
 
                     //移動経路
-                    JerryMoveIdx_ = RootSearch_.SearchStart(CharaPos_to_Idx(getChildObject(7)), CharaPos_to_Idx(getChildObject(6)));
+                    JerryMoveIdx_ = RootSearch_.SearchStart(CharaPos_to_Idx(getChildObject((int)eObject.JERRY_S)), CharaPos_to_Idx(getChildObject((int)eObject.TOM)));
 
                 }
                 else
@@ -635,7 +635,7 @@ namespace PuzzleGame
                         JerryTargetItemList_.Remove(JerryTargetItemList_[i]);
 
                         //移動経路
-                        Int32 s = CharaPos_to_Idx(getChildObject(7));
+                        Int32 s = CharaPos_to_Idx(getChildObject((int)eObject.JERRY_S));
                         JerryMoveIdx_ = RootSearch_.SearchStart(s, JerryItemTarget_);
                         return true;
                     }
@@ -659,7 +659,7 @@ namespace PuzzleGame
                 if (HitGimmickList_[i].idx == JerryItemTarget_)
                 {
                     JerryGetItemInfoList_.Add(new JerryGetItemInfo(
-                                getChildObject(57), getChildObject(149), HitGimmickList_[i].Image,
+                                getChildObject((int)eObject.COCKPIT_TOP), getChildObject((int)eObject.JERRY_ITEM_INFO_ROOT), HitGimmickList_[i].Image,
                                 HitGimmickList_[i].Obj.transform.localPosition.x - T_CharaTopOffsetX
                                 )
                             );
@@ -684,7 +684,7 @@ namespace PuzzleGame
                         && TreasureList_[i].idx_ == JerryItemTarget_)
                 {
                     JerryGetItemInfoList_.Add(new JerryGetItemInfo(
-                                getChildObject(57), getChildObject(149), TreasureList_[i].sprt_,
+                                getChildObject((int)eObject.COCKPIT_TOP), getChildObject((int)eObject.JERRY_ITEM_INFO_ROOT), TreasureList_[i].sprt_,
                                 TreasureList_[i].treasure_.transform.localPosition.x - T_CharaTopOffsetX
                                 )
                             );

@@ -311,17 +311,17 @@ namespace PuzzleGame
 						// 左からの星ゲージ設定
 						if( percent >= 0.5f && !GetStarSetting_.Play( (int)GetStarSetting.StarNum.FIRST ) )
 						{
-							getChildObject( 70 ).SetActive( true );
+							getChildObject( (int)eObject.STAR_1 ).SetActive( true );
 						}
 						
 						if( percent >= item_scale_ && !GetStarSetting_.Play( (int)GetStarSetting.StarNum.SECOND ) )
 						{
-							getChildObject( 71 ).SetActive( true );
+							getChildObject( (int)eObject.STAR_2 ).SetActive( true );
 						}
 
 						if( percent >= 1.0f  && !GetStarSetting_.Play( (int)GetStarSetting.StarNum.THIRD ) )
 						{
-							getChildObject( 72 ).SetActive( true );
+							getChildObject( (int)eObject.STAR_3 ).SetActive( true );
 						}
 					}
 				}
@@ -337,26 +337,26 @@ namespace PuzzleGame
 						// whether child 178 or child 180 is shown. Star 2 uses children 179 and
 						// 181 in the same way.
 						if( ScoreCurrent_ >= StageDatabase_.scoreBorder ){
-							if( !getChildObject( 178 ).activeSelf )
+							if( !getChildObject( (int)eObject.STAR_EX1_COOKIE ).activeSelf )
 							{
-								getChildObject( 180 ).SetActive( false );
-								getChildObject( 178 ).SetActive( true );
+								getChildObject( (int)eObject.STAR_EX1_COOKIE_HALF ).SetActive( false );
+								getChildObject( (int)eObject.STAR_EX1_COOKIE ).SetActive( true );
 							}
 						}
 						else{
-							getChildObject( 180 ).SetActive( true );
+							getChildObject( (int)eObject.STAR_EX1_COOKIE_HALF ).SetActive( true );
 						}
 					}
 					if( GetStarSetting_.IsEndExStar2Anim ){
 						if( ScoreCurrent_ >= StageDatabase_.scoreBorder ){
-							if( !getChildObject( 179 ).activeSelf )
+							if( !getChildObject( (int)eObject.STAR_EX2_COOKIE ).activeSelf )
 							{
-								getChildObject( 181 ).SetActive( false );
-								getChildObject( 179 ).SetActive( true );
+								getChildObject( (int)eObject.STAR_EX2_COOKIE_HALF ).SetActive( false );
+								getChildObject( (int)eObject.STAR_EX2_COOKIE ).SetActive( true );
 							}
 						}
 						else{
-							getChildObject( 181 ).SetActive( true );
+							getChildObject( (int)eObject.STAR_EX2_COOKIE_HALF ).SetActive( true );
 						}
 					}
 				}
@@ -464,7 +464,7 @@ namespace PuzzleGame
 							if( isTomMove_ || null != ScrollTargetBlock_ ) return;
 							// @End
 
-							Vector3 towork = getChildObject( 5 ).transform.InverseTransformPoint( pos ); 
+							Vector3 towork = getChildObject( (int)eObject.CHARA_TOP ).transform.InverseTransformPoint( pos ); 
 							int idx = Pos_to_Idx(towork);
 							if( GoalCheck( idx ) )
 							{
@@ -484,7 +484,7 @@ namespace PuzzleGame
 								// A temporary object is created at the tapped point so that
 								// scrolling has a target below TouchBlockBottom_.
 								ScrollTargetBlock_ = new GameObject( "TargetDummy" );
-								ScrollTargetBlock_.transform.parent        = getChildObject( 5 ).transform;
+								ScrollTargetBlock_.transform.parent        = getChildObject( (int)eObject.CHARA_TOP ).transform;
 								ScrollTargetBlock_.transform.localScale    = Vector3.one;
 								ScrollTargetBlock_.transform.localPosition = towork;
 
@@ -524,7 +524,7 @@ namespace PuzzleGame
 			// BOMスクロール泣く場合元の表示位置に戻す
 			else if (BomScrollPhase_ == eBomScrollPhase.UP)
 			{
-				GameObject top = getChildObject( 6 );
+				GameObject top = getChildObject( (int)eObject.TOM );
 				Vector3 screenPos = Camera_.WorldToScreenPoint( top.transform.position );
 
 				// Scroll back up by half a unit per second until the saved value is reached or the
@@ -599,14 +599,14 @@ namespace PuzzleGame
 		{
             if( UserInfo.PlayWorldType == WorldInfo.eWorldType.Kids )
             {
-                getChildObject( 19 ).SetActive( false );
+                getChildObject( (int)eObject.DIG_FRAME ).SetActive( false );
             }
             else
             {
                 DigCountLabelChara_.text = DigCount_.ToString();
 
                 // ピッケル表示
-                GameObject pickelObj = getChildObject( 19 );
+                GameObject pickelObj = getChildObject( (int)eObject.DIG_FRAME );
                 Vector3 pickelPos = pickelObj.transform.localPosition;
 
                 // The pickaxe icon shows on every multiple of 5 and at any count of 5 or less,

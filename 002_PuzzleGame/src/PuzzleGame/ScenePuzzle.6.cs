@@ -618,16 +618,16 @@ namespace PuzzleGame
                 // root, drawn at 4x scale, in other scenes.
                 if (name.Substring(0, 1) == "t")
                 {
-                    this.getChildObject(9).transform.localScale = Vector3.one;
+                    this.getChildObject((int)eObject.T_PATTERN).transform.localScale = Vector3.one;
                 }
                 else if (this.CurrentScene_ == define.eScenes.Puzzle)
                 {
-                    this.getChildObject(10).transform.localScale = Vector3.one;
+                    this.getChildObject((int)eObject.J_PATTERN).transform.localScale = Vector3.one;
                 }
                 else
                 {
                     Vector3 localScale = Vector3.one * 4f;
-                    this.getChildObject(11).transform.localScale = localScale;
+                    this.getChildObject((int)eObject.JS_PATTERN).transform.localScale = localScale;
                 }
             }
             else
@@ -636,17 +636,17 @@ namespace PuzzleGame
                 vector3.x = -1f;
                 if (name.Substring(0, 1) == "t")
                 {
-                    this.getChildObject(9).transform.localScale = vector3;
+                    this.getChildObject((int)eObject.T_PATTERN).transform.localScale = vector3;
                 }
                 else if (this.CurrentScene_ == define.eScenes.Puzzle)
                 {
-                    this.getChildObject(10).transform.localScale = vector3;
+                    this.getChildObject((int)eObject.J_PATTERN).transform.localScale = vector3;
                 }
                 else
                 {
                     // Keeps the 4x scale of the non-puzzle root while mirroring it.
                     vector3 *= 4f;
-                    this.getChildObject(11).transform.localScale = vector3;
+                    this.getChildObject((int)eObject.JS_PATTERN).transform.localScale = vector3;
                 }
             }
         }
@@ -659,7 +659,7 @@ namespace PuzzleGame
             {
                 if ((UnityEngine.Object)this.currentTom_ != (UnityEngine.Object)null)
                     this.currentTom_.SetActive(false);
-                this.currentTom_ = this.getChildObject(9).transform.Find(name).gameObject;
+                this.currentTom_ = this.getChildObject((int)eObject.T_PATTERN).transform.Find(name).gameObject;
                 this.currentTom_.SetActive(true);
                 this.animatorTom_ = this.currentTom_.GetComponent<Animator>();
             }
@@ -675,7 +675,7 @@ namespace PuzzleGame
                 }
                 if ((UnityEngine.Object)this.currentTom_ != (UnityEngine.Object)null)
                     this.currentTom_.SetActive(false);
-                this.currentTom_ = this.getChildObject(9).transform.Find("ch_" + name + "_set").gameObject;
+                this.currentTom_ = this.getChildObject((int)eObject.T_PATTERN).transform.Find("ch_" + name + "_set").gameObject;
                 this.currentTom_.SetActive(true);
                 this.animatorTom_ = this.currentTom_.GetComponent<Animator>();
             }
@@ -717,7 +717,7 @@ namespace PuzzleGame
             {
                 case "YesButton":
                     this.PlaySE(SoundManager.eSe.BUTTON_INPUT);
-                    this.getChildObject(135).SetActive(true);
+                    this.getChildObject((int)eObject.GEM_SELECT_TOP).SetActive(true);
                     this.GemWindowTween_.PlayForward();
                     this.Phase_ = ScenePuzzle.ePhase.GEM_SELECT;
                     break;
@@ -727,7 +727,7 @@ namespace PuzzleGame
                     // continues, it goes straight to giving up.
                     if (this.ContinueCount_ > 0)
                     {
-                        this.getChildObject(90).SetActive(true);
+                        this.getChildObject((int)eObject.END_CONFIRMATION_WINDOW).SetActive(true);
                         this.FinalindorsementTween_.PlayForward();
                         this.Phase_ = ScenePuzzle.ePhase.FINALINDORSEMENT;
                         break;
@@ -741,18 +741,18 @@ namespace PuzzleGame
                     this.PauseItemBoard_.CurrentItemList = this.GetItemList_;
                     this.PauseItemBoard_.Init(this.CurrentGold_, 0);
                     this.PauseItemBoard_.On();
-                    this.getChildObject(88).SetActive(true);
+                    this.getChildObject((int)eObject.GET_ITEM_WINDOW).SetActive(true);
                     this.MatWindowTween_.PlayForward();
-                    this.getChildObject(35).SetActive(false);
-                    this.getChildObject(36).SetActive(true);
+                    this.getChildObject((int)eObject.CONT_ITEM_WINDOW_ON).SetActive(false);
+                    this.getChildObject((int)eObject.CONT_ITEM_WINDOW_OFF).SetActive(true);
                     break;
                 case "sozaiButton_off":
                 case "sozaiWindow_cancel_button":
                     this.PlaySE(SoundManager.eSe.BUTTON_CANCEL);
                     this.PauseItemBoard_.Clear();
                     this.MatWindowTween_.PlayReverse();
-                    this.getChildObject(35).SetActive(true);
-                    this.getChildObject(36).SetActive(false);
+                    this.getChildObject((int)eObject.CONT_ITEM_WINDOW_ON).SetActive(true);
+                    this.getChildObject((int)eObject.CONT_ITEM_WINDOW_OFF).SetActive(false);
                     break;
                 case "gacha_dlog_01_btn_01":
                     this.PlaySE(SoundManager.eSe.BUTTON_CANCEL);
@@ -834,7 +834,7 @@ namespace PuzzleGame
             // new one is created.
             if ((UnityEngine.Object)this.Dialog_ != (UnityEngine.Object)null)
                 this.Dialog_.Destroy();
-            GameObject gameObject = NGUITools.AddChild(this.getChildObject(148), Resources.Load("Prefabs/common_dialog/common_dialog") as GameObject);
+            GameObject gameObject = NGUITools.AddChild(this.getChildObject((int)eObject.DIALOG_ROOT), Resources.Load("Prefabs/common_dialog/common_dialog") as GameObject);
             this.Dialog_ = gameObject.GetComponent<CommonDialog>();
             this.Dialog_.Init(string.Empty, mes, string.Empty, string.Empty, Message.Instance.getMessage("common", 4));
             this.Dialog_.SetTapjoy(kind);
@@ -848,7 +848,7 @@ namespace PuzzleGame
                 this.DigCount_ = 5;
             else
                 this.DigCount_ = this.GetCurrentPickelDig();
-            if (this.getChildObject(36).activeSelf)
+            if (this.getChildObject((int)eObject.CONT_ITEM_WINDOW_OFF).activeSelf)
                 this.MatWindowTween_.PlayReverse();
             if (((UnityEngine.Component)((UnityEngine.Component)this.GachaPWindowTween_).gameObject.transform.parent).gameObject.activeSelf)
                 ((UnityEngine.Component)((UnityEngine.Component)this.GachaPWindowTween_).gameObject.transform.parent).gameObject.SetActive(true);

@@ -66,28 +66,28 @@ namespace PuzzleGame
             PauseItemBoard_.Clear();
 
             // 訂正サムネ非表示
-            getChildObject(86).SetActive(false);
+            getChildObject((int)eObject.PAUSE_MENU).SetActive(false);
 
             // コンボ数非表示
-            getChildObject(88).SetActive(false);
+            getChildObject((int)eObject.GET_ITEM_WINDOW).SetActive(false);
 
             // ポーズボタン有効に
-            getChildObject(17).GetComponent<UIButton>().enabled = true;
+            getChildObject((int)eObject.STOP_BUTTON).GetComponent<UIButton>().enabled = true;
 
             // パズルを有効に
-            getChildObject(31).SetActive(false);
-            getChildObject(32).SetActive(true);
+            getChildObject((int)eObject.CONTINUE_DIALOG).SetActive(false);
+            getChildObject((int)eObject.CONTINUE_WINDOW).SetActive(true);
 
             // 星取りバー出現ボタン非表示
-            getChildObject(90).SetActive(false);
+            getChildObject((int)eObject.END_CONFIRMATION_WINDOW).SetActive(false);
 
             // 素材確認ボタン有効に
-            getChildObject(94).GetComponent<UIButton>().isEnabled = UserInfo.UnlockToolRank >= 1 ? true : false;
-            getChildObject(94).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color = Color.white;
+            getChildObject((int)eObject.PAUSE_MATERIAL_BTN).GetComponent<UIButton>().isEnabled = UserInfo.UnlockToolRank >= 1 ? true : false;
+            getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color = Color.white;
 
             // スキルボタン有効に
-            getChildObject(154).GetComponent<UIButton>().isEnabled = UserInfo.UnlockToolRank >= 1 ? true : false;
-            getChildObject(154).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color = Color.white;
+            getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).GetComponent<UIButton>().isEnabled = UserInfo.UnlockToolRank >= 1 ? true : false;
+            getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color = Color.white;
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace PuzzleGame
                 JerryStageBoardDelay_ -= Time.deltaTime;
                 if (JerryStageBoardDelay_ <= 0)
                 {
-                    GameObject obj = getChildObject(84);
+                    GameObject obj = getChildObject((int)eObject.JERRY_STAGE_BOARD_ANM);
                     Vector3 p = obj.transform.localPosition;
                     // Once the delay has run out, the board moves down by 60 every frame on the
                     // bonus stage.
@@ -290,9 +290,9 @@ namespace PuzzleGame
         /// </summary>
         private void UpdateGachaPanel()
         {
-            getChildObject(141).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.JemNum_Disp);
-            getChildObject(140).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.FreeJemNum_Disp);
-            getChildObject(142).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.GachaP_Disp);
+            getChildObject((int)eObject.GEM_NUM).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.JemNum_Disp);
+            getChildObject((int)eObject.GEM_FREE_NUM).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.FreeJemNum_Disp);
+            getChildObject((int)eObject.GACHA_POINT).GetComponent<UILabel>().text = string.Format("{0:#,0}", UserInfo.GachaP_Disp);
         }
 
         #region スプライト表示順
@@ -472,17 +472,17 @@ namespace PuzzleGame
 				int Score = StageDatabase_.scoreBorder;
 
 				// スコア目標値目標値
-				UILabel scoreLabel = getChildObject(156).GetComponent<UILabel>();
+				UILabel scoreLabel = getChildObject((int)eObject.STAR_1_SCORE_LABEL).GetComponent<UILabel>();
 				// Targets are set at 50%, at item_scale_ times, and at 100% of the three-star
 				// score border.
 				scoreLabel.text = ((int)(Score*0.5f)).ToString();
 
 				// スコア目標値目標値
-				scoreLabel = getChildObject(157).GetComponent<UILabel>();
+				scoreLabel = getChildObject((int)eObject.STAR_2_SCORE_LABEL).GetComponent<UILabel>();
 				scoreLabel.text = ((int)(Score*item_scale_)).ToString();
 
 				// スコア目標値目標値
-				scoreLabel = getChildObject(158).GetComponent<UILabel>();
+				scoreLabel = getChildObject((int)eObject.STAR_3_SCORE_LABEL).GetComponent<UILabel>();
 				scoreLabel.text = ((int)(Score*1.0f)).ToString();
 
                 if( WorldDataBase_ != null )
@@ -490,10 +490,10 @@ namespace PuzzleGame
                     #region 追加クリアフラグ処理
                     if ( StageDatabase_.IsExStar() == true )
                     {
-                        getChildObject(184).SetActive(true);
-                        getChildObject(185).SetActive(true);
-                        getChildObject(184).transform.FindChild("4star_conditions_now").gameObject.SetActive(AnotherStarManager.IsDispProgress1);
-                        getChildObject(185).transform.FindChild("5star_conditions_now").gameObject.SetActive(AnotherStarManager.IsDispProgress2);
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).SetActive(true);
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).SetActive(true);
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).transform.FindChild("4star_conditions_now").gameObject.SetActive(AnotherStarManager.IsDispProgress1);
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).transform.FindChild("5star_conditions_now").gameObject.SetActive(AnotherStarManager.IsDispProgress2);
 
                         Database.ExStarCondition[] ormas = MasterData.ExStar.Find(StageDatabase_.ex_star);
                         // Assumes at least two borders and two conditions whenever IsExStar is
@@ -501,18 +501,18 @@ namespace PuzzleGame
                         int[] borders = AnotherStarManager.getExStarBorder(StageDatabase_);
 
                         int grade = 0;
-                        getChildObject(184).transform.FindChild("4star_objectivescore_Label").GetComponent<UILabel>().text = borders[grade++].ToString();
-                        getChildObject(184).transform.FindChild("4star_conditions_label").GetComponent<UILabel>().text = ormas[0].MakeTitleString();
-                        getChildObject(184).transform.FindChild("4star_conditions_now/4star_conditions_now_label").GetComponent<UILabel>().text = AnotherStarManager.ProgressStr1;
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).transform.FindChild("4star_objectivescore_Label").GetComponent<UILabel>().text = borders[grade++].ToString();
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).transform.FindChild("4star_conditions_label").GetComponent<UILabel>().text = ormas[0].MakeTitleString();
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).transform.FindChild("4star_conditions_now/4star_conditions_now_label").GetComponent<UILabel>().text = AnotherStarManager.ProgressStr1;
 
-                        getChildObject(185).transform.FindChild("5star_objectivescore_Label").GetComponent<UILabel>().text = borders[grade++].ToString();
-                        getChildObject(185).transform.FindChild("5star_conditions_label").GetComponent<UILabel>().text = ormas[1].MakeTitleString();
-                        getChildObject(185).transform.FindChild("5star_conditions_now/5star_conditions_now_label").GetComponent<UILabel>().text = AnotherStarManager.ProgressStr2;
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).transform.FindChild("5star_objectivescore_Label").GetComponent<UILabel>().text = borders[grade++].ToString();
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).transform.FindChild("5star_conditions_label").GetComponent<UILabel>().text = ormas[1].MakeTitleString();
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).transform.FindChild("5star_conditions_now/5star_conditions_now_label").GetComponent<UILabel>().text = AnotherStarManager.ProgressStr2;
                     }
                     else
                     {
-                        getChildObject(184).SetActive(false);
-                        getChildObject(185).SetActive(false);
+                        getChildObject((int)eObject.STAR_EX1_MARK_ROOT).SetActive(false);
+                        getChildObject((int)eObject.STAR_EX2_MARK_ROOT).SetActive(false);
                     }
                     #endregion
                 }
@@ -540,14 +540,14 @@ namespace PuzzleGame
                             if (eOpenPauseWindow.MaterialWindow == OpenPauseWindow_)
                             {
                                 MatWindowTween_.PlayReverse();
-                                getChildObject(94).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color = PauseSozaiTextColor;
-                                getChildObject(94).GetComponent<UIButton>().isEnabled = true;
+                                getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color = PauseSozaiTextColor;
+                                getChildObject((int)eObject.PAUSE_MATERIAL_BTN).GetComponent<UIButton>().isEnabled = true;
                             }
                             // The colour is saved here so the cancel button can restore the skill
                             // button label; the label is dimmed to half.
-                            PauseSozaiTextColor = getChildObject(94).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color;
-                            getChildObject(154).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color /= 2f;
-                            getChildObject(154).GetComponent<UIButton>().isEnabled = false;
+                            PauseSozaiTextColor = getChildObject((int)eObject.PAUSE_MATERIAL_BTN).transform.Find("pause_sozaiButtonLabel").GetComponent<UILabel>().color;
+                            getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color /= 2f;
+                            getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).GetComponent<UIButton>().isEnabled = false;
                             OpenPauseWindow_ = eOpenPauseWindow.SkillWindow;
 
                             AdjustManager.Instance.PuzzleSkillConfirmBtn();
@@ -560,8 +560,8 @@ namespace PuzzleGame
                     {
                         SkillWindow_.CloseWindow();
                         PlaySE(SoundManager.eSe.BUTTON_CANCEL);
-                        getChildObject(154).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color = PauseSozaiTextColor;
-                        getChildObject(154).GetComponent<UIButton>().isEnabled = true;
+                        getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).transform.Find("objectivescore_btn_txt").GetComponent<UILabel>().color = PauseSozaiTextColor;
+                        getChildObject((int)eObject.STAR_SCORE_OPEN_BTN).GetComponent<UIButton>().isEnabled = true;
                         OpenPauseWindow_ = eOpenPauseWindow.None;
                         break;
                     }
@@ -769,8 +769,8 @@ namespace PuzzleGame
             if ( UserInfo.PlayMode == ePlayMode.Weekly )
             {
                 AddGetItemList(GameCommon.GetWeekMaterialName(2), 0, getChildObject(BlockScorePoolMax));
-                AddGetItemList(GameCommon.GetWeekMaterialName(3), 0, getChildObject(81));
-                AddGetItemList(GameCommon.GetWeekMaterialName(4), 0, getChildObject(82));
+                AddGetItemList(GameCommon.GetWeekMaterialName(3), 0, getChildObject((int)eObject.GET_ITEM_WHR));
+                AddGetItemList(GameCommon.GetWeekMaterialName(4), 0, getChildObject((int)eObject.GET_ITEM_WSR));
             }
             else
             {
@@ -790,13 +790,13 @@ namespace PuzzleGame
                 else
                 {
                     // アイテムマテリアルが設定されていなければ非表示に
-                    getChildObject(79).SetActive(false);
+                    getChildObject((int)eObject.GET_ITEM_SR).SetActive(false);
                 }
 
                 // モチーフアイテム
-                getChildObject(76).SetActive(false);
-                getChildObject(77).SetActive(false);
-                getChildObject(78).SetActive(false);
+                getChildObject((int)eObject.GET_ITEM_R1).SetActive(false);
+                getChildObject((int)eObject.GET_ITEM_R2).SetActive(false);
+                getChildObject((int)eObject.GET_ITEM_R3).SetActive(false);
 
                 // アイテム詰める　モチーフアイテムは0~3まであるので1個ずつ追加
                 int n = 0;
@@ -808,7 +808,7 @@ namespace PuzzleGame
                     n++;
                 }
                 // Object 194 is shown only when the stage has no motif items.
-                getChildObject(194).SetActive(n == 0);
+                getChildObject((int)eObject.ITEM_NONE).SetActive(n == 0);
             }
         }
 
@@ -818,7 +818,7 @@ namespace PuzzleGame
         private void CreateBomEffectPool()
         {
             // アイテムプール数が3のときはSprite3とSprite2を削除
-            GameObject flipUp = getChildObject(16);
+            GameObject flipUp = getChildObject((int)eObject.BOM);
             // With a pool of only 3 items, two of the sprites on the template are removed first so
             // that the copies do not carry them.
             if (ItemPoolMax_ == 3)
@@ -829,7 +829,7 @@ namespace PuzzleGame
 
             GameObject BomEffectPool = new GameObject("BomEffectPool");
             BomEffectPool_ = new GameObject[BomEffectPoolMax];
-            CreateObjectPool(BomEffectPool, getChildObject(5), getChildObject(16), BomEffectPoolMax, ref BomEffectPool_);
+            CreateObjectPool(BomEffectPool, getChildObject((int)eObject.CHARA_TOP), getChildObject((int)eObject.BOM), BomEffectPoolMax, ref BomEffectPool_);
             BomEffectPoolCnt_ = 0;
         }
 
@@ -840,7 +840,7 @@ namespace PuzzleGame
         {
             GameObject BlockScorePool = new GameObject("BlockScorePool");
             BlockScorePool_ = new GameObject[BlockScorePoolMax];
-            CreateObjectPool(BlockScorePool, getChildObject(5), BlockScoreOrg_, BlockScorePoolMax, ref BlockScorePool_);
+            CreateObjectPool(BlockScorePool, getChildObject((int)eObject.CHARA_TOP), BlockScoreOrg_, BlockScorePoolMax, ref BlockScorePool_);
             BlockScorePoolCnt_ = 0;
         }
 
@@ -851,7 +851,7 @@ namespace PuzzleGame
         {
             GameObject ItemPool = new GameObject("ItemPool");
             ItemPool_ = new GameObject[ItemPoolMax_];
-            CreateObjectPool(ItemPool, FlyItemTop_, getChildObject(18), ItemPoolMax_, ref ItemPool_);
+            CreateObjectPool(ItemPool, FlyItemTop_, getChildObject((int)eObject.ITEM), ItemPoolMax_, ref ItemPool_);
             ItemPoolCnt_ = 0;
 
             for (int i = 0; i < ItemPoolMax_; i++)
@@ -1062,10 +1062,10 @@ namespace PuzzleGame
                 if (null == m_PickelDetailObj)
                 {
                     // 生成
-                    m_PickelDetailObj = NGUITools.AddChild(getChildObject(61), Common.resourceLoad("Prefabs/stageselect/pickel_detail_window"));
+                    m_PickelDetailObj = NGUITools.AddChild(getChildObject((int)eObject.TOM_STAGE_PARTS), Common.resourceLoad("Prefabs/stageselect/pickel_detail_window"));
                     // 背景に合わせてレイヤーセット
-                    m_PickelDetailObj.transform.FindChild("information_subwin_btn_cls").gameObject.layer = getChildObject(61).layer;
-                    m_PickelDetailObj.transform.FindChild("pickel_detail_pk_cosplay_window/cosplay_window_btn_cls").gameObject.layer = getChildObject(61).layer;
+                    m_PickelDetailObj.transform.FindChild("information_subwin_btn_cls").gameObject.layer = getChildObject((int)eObject.TOM_STAGE_PARTS).layer;
+                    m_PickelDetailObj.transform.FindChild("pickel_detail_pk_cosplay_window/cosplay_window_btn_cls").gameObject.layer = getChildObject((int)eObject.TOM_STAGE_PARTS).layer;
 
                     m_PickelDetail = m_PickelDetailObj.GetComponent<PickelDetail>();
                 }

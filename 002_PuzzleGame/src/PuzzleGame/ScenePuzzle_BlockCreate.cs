@@ -21,7 +21,7 @@ namespace PuzzleGame
                 float offsetY                   = ( CurrentScene_ == define.eScenes.Puzzle ) ? T_CharaTopOffsetY : 399f;
                 pos.x                           = targetObj.transform.localPosition.x - T_CharaTopOffsetX;
                 pos.y                           = targetObj.transform.localPosition.y
-                                                    + ( getChildObject( 3 ).transform.localPosition.y + offsetY );
+                                                    + ( getChildObject( (int)eObject.SCROLL_VIEW ).transform.localPosition.y + offsetY );
                 Vector3 camPos                  = ZoomCamera_.transform.localPosition;
                 // Each frame the camera moves by the target offset scaled by deltaTime, so it
                 // drifts toward the character while the zoom runs.
@@ -30,7 +30,7 @@ namespace PuzzleGame
                 ZoomCamera_.transform.localPosition = camPos;
                 ZoomCamera_.orthographicSize    -= Time.deltaTime * 0.6f;
                 // Panel clipping is turned off during the zoom.
-                getChildObject( 3 ).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.None;
+                getChildObject( (int)eObject.SCROLL_VIEW ).GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.None;
             }
             return ZoomCamera_.orthographicSize > 0.4f;
         }
@@ -46,14 +46,14 @@ namespace PuzzleGame
             CreateBlockPattern( baseBlockObject );
 
             // 指定期間の残りブロック数
-            CurrentLengthLabel_             = getChildObject( 23 ).GetComponent<UILabel>();
+            CurrentLengthLabel_             = getChildObject( (int)eObject.CURRENT_LENGTH ).GetComponent<UILabel>();
             CurrentLengthLabel_.text        = ( CurrentLength_ ).ToString();
 
             // 自動スクロール背景
             // 背景はゴールまで用意
             float totalBlock                = AddStageEndBlock( baseBlockObject );
             GameObject BgTopRoot            = new GameObject( "StageBgTop" );
-            BgTopRoot.transform.parent          = getChildObject( 3 ).transform;
+            BgTopRoot.transform.parent          = getChildObject( (int)eObject.SCROLL_VIEW ).transform;
             BgTopRoot.transform.localPosition   = Vector3.zero;
             BgTopRoot.transform.localScale      = Vector3.one;
             GameObject bgObj                = StageBg_;
@@ -124,8 +124,8 @@ namespace PuzzleGame
             clone.SetActive( true );
             BgList_.Add( clone );
 
-            ScrollBar_                          = getChildObject( 2 ).GetComponent<UIScrollBar>();
-            getChildObject( 3 ).GetComponent<UIScrollView>().ResetPosition();
+            ScrollBar_                          = getChildObject( (int)eObject.SCROLL_BAR ).GetComponent<UIScrollBar>();
+            getChildObject( (int)eObject.SCROLL_VIEW ).GetComponent<UIScrollView>().ResetPosition();
 
             // スクロールバーが細かいと当たり判定が怪しいので大きさを合わせておく
             float totalBgSize   = 0f;
@@ -162,30 +162,30 @@ namespace PuzzleGame
             Vector3 pos                     = BlockList_[ StartIdx_ ].transform.localPosition;
             // The truck, the character and the detection object are all placed relative to the
             // start block. Each one resets pos from the block before adding its own Y offset.
-            getChildObject( 15 ).transform.localPosition    = pos;    // トロッコ
+            getChildObject( (int)eObject.START_DOOR ).transform.localPosition    = pos;    // トロッコ
             pos.y                           += Tom_Yoffset;
-            getChildObject( 6 ).transform.localPosition     = pos;    // トム
+            getChildObject( (int)eObject.TOM ).transform.localPosition     = pos;    // トム
             pos                             = BlockList_[ StartIdx_ ].transform.localPosition;
             pos.y                           += -6f;
-            getChildObject( 7 ).transform.localPosition     = pos;    // ジェリー（検出用）
+            getChildObject( (int)eObject.JERRY_S ).transform.localPosition     = pos;    // ジェリー（検出用）
             pos                             = BlockList_[ StartIdx_ ].transform.localPosition;
             pos.y                           += JerryL_Yoffset;
-            getChildObject( 8 ).transform.localPosition     = pos;    // ジェリー
+            getChildObject( (int)eObject.JERRY_L ).transform.localPosition     = pos;    // ジェリー
 
             // Only one of the two character objects stays active, depending on the scene. The
             // movement tween below goes on whichever one stays active.
             if( CurrentScene_ == define.eScenes.Puzzle ){
-                getChildObject( 8 ).SetActive( false );
+                getChildObject( (int)eObject.JERRY_L ).SetActive( false );
             }
             else{
-                getChildObject( 7 ).SetActive( false );
+                getChildObject( (int)eObject.JERRY_S ).SetActive( false );
             }
 
             // From and to start at the current position, so the tween does not move the character
             // until it is given a target.
-            TomMoveTween_                   = getChildObject( 6 ).AddComponent<TweenPosition>();
-            TomMoveTween_.from              = getChildObject( 6 ).transform.localPosition;
-            TomMoveTween_.to                = getChildObject( 6 ).transform.localPosition;
+            TomMoveTween_                   = getChildObject( (int)eObject.TOM ).AddComponent<TweenPosition>();
+            TomMoveTween_.from              = getChildObject( (int)eObject.TOM ).transform.localPosition;
+            TomMoveTween_.to                = getChildObject( (int)eObject.TOM ).transform.localPosition;
             EventDelegate.Add( TomMoveTween_.onFinished, TomMoveEnd );
 
             int moveTargetNo                = -1;
@@ -210,39 +210,39 @@ namespace PuzzleGame
             }
 
             // depthの設定
-            getChildObject( 51 ).GetComponent<UISprite>().depth     = 2;
+            getChildObject( (int)eObject.TOM_LIGHT ).GetComponent<UISprite>().depth     = 2;
 
             if( CurrentScene_ == define.eScenes.Puzzle ){
-                getChildObject(  4 ).transform.localPosition        = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
-                getChildObject( 167 ).transform.localPosition       = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
-                getChildObject(  5 ).transform.localPosition        = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
-                getChildObject( 101 ).transform.localPosition       = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
+                getChildObject(  (int)eObject.BLOCK_TOP ).transform.localPosition        = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
+                getChildObject( (int)eObject.BLOCK_RESERVE_ROOT ).transform.localPosition       = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
+                getChildObject(  (int)eObject.CHARA_TOP ).transform.localPosition        = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
+                getChildObject( (int)eObject.GIMMICK_TOP ).transform.localPosition       = new Vector3( -T_CharaTopOffsetX, T_CharaTopOffsetY, 0f );
             }
             else{
-                getChildObject(  4 ).transform.localPosition        = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
-                getChildObject( 167 ).transform.localPosition       = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
-                getChildObject(  5 ).transform.localPosition        = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
-                getChildObject( 101 ).transform.localPosition       = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
+                getChildObject(  (int)eObject.BLOCK_TOP ).transform.localPosition        = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
+                getChildObject( (int)eObject.BLOCK_RESERVE_ROOT ).transform.localPosition       = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
+                getChildObject(  (int)eObject.CHARA_TOP ).transform.localPosition        = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
+                getChildObject( (int)eObject.GIMMICK_TOP ).transform.localPosition       = new Vector3( -J_CharaTopOffsetX, J_CharaTopOffsetY, 0f );
             }
 
             // キャラクターオブジェクトの調整
-            GameObject objGetItem           = getChildObject( 19 );
+            GameObject objGetItem           = getChildObject( (int)eObject.DIG_FRAME );
             objGetItem.SetActive( false );
-            objGetItem.transform.parent         = getChildObject( 6 ).transform;  // トム
+            objGetItem.transform.parent         = getChildObject( (int)eObject.TOM ).transform;  // トム
             // Raised by 0.7 of a block so the item icon sits about halfway over the block above
             // the character.
             objGetItem.transform.localPosition  = new Vector3( 0f, BlockSize_ * 0.7f, 0f );    // ブロックの半かけになるくらいの場所
             objGetItem.GetComponent<UISprite>().depth   = 33;
 
             // ピッケルの残量
-            DigCountLabelChara_             = getChildObject( 20 ).GetComponent<UILabel>();
+            DigCountLabelChara_             = getChildObject( (int)eObject.DIG_COUNT_CHARA ).GetComponent<UILabel>();
             DigCountLabelChara_.text        = DigCount_.ToString();
 
             //-------------------------------------------------------------
             // PeriodLineの作成
             if( CurrentScene_ == define.eScenes.Puzzle && UserInfo.PlayWorldType != WorldInfo.eWorldType.Kids ){
-                GameObject orgLineObj           = getChildObject( 53 );
-                GameObject orgSignboad          = getChildObject( 65 );
+                GameObject orgLineObj           = getChildObject( (int)eObject.STAGE_LINE );
+                GameObject orgSignboad          = getChildObject( (int)eObject.STAGE_LINE_SIGN );
                 // Period numbers are matched in order starting at 1. The first block whose period
                 // equals pNum creates the line, and pNum then moves on to the next period.
                 int pNum                        = 1;
@@ -250,7 +250,7 @@ namespace PuzzleGame
                 {
                     if( StageParam_.BlockReserve[ i ].period == pNum ){
                         GameObject lineObject           = GameObject.Instantiate( orgLineObj ) as GameObject;
-                        lineObject.transform.parent         = getChildObject( 4 ).transform;
+                        lineObject.transform.parent         = getChildObject( (int)eObject.BLOCK_TOP ).transform;
                         // posY is reused here as a row number. Integer division i / BlockColumn_
                         // gives the row that holds the period's first block.
                         posY                                = i / BlockColumn_;
@@ -275,9 +275,9 @@ namespace PuzzleGame
                 }
             }
             else if( CurrentScene_ == define.eScenes.BonusStage ){
-                GameObject bObj                 = getChildObject( 68 );
+                GameObject bObj                 = getChildObject( (int)eObject.END_COUNTDOWN_MINI );
                 bObj.SetActive( false );
-                Vector3 stPos                   = getChildObject( 59 ).transform.localPosition;
+                Vector3 stPos                   = getChildObject( (int)eObject.END_COUNTDOWN ).transform.localPosition;
                 stPos.x                         += 36f;
                 bObj.transform.localPosition    = stPos;
 
@@ -308,7 +308,7 @@ namespace PuzzleGame
             }
 
             // 指定期間の残りブロック数
-            NextPeriodLengthLabel_          = getChildObject( 22 ).GetComponent<UILabel>();
+            NextPeriodLengthLabel_          = getChildObject( (int)eObject.NEXTPERIOD_LENGTH ).GetComponent<UILabel>();
             // When there are period lines, the label shows the distance to the first line;
             // otherwise it shows the total number of rows.
             if( PeriodLine_ != null && PeriodLine_.Count > 0 ){
@@ -324,14 +324,14 @@ namespace PuzzleGame
             // カメラのズーム開始位置
             pos                             = Vector3.zero;
             if( CurrentScene_ == define.eScenes.Puzzle ){
-                pos.x                           = getChildObject( 6 ).transform.localPosition.x - T_CharaTopOffsetX;
-                pos.y                           = getChildObject( 6 ).transform.localPosition.y
-                                                    + ( getChildObject( 3 ).transform.localPosition.y + T_CharaTopOffsetY );
+                pos.x                           = getChildObject( (int)eObject.TOM ).transform.localPosition.x - T_CharaTopOffsetX;
+                pos.y                           = getChildObject( (int)eObject.TOM ).transform.localPosition.y
+                                                    + ( getChildObject( (int)eObject.SCROLL_VIEW ).transform.localPosition.y + T_CharaTopOffsetY );
             }
             else{
-                pos.x                           = getChildObject( 8 ).transform.localPosition.x - J_CharaTopOffsetX;
-                pos.y                           = getChildObject( 8 ).transform.localPosition.y
-                                                + ( getChildObject( 3 ).transform.localPosition.y + J_CharaTopOffsetY ) - 61;
+                pos.x                           = getChildObject( (int)eObject.JERRY_L ).transform.localPosition.x - J_CharaTopOffsetX;
+                pos.y                           = getChildObject( (int)eObject.JERRY_L ).transform.localPosition.y
+                                                + ( getChildObject( (int)eObject.SCROLL_VIEW ).transform.localPosition.y + J_CharaTopOffsetY ) - 61;
             }
 
             Vector3 camPos                      = ZoomCamera_.transform.localPosition;
@@ -376,9 +376,9 @@ namespace PuzzleGame
             }
 
             // ステージごとのアイテムボードを作る
-            PauseItemBoard_             = new GetItemBoard( getChildObject( 88 ), ItemAtlas_, StageParam_.StageData );
+            PauseItemBoard_             = new GetItemBoard( getChildObject( (int)eObject.GET_ITEM_WINDOW ), ItemAtlas_, StageParam_.StageData );
             List<string> itemBoardList  = new List<string>( PauseItemBoard_.ObjectArray );
-            GameObject objItemBoard     = getChildObject( 88 );
+            GameObject objItemBoard     = getChildObject( (int)eObject.GET_ITEM_WINDOW );
             Transform[] items           = objItemBoard.GetComponentsInChildren<Transform>(true);
             // Each board entry is matched by name against every child, inactive ones included, and
             // the first match is used.
@@ -416,7 +416,7 @@ namespace PuzzleGame
             for( int i = BlockList_.Count; i < StageParam_.BlockList.Count; i++ )
             {
                 GameObject root     = new GameObject();
-                root.transform.parent                   = getChildObject( 4 ).transform;    // ブロック
+                root.transform.parent                   = getChildObject( (int)eObject.BLOCK_TOP ).transform;    // ブロック
                 if( CurrentScene_ == define.eScenes.Puzzle ){
                     root.transform.localScale               = Vector3.one;
                 }
@@ -670,7 +670,7 @@ namespace PuzzleGame
             BoxCollider col             = obj.AddComponent<BoxCollider>();
             col.size                    = new Vector3( BlockSize_, BlockSize_, 1f );
 
-            GameObject lightObj             = GameObject.Instantiate( getChildObject( 109 ) ) as GameObject;
+            GameObject lightObj             = GameObject.Instantiate( getChildObject( (int)eObject.GIMMICK_MOVE ) ) as GameObject;
             lightObj.transform.parent       = obj.transform;
             lightObj.transform.localPosition    = Vector3.zero;
             lightObj.transform.localScale       = Vector3.one;
@@ -804,7 +804,7 @@ namespace PuzzleGame
         // 花火を置いてるブロックをランダムに変更
         private void ChangeTresuerFromFirework()
         {
-            GameObject obj                  = getChildObject( 69 );
+            GameObject obj                  = getChildObject( (int)eObject.TREASURE_FIERWORK );
             obj.SetActive( false );
 
             // ボーナスステージ、イベント、キッズでは置換しない
