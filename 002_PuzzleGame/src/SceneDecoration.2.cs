@@ -5,13 +5,13 @@ public partial class SceneDecoration : ManageObject
 {
 	private void playBookCircleEffect()
 	{
-		Camera uICamera = this.getChildObject(0).GetComponent<Camera>();
-		Camera component = this.getChildObject(2).GetComponent<Camera>();
+		Camera uICamera = this.getChildObject((int)eObject.CAMERA).GetComponent<Camera>();
+		Camera component = this.getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
 		// Icon index 8 is used for kids worlds and 1 otherwise, as the anchor the circle effect
 		// starts from.
 		int index = this.kidsWorld_ ? 8 : 1;
 		UnityEngine.Object original = UnityEngine.Resources.Load("Prefabs/decoration/world_dir_ef_circle_root");
-		this.bookCircleEffect_ = new CircleEffectAnim(NGUITools.AddChild(this.getChildObject(0), original as GameObject));
+		this.bookCircleEffect_ = new CircleEffectAnim(NGUITools.AddChild(this.getChildObject((int)eObject.CAMERA), original as GameObject));
 		this.bookCircleEffect_.setEnable(true);
 		if (null == EventMainUI.GetInst())
 		{
@@ -115,7 +115,7 @@ public partial class SceneDecoration : ManageObject
 		(this.mngObj_ as OptionSelect).SetDecorationScript(this);
 		//各キャラクターのコライダーを無効化.
 		SetCharaRootActive(false);
-		this.getChildObject(15).SetActive(false);
+		this.getChildObject((int)eObject.DECORATION_COL).SetActive(false);
 
 		// New users get no tutorial dialog here.
 		if (Common.Flag.Get(Flags.eType.NEW_USER))
@@ -176,7 +176,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				this.subPhase_ = 0;
 				this.buttonId_ = SceneDecoration.eButtonIdHome.None;
-				this.getChildObject(51).SetActive(true);
+				this.getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(true);
 				this.EventContest_UpdateUI();
 				EventMainUI.eButtonKind buttonKind2 = EventMainUI.GetInst().GetButtonKind();
 				switch (buttonKind2)
@@ -256,7 +256,7 @@ public partial class SceneDecoration : ManageObject
 					this.KillEventMainUI();
 					// The contest object is shown only while a contest is active and the unlock
 					// rank is at least 4.
-					this.getChildObject(77).SetActive(EventListMng.IsEnableEventContest() && !(UserInfo.UnlockToolRank < 4));
+					this.getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(EventListMng.IsEnableEventContest() && !(UserInfo.UnlockToolRank < 4));
 				}
 				break;
 			}
@@ -315,8 +315,8 @@ public partial class SceneDecoration : ManageObject
 		bPushedPickUp_ = false ;
 
 		this.setEnableHomeWindowIcon(false);
-		this.getChildObject(48).SetActive(false);
-		this.getChildObject(51).SetActive(false);
+		this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
+		this.getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(false);
 	}
 
 	private void KillEventMainUI()
@@ -539,7 +539,7 @@ public partial class SceneDecoration : ManageObject
 		case SceneDecoration.eFurniturePhase.RoomLoop:
 			if (this.changeFurniturePhase())
 			{
-				this.getChildObject(3).GetComponent<DecorationCapture>().ReleaseTexture();
+				this.getChildObject((int)eObject.CAMERA_CAP).GetComponent<DecorationCapture>().ReleaseTexture();
 			}
 			break;
 		case SceneDecoration.eFurniturePhase.MaterialInit:
@@ -557,9 +557,9 @@ public partial class SceneDecoration : ManageObject
 			this.furnitureCatalogProc();
 			break;
 		case SceneDecoration.eFurniturePhase.Home:
-			this.getChildObject(10).SetActive(false);
-			this.getChildObject(77).SetActive(false);
-			this.getChildObject(71).SetActive(false);
+			this.getChildObject((int)eObject.FURNITURE_SETTING).SetActive(false);
+			this.getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(false);
+			this.getChildObject((int)eObject.DECO_LAYOUT_BAR).SetActive(false);
 			if (this.gotoStageSelect_)
 			{
 				this.SetNeedAssetNameList_NowPlaying();
@@ -640,12 +640,12 @@ public partial class SceneDecoration : ManageObject
 			// down whichever scene comes next.
 			furnitureMenuReset();
 			furnitureMenuRemove();
-			this.getChildObject(40).SetActive(false);
-			this.getChildObject(77).SetActive(false);
-			this.getChildObject(71).SetActive(false);
+			this.getChildObject((int)eObject.CURSOR).SetActive(false);
+			this.getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(false);
+			this.getChildObject((int)eObject.DECO_LAYOUT_BAR).SetActive(false);
 			this.gotoStageSelect_ = false;
 			Common.Flag.Remove(Flags.eType.TO_STAGE_SELECT);
-			this.getChildObject(63).SetActive(false);
+			this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(false);
 			this.gotoStageSelect_ = false;
 			break;
 		case SceneDecoration.eFurniturePhase.FurnitureBackFadeInit:
@@ -672,7 +672,7 @@ public partial class SceneDecoration : ManageObject
 				break;
 			}
 			this.comMngObj_ = new FurnitureCommonSelect();
-			this.comMngObj_.setupObject(define.eManages.DECO_FURNITURE_COM, this.getChildObject(9));
+			this.comMngObj_.setupObject(define.eManages.DECO_FURNITURE_COM, this.getChildObject((int)eObject.FURNITURE_COM));
 			// Restores the sub-phase that was saved before leaving, once the white fade-in
 			// completes.
 			this.subPhase_ = this.prevSubPhase_;
@@ -890,7 +890,7 @@ public partial class SceneDecoration : ManageObject
 		}
 		// 家具のアセット読み込みは自動でやる.
 		this.fAssetLoadPhase_ = SceneDecoration.eFAssetLoadPhase.WorldNetInit;
-		this.getChildObject(71).SetActive(true);
+		this.getChildObject((int)eObject.DECO_LAYOUT_BAR).SetActive(true);
 	}
 
 	// 家具カタログ表示処理.

@@ -40,9 +40,9 @@ public partial class SceneDecoration : ManageObject
 		{
 			this.selectInfo_.gameObject.GetComponent<UISprite>().color = new Color(1f, 1f, 1f, 0.6f);
 			this.updateCursor();
-			this.getChildObject(40).SetActive(true);
-			this.getChildObject(41).SetActive(true);
-			this.getChildObject(47).SetActive(false);
+			this.getChildObject((int)eObject.CURSOR).SetActive(true);
+			this.getChildObject((int)eObject.CURSOR_MAIN).SetActive(true);
+			this.getChildObject((int)eObject.CURSOR_SUB).SetActive(false);
 			this.selectInfo_.createAnimation = false;
 			if (!Common.enableShopOpen)
 			{
@@ -107,7 +107,7 @@ public partial class SceneDecoration : ManageObject
 			else if (Vector2.Distance(this.beginPos, InputManager.Position()) > 10f || InputManager.isMultiTouch())
 			{
 				this.beginPos = InputManager.Position();
-				this.cameraMove_ = this.getChildObject(2).transform.localPosition;
+				this.cameraMove_ = this.getChildObject((int)eObject.CAMERA_BG).transform.localPosition;
 				this.isMainMove_ = true;
 				this.isResetEnded = false;
 			}
@@ -125,17 +125,17 @@ public partial class SceneDecoration : ManageObject
 				// last matching collider in the array decides the type, list and index. The index
 				// is parsed from the parent's name after cutting off a prefix as long as the
 				// matching template object's name.
-				if (array[i].collider.name.Equals(this.FLOOR_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject(5).name.Length), out num))
+				if (array[i].collider.name.Equals(this.FLOOR_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject((int)eObject.FLOOR_BASE).name.Length), out num))
 				{
 					type = DecorationObjectData.DecoBase.BaseType.Floor;
 					array2 = this.decoBase_.floorList;
 				}
-				if (array[i].collider.name.Equals(this.LEFTWALL_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject(6).name.Length), out num))
+				if (array[i].collider.name.Equals(this.LEFTWALL_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject((int)eObject.LEFT_WALL_BASE).name.Length), out num))
 				{
 					type = DecorationObjectData.DecoBase.BaseType.LeftWall;
 					array2 = this.decoBase_.leftWallList;
 				}
-				if (array[i].collider.name.Equals(this.RIGHTWALL_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject(7).name.Length), out num))
+				if (array[i].collider.name.Equals(this.RIGHTWALL_COLLISION_NAME) && int.TryParse(((array[i].collider.transform.parent != null) ? array[i].collider.transform.parent.name : null).Remove(0, this.getChildObject((int)eObject.RIGHT_WALL_BASE).name.Length), out num))
 				{
 					type = DecorationObjectData.DecoBase.BaseType.RightWall;
 					array2 = this.decoBase_.rightWallList;
@@ -149,7 +149,7 @@ public partial class SceneDecoration : ManageObject
 					}
 				}
 			}
-			array = InputManager.touchPosRayHits(this.getChildObject(0).GetComponent<Camera>());
+			array = InputManager.touchPosRayHits(this.getChildObject((int)eObject.CAMERA).GetComponent<Camera>());
 			bool flag = false;
 			bool flag2 = false;
 			bool flag3 = false;
@@ -159,12 +159,12 @@ public partial class SceneDecoration : ManageObject
 				{
 					flag2 = true;
 				}
-				else if (array[j].collider.gameObject.Equals(this.getChildObject(45)))
+				else if (array[j].collider.gameObject.Equals(this.getChildObject((int)eObject.CURSOR_MOVE_BTN)))
 				{
 					flag3 = true;
 					flag = true;
 				}
-				else if (array[j].collider.GetComponent<ButtonMessage>() != null || array[j].collider.gameObject.Equals(this.getChildObject(43)) || array[j].collider.gameObject.Equals(this.getChildObject(44)) || array[j].collider.gameObject.Equals(this.getChildObject(46)))
+				else if (array[j].collider.GetComponent<ButtonMessage>() != null || array[j].collider.gameObject.Equals(this.getChildObject((int)eObject.CURSOR_ROT_BTN)) || array[j].collider.gameObject.Equals(this.getChildObject((int)eObject.CURSOR_OK_BTN)) || array[j].collider.gameObject.Equals(this.getChildObject((int)eObject.CURSOR_REMOVE_BTN)))
 				{
 					flag = true;
 				}
@@ -306,14 +306,14 @@ public partial class SceneDecoration : ManageObject
 		{
 			num2 = 10001;
 			Common.Flag.Remove(10);
-			this.getChildObject(63).SetActive(true);
+			this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(true);
 		}
 		if (Common.Flag.Get(18))
 		{
 			num2 = 10001;
 			Common.Flag.Remove(18);
 			SystemRoot.SceneManagerScript.FadeIn(FadeScreen.eType.BLACK);
-			this.getChildObject(63).SetActive(true);
+			this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(true);
 		}
 		// ForceMoveID is reset to -1 after use. ForceMoveWeb is cleared on every call, even when
 		// ForceMoveID took priority.
@@ -442,7 +442,7 @@ public partial class SceneDecoration : ManageObject
 		case Furniture.eButtonIdCom.RETURNSTAGE:
 			if (Common.Flag.Get(11))
 			{
-				this.getChildObject(63).SetActive(true);
+				this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(true);
 			}
 			break;
 		case Furniture.eButtonIdCom.RETURN:
@@ -453,7 +453,7 @@ public partial class SceneDecoration : ManageObject
 			if (num2 >= 0 && Common.Flag.Get(11))
 			{
 				Common.Flag.Remove(11);
-				this.getChildObject(63).SetActive(false);
+				this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(false);
 			}
 			break;
 		}
@@ -478,10 +478,10 @@ public partial class SceneDecoration : ManageObject
 			this.mngObj_.RemoveManage();
 			this.mngObj_ = null;
 		}
-		this.getChildObject(15).SetActive(false);
-		this.getChildObject(10).SetActive(false);
-		this.getChildObject(48).SetActive(true);
-		this.getChildObject(77).SetActive(this.subPhase_ == 6);
+		this.getChildObject((int)eObject.DECORATION_COL).SetActive(false);
+		this.getChildObject((int)eObject.FURNITURE_SETTING).SetActive(false);
+		this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(true);
+		this.getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(this.subPhase_ == 6);
 		this.EventContest_UpdateUI();
 		FurnitureObjectData furnitureObjectData = this.windowIconList_[3].getFurnitureObjectData();
 		if (furnitureObjectData != null)
@@ -525,18 +525,18 @@ public partial class SceneDecoration : ManageObject
 		{
 		case SceneDecoration.eFurniturePhase.SettingInit:
 			this.selectEventId_furniture = -1;
-			this.getChildObject(15).SetActive(true);
+			this.getChildObject((int)eObject.DECORATION_COL).SetActive(true);
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.BARBANNER, bActive);
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.SELECT, false);
 			break;
 		case SceneDecoration.eFurniturePhase.SelectInit:
 		case SceneDecoration.eFurniturePhase.SellInit:
-			this.getChildObject(10).SetActive(true);
+			this.getChildObject((int)eObject.FURNITURE_SETTING).SetActive(true);
 			this.mngObj_ = new FurnitureSettingSelect();
 			(this.mngObj_ as FurnitureSettingSelect).Setup(IconType, this.decoBaseCatalog_, 0, this.decoBase_);
-			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, this.getChildObject(10));
-			this.getChildObject(21).SetActive(false);
-			this.getChildObject(48).SetActive(false);
+			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, this.getChildObject((int)eObject.FURNITURE_SETTING));
+			this.getChildObject((int)eObject.DECO_EVENT_SELECT).SetActive(false);
+			this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.BARBANNER, false);
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.SELECT, false);
 			break;
@@ -544,10 +544,10 @@ public partial class SceneDecoration : ManageObject
 			this.mngObj_ = new FurnitureSettingSelect();
 			(this.mngObj_ as FurnitureSettingSelect).Setup(IconType, this.decoBaseCatalog_, this.selectEventId_furniture, this.decoBase_);
 			this.EventFurnitureInitialize();
-			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, this.getChildObject(10));
+			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, this.getChildObject((int)eObject.FURNITURE_SETTING));
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.BARBANNER, bActive);
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.SELECT, false);
-			this.getChildObject(48).SetActive(false);
+			this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
 			break;
 		case SceneDecoration.eFurniturePhase.RoomInit:
 			// Save data is created before the room menu is built, so the menu sees the current
@@ -556,14 +556,14 @@ public partial class SceneDecoration : ManageObject
 			this.mngObj_ = new MenuRoom();
 			(this.mngObj_ as MenuRoom).OnRoomChange += this.onRoomChange;
 			(this.mngObj_ as MenuRoom).OnRoomRemove += this.RemoveFurniture;
-			this.getChildObject(3).GetComponent<DecorationCapture>().Setup(DecorationObjectData.DecoBase.nowRoomSize(UserInfo.RoomGrade) - 1, 6);
+			this.getChildObject((int)eObject.CAMERA_CAP).GetComponent<DecorationCapture>().Setup(DecorationObjectData.DecoBase.nowRoomSize(UserInfo.RoomGrade) - 1, 6);
 			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, NGUITools.AddChild(this.getGameObject(), Resources.Load("Prefabs/room_save") as GameObject));
-			this.getChildObject(48).SetActive(false);
+			this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
 			break;
 		case SceneDecoration.eFurniturePhase.MaterialInit:
 			this.mngObj_ = new MenuMaterial();
 			this.mngObj_.setupObject(define.eManages.DECO_FURNITURE, NGUITools.AddChild(this.getGameObject(), Resources.Load("Prefabs/sozai_kanri") as GameObject));
-			this.getChildObject(48).SetActive(false);
+			this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
 			break;
 		case SceneDecoration.eFurniturePhase.EventSelectInit:
 			this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.BARBANNER, false);
@@ -602,7 +602,7 @@ public partial class SceneDecoration : ManageObject
 			active = true;
 			break;
 		}
-		this.getChildObject(71).SetActive(active);
+		this.getChildObject((int)eObject.DECO_LAYOUT_BAR).SetActive(active);
 	}
 
 	private void furnitureInitialize()
@@ -611,14 +611,14 @@ public partial class SceneDecoration : ManageObject
 		{
 			this.fEventUIStateList_[i] = SceneDecoration.eFurnitureEventUIState.NonActive;
 		}
-		this.getChildObject(11).SetActive(true);
-		this.getChildObject(9).SetActive(true);
+		this.getChildObject((int)eObject.DECORATION_HOME_MENU).SetActive(true);
+		this.getChildObject((int)eObject.FURNITURE_COM).SetActive(true);
 		this.SetCharaRootActive(false);
-		this.getChildObject(51).SetActive(false);
-		this.getChildObject(16).SetActive(true);
-		(this.comMngObj_ = new FurnitureCommonSelect()).setupObject(define.eManages.DECO_FURNITURE_COM, this.getChildObject(9));
+		this.getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(false);
+		this.getChildObject((int)eObject.DECO_BG_TONEDOWN).SetActive(true);
+		(this.comMngObj_ = new FurnitureCommonSelect()).setupObject(define.eManages.DECO_FURNITURE_COM, this.getChildObject((int)eObject.FURNITURE_COM));
 		this.SetActiveEventUI(SceneDecoration.eFurnitureEventUI.TOP, this.isExistFurnitureEvent());
-		this.getChildObject(63).SetActive(false);
+		this.getChildObject((int)eObject.RETURNSTAGE_BTN).SetActive(false);
 		this.kaguUpdateFlag_ = false;
 		this.SetKaguUpdateIcon(false);
 		this.selectInfo_.type = DecorationObjectData.DecoBase.BaseType.MAX;
@@ -671,7 +671,7 @@ public partial class SceneDecoration : ManageObject
 
 	private void EventFurnitureBanner()
 	{
-		GameObject gameObject = this.getChildObject(23);
+		GameObject gameObject = this.getChildObject((int)eObject.DECO_EVENT_SCROLLGRID);
 		// On later calls the old banners are destroyed before new ones are added. On the first
 		// call the grid and scroll view are only looked up and cached.
 		if (this.eventGrid_ && this.eventScroll_)
@@ -685,7 +685,7 @@ public partial class SceneDecoration : ManageObject
 		else
 		{
 			this.eventGrid_ = gameObject.GetComponent<UIGrid>();
-			this.eventScroll_ = this.getChildObject(22).GetComponent<UIScrollView>();
+			this.eventScroll_ = this.getChildObject((int)eObject.DECO_EVENT_SCROLLVIEW).GetComponent<UIScrollView>();
 		}
 		int[] furnitureEventIDList = EventListMng.GetFurnitureEventIDList(true);
 		for (int i = 0; i < furnitureEventIDList.Length; i++)

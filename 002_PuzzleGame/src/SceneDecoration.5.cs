@@ -32,7 +32,7 @@ public partial class SceneDecoration : ManageObject
       // division truncates first: a height of 1136 gives 1136/16 = 71, and 71*9 = 639.
       float screenWidth = (float) (Screen.height / 16 * 9);
       float height = (float) Screen.height;
-      float scale = this.getChildObject(4).transform.localScale.x / this.getChildObject(2).GetComponent<Camera>().orthographicSize;
+      float scale = this.getChildObject((int)eObject.DECORATION_MAIN).transform.localScale.x / this.getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().orthographicSize;
       Vector2 one = DecorationObjectData.DecoBase.FR_ONE_SIZE;
       // One grid cell in screen pixels. The cell size is scaled from the 1136-high reference to
       // the real height, then by the room zoom, which is root scale over camera size.
@@ -206,12 +206,12 @@ public partial class SceneDecoration : ManageObject
   {
     if ((UnityEngine.Object) this.normalPosObj_ == (UnityEngine.Object) null)
     {
-      this.normalPosObj_ = NGUITools.AddChild(this.getChildObject(4));
+      this.normalPosObj_ = NGUITools.AddChild(this.getChildObject((int)eObject.DECORATION_MAIN));
       this.normalPosObj_.name = "decoration_normal_pos_object";
     }
     if (!((UnityEngine.Object) this.rayObj_ == (UnityEngine.Object) null))
       return;
-    this.rayObj_ = NGUITools.AddChild(this.getChildObject(4));
+    this.rayObj_ = NGUITools.AddChild(this.getChildObject((int)eObject.DECORATION_MAIN));
     this.rayObj_.name = "decoration_ray_object";
   }
 
@@ -237,7 +237,7 @@ public partial class SceneDecoration : ManageObject
         }
         // The cell index is the parent's name with the wall root's name stripped from the front.
         // If the parse fails, the index stays as it was.
-        if (int.TryParse(raycastHitArray[index].collider.transform.parent.name.Remove(0, this.getChildObject(6).name.Length), out result))
+        if (int.TryParse(raycastHitArray[index].collider.transform.parent.name.Remove(0, this.getChildObject((int)eObject.LEFT_WALL_BASE).name.Length), out result))
           this.selectInfo_.index = result;
       }
       if (raycastHitArray[index].collider.name.Equals(this.RIGHTWALL_COLLISION_NAME))
@@ -250,7 +250,7 @@ public partial class SceneDecoration : ManageObject
           if ((UnityEngine.Object) component1 != (UnityEngine.Object) null)
             component1.setRot(this.selectInfo_.type, this.selectInfo_.rotation);
         }
-        if (int.TryParse(raycastHitArray[index].collider.transform.parent.name.Remove(0, this.getChildObject(7).name.Length), out result))
+        if (int.TryParse(raycastHitArray[index].collider.transform.parent.name.Remove(0, this.getChildObject((int)eObject.RIGHT_WALL_BASE).name.Length), out result))
           this.selectInfo_.index = result;
       }
     }
@@ -292,7 +292,7 @@ public partial class SceneDecoration : ManageObject
 
   private RaycastHit[] rayHitObj()
   {
-    Camera component = this.getChildObject(2).GetComponent<Camera>();
+    Camera component = this.getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
     return InputManager.touchPosRayHits(component);
   }
 
@@ -303,7 +303,7 @@ public partial class SceneDecoration : ManageObject
     // holds nothing yet. Otherwise the result is null and callers treat that as no hit.
     if (decorationData.desktop > 0 && !this.selectInfo_.gameObject.GetComponent<FurnitureObjectData>().alreadyOnObject() && this.selectInfo_.type == DecorationObjectData.DecoBase.BaseType.Floor)
     {
-      Camera component = this.getChildObject(2).GetComponent<Camera>();
+      Camera component = this.getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
       Vector3 position = component.WorldToScreenPoint(this.rayObj_.transform.position);
       Ray ray = component.ScreenPointToRay(position);
       return Physics.RaycastAll(ray.origin, ray.direction, 1000f);
@@ -319,7 +319,7 @@ public partial class SceneDecoration : ManageObject
     DecorationData decorationData1 = DecorationDataList.Instance.getDecorationData(this.selectInfo_.furnitureId);
     DecorationObjectData.DecoParts[] list = this.decoBase_.getList(this.selectInfo_.type);
     int index = this.selectInfo_.index + this.selectInfo_.adjustIndex;
-    this.getChildObject(78).transform.localPosition = list[index].gObj.transform.localPosition;
+    this.getChildObject((int)eObject.MAS_MANAGE).transform.localPosition = list[index].gObj.transform.localPosition;
     int length;
     int num;
     // Odd rotations swap the footprint. A 2x3 piece turned once gives 3 rows of 2, still 6
@@ -342,16 +342,16 @@ public partial class SceneDecoration : ManageObject
     {
       for (int index2 = 0; index2 < num; ++index2)
       {
-        GameObject child = NGUITools.AddChild(this.getChildObject(78), this.getChildObject(79));
+        GameObject child = NGUITools.AddChild(this.getChildObject((int)eObject.MAS_MANAGE), this.getChildObject((int)eObject.MAS_MANAGE_PARTS));
         this.setMasSprite(child.GetComponent<UISprite>());
         child.transform.localPosition = this.masPos(idx, num);
-        child.name = this.getChildObject(79).name + "_" + idx.ToString();
+        child.name = this.getChildObject((int)eObject.MAS_MANAGE_PARTS).name + "_" + idx.ToString();
         child.SetActive(true);
         this.masManageObj_[idx] = child;
         ++idx;
       }
     }
-    this.getChildObject(78).SetActive(true);
+    this.getChildObject((int)eObject.MAS_MANAGE).SetActive(true);
   }
 
   private void setMasSprite(UISprite uisp)
@@ -556,11 +556,11 @@ public partial class SceneDecoration : ManageObject
       case DecorationObjectData.DecoBase.BaseType.Floor:
         // On the floor the markers follow the piece itself, which may sit on a top surface. On
         // walls they snap to the grid cell.
-        this.getChildObject(78).transform.localPosition = this.selectInfo_.gameObject.transform.localPosition;
+        this.getChildObject((int)eObject.MAS_MANAGE).transform.localPosition = this.selectInfo_.gameObject.transform.localPosition;
         break;
       case DecorationObjectData.DecoBase.BaseType.LeftWall:
       case DecorationObjectData.DecoBase.BaseType.RightWall:
-        this.getChildObject(78).transform.localPosition = list[this.selectInfo_.index + this.selectInfo_.adjustIndex].gObj.transform.localPosition;
+        this.getChildObject((int)eObject.MAS_MANAGE).transform.localPosition = list[this.selectInfo_.index + this.selectInfo_.adjustIndex].gObj.transform.localPosition;
         break;
     }
     this.updateColor(onPosHit);
@@ -618,7 +618,7 @@ public partial class SceneDecoration : ManageObject
           this.mngObj_ = (ManageObject) null;
         }
         this.sceneChange(define.eScenes.Gacha, true);
-        this.getChildObject(48).SetActive(false);
+        this.getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(false);
         this.subPhase_ = 1;
         break;
       case SceneDecoration.eGachaPhase.SceneChangeWait:
@@ -628,13 +628,13 @@ public partial class SceneDecoration : ManageObject
           break;
         this.KillEventMainUI();
         this.SetCharaRootActive(false);
-        this.getChildObject(4).SetActive(false);
-        this.getChildObject(15).SetActive(false);
-        this.getChildObject(62).SetActive(false);
-        this.getChildObject(11).SetActive(false);
-        this.getChildObject(51).SetActive(false);
-        this.getChildObject(0).GetComponent<Camera>().enabled = false;
-        this.getChildObject(2).GetComponent<Camera>().enabled = false;
+        this.getChildObject((int)eObject.DECORATION_MAIN).SetActive(false);
+        this.getChildObject((int)eObject.DECORATION_COL).SetActive(false);
+        this.getChildObject((int)eObject.BG).SetActive(false);
+        this.getChildObject((int)eObject.DECORATION_HOME_MENU).SetActive(false);
+        this.getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(false);
+        this.getChildObject((int)eObject.CAMERA).GetComponent<Camera>().enabled = false;
+        this.getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().enabled = false;
         this.setEnableHomeWindowIcon(false);
         this.buttonId_ = SceneDecoration.eButtonIdHome.None;
         this.subPhase_ = 2;
@@ -694,7 +694,7 @@ public partial class SceneDecoration : ManageObject
         this.GetHomeBadgeNum();
         this.phase_ = SceneDecoration.ePhase.Main;
         this.subPhase_ = 3;
-        this.getChildObject(25).SetActive(false);
+        this.getChildObject((int)eObject.WORLD_SELECT).SetActive(false);
         break;
       case SceneDecoration.eGachaPhase.End:
         break;

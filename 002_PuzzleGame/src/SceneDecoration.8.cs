@@ -18,8 +18,8 @@ public partial class SceneDecoration : ManageObject
     /// </summary>
     private void decorationMainMove()
     {
-        Camera mainCamera = getChildObject(0).GetComponent<Camera>();
-        Camera camera2D = getChildObject(2).GetComponent<Camera>();
+        Camera mainCamera = getChildObject((int)eObject.CAMERA).GetComponent<Camera>();
+        Camera camera2D = getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
 
         // Lifting every finger ends both the drag and the pinch state. The next touch then starts
         // fresh.
@@ -38,7 +38,7 @@ public partial class SceneDecoration : ManageObject
         }
 
         // 背景のカメラ
-        Camera camera3D = getChildObject(1).GetComponent<Camera>();
+        Camera camera3D = getChildObject((int)eObject.DECORATION_CAMERA).GetComponent<Camera>();
 
         Vector3 sPos = camera2D.transform.localPosition;
 
@@ -154,8 +154,8 @@ public partial class SceneDecoration : ManageObject
     /// </summary>
     private void updateHomeCollision()
     {
-        Camera mainCamera = getChildObject(0).GetComponent<Camera>();
-        Camera camera = getChildObject(2).GetComponent<Camera>();
+        Camera mainCamera = getChildObject((int)eObject.CAMERA).GetComponent<Camera>();
+        Camera camera = getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
 
         // The collision group is scaled by the inverse of the zoom, so its on-screen size tracks
         // the room. For example, at size 2 it is scaled to 0.5.
@@ -183,8 +183,8 @@ public partial class SceneDecoration : ManageObject
             return;
         }
       
-        Camera mainCamera = getChildObject(0).GetComponent<Camera>();
-        Camera camera = getChildObject(2).GetComponent<Camera>();
+        Camera mainCamera = getChildObject((int)eObject.CAMERA).GetComponent<Camera>();
+        Camera camera = getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
 
         var col = selectInfo_.gameObject.GetComponent<FurnitureObjectData>().getCollisionObject();
         
@@ -271,8 +271,8 @@ public partial class SceneDecoration : ManageObject
     /// </summary>
     private void zoomProc(bool plus)
     {
-        Camera camera2D = getChildObject(2).GetComponent<Camera>();
-        Camera camera3D = getChildObject(1).GetComponent<Camera>();
+        Camera camera2D = getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
+        Camera camera3D = getChildObject((int)eObject.DECORATION_CAMERA).GetComponent<Camera>();
 
         // ズーム値取得
         var zoom = camera2D.orthographicSize;
@@ -1106,7 +1106,7 @@ public partial class SceneDecoration : ManageObject
             }
 
             // ズーム時のリセットボタンの出現判定
-            Camera camera2D = getChildObject(2).GetComponent<Camera>();
+            Camera camera2D = getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
             getChildObject(ChildNumber.eChild.CAMERA_RESET).
             SetActive( camera2D.orthographicSize > 1.1f && eNextPhase == ePhase.Main );
             
@@ -1189,7 +1189,7 @@ public partial class SceneDecoration : ManageObject
 			{
 				// The window is loaded and parented once and then reused. The component is looked
 				// up again only if friendWindow_ was cleared.
-				friendWindowObj_ = NGUITools.AddChild( getChildObject(0) , Resources.Load("Prefabs/decoration/admin_friend_list_test") as GameObject );
+				friendWindowObj_ = NGUITools.AddChild( getChildObject((int)eObject.CAMERA) , Resources.Load("Prefabs/decoration/admin_friend_list_test") as GameObject );
 			}
 			friendWindow_ = friendWindowObj_.GetComponent<FriendWindow>();
 			friendWindow_.initialize();

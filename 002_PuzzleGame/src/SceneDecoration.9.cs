@@ -13,20 +13,20 @@ public partial class SceneDecoration : ManageObject
 		SystemRoot.SoundManagerScript.BgmPlay(SoundManager.eBgm.HOME_MORNING);
 
 		// カメラ有効化
-		getChildObject(0).GetComponent<Camera>().enabled = true;
+		getChildObject((int)eObject.CAMERA).GetComponent<Camera>().enabled = true;
 		// Same two cameras that updateWindowIcon projects icons with.
-		getChildObject(2).GetComponent<Camera>().enabled = true;
+		getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>().enabled = true;
 
 		// ホームUI有効化
-		getChildObject(4).SetActive(true);
+		getChildObject((int)eObject.DECORATION_MAIN).SetActive(true);
 
-		getChildObject(15).SetActive(true);
-		getChildObject(62).SetActive(true);
-		getChildObject(11).SetActive(true);
-		getChildObject(51).SetActive(true);
-		getChildObject(16).SetActive(false);
-		getChildObject(48).SetActive(true);
-		getChildObject(71).SetActive(false);
+		getChildObject((int)eObject.DECORATION_COL).SetActive(true);
+		getChildObject((int)eObject.BG).SetActive(true);
+		getChildObject((int)eObject.DECORATION_HOME_MENU).SetActive(true);
+		getChildObject((int)eObject.DECO_HOME_MENU_COL_PARENT).SetActive(true);
+		getChildObject((int)eObject.DECO_BG_TONEDOWN).SetActive(false);
+		getChildObject((int)eObject.SCALE_BUTTON_PARENT).SetActive(true);
+		getChildObject((int)eObject.DECO_LAYOUT_BAR).SetActive(false);
 
 		// 家具選択メニュー削除
 		furnitureMenuReset();
@@ -59,7 +59,7 @@ public partial class SceneDecoration : ManageObject
 
 		// "あつめる"非表示
 		// チュートリアル中は非表示にする
-		getChildObject(77).SetActive(!TutorialManager.IsExecAny());
+		getChildObject((int)eObject.DECO_LAYOUT__CONTEST_ROOT).SetActive(!TutorialManager.IsExecAny());
 
 
 		EventContest_UpdateUI();
@@ -68,7 +68,7 @@ public partial class SceneDecoration : ManageObject
 		// Looked up once and cached.
 		if (null == DecoGiftIcon_)
 		{
-			DecoGiftIcon_ = getChildObject(89).GetComponent<DecoGiftIcon>();
+			DecoGiftIcon_ = getChildObject((int)eObject.DECO_GIFTICON).GetComponent<DecoGiftIcon>();
 		}
 		if (EventListMng.GetGiftEvent_OnlyOne(false) != null && UserInfo.UnlockToolRank>=4)
 		{
@@ -82,7 +82,7 @@ public partial class SceneDecoration : ManageObject
 
 
 		//「イイネ！した回数」の新着バッジ
-		getChildObject(90).SetActive(UserInfo.IsNewLatestTime(UserInfo.eLatestTimeKind.Clapped) && !(UserInfo.UnlockToolRank < 4));
+		getChildObject((int)eObject.DECO_CLAPICON).SetActive(UserInfo.IsNewLatestTime(UserInfo.eLatestTimeKind.Clapped) && !(UserInfo.UnlockToolRank < 4));
 
 	}
 
@@ -137,8 +137,8 @@ public partial class SceneDecoration : ManageObject
 			return;
 		}
 
-		Camera cameraMain			= getChildObject(0).GetComponent<Camera>();
-		Camera cameraWindowIcon	= getChildObject(2).GetComponent<Camera>();
+		Camera cameraMain			= getChildObject((int)eObject.CAMERA).GetComponent<Camera>();
+		Camera cameraWindowIcon	= getChildObject((int)eObject.CAMERA_BG).GetComponent<Camera>();
 
 		ContinueIcon_HW_.updateIcon(cameraMain, cameraWindowIcon, true);	// 継続時アイコン
 
@@ -176,7 +176,7 @@ public partial class SceneDecoration : ManageObject
 
 		// ホームメニュー追加
 		comMngObj_ = new DecoHomeSelect();
-		comMngObj_.setupObject( define.eManages.DECO_HOME_MENU, getChildObject( 11 ) );
+		comMngObj_.setupObject( define.eManages.DECO_HOME_MENU, getChildObject( (int)eObject.DECORATION_HOME_MENU ) );
 	}
 
 	/*****************************
@@ -663,7 +663,7 @@ public partial class SceneDecoration : ManageObject
 		// Below rank 4 the whole event area is hidden and no state is changed.
 		if (UserInfo.UnlockToolRank < 4)
 		{
-			getChildObject(18).SetActive(false);
+			getChildObject((int)eObject.DECO_EVENT_TOP).SetActive(false);
 			return;
 		}
 
@@ -676,7 +676,7 @@ public partial class SceneDecoration : ManageObject
 					// repeated calls don't restart tweens.
 					if(fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] != eFurnitureEventUIState.Active)
 					{
-						getChildObject(18).SetActive(true);
+						getChildObject((int)eObject.DECO_EVENT_TOP).SetActive(true);
 						fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] = eFurnitureEventUIState.Active;
 
 						SetActiveEventUI(eFurnitureEventUI.BARBANNER, true);
@@ -693,11 +693,11 @@ public partial class SceneDecoration : ManageObject
 			case eFurnitureEventUI.BARBANNER :
 				if(null == tween_EventBar)
 				{
-					tween_EventBar = getChildObject(20).GetComponent<UITweener>();
+					tween_EventBar = getChildObject((int)eObject.DECO_EVENT_BAR).GetComponent<UITweener>();
 				}
 				if(null == tween_EventBannaer)
 				{
-					tween_EventBannaer = getChildObject(19).GetComponent<UITweener>();
+					tween_EventBannaer = getChildObject((int)eObject.DECO_EVENT_BANNER).GetComponent<UITweener>();
 				}
 
 				if(bActive)
@@ -716,7 +716,7 @@ public partial class SceneDecoration : ManageObject
 					}
 					else
 					{
-						targetEvent.SetTexture(EventInfo.eTextureKind.Banner_S, getChildObject(24).GetComponent<UITexture>());
+						targetEvent.SetTexture(EventInfo.eTextureKind.Banner_S, getChildObject((int)eObject.DECO_EVENT_BANNER_TEXTURE).GetComponent<UITexture>());
 						if(fEventUIStateList_[(int)eFurnitureEventUIObj.BAR] == eFurnitureEventUIState.Active || fEventUIStateList_[(int)eFurnitureEventUIObj.BAR] == eFurnitureEventUIState.TweenIn)
 						{
 							SystemRoot.SceneManagerScript.StartCoroutine(PlayTween_Bar(false));
@@ -726,23 +726,23 @@ public partial class SceneDecoration : ManageObject
 				}
 				else
 				{
-					if(getChildObject(20).activeSelf)
+					if(getChildObject((int)eObject.DECO_EVENT_BAR).activeSelf)
 					{
 						SystemRoot.SceneManagerScript.StartCoroutine(PlayTween_Bar(false));
 					}
-					else if(getChildObject(19).activeSelf)
+					else if(getChildObject((int)eObject.DECO_EVENT_BANNER).activeSelf)
 					{
 						SystemRoot.SceneManagerScript.StartCoroutine(PlayTween_Banner(false));
 					}
 					else
 					{
-						getChildObject(20).SetActive(false);
-						getChildObject(19).SetActive(false);
+						getChildObject((int)eObject.DECO_EVENT_BAR).SetActive(false);
+						getChildObject((int)eObject.DECO_EVENT_BANNER).SetActive(false);
 					}
 				}
 				break;
 			case eFurnitureEventUI.SELECT :
-				getChildObject(21).SetActive(bActive);
+				getChildObject((int)eObject.DECO_EVENT_SELECT).SetActive(bActive);
 				break;
 		}
 	}
@@ -780,7 +780,7 @@ public partial class SceneDecoration : ManageObject
 				// The finish callback is set before playing so it is in place for the tween that
 				// starts right after.
 				tween_EventBar.SetOnFinished(() => { SystemRoot.SceneManagerScript.StartCoroutine(TweenFinished_Bar_(true)); });
-				getChildObject(20).SetActive(true);
+				getChildObject((int)eObject.DECO_EVENT_BAR).SetActive(true);
 				fEventUIStateList_[(int)eFurnitureEventUIObj.BAR] = eFurnitureEventUIState.TweenIn;
 				tween_EventBar.PlayForward();
 			}
@@ -813,7 +813,7 @@ public partial class SceneDecoration : ManageObject
 					yield return null;
 				}
 				tween_EventBannaer.SetOnFinished(() => { SystemRoot.SceneManagerScript.StartCoroutine(TweenFinished_Banner_(true)); });
-				getChildObject(19).SetActive(true);
+				getChildObject((int)eObject.DECO_EVENT_BANNER).SetActive(true);
 				fEventUIStateList_[(int)eFurnitureEventUIObj.BANNER] = eFurnitureEventUIState.TweenIn;
 				tween_EventBannaer.PlayForward();
 			}
@@ -840,7 +840,7 @@ public partial class SceneDecoration : ManageObject
 
 		if(fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] == eFurnitureEventUIState.TweenOut)
 		{
-			getChildObject(18).SetActive(false);
+			getChildObject((int)eObject.DECO_EVENT_TOP).SetActive(false);
 			fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] = eFurnitureEventUIState.NonActive;
 		}
 
@@ -850,7 +850,7 @@ public partial class SceneDecoration : ManageObject
 		}
 		else
 		{
-			getChildObject(20).SetActive(false);
+			getChildObject((int)eObject.DECO_EVENT_BAR).SetActive(false);
 			fEventUIStateList_[(int)eFurnitureEventUIObj.BAR] = eFurnitureEventUIState.NonActive;
 		}
 	}
@@ -860,7 +860,7 @@ public partial class SceneDecoration : ManageObject
 
 		if(fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] == eFurnitureEventUIState.TweenOut)
 		{
-			getChildObject(18).SetActive(false);
+			getChildObject((int)eObject.DECO_EVENT_TOP).SetActive(false);
 			fEventUIStateList_[(int)eFurnitureEventUIObj.TOP] = eFurnitureEventUIState.NonActive;
 		}
 
@@ -870,7 +870,7 @@ public partial class SceneDecoration : ManageObject
 		}
 		else
 		{
-			getChildObject(19).SetActive(false);
+			getChildObject((int)eObject.DECO_EVENT_BANNER).SetActive(false);
 			fEventUIStateList_[(int)eFurnitureEventUIObj.BANNER] = eFurnitureEventUIState.NonActive;
 		}
 	}
