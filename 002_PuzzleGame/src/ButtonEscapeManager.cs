@@ -241,10 +241,10 @@ public class ButtonEscapeManager : MonoBehaviour
 		}
 		
 		if (use != null) {
-			string wk = (string)"[Physical Return Button]\n\t"+use.transform.name;
+			string wk = "[Physical Return Button]\n\t"+use.transform.name;
 			Transform ptr = use.transform.parent;
 			if (ptr) {
-				wk += (string)"\n\t"+ptr.name+(string)"";
+				wk += "\n\t"+ptr.name;
 			}
 
 			use.PressButton();

@@ -569,15 +569,15 @@ public class DecorationCharaAnimation_Base
             case DecorationData.eActionCategory.Bathing:
                 // These categories use fixed frame ids; any other category uses its own number
                 // padded to three digits, so 7 gives "007".
-                return ((int)13).ToString("000");
+                return 13.ToString("000");
             case DecorationData.eActionCategory.Eat:
-                return ((int)11).ToString("000");
+                return 11.ToString("000");
             case DecorationData.eActionCategory.Sit:
-                return ((int)26).ToString("000");
+                return 26.ToString("000");
             case DecorationData.eActionCategory.Sleep:
-                return ((int)9).ToString("000");
+                return 9.ToString("000");
             case DecorationData.eActionCategory.View:
-                return ((int)1).ToString("000");
+                return 1.ToString("000");
         }
         return iActionCategory.ToString("000");
     }

@@ -132,7 +132,7 @@ public class INetwork_Base
 			}catch(JsonException e)
 			{
 				m_jsonData = JsonMapper.ToObject("{\"api\":{\"status\":0,\"code\":0,\"message\":\"\"}}");
-				m_jsonData["api"]["status"]  = (int)-1;		// ｴ・・
+				m_jsonData["api"]["status"]  = -1;		// ｴ・・
 				m_jsonData["api"]["code"] = (int)ENetworkCode.JSON_PARSE_ERROR;
 				m_jsonData["api"]["message"] = e.Message;	// 譛ｪﾓﾐ(JSON繝代・繧ｹ繧ｨ繝ｩ繝ｼ)
 			}
