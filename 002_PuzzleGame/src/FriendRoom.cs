@@ -183,13 +183,13 @@ public class FriendRoom : ManageObject
 		// each).
 		setChildObjectList(objectNameList);
 		updateUserInfo();
-		getChildObject(3).SetActive(false);
-		getChildObject(32).SetActive(Common.Flag.Get(Common.eFlag.FLAG_PLACEMENT_ROOM));
+		getChildObject((int)eObject.FRIEND_GIFT_BTN).SetActive(false);
+		getChildObject((int)eObject.RANKING_BTN).SetActive(Common.Flag.Get(Common.eFlag.FLAG_PLACEMENT_ROOM));
 		Common.Flag.Remove(Common.eFlag.FLAG_PLACEMENT_ROOM);
-		ButtonMessage.Attach(getChildObject(32), 10007);
-		ButtonMessage.Attach(getChildObject(33), 10008);
-		ButtonMessage.Attach(getChildObject(44), 10009);
-		friendWindow_ = NGUITools.AddChild(getChildObject(34), Resources.Load("Prefabs/decoration/admin_friend_list_test") as GameObject).GetComponent<FriendWindow>();
+		ButtonMessage.Attach(getChildObject((int)eObject.RANKING_BTN), 10007);
+		ButtonMessage.Attach(getChildObject((int)eObject.DECO_GIFTICON), 10008);
+		ButtonMessage.Attach(getChildObject((int)eObject.GO_STAGESELECT), 10009);
+		friendWindow_ = NGUITools.AddChild(getChildObject((int)eObject.CAMERA), Resources.Load("Prefabs/decoration/admin_friend_list_test") as GameObject).GetComponent<FriendWindow>();
 		friendWindow_.initialize();
 		friendWindow_.gameObject.SetActive(false);
 	}
@@ -202,56 +202,56 @@ public class FriendRoom : ManageObject
 			return;
 		}
 		facebookID_ = moveRoomData.idFB_;
-		getChildObject(9).GetComponent<UILabel>().text = moveRoomData.nameFB;
-		getChildObject(11).GetComponent<UILabel>().text = moveRoomData.name;
-		getChildObject(10).GetComponent<UILabel>().text = moveRoomData.rank.ToString();
-		getChildObject(13).SetActive(moveRoomData.isSNS);
+		getChildObject((int)eObject.FRIEND_FB_NAME).GetComponent<UILabel>().text = moveRoomData.nameFB;
+		getChildObject((int)eObject.FRIEND_NAME).GetComponent<UILabel>().text = moveRoomData.name;
+		getChildObject((int)eObject.FRIEND_RANK).GetComponent<UILabel>().text = moveRoomData.rank.ToString();
+		getChildObject((int)eObject.FRIEND_FB_MARK).SetActive(moveRoomData.isSNS);
 		bool flag = !string.IsNullOrEmpty(facebookID_);
-		getChildObject(12).GetComponent<UITexture>().enabled = flag;
-		UISprite component = getChildObject(12).GetComponent<UISprite>();
+		getChildObject((int)eObject.FRIEND_FB_IMG).GetComponent<UITexture>().enabled = flag;
+		UISprite component = getChildObject((int)eObject.FRIEND_FB_IMG).GetComponent<UISprite>();
 		if (component != null)
 		{
 			component.enabled = !flag;
 		}
 		if (moveRoomData.status == FriendData.eFriendStatus.FRIEND || moveRoomData.status == FriendData.eFriendStatus.FRI_APPL)
 		{
-			getChildObject(0).GetComponent<UIButton>().isEnabled = false;
+			getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = false;
 		}
 		else
 		{
-			getChildObject(0).GetComponent<UIButton>().isEnabled = true;
+			getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = true;
 		}
-		adminButtonLamp_ = Common.GetChildObject(getChildObject(2), "select_sprite");
-		clapLogButtonLamp_ = Common.GetChildObject(getChildObject(4), "select_sprite");
+		adminButtonLamp_ = Common.GetChildObject(getChildObject((int)eObject.FRIEND_ADMIN_BTN), "select_sprite");
+		clapLogButtonLamp_ = Common.GetChildObject(getChildObject((int)eObject.FRIEND_CLAPLOG_BTN), "select_sprite");
 		adminButtonLamp_.SetActive(false);
 		clapLogButtonLamp_.SetActive(false);
 		SystemRoot.SceneManagerScript.StartCoroutine(FacebookIconLoad());
 		updateButtonEnable();
-		FriendRoomPickelList component2 = getChildObject(35).GetComponent<FriendRoomPickelList>();
-		component2.SetUserData(moveRoomData, getChildObject(36).GetComponent<BoxCollider>(), getChildObject(34).GetComponent<Camera>());
-		getChildObject(37).SetActive(FriendData.MoveRoomData.IsFriend());
-		getChildObject(44).SetActive(Common.Flag.Get(Common.eFlag.FRIEND_GO_GIFT_STAGESELECT));
+		FriendRoomPickelList component2 = getChildObject((int)eObject.PICKEL_ROOT).GetComponent<FriendRoomPickelList>();
+		component2.SetUserData(moveRoomData, getChildObject((int)eObject.PICKEL_COLLIDER).GetComponent<BoxCollider>(), getChildObject((int)eObject.CAMERA).GetComponent<Camera>());
+		getChildObject((int)eObject.FRIEND_ICON).SetActive(FriendData.MoveRoomData.IsFriend());
+		getChildObject((int)eObject.GO_STAGESELECT).SetActive(Common.Flag.Get(Common.eFlag.FRIEND_GO_GIFT_STAGESELECT));
 	}
 
 	public void updateGiftInfo(bool bAfterSend)
 	{
 		if (null == DecoGiftIcon_)
 		{
-			DecoGiftIcon_ = getChildObject(33).GetComponent<DecoGiftIcon>();
+			DecoGiftIcon_ = getChildObject((int)eObject.DECO_GIFTICON).GetComponent<DecoGiftIcon>();
 		}
 		if (null == giftPopupDecide)
 		{
-			giftPopupDecide = getChildObject(26).GetComponent<UIButton>();
+			giftPopupDecide = getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponent<UIButton>();
 		}
 		if (null == haveGiftNumLabel)
 		{
-			haveGiftNumLabel = getChildObject(23).GetComponent<UILabel>();
+			haveGiftNumLabel = getChildObject((int)eObject.GIFT_POPUP_NUM).GetComponent<UILabel>();
 		}
 		bool flag = IsGiftEvent();
 		if (flag)
 		{
 			haveGiftNum = UserInfo_Event.HaveGiftNum;
-			getChildObject(16).GetComponent<UILabel>().text = string.Empty + haveGiftNum;
+			getChildObject((int)eObject.GIFT_NUM).GetComponent<UILabel>().text = string.Empty + haveGiftNum;
 			haveGiftNumLabel.text = haveGiftNum.ToString("N0");
 			if (FriendData.MoveRoomData.isTodayGift || bAfterSend)
 			{
@@ -264,27 +264,27 @@ public class FriendRoom : ManageObject
 				// right after a send, which disables both the gift button and the popup's decide
 				// button.
 				sendGiftSum = Mathf.Min(haveGiftNum, eventInfo_.SendGiftMax);
-				getChildObject(22).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 30), sendGiftSum);
+				getChildObject((int)eObject.GIFT_POPUP_MESSAGE).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 30), sendGiftSum);
 			}
-			getChildObject(3).SetActive(true);
-			getChildObject(3).GetComponent<UIButton>().isEnabled = sendGiftSum > 0;
+			getChildObject((int)eObject.FRIEND_GIFT_BTN).SetActive(true);
+			getChildObject((int)eObject.FRIEND_GIFT_BTN).GetComponent<UIButton>().isEnabled = sendGiftSum > 0;
 			giftPopupDecide.isEnabled = sendGiftSum > 0;
 			// FriendGiftBonusRate is in units of 1/10000 and the bonus rounds up: sending 7 at a
 			// rate of 1500 gives ceil(7 * 1500 / 10000) = ceil(1.05) = 2.
 			int num = Mathf.CeilToInt(sendGiftSum * eventInfo_.FriendGiftBonusRate / 10000f);
 			bool flag2 = FriendData.MoveRoomData.IsFriend() && num > 0;
-			getChildObject(38).SetActive(flag2);
+			getChildObject((int)eObject.GIFT_BONUS).SetActive(flag2);
 			if (flag2)
 			{
-				getChildObject(40).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 42), num);
-				getChildObject(39).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 41);
+				getChildObject((int)eObject.GIFT_BONUS_NUM).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 42), num);
+				getChildObject((int)eObject.GIFT_BONUS_MESSAGE).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 41);
 			}
 			DecoGiftIcon_.gameObject.SetActive(true);
 			DecoGiftIcon_.SetInit();
 		}
 		else
 		{
-			getChildObject(3).SetActive(false);
+			getChildObject((int)eObject.FRIEND_GIFT_BTN).SetActive(false);
 			DecoGiftIcon_.gameObject.SetActive(flag);
 		}
 	}
@@ -301,7 +301,7 @@ public class FriendRoom : ManageObject
 		if (string.IsNullOrEmpty(www.error))
 		{
 			Texture2D texture = www.texture;
-			getChildObject(12).GetComponent<UITexture>().mainTexture = texture;
+			getChildObject((int)eObject.FRIEND_FB_IMG).GetComponent<UITexture>().mainTexture = texture;
 		}
 		www.Dispose();
 	}
@@ -314,18 +314,18 @@ public class FriendRoom : ManageObject
 			return;
 		}
 		SetActive_GiftPopup(true);
-		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject(17).GetComponent<UITexture>());
-		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject(20).GetComponent<UITexture>());
-		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject(21).GetComponent<UITexture>());
-		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject(31).GetComponent<UITexture>());
-		getChildObject(26).GetComponentInChildren<UILabel>().text = Message.Instance.getMessage("friend", 19);
-		getChildObject(25).GetComponentInChildren<UILabel>().text = Message.Instance.getMessage("common", 1);
-		getChildObject(15).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 22);
-		getChildObject(24).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 31);
-		getChildObject(3).GetComponent<ButtonMessage>().buttonId = 10005;
-		getChildObject(26).GetComponent<ButtonMessage>().buttonId = 20001;
-		getChildObject(25).GetComponent<ButtonMessage>().buttonId = 20002;
-		ButtonMessage.Attach(getChildObject(30), 20005);
+		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject((int)eObject.GIFT_ICON_TEXTURE).GetComponent<UITexture>());
+		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject((int)eObject.GIFT_POPUP_ICON_TEXTURE).GetComponent<UITexture>());
+		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject((int)eObject.GIFT_POPUP_ICON_TEXTURE2).GetComponent<UITexture>());
+		eventInfo_.SetTexture(EventInfo.eTextureKind.Gift, getChildObject((int)eObject.GIFT_POPUP_ICON_TEXTURE3).GetComponent<UITexture>());
+		getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponentInChildren<UILabel>().text = Message.Instance.getMessage("friend", 19);
+		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponentInChildren<UILabel>().text = Message.Instance.getMessage("common", 1);
+		getChildObject((int)eObject.FRIEND_GIFT_BTN_TEXT).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 22);
+		getChildObject((int)eObject.GIFT_POPUP_NUMTEXT).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 31);
+		getChildObject((int)eObject.FRIEND_GIFT_BTN).GetComponent<ButtonMessage>().buttonId = 10005;
+		getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponent<ButtonMessage>().buttonId = 20001;
+		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponent<ButtonMessage>().buttonId = 20002;
+		ButtonMessage.Attach(getChildObject((int)eObject.GIFT_POPUP_SENT_OK), 20005);
 		UserPickel.mountPickelMasterDataList();
 		SetActive_GiftPopup(false);
 	}
@@ -391,16 +391,16 @@ public class FriendRoom : ManageObject
 				{
 					if (SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_Player_Friend_Max)
 					{
-						GameObject gameObject = getChildObject(7);
-						UILabel component = getChildObject(8).GetComponent<UILabel>();
+						GameObject gameObject = getChildObject((int)eObject.FRIEND_ROOM_POPUP);
+						UILabel component = getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>();
 						component.text = "フレンドが上限です。";
 						phase_ = ePhase.Popup;
 						gameObject.SetActive(true);
 					}
 					else if (SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_Target_Friend_Max)
 					{
-						GameObject gameObject2 = getChildObject(7);
-						UILabel component2 = getChildObject(8).GetComponent<UILabel>();
+						GameObject gameObject2 = getChildObject((int)eObject.FRIEND_ROOM_POPUP);
+						UILabel component2 = getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>();
 						component2.text = "相手のフレンド数が上限に達しています。";
 						phase_ = ePhase.Popup;
 						gameObject2.SetActive(true);
@@ -434,8 +434,8 @@ public class FriendRoom : ManageObject
 					if (SystemRoot.Network_Ctrl_.Code == ENetworkCode.eErrorId_Gift_Point_Max)
 					{
 						phase_ = ePhase.Popup;
-						getChildObject(8).GetComponent<UILabel>().text = "ギフトの値が不正です。";
-						getChildObject(7).SetActive(true);
+						getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>().text = "ギフトの値が不正です。";
+						getChildObject((int)eObject.FRIEND_ROOM_POPUP).SetActive(true);
 					}
 					else
 					{
@@ -457,8 +457,8 @@ public class FriendRoom : ManageObject
 				}
 				if (net_phase_ == eNetPhase.Clap_hand)
 				{
-					GameObject gameObject3 = getChildObject(7);
-					UILabel component3 = getChildObject(8).GetComponent<UILabel>();
+					GameObject gameObject3 = getChildObject((int)eObject.FRIEND_ROOM_POPUP);
+					UILabel component3 = getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>();
 					FriendData.Data moveRoomData = FriendData.MoveRoomData;
 					// A nonzero other_player_id means the applause went through. The popup then
 					// shows the stones earned: 20 for a friend and 5 for anyone else, matching
@@ -756,7 +756,7 @@ public class FriendRoom : ManageObject
 			switch ((eButtonId)buttonId)
 			{
 			case eButtonId.CLOSE:
-				getChildObject(7).SetActive(false);
+				getChildObject((int)eObject.FRIEND_ROOM_POPUP).SetActive(false);
 				phase_ = ePhase.Loop;
 				// Phase is set to Loop just above, so this branch always moves to Achieve_in. The
 				// reward popup then follows from Achieve_loop.
@@ -785,7 +785,7 @@ public class FriendRoom : ManageObject
 				net_phase_ = eNetPhase.Rejection;
 				break;
 			case eButtonId.CLOSE:
-				getChildObject(5).SetActive(false);
+				getChildObject((int)eObject.FRIEND_REGIST_POPUP).SetActive(false);
 				phase_ = ePhase.Loop;
 				break;
 			}
@@ -968,14 +968,14 @@ public class FriendRoom : ManageObject
 		if (flag)
 		{
 			phase_ = ePhase.Regist;
-			getChildObject(6).GetComponent<UILabel>().text = text;
-			getChildObject(5).SetActive(true);
+			getChildObject((int)eObject.FRIEND_REGIST_POPUP_TEXT).GetComponent<UILabel>().text = text;
+			getChildObject((int)eObject.FRIEND_REGIST_POPUP).SetActive(true);
 		}
 		else
 		{
 			phase_ = ePhase.Popup;
-			getChildObject(8).GetComponent<UILabel>().text = text;
-			getChildObject(7).SetActive(true);
+			getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>().text = text;
+			getChildObject((int)eObject.FRIEND_ROOM_POPUP).SetActive(true);
 		}
 	}
 
@@ -984,13 +984,13 @@ public class FriendRoom : ManageObject
 		main_phase_ = eMainPhase.Friend_List;
 		friendWindow_.gameObject.SetActive(true);
 		friendWindow_.SetPhase(FriendWindow.eViewType.FriendList);
-		getChildObject(0).GetComponent<UIButton>().isEnabled = false;
-		getChildObject(1).GetComponent<UIButton>().isEnabled = false;
+		getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = false;
+		getChildObject((int)eObject.FRIEND_CLAP_BTN).GetComponent<UIButton>().isEnabled = false;
 	}
 
 	private bool CloseAdmin()
 	{
-		getChildObject(14).SetActive(false);
+		getChildObject((int)eObject.FRIEND_ADMIN).SetActive(false);
 		if (childManager_ == null)
 		{
 			return false;
@@ -1008,8 +1008,8 @@ public class FriendRoom : ManageObject
 		main_phase_ = eMainPhase.ClapLog_List;
 		friendWindow_.gameObject.SetActive(true);
 		friendWindow_.SetPhase(FriendWindow.eViewType.ClapList);
-		getChildObject(0).GetComponent<UIButton>().isEnabled = false;
-		getChildObject(1).GetComponent<UIButton>().isEnabled = false;
+		getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = false;
+		getChildObject((int)eObject.FRIEND_CLAP_BTN).GetComponent<UIButton>().isEnabled = false;
 	}
 
 	private bool CloseClapLog()
@@ -1025,9 +1025,9 @@ public class FriendRoom : ManageObject
 		FriendData.Data data = FriendData.MoveRoomData;
 		data.status = FriendData.eFriendStatus.FRIEND;
 		phase_ = ePhase.Popup;
-		getChildObject(5).SetActive(false);
-		getChildObject(8).GetComponent<UILabel>().text = string.Format(friendMessage(message.e_friend.FRIEND_ALLOW), data.name);
-		getChildObject(7).SetActive(true);
+		getChildObject((int)eObject.FRIEND_REGIST_POPUP).SetActive(false);
+		getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>().text = string.Format(friendMessage(message.e_friend.FRIEND_ALLOW), data.name);
+		getChildObject((int)eObject.FRIEND_ROOM_POPUP).SetActive(true);
 	}
 
 	private void SendReject()
@@ -1035,9 +1035,9 @@ public class FriendRoom : ManageObject
 		FriendData.Data data = FriendData.MoveRoomData;
 		data.status = FriendData.eFriendStatus.NONE;
 		phase_ = ePhase.Popup;
-		getChildObject(5).SetActive(false);
-		getChildObject(8).GetComponent<UILabel>().text = string.Format(friendMessage(message.e_friend.FRIEND_REJECT), data.name);
-		getChildObject(7).SetActive(true);
+		getChildObject((int)eObject.FRIEND_REGIST_POPUP).SetActive(false);
+		getChildObject((int)eObject.FRIEND_ROOM_POPUP_TEXT).GetComponent<UILabel>().text = string.Format(friendMessage(message.e_friend.FRIEND_REJECT), data.name);
+		getChildObject((int)eObject.FRIEND_ROOM_POPUP).SetActive(true);
 	}
 
 	private void SendClap()
@@ -1053,11 +1053,11 @@ public class FriendRoom : ManageObject
 
 	private void SetActive_GiftPopup(bool bFlag, bool bBeforeSend = true)
 	{
-		getChildObject(18).SetActive(bFlag);
+		getChildObject((int)eObject.GIFT_POPUP).SetActive(bFlag);
 		if (bFlag)
 		{
-			getChildObject(19).SetActive(bBeforeSend);
-			getChildObject(27).SetActive(!bBeforeSend);
+			getChildObject((int)eObject.GIFT_POPUP_SEND).SetActive(bBeforeSend);
+			getChildObject((int)eObject.GIFT_POPUP_SENT).SetActive(!bBeforeSend);
 		}
 	}
 
@@ -1066,14 +1066,14 @@ public class FriendRoom : ManageObject
 		// The bonus line shows only for friends and only for a positive bonus; the bFriend
 		// argument is not used here.
 		bool flag = iBonusNum > 0 && FriendData.MoveRoomData.IsFriend();
-		getChildObject(41).SetActive(flag);
+		getChildObject((int)eObject.GIFT_BONUS_SENT).SetActive(flag);
 		if (flag)
 		{
-			getChildObject(43).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 42), iBonusNum);
-			getChildObject(42).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 41);
+			getChildObject((int)eObject.GIFT_BONUS_NUM_SENT).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 42), iBonusNum);
+			getChildObject((int)eObject.GIFT_BONUS_MESSAGE_SENT).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 41);
 		}
-		getChildObject(28).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 28), FriendData.MoveRoomData.name);
-		getChildObject(29).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 29), UserInfo_Event.SendGiftNum);
+		getChildObject((int)eObject.GIFT_POPUP_SENT_MESSAGE1).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 28), FriendData.MoveRoomData.name);
+		getChildObject((int)eObject.GIFT_POPUP_SENT_MESSAGE2).GetComponent<UILabel>().text = string.Format(Message.Instance.getMessage("friend", 29), UserInfo_Event.SendGiftNum);
 	}
 
 	/// <summary>
@@ -1148,13 +1148,13 @@ public class FriendRoom : ManageObject
 		}
 		if (FriendData.MoveRoomData.status == FriendData.eFriendStatus.FRIEND || FriendData.MoveRoomData.status == FriendData.eFriendStatus.FRI_APPL)
 		{
-			getChildObject(0).GetComponent<UIButton>().isEnabled = false;
+			getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = false;
 		}
 		else
 		{
-			getChildObject(0).GetComponent<UIButton>().isEnabled = true;
+			getChildObject((int)eObject.FRIEND_APPLY_BTN).GetComponent<UIButton>().isEnabled = true;
 		}
-		getChildObject(1).GetComponent<UIButton>().isEnabled = !FriendData.MoveRoomData.isTodayApplause;
+		getChildObject((int)eObject.FRIEND_CLAP_BTN).GetComponent<UIButton>().isEnabled = !FriendData.MoveRoomData.isTodayApplause;
 	}
 
 	private void MissionAchieveInitialize()

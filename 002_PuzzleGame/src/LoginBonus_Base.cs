@@ -119,17 +119,17 @@ public class LoginBonus_Base : ManageObject
 	{
 		// Child indices follow eObjects order, so a subclass's name list must keep that order (0
 		// item list, 1 dialog, 2 to 11 dialog parts, 14 skip tap, 15 board).
-		this.SetupUIData(this.getChildObject(0));
-		this.dialogImage_ = this.getChildObject(2).GetComponent<UISprite>();
-		this.dialogImageTex_ = this.getChildObject(3).GetComponent<UITexture>();
-		this.dialogName_ = this.getChildObject(4).GetComponent<UILabel>();
-		this.dialogNum_ = this.getChildObject(6).GetComponent<UILabel>();
-		this.dialogIndex_ = this.getChildObject(5).GetComponent<UILabel>();
-		this.dialogRarity_[0] = this.getChildObject(7).GetComponent<UISprite>();
-		this.dialogRarity_[1] = this.getChildObject(8).GetComponent<UISprite>();
-		this.dialogRarity_[2] = this.getChildObject(9).GetComponent<UISprite>();
-		this.dialogRarity_[3] = this.getChildObject(10).GetComponent<UISprite>();
-		this.dialogRarity_[4] = this.getChildObject(11).GetComponent<UISprite>();
+		this.SetupUIData(this.getChildObject((int)eObjects.ITEM_LIST));
+		this.dialogImage_ = this.getChildObject((int)eObjects.DIALOG_ITEM_IMAGE).GetComponent<UISprite>();
+		this.dialogImageTex_ = this.getChildObject((int)eObjects.DIALOG_ITEM_IMAGE_TEX).GetComponent<UITexture>();
+		this.dialogName_ = this.getChildObject((int)eObjects.DIALOG_ITEM_NAME).GetComponent<UILabel>();
+		this.dialogNum_ = this.getChildObject((int)eObjects.DIALOG_ITEM_NUM).GetComponent<UILabel>();
+		this.dialogIndex_ = this.getChildObject((int)eObjects.DIALOG_ITEM_INDEX).GetComponent<UILabel>();
+		this.dialogRarity_[0] = this.getChildObject((int)eObjects.DIALOG_ITEM_RARITY_N).GetComponent<UISprite>();
+		this.dialogRarity_[1] = this.getChildObject((int)eObjects.DIALOG_ITEM_RARITY_HN).GetComponent<UISprite>();
+		this.dialogRarity_[2] = this.getChildObject((int)eObjects.DIALOG_ITEM_RARITY_R).GetComponent<UISprite>();
+		this.dialogRarity_[3] = this.getChildObject((int)eObjects.DIALOG_ITEM_RARITY_HR).GetComponent<UISprite>();
+		this.dialogRarity_[4] = this.getChildObject((int)eObjects.DIALOG_ITEM_RARITY_SR).GetComponent<UISprite>();
 		this.SetupText();
 		// Runs on the scene manager, so phase stays INVALID and update does nothing until the
 		// master list is mounted; INIT is set only after that.
@@ -333,7 +333,7 @@ public class LoginBonus_Base : ManageObject
 	private void SetStampTween(int index)
 	{
 		this.uiData_[index].stamp.gameObject.SetActive(true);
-		this.getChildObject(14).SetActive(true);
+		this.getChildObject((int)eObjects.SKIP_TAP).SetActive(true);
 		TweenScale component = this.uiData_[index].stamp.GetComponent<TweenScale>();
 		if (component)
 		{
@@ -354,7 +354,7 @@ public class LoginBonus_Base : ManageObject
 			component2.tweenFactor = 0f;
 			component2.PlayForward();
 		}
-		TweenPosition component3 = this.getChildObject(15).GetComponent<TweenPosition>();
+		TweenPosition component3 = this.getChildObject((int)eObjects.BOARD_THIS).GetComponent<TweenPosition>();
 		if (component3)
 		{
 			this.isAnimPosition_ = true;
@@ -367,7 +367,7 @@ public class LoginBonus_Base : ManageObject
 
 	private void EndAnimStamp()
 	{
-		this.getChildObject(14).SetActive(false);
+		this.getChildObject((int)eObjects.SKIP_TAP).SetActive(false);
 		this.isSkip_ = false;
 	}
 
@@ -377,7 +377,7 @@ public class LoginBonus_Base : ManageObject
 
 	protected virtual void EndProc()
 	{
-		this.getChildObject(15).SetActive(false);
+		this.getChildObject((int)eObjects.BOARD_THIS).SetActive(false);
 		this.isClose_ = true;
 	}
 
@@ -406,7 +406,7 @@ public class LoginBonus_Base : ManageObject
 			{
 				component2.tweenFactor = 1f;
 			}
-			TweenPosition component3 = this.getChildObject(15).GetComponent<TweenPosition>();
+			TweenPosition component3 = this.getChildObject((int)eObjects.BOARD_THIS).GetComponent<TweenPosition>();
 			if (component3)
 			{
 				component3.tweenFactor = 1f;
@@ -672,7 +672,7 @@ public class LoginBonus_Base : ManageObject
 
 	private void SwitchDialog(bool enable)
 	{
-		this.getChildObject(1).SetActive(enable);
+		this.getChildObject((int)eObjects.DIALOG).SetActive(enable);
 		if (enable)
 		{
 			this.PlaySEWindowOpen();
@@ -759,12 +759,12 @@ public class LoginBonus_Base : ManageObject
 			}
 		}
 		// Children 22 and 12 are the main and dialog button labels; both get the same common text.
-		uILabel = this.getChildObject(22).GetComponent<UILabel>();
+		uILabel = this.getChildObject((int)eObjects.BUT_TEXT).GetComponent<UILabel>();
 		if (uILabel)
 		{
 			uILabel.text = string.Empty + Message.Instance.getMessage("common", 4);
 		}
-		uILabel = this.getChildObject(12).GetComponent<UILabel>();
+		uILabel = this.getChildObject((int)eObjects.DIALOG_ITEM_BUT_TEXT).GetComponent<UILabel>();
 		if (uILabel)
 		{
 			uILabel.text = string.Empty + Message.Instance.getMessage("common", 4);

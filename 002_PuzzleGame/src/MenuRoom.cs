@@ -254,12 +254,12 @@ public class MenuRoom : ManageObject
 	public override void initialize()
 	{
 		setChildObjectList(objectNameList);
-		nowTex_ = getChildObject(0).GetComponent<UITexture>();
-		windowTex_ = getChildObject(2).GetComponent<UITexture>();
-		windowRoomNo_ = getChildObject(3).GetComponent<UILabel>();
-		dialogDelText_ = getChildObject(13).GetComponent<UILabel>();
-		dialogChangeText_ = getChildObject(14).GetComponent<UILabel>();
-		dialogUseText_ = getChildObject(15).GetComponent<UILabel>();
+		nowTex_ = getChildObject((int)eObjects.NOW_TEX).GetComponent<UITexture>();
+		windowTex_ = getChildObject((int)eObjects.WINDOW_TEX).GetComponent<UITexture>();
+		windowRoomNo_ = getChildObject((int)eObjects.WINDOW_ROOM_NO).GetComponent<UILabel>();
+		dialogDelText_ = getChildObject((int)eObjects.DIALOG_DEL_TEXT).GetComponent<UILabel>();
+		dialogChangeText_ = getChildObject((int)eObjects.DIALOG_CHANGE_TEXT).GetComponent<UILabel>();
+		dialogUseText_ = getChildObject((int)eObjects.DIALOG_USE_TEXT).GetComponent<UILabel>();
 		SetupText();
 		RoomLoadAll();
 		nowTex_.mainTexture = LoadImage(0);
@@ -289,20 +289,20 @@ public class MenuRoom : ManageObject
 		decoCap_ = GameObject.Find("DecorationRoot/Camera/camera_cap").GetComponent<DecorationCapture>();
 		camera_ = GameObject.Find("DecorationRoot/Camera").GetComponent<Camera>();
 		decoCap_.gameObject.SetActive(true);
-		ButtonMessage.Attach(getChildObject(17), 200);
+		ButtonMessage.Attach(getChildObject((int)eObjects.TWITTER_BUT), 200);
 		// The Facebook button is hidden unless Facebook posting is enabled.
 		if (GameCommon.IsFacebookPost)
 		{
-			ButtonMessage.Attach(getChildObject(18), 201);
+			ButtonMessage.Attach(getChildObject((int)eObjects.FACEBOOK_BUT), 201);
 		}
 		else
 		{
-			getChildObject(18).SetActive(false);
+			getChildObject((int)eObjects.FACEBOOK_BUT).SetActive(false);
 		}
-		ButtonMessage.Attach(getChildObject(19), 202);
-		ButtonMessage.Attach(getChildObject(16), 203);
+		ButtonMessage.Attach(getChildObject((int)eObjects.INSTAGRAM_BUT), 202);
+		ButtonMessage.Attach(getChildObject((int)eObjects.LINE_BUT), 203);
 		nowRoom_.FurnitureList = Furniture.FurnitureDataMaker.Instance.ReplicationRoomFurniture(UserInfo.RoomFurniture);
-		postWindow_ = getChildObject(30).GetComponent<PostWindowManager>();
+		postWindow_ = getChildObject((int)eObjects.POST_DIALOG).GetComponent<PostWindowManager>();
 		postWindow_.Init();
 		phase_ = ePhase.INIT;
 	}
@@ -768,12 +768,12 @@ public class MenuRoom : ManageObject
 			// The change in finger distance in world units, multiplied by 3, becomes the scale
 			// step. The preview is kept between 1× and 1.3×.
 			float num3 = (num - num2) * 3f;
-			Vector3 localScale = getChildObject(1).transform.localScale;
+			Vector3 localScale = getChildObject((int)eObjects.WINDOW).transform.localScale;
 			localScale.x += num3;
 			localScale.y += num3;
 			localScale.x = Mathf.Clamp(localScale.x, 1f, 1.3f);
 			localScale.y = Mathf.Clamp(localScale.y, 1f, 1.3f);
-			getChildObject(1).transform.localScale = localScale;
+			getChildObject((int)eObjects.WINDOW).transform.localScale = localScale;
 		}
 	}
 
@@ -904,7 +904,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchDialogConfirmation(bool enable)
 	{
-		getChildObject(12).SetActive(enable);
+		getChildObject((int)eObjects.DIALOG_CON).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -913,7 +913,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchDialogDelete(bool enable)
 	{
-		getChildObject(8).SetActive(enable);
+		getChildObject((int)eObjects.DIALOG_DEL).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -932,7 +932,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchDialogChange(bool enable)
 	{
-		getChildObject(10).SetActive(enable);
+		getChildObject((int)eObjects.DILAOG_CHANGE).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -951,7 +951,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchDialogUse(bool enable)
 	{
-		getChildObject(9).SetActive(enable);
+		getChildObject((int)eObjects.DIALOG_USE).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -970,7 +970,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchDialogOverwrite(bool enable)
 	{
-		getChildObject(11).SetActive(enable);
+		getChildObject((int)eObjects.DIALOG_OVERWRITE).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -979,7 +979,7 @@ public class MenuRoom : ManageObject
 
 	private void SwitchRoom(bool enable)
 	{
-		getChildObject(1).SetActive(enable);
+		getChildObject((int)eObjects.WINDOW).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -989,7 +989,7 @@ public class MenuRoom : ManageObject
 	private void SwitchRoom(int roomNo, bool enable)
 	{
 		// Resets the zoom so each preview opens at 1×.
-		getChildObject(1).transform.localScale = Vector3.one;
+		getChildObject((int)eObjects.WINDOW).transform.localScale = Vector3.one;
 		SwitchRoom(enable);
 		if ((bool)windowRoomNo_)
 		{
@@ -1194,41 +1194,41 @@ public class MenuRoom : ManageObject
 	private void SetupText()
 	{
 		UILabel component;
-		component = getChildObject(20).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.NOWPOS_TEXT).GetComponent<UILabel>();
 		if ((bool)component)
 		{
 			component.text = string.Empty + Message.Instance.getMessage("decoration", 13);
 		}
-		component = getChildObject(21).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.DIALOG_OVERRIDE_TEXT).GetComponent<UILabel>();
 		if ((bool)component)
 		{
 			component.text = string.Empty + Message.Instance.getMessage("decoration", 23);
 		}
-		component = getChildObject(22).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.DIALOG_DEL_CON_TEXT).GetComponent<UILabel>();
 		if ((bool)component)
 		{
 			component.text = string.Empty + Message.Instance.getMessage("decoration", 22);
 		}
-		component = getChildObject(23).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.ZOOM_WINDOW_ROOM_TEXT).GetComponent<UILabel>();
 		if ((bool)component)
 		{
 			component.text = string.Empty + Message.Instance.getMessage("decoration", 14);
 		}
-		GameObject gameObject = getChildObject(29);
+		GameObject gameObject = getChildObject((int)eObjects.CLOSE_BUTTON);
 		component = gameObject.transform.FindChild("cancel_button_txt").GetComponent<UILabel>();
 		if ((bool)component)
 		{
 			component.text = string.Empty + Message.Instance.getMessage("common", 4);
 		}
-		SetupTextButton(getChildObject(25));
-		SetupTextButton(getChildObject(28));
-		SetupTextButton(getChildObject(26));
-		SetupTextButton(getChildObject(24));
-		SetupTextButton(getChildObject(27));
-		SetupTextWindow(getChildObject(4));
-		SetupTextWindow(getChildObject(5));
-		SetupTextWindow(getChildObject(6));
-		SetupTextWindow(getChildObject(7));
+		SetupTextButton(getChildObject((int)eObjects.CAT_BOX));
+		SetupTextButton(getChildObject((int)eObjects.CHANGE_BOX));
+		SetupTextButton(getChildObject((int)eObjects.DEL_BOX));
+		SetupTextButton(getChildObject((int)eObjects.OVERWRITE_BOX));
+		SetupTextButton(getChildObject((int)eObjects.USE_BOX));
+		SetupTextWindow(getChildObject((int)eObjects.WINDOW_1));
+		SetupTextWindow(getChildObject((int)eObjects.WINDOW_2));
+		SetupTextWindow(getChildObject((int)eObjects.WINDOW_3));
+		SetupTextWindow(getChildObject((int)eObjects.WINDOW_4));
 	}
 
 	private void SetupTextButton(GameObject obj)

@@ -226,7 +226,7 @@ public class ObjectMissionPanel : ManageObject
 	/// </summary>
 	private void SetupDailyAchieve()
 	{
-		Transform trans = getChildObject(0).transform.FindChild("option_d_win");
+		Transform trans = getChildObject((int)eObjects.DAILY_OR_ACHIEVE).transform.FindChild("option_d_win");
 
 		if(trans)
 		{
@@ -246,12 +246,12 @@ public class ObjectMissionPanel : ManageObject
 		}
 
 		// 一度使っているやつを使う
-		for(int i = 0;i < getChildObject(3).transform.childCount;++i)
+		for(int i = 0;i < getChildObject((int)eObjects.DAILY_OR_ACHIEVE_TEMP).transform.childCount;++i)
 		{
-			objCache_.Add(getChildObject(3).transform.GetChild(i).gameObject);
+			objCache_.Add(getChildObject((int)eObjects.DAILY_OR_ACHIEVE_TEMP).transform.GetChild(i).gameObject);
 		}
 
-		scrollBar_ = getChildObject(5).GetComponent<UIScrollBar>();
+		scrollBar_ = getChildObject((int)eObjects.SCROLLBAR).GetComponent<UIScrollBar>();
 	}
 
 
@@ -277,7 +277,7 @@ public class ObjectMissionPanel : ManageObject
 
 		// The day bar only appears when a day string is given; the challenge list passes an empty
 		// string.
-		getChildObject(4).SetActive(string.IsNullOrEmpty(days) == false);
+		getChildObject((int)eObjects.DAILY_OR_ACHIEVE_DAY_BG).SetActive(string.IsNullOrEmpty(days) == false);
 
 		SwitchDailyAchieve(enable);
 	}

@@ -280,82 +280,82 @@ public class ObjectModelChange : ManageObject
 
 	private void SetupText()
 	{
-		UILabel component = getChildObject(11).GetComponent<UILabel>();
+		UILabel component = getChildObject((int)eObjects.MS_TITLE_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 50);
 		}
-		component = getChildObject(12).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.MS_TITLE_S_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 50);
 		}
-		component = getChildObject(13).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.MS_INPUT_BUT_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 68);
 		}
-		component = getChildObject(14).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.MS_PUBLISH_BUT_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 69);
 		}
-		component = getChildObject(15).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PW_INPUT_TITLE_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 70);
 		}
-		component = getChildObject(16).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PW_INPUT_TITLE_S_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 70);
 		}
-		component = getChildObject(17).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PS_INPUT_MSG).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 73);
 		}
-		component = getChildObject(18).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PS_INPUT_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 71);
 		}
-		component = getChildObject(19).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PS_INPUT_BUT_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 72);
 		}
-		component = getChildObject(20).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_TITLE_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 74);
 		}
-		component = getChildObject(21).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_TITLE_S_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 74);
 		}
-		component = getChildObject(22).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_MSG).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 75);
 		}
-		component = getChildObject(23).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_OK_BUT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("common", 7);
 		}
-		component = getChildObject(24).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_PW_TITLE_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 76);
 		}
-		component = getChildObject(25).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_PW_TITLE_S_TEXT).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 76);
 		}
-		component = getChildObject(26).GetComponent<UILabel>();
+		component = getChildObject((int)eObjects.PUBLISH_PW_MSG).GetComponent<UILabel>();
 		if (component != null)
 		{
 			component.text = Message.Instance.getMessage("decoration", 77);
@@ -363,10 +363,10 @@ public class ObjectModelChange : ManageObject
 		// Each of the four sub-windows gets the same close-button caption.
 		GameObject[] array = new GameObject[4]
 		{
-			getChildObject(0).transform.FindChild("option_i_win").gameObject,
-			getChildObject(3).transform.FindChild("option_k_win").gameObject,
-			getChildObject(5).transform.FindChild("option_l_win").gameObject,
-			getChildObject(4).transform.FindChild("option_m_win").gameObject
+			getChildObject((int)eObjects.MODELSCHANGE).transform.FindChild("option_i_win").gameObject,
+			getChildObject((int)eObjects.PW_INPUT).transform.FindChild("option_k_win").gameObject,
+			getChildObject((int)eObjects.PW_CON).transform.FindChild("option_l_win").gameObject,
+			getChildObject((int)eObjects.PW_PUBLISH).transform.FindChild("option_m_win").gameObject
 		};
 		for (int i = 0; i < array.Length; i++)
 		{
@@ -390,7 +390,7 @@ public class ObjectModelChange : ManageObject
 
 	private void SwitchSubWindowModelsChange(bool enable)
 	{
-		getChildObject(0).SetActive(enable);
+		getChildObject((int)eObjects.MODELSCHANGE).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -406,7 +406,7 @@ public class ObjectModelChange : ManageObject
 			inherit_.value = string.Empty;
 			InheritButCover(false);
 		}
-		getChildObject(3).SetActive(enable);
+		getChildObject((int)eObjects.PW_INPUT).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -415,7 +415,7 @@ public class ObjectModelChange : ManageObject
 
 	private void SwitchSubWindowPasswordCon(bool enable)
 	{
-		getChildObject(5).SetActive(enable);
+		getChildObject((int)eObjects.PW_CON).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -424,7 +424,7 @@ public class ObjectModelChange : ManageObject
 
 	private void SwitchSubWindowPasswordPublish(bool enable)
 	{
-		getChildObject(4).SetActive(enable);
+		getChildObject((int)eObjects.PW_PUBLISH).SetActive(enable);
 		if (enable)
 		{
 			PlaySEWindowOpen();
@@ -433,26 +433,26 @@ public class ObjectModelChange : ManageObject
 
 	private void SetupModelsChange()
 	{
-		Transform transform = getChildObject(0).transform.FindChild("option_i_win");
+		Transform transform = getChildObject((int)eObjects.MODELSCHANGE).transform.FindChild("option_i_win");
 		SetButtonMessage(transform, eButtonId.MODELSCHANGE_CLOSE);
-		transform = getChildObject(3).transform.FindChild("option_k_win");
+		transform = getChildObject((int)eObjects.PW_INPUT).transform.FindChild("option_k_win");
 		SetButtonMessage(transform, eButtonId.INPUT_PASSWORD_CLOSE);
-		transform = getChildObject(4).transform.FindChild("option_m_win");
+		transform = getChildObject((int)eObjects.PW_PUBLISH).transform.FindChild("option_m_win");
 		SetButtonMessage(transform, eButtonId.PUBLISH_CLOSE);
-		transform = getChildObject(5).transform.FindChild("option_l_win");
+		transform = getChildObject((int)eObjects.PW_CON).transform.FindChild("option_l_win");
 		SetButtonMessage(transform, eButtonId.PASSWORD_CLOSE);
-		ButtonMessage.Attach(getChildObject(1), offsetButtonId_ + 5);
-		ButtonMessage.Attach(getChildObject(2), offsetButtonId_ + 6);
-		ButtonMessage.Attach(getChildObject(8), offsetButtonId_ + 8);
-		ButtonMessage.Attach(getChildObject(7), offsetButtonId_ + 7);
-		inherit_ = getChildObject(9).GetComponent<UIInput>();
+		ButtonMessage.Attach(getChildObject((int)eObjects.MODELSCHANGE_BUT_00), offsetButtonId_ + 5);
+		ButtonMessage.Attach(getChildObject((int)eObjects.MODELSCHANGE_BUT_01), offsetButtonId_ + 6);
+		ButtonMessage.Attach(getChildObject((int)eObjects.DATA_INHERIT_BUT), offsetButtonId_ + 8);
+		ButtonMessage.Attach(getChildObject((int)eObjects.PW_PUBLISH_OK_BUT), offsetButtonId_ + 7);
+		inherit_ = getChildObject((int)eObjects.INHERIT_INPUT).GetComponent<UIInput>();
 		if (inherit_ != null)
 		{
 			inherit_.label.text = Message.Instance.getMessage("decoration", 64);
 			EventDelegate.Add(inherit_.onSubmit, onInputInherit);
 			EventDelegate.Add(inherit_.onChange, onInputInheritChange);
 		}
-		inheritPassword_ = getChildObject(6).GetComponent<UILabel>();
+		inheritPassword_ = getChildObject((int)eObjects.PW_CON_TEXT).GetComponent<UILabel>();
 		if (inheritPassword_ != null)
 		{
 			inheritPassword_.text = string.Empty + UserInfo.InheritPassword;
@@ -461,14 +461,14 @@ public class ObjectModelChange : ManageObject
 
 	private void InheritButCover(bool enable)
 	{
-		UIButton component = getChildObject(8).GetComponent<UIButton>();
+		UIButton component = getChildObject((int)eObjects.DATA_INHERIT_BUT).GetComponent<UIButton>();
 		if (component != null)
 		{
 			component.enabled = enable;
 		}
 		// The cover object is shown exactly when the transfer button is disabled, so the two
 		// always stay in opposite states.
-		getChildObject(10).SetActive(!enable);
+		getChildObject((int)eObjects.DATA_INHERIT_BUT_COVER).SetActive(!enable);
 	}
 
 	private void onInputInherit()

@@ -956,7 +956,7 @@ public class SceneFriendRoom : ManageObject
 	{
 		// Child index 1 is CAMERA_BG, the camera that pan and pinch also move, so the buttons zoom
 		// the same view the fingers do.
-		GameObject cameraObj = getChildObject( 1 );
+		GameObject cameraObj = getChildObject( (int)eObject.CAMERA_BG );
 		Camera camera = cameraObj.GetComponent<Camera>();
 
 		float orthograpchicSize = camera.orthographicSize;
@@ -1307,7 +1307,7 @@ public class SceneFriendRoom : ManageObject
 				beginPos = InputManager.Position();
 				// Child 1 is CAMERA_BG; its position at drag start is the base that
 				// decorationMainMove adds the drag offset to.
-				cameraMove_ = getChildObject( 1 ).transform.localPosition;
+				cameraMove_ = getChildObject( (int)eObject.CAMERA_BG ).transform.localPosition;
 				isMainMove_ = true;
 				isTouching = false;
 			}

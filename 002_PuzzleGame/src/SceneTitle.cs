@@ -155,41 +155,41 @@ public class SceneTitle : ManageObject
 		// Later code checks for null before using it.
 		if (Common.Flag.Get(62))
 		{
-			getChildObject(1).SetActive(false);
+			getChildObject((int)eObjects.KISYU_BUT).SetActive(false);
 		}
 		else
 		{
 			modelChange_ = new ObjectModelChange();
 			modelChange_.Type = ObjectModelChange.eType.INPUT_ONLY;
 			modelChange_.OffsetButtonId = 10;
-			modelChange_.setupObject(define.eManages.MODELCHANGE, getChildObject(0));
-			ButtonMessage.Attach(getChildObject(1), 1);
+			modelChange_.setupObject(define.eManages.MODELCHANGE, getChildObject((int)eObjects.MODELCHANGE));
+			ButtonMessage.Attach(getChildObject((int)eObjects.KISYU_BUT), 1);
 		}
-		ButtonMessage.Attach(getChildObject(2), 2);
-		ButtonMessage.Attach(getChildObject(4), 4);
-		label_userId = getChildObject(6).GetComponent<UILabel>();
+		ButtonMessage.Attach(getChildObject((int)eObjects.START_BUT), 2);
+		ButtonMessage.Attach(getChildObject((int)eObjects.CACHE_CLEAR_BUT), 4);
+		label_userId = getChildObject((int)eObjects.LABEL_USERID).GetComponent<UILabel>();
 		UpdateUserIDText();
-		getChildObject(3).SetActive(true);
-		ButtonMessage.Attach(getChildObject(3), 3);
+		getChildObject((int)eObjects.GooglePlayBtn).SetActive(true);
+		ButtonMessage.Attach(getChildObject((int)eObjects.GooglePlayBtn), 3);
 		ChangeGooglePlayText();
 		phase_ = ePhase.AssetInit;
 		mEventKind_ = eEventKind.None;
 		mEventPhase_ = eEventPhase.eInit;
 		PushNotificationManager.Instance.Init();
 		GameCommon.MovieClear();
-		getChildObject(5).GetComponent<UILabel>().text = "Ver " + VersionManager.AppVersion;
+		getChildObject((int)eObjects.LABEL_VERSION).GetComponent<UILabel>().text = "Ver " + VersionManager.AppVersion;
 		Common.Flag.Set(9);
 		serviceType = GameCommon.ServiceType;
-		serviceEnd = getChildObject(7).GetComponent<ServiceEnd>();
+		serviceEnd = getChildObject((int)eObjects.CAMERA).GetComponent<ServiceEnd>();
 		serviceEnd.Init(serviceType);
 		// A non-zero service type hides every button, and update then sends the title to
 		// ServiceEndUpdate, which never leaves that phase.
 		if (serviceType != 0)
 		{
-			getChildObject(3).SetActive(false);
-			getChildObject(1).SetActive(false);
-			getChildObject(4).SetActive(false);
-			getChildObject(2).SetActive(false);
+			getChildObject((int)eObjects.GooglePlayBtn).SetActive(false);
+			getChildObject((int)eObjects.KISYU_BUT).SetActive(false);
+			getChildObject((int)eObjects.CACHE_CLEAR_BUT).SetActive(false);
+			getChildObject((int)eObjects.START_BUT).SetActive(false);
 		}
 	}
 
@@ -302,7 +302,7 @@ public class SceneTitle : ManageObject
 					phase_ = ePhase.NetWork_TutorialTipsInit;
 				}
 				NormalLoadingManager.getInstance().SetActive();
-				getChildObject(2).SetActive(false);
+				getChildObject((int)eObjects.START_BUT).SetActive(false);
 			}
 			// The idle timer counts only frames with no escape dialog open, so an open dialog
 			// pauses it. After 30 seconds the title plays the movie scene, unless the debug
@@ -312,7 +312,7 @@ public class SceneTitle : ManageObject
 				SystemRoot.SoundManagerScript.BgmStop(SoundManager.eBgm.TITLE);
 				SystemRoot.SceneManagerScript.sendMessage(SceneManager.eSendMessage.AddScene, define.eScenes.Movie);
 				phase_ = ePhase.MovieWait;
-				getChildObject(2).SetActive(true);
+				getChildObject((int)eObjects.START_BUT).SetActive(true);
 			}
 			// The press branch and the idle-timeout branch can both move the phase away from
 			// UserWait in the same frame, so the escape-key dialog is only created if the phase is
@@ -988,11 +988,11 @@ public class SceneTitle : ManageObject
 	{
 		if (AchievementManager.IsLogin())
 		{
-			getChildObject(3).transform.FindChild("GooglePlay_login_txt").GetComponent<UILabel>().text = "ログアウト";
+			getChildObject((int)eObjects.GooglePlayBtn).transform.FindChild("GooglePlay_login_txt").GetComponent<UILabel>().text = "ログアウト";
 		}
 		else
 		{
-			getChildObject(3).transform.FindChild("GooglePlay_login_txt").GetComponent<UILabel>().text = "ログイン";
+			getChildObject((int)eObjects.GooglePlayBtn).transform.FindChild("GooglePlay_login_txt").GetComponent<UILabel>().text = "ログイン";
 		}
 	}
 
@@ -1008,11 +1008,11 @@ public class SceneTitle : ManageObject
 		{
 			if (UserInfo.Id <= 0)
 			{
-				getChildObject(6).SetActive(false);
+				getChildObject((int)eObjects.LABEL_USERID).SetActive(false);
 			}
 			else
 			{
-				getChildObject(6).SetActive(true);
+				getChildObject((int)eObjects.LABEL_USERID).SetActive(true);
 				label_userId.text = "ID." + UserInfo.Id;
 			}
 			prevUserId = UserInfo.Id;

@@ -125,7 +125,7 @@ public class StaminaWindow : ManageObject {
       // オーバーしていたらダイアログを表示する.
       this.phase_ = ePhase.StaminaOverDialogInit;
       this.getGameObject().SetActive(true);
-      this.getChildObject(0).SetActive(false);
+      this.getChildObject((int)eObject.DIALOG_PARENT).SetActive(false);
       return;
     }
 
@@ -138,7 +138,7 @@ public class StaminaWindow : ManageObject {
 
     this.phase_ = ePhase.Init;
     this.getGameObject().SetActive(true);
-    this.getChildObject(0).SetActive(true);
+    this.getChildObject((int)eObject.DIALOG_PARENT).SetActive(true);
 
     // 文章.
     this.getChildObject((int)eObject.TEXT_MSG).GetComponent<UILabel>().text = Message.Instance.getMessage("common", 49);
