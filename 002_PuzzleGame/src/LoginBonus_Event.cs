@@ -35,9 +35,9 @@ public class LoginBonus_Event : LoginBonus_Base
 		// indices.
 		this.setChildObjectList(this.objectNameList);
 		base.initialize();
-		this.getChildObject(16).SetActive(false);
-		EventListMng.GetEventInfo(this.eventId, false).SetTexture(EventInfo.eTextureKind.Banner_L, this.getChildObject(24).GetComponent<UITexture>());
-		this.getChildObject(15).SetActive(false);
+		this.getChildObject((int)eObjects.BOARD_OTHER).SetActive(false);
+		EventListMng.GetEventInfo(this.eventId, false).SetTexture(EventInfo.eTextureKind.Banner_L, this.getChildObject((int)eObjects.TEXTURE).GetComponent<UITexture>());
+		this.getChildObject((int)eObjects.BOARD_THIS).SetActive(false);
 	}
 
 	protected override bool IsStamp()
@@ -79,7 +79,7 @@ public class LoginBonus_Event : LoginBonus_Base
 	protected override void EndProc()
 	{
 		base.EndProc();
-		this.getChildObject(15).SetActive(false);
+		this.getChildObject((int)eObjects.BOARD_THIS).SetActive(false);
 		this.eventId = -1;
 	}
 
@@ -136,10 +136,10 @@ public class LoginBonus_Event : LoginBonus_Base
 		if (this.uiData_.Count > this.loginBonusDataList_.Count)
 		{
 			this.SetParameter(this.uiData_[this.loginBonusDataList_.Count - 1]);
-			this.getChildObject(23).GetComponent<UILabel>().text = string.Empty + this.loginBonusDataList_.Count;
+			this.getChildObject((int)eObjects.LASTDAY).GetComponent<UILabel>().text = string.Empty + this.loginBonusDataList_.Count;
 			this.SetParameter(this.uiData_[this.uiData_.Count - 1], this.loginBonusDataList_[this.loginBonusDataList_.Count - 1]);
 		}
-		this.getChildObject(15).SetActive(true);
+		this.getChildObject((int)eObjects.BOARD_THIS).SetActive(true);
 	}
 
 	protected override bool IsInsideMaxDay()
