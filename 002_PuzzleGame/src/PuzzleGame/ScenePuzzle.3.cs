@@ -477,7 +477,7 @@ namespace PuzzleGame
 					TomStageJerryMove();
 					
 					// ドアへズームアップ
-					if (!ZoomUp (getChildObject (6))) {
+					if (!ZoomUp (getChildObject ((int)eObject.TOM))) {
 						Phase_ = ePhase.JERRY_STAGE_INIT;
 					}
 					break;
@@ -635,7 +635,7 @@ namespace PuzzleGame
 			// Blocks that scroll out of view are moved under child 167. Keeping 167 on child 4's
 			// position each frame means they come back to the same place when moved back under
 			// child 4.
-			getChildObject ( 167 ).transform.position = getChildObject((int)eObject.BLOCK_TOP).transform.position;
+			getChildObject ( (int)eObject.BLOCK_RESERVE_ROOT ).transform.position = getChildObject((int)eObject.BLOCK_TOP).transform.position;
 			SetBlockVisible();
 			
 			// The phase wraps at PI so Sin stays between 0 and 1, giving a pulse with no negative
@@ -778,7 +778,7 @@ namespace PuzzleGame
 				return true;
 			}
 			
-			int Tom_CharaPos = CharaPos_to_Idx ( getChildObject ( 6 ) );
+			int Tom_CharaPos = CharaPos_to_Idx ( getChildObject ( (int)eObject.TOM ) );
 			eTutorialLabel EX_Tutorial_Kind = eTutorialLabel.EnumMax;
 			
 			for ( int j = 0; j < Tutorial_Define.mainPuzzle_CondirionList.Length; j ++ ) {

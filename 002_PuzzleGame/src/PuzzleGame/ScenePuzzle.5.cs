@@ -508,7 +508,7 @@ namespace PuzzleGame
 					// 元の表示位置が取得できている場合
 					if (BomScrollRetTarget_ > 0) {
 						// 画面内にいたら
-						GameObject top = getChildObject (6);
+						GameObject top = getChildObject ((int)eObject.TOM);
 						if (-0.7f < top.transform.position.y && top.transform.position.y < 0.7f) {
 							BomScrollRetTarget_ = 0f;
 							BomScrollPhase_ = eBomScrollPhase.WAIT;
@@ -554,7 +554,7 @@ namespace PuzzleGame
 		private void PeriodLineProc()
 		{
 			if (CurrentScene_ == define.eScenes.Puzzle) {
-				Vector3 tom_pos = getChildObject (6).transform.localPosition;
+				Vector3 tom_pos = getChildObject ((int)eObject.TOM).transform.localPosition;
 
 				for (int i = 0; i < PeriodLine_.Count; i++) {
 					// A line fires once, when the character's y reaches or drops below it. isOver
@@ -564,7 +564,7 @@ namespace PuzzleGame
 						PeriodMotion_ = true;
 						bPeriodTouchBlock = true;
 						SystemRoot.SoundManagerScript.JinglePlay (SoundManager.eJingle.PERIOD_LINE);
-						NextPeriodLengthLabel_ = getChildObject (22).GetComponent<UILabel> ();
+						NextPeriodLengthLabel_ = getChildObject ((int)eObject.NEXTPERIOD_LENGTH).GetComponent<UILabel> ();
 						// The label shows the next line's length, or the total row count after the
 						// last line, e.g. 120 blocks over 6 columns gives 20.
 						if (i + 1 < PeriodLine_.Count) {
