@@ -186,9 +186,9 @@ public class FriendRoom : ManageObject
 		getChildObject((int)eObject.FRIEND_GIFT_BTN).SetActive(false);
 		getChildObject((int)eObject.RANKING_BTN).SetActive(Common.Flag.Get(Common.eFlag.FLAG_PLACEMENT_ROOM));
 		Common.Flag.Remove(Common.eFlag.FLAG_PLACEMENT_ROOM);
-		ButtonMessage.Attach(getChildObject((int)eObject.RANKING_BTN), 10007);
-		ButtonMessage.Attach(getChildObject((int)eObject.DECO_GIFTICON), 10008);
-		ButtonMessage.Attach(getChildObject((int)eObject.GO_STAGESELECT), 10009);
+		ButtonMessage.Attach(getChildObject((int)eObject.RANKING_BTN), (int)eButtonId.Ranking);
+		ButtonMessage.Attach(getChildObject((int)eObject.DECO_GIFTICON), (int)eButtonId.ReceiveGift);
+		ButtonMessage.Attach(getChildObject((int)eObject.GO_STAGESELECT), (int)eButtonId.GoStageSelect);
 		friendWindow_ = NGUITools.AddChild(getChildObject((int)eObject.CAMERA), Resources.Load("Prefabs/decoration/admin_friend_list_test") as GameObject).GetComponent<FriendWindow>();
 		friendWindow_.initialize();
 		friendWindow_.gameObject.SetActive(false);
@@ -325,7 +325,7 @@ public class FriendRoom : ManageObject
 		getChildObject((int)eObject.FRIEND_GIFT_BTN).GetComponent<ButtonMessage>().buttonId = 10005;
 		getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponent<ButtonMessage>().buttonId = 20001;
 		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponent<ButtonMessage>().buttonId = 20002;
-		ButtonMessage.Attach(getChildObject((int)eObject.GIFT_POPUP_SENT_OK), 20005);
+		ButtonMessage.Attach(getChildObject((int)eObject.GIFT_POPUP_SENT_OK), (int)eButtonId.SENT_OK);
 		UserPickel.mountPickelMasterDataList();
 		SetActive_GiftPopup(false);
 	}
