@@ -322,9 +322,9 @@ public class FriendRoom : ManageObject
 		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponentInChildren<UILabel>().text = Message.Instance.getMessage("common", 1);
 		getChildObject((int)eObject.FRIEND_GIFT_BTN_TEXT).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 22);
 		getChildObject((int)eObject.GIFT_POPUP_NUMTEXT).GetComponent<UILabel>().text = Message.Instance.getMessage("friend", 31);
-		getChildObject((int)eObject.FRIEND_GIFT_BTN).GetComponent<ButtonMessage>().buttonId = 10005;
-		getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponent<ButtonMessage>().buttonId = 20001;
-		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponent<ButtonMessage>().buttonId = 20002;
+		getChildObject((int)eObject.FRIEND_GIFT_BTN).GetComponent<ButtonMessage>().buttonId = (int)eButtonId.GIFT;
+		getChildObject((int)eObject.GIFT_POPUP_DECADE).GetComponent<ButtonMessage>().buttonId = (int)eButtonId.YES;
+		getChildObject((int)eObject.GIFT_POPUP_CANCEL).GetComponent<ButtonMessage>().buttonId = (int)eButtonId.NO;
 		ButtonMessage.Attach(getChildObject((int)eObject.GIFT_POPUP_SENT_OK), (int)eButtonId.SENT_OK);
 		UserPickel.mountPickelMasterDataList();
 		SetActive_GiftPopup(false);
