@@ -289,18 +289,18 @@ public class MenuRoom : ManageObject
 		decoCap_ = GameObject.Find("DecorationRoot/Camera/camera_cap").GetComponent<DecorationCapture>();
 		camera_ = GameObject.Find("DecorationRoot/Camera").GetComponent<Camera>();
 		decoCap_.gameObject.SetActive(true);
-		ButtonMessage.Attach(getChildObject((int)eObjects.TWITTER_BUT), 200);
+		ButtonMessage.Attach(getChildObject((int)eObjects.TWITTER_BUT), (int)eButtonId.TWITTER);
 		// The Facebook button is hidden unless Facebook posting is enabled.
 		if (GameCommon.IsFacebookPost)
 		{
-			ButtonMessage.Attach(getChildObject((int)eObjects.FACEBOOK_BUT), 201);
+			ButtonMessage.Attach(getChildObject((int)eObjects.FACEBOOK_BUT), (int)eButtonId.FACEBOOK);
 		}
 		else
 		{
 			getChildObject((int)eObjects.FACEBOOK_BUT).SetActive(false);
 		}
-		ButtonMessage.Attach(getChildObject((int)eObjects.INSTAGRAM_BUT), 202);
-		ButtonMessage.Attach(getChildObject((int)eObjects.LINE_BUT), 203);
+		ButtonMessage.Attach(getChildObject((int)eObjects.INSTAGRAM_BUT), (int)eButtonId.INSTAGRAM);
+		ButtonMessage.Attach(getChildObject((int)eObjects.LINE_BUT), (int)eButtonId.LINE);
 		nowRoom_.FurnitureList = Furniture.FurnitureDataMaker.Instance.ReplicationRoomFurniture(UserInfo.RoomFurniture);
 		postWindow_ = getChildObject((int)eObjects.POST_DIALOG).GetComponent<PostWindowManager>();
 		postWindow_.Init();
