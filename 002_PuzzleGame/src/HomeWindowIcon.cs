@@ -197,43 +197,43 @@ public class HomeWindowIcon
 		switch (icon)
 		{
 			case eWindowIcon.Door:
-				ButtonMessage.Attach(arrowObj_, 12002);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.COMMUNITY);
 				isFurniture_ = true;
 				break;
 			case eWindowIcon.Bookshelf:
-				ButtonMessage.Attach(arrowObj_, 12005);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.BOOK);
 				isFurniture_ = true;
 				break;
 			case eWindowIcon.Post:
-				ButtonMessage.Attach(arrowObj_, 12007);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.POST);
 				break;
 			case eWindowIcon.TV:
 				createSubObject(gameObject, "Prefabs/decoration/tv_movie_icon");
-				ButtonMessage.Attach(arrowObj_, 12009);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.TV);
 				updateSubObjPos_ = true;
 				isFurniture_ = true;
 				break;
 			case eWindowIcon.Blacksmith:
-				ButtonMessage.Attach(arrowObj_, 12001);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.PICKEL);
 				tmpComponent = arrowObj_.AddComponent<Tutorial_LookingButton>();
 				tmpComponent.SetButtonID(eTutorialButtonID.Home_PickelForge);
 				break;
 			case eWindowIcon.Gacha:
-				ButtonMessage.Attach(arrowObj_, 12003);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.GACHA);
 				tmpComponent = arrowObj_.AddComponent<Tutorial_LookingButton>();
 				tmpComponent.SetButtonID(eTutorialButtonID.Home_GachaTent);
 				break;
 			case eWindowIcon.Tell:
-				ButtonMessage.Attach(arrowObj_, 12000);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.FURNITURE);
 				tmpComponent = arrowObj_.AddComponent<Tutorial_LookingButton>();
 				tmpComponent.SetButtonID(eTutorialButtonID.Home_CallBox);
 				break;
 			case eWindowIcon.ETC:
-				ButtonMessage.Attach(arrowObj_, 12004);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.ETC);
 				isFurniture_ = true;
 				break;
 			case eWindowIcon.Kids:
-				ButtonMessage.Attach(arrowObj_, 12008);
+				ButtonMessage.Attach(arrowObj_, (int)SceneDecoration.eButtonIdHome.KIDS_BOOK);
 				isFurniture_ = true;
 				break;
 		}
@@ -301,7 +301,7 @@ public class HomeWindowIcon
 			break;
 		}
 
-		ButtonMessage.Attach(iconObj_, 12011, collaboId_);
+		ButtonMessage.Attach(iconObj_, (int)SceneDecoration.eButtonIdHome.COLLABO_ICON, collaboId_);
 		isFurniture_ = true;
 
 		CircleCollider2D collider = parentObj_.GetComponent<CircleCollider2D>();
