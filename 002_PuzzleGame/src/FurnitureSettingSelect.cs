@@ -4578,7 +4578,7 @@ public class FurnitureSettingSelect : ManageObject
 		groupScrollView_ =
 			getChildObject( (int)eObjects.GROUP_SCROLLVIEW ).GetComponent<UIScrollView>();
 
-		ButtonMessage.Attach(getChildObject((int)eObjects.GOTOSTAGE_MATERIAL), 10011 );
+		ButtonMessage.Attach(getChildObject((int)eObjects.GOTOSTAGE_MATERIAL), (int)Furniture.eButtonIdCom.GO_FURNITURESTAGE );
 
 		// Set last, after every child reference exists, because update starts acting on it in the
 		// next frame.
