@@ -1044,9 +1044,7 @@ public class OptionSelect : ManageObject {
 		for( ii=(int)eObjects.BUTTON_START; ii<=(int)eObjects.BUTTON_END; ii++ ) {
 			ButtonMessage.Attach( getChildObject( ii ), ii );
 		}
-        // 10000 must stay equal to eButtonId.BUTTON_ASSET_CANCEL, because receiveButtonMessage
-        // casts this id straight to eButtonId.
-        ButtonMessage.Attach( getChildObject( (int)eObjects.BUTTON_ASSET_CANCEL ), 10000);
+        ButtonMessage.Attach( getChildObject( (int)eObjects.BUTTON_ASSET_CANCEL ), (int)eButtonId.BUTTON_ASSET_CANCEL);
 
 		Transform tf = null;
 
