@@ -344,11 +344,11 @@ public class FriendAdmin : ManageObject {
 		switch (scene)
 		{
 		case define.eScenes.FriendRoom:// フレンドのお部屋
-			return 10003;
+			return (int)FriendRoom.eButtonId.Admin;
 		case define.eScenes.Friend:// フレンド
-			return 3;
+			return (int)SceneFriend.eButtonIdFriend.Admin;
 		case define.eScenes.Decoration:// 自室
-			return 9000;
+			return (int)OptionSelect.eButtonId.FRIEND_ADMIN_CLOSE;
 		default:
 			return -1;
 		}
