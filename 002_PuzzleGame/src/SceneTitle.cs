@@ -163,14 +163,14 @@ public class SceneTitle : ManageObject
 			modelChange_.Type = ObjectModelChange.eType.INPUT_ONLY;
 			modelChange_.OffsetButtonId = 10;
 			modelChange_.setupObject(define.eManages.MODELCHANGE, getChildObject((int)eObjects.MODELCHANGE));
-			ButtonMessage.Attach(getChildObject((int)eObjects.KISYU_BUT), 1);
+			ButtonMessage.Attach(getChildObject((int)eObjects.KISYU_BUT), (int)eButtonId.KISYU_BUT);
 		}
-		ButtonMessage.Attach(getChildObject((int)eObjects.START_BUT), 2);
-		ButtonMessage.Attach(getChildObject((int)eObjects.CACHE_CLEAR_BUT), 4);
+		ButtonMessage.Attach(getChildObject((int)eObjects.START_BUT), (int)eButtonId.START);
+		ButtonMessage.Attach(getChildObject((int)eObjects.CACHE_CLEAR_BUT), (int)eButtonId.CacheClear);
 		label_userId = getChildObject((int)eObjects.LABEL_USERID).GetComponent<UILabel>();
 		UpdateUserIDText();
 		getChildObject((int)eObjects.GooglePlayBtn).SetActive(true);
-		ButtonMessage.Attach(getChildObject((int)eObjects.GooglePlayBtn), 3);
+		ButtonMessage.Attach(getChildObject((int)eObjects.GooglePlayBtn), (int)eButtonId.GooglePlayBtn);
 		ChangeGooglePlayText();
 		phase_ = ePhase.AssetInit;
 		mEventKind_ = eEventKind.None;
@@ -644,29 +644,29 @@ public class SceneTitle : ManageObject
 		{
 			modelChange_.receiveButtonMessage(sceneId, buttonId, subId);
 		}
-		switch (buttonId)
+		switch ((eButtonId)buttonId)
 		{
 		// Once the start button sets the pressed flag, the other buttons are refused. The flag is
 		// never cleared here, so only one start can happen.
-		case 2:
+		case eButtonId.START:
 			pressed_ = true;
 			break;
-		// Button 1 is only attached when modelChange_ has been created in initialize.
-		case 1:
+		// KISYU_BUT is only attached when modelChange_ has been created in initialize.
+		case eButtonId.KISYU_BUT:
 			if (!pressed_)
 			{
 				modelChange_.SetActive(true);
 				phase_ = ePhase.KisyuWait;
 			}
 			break;
-		case 3:
+		case eButtonId.GooglePlayBtn:
 			if (!pressed_)
 			{
 				phase_ = ePhase.GooglePlayLogin;
 				googlePhase_ = eGooglePhase.eInit;
 			}
 			break;
-		case 4:
+		case eButtonId.CacheClear:
 			// Cache clearing is offered only while waiting for input, so it cannot interrupt a
 			// network step.
 			if (!pressed_ && phase_ == ePhase.UserWait)
