@@ -903,9 +903,9 @@ public class SceneFriendRoom : ManageObject
 	/// </summary>
 	public override void receiveButtonMessage( int sceneId, int buttonId, int subId )
 	{
-		// 1000 is eButtonIdHome.CHANGE_ROOM. It clears the placed room and sets the phase back to
-		// the friend search, so the whole load chain runs again for the next room.
-		if( buttonId == 1000 )
+		// CHANGE_ROOM clears the placed room and sets the phase back to the friend search, so the
+		// whole load chain runs again for the next room.
+		if( buttonId == (int)eButtonIdHome.CHANGE_ROOM )
 		{
 			resetDecorationBase();
 			if( furniture_ != null )
@@ -930,9 +930,9 @@ public class SceneFriendRoom : ManageObject
 				indelibleObjDataList_[ 0 ].playAnim( false );
 				break;
 			case eButtonIdHome.FE_DOOR:	// 友達ドア（レアでない扉）
-				// FriendRoom treats button 1 as going back home, so the friend door is sent on as
-				// 1.
-				buttonId = 1;	// 友達のドアをタッチした時にFriendRoomのbuttonId==1番は友達を元に戻す処理に入るので、1を送る
+				// FriendRoom's Door button leads back to the friend scene, so the friend door is sent
+				// on as Door.
+				buttonId = (int)FriendRoom.eButtonId.Door;	// 友達のドアをタッチした時にFriendRoomのbuttonId==1番は友達を元に戻す処理に入るので、1を送る
 				break;
 			case eButtonIdHome.SCALE_PLUS:
 				zoomProc(true);
