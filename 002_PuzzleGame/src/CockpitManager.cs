@@ -165,8 +165,8 @@ public class CockpitManager : ManageObject
 
 		ResetTimer();
 
-		ButtonMessage.Attach(getChildObject((int)eObject.BTN_STAMINA), (int)eButtonId.Stamina, -1, 17);
-		ButtonMessage.Attach(getChildObject((int)eObject.BTN_GEM), (int)eButtonId.Gem, -1, 17);
+		ButtonMessage.Attach(getChildObject((int)eObject.BTN_STAMINA), (int)eButtonId.Stamina, -1, (int)define.eScenes.Cockpit);
+		ButtonMessage.Attach(getChildObject((int)eObject.BTN_GEM), (int)eButtonId.Gem, -1, (int)define.eScenes.Cockpit);
 
 
 		staminaWindow_ = new StaminaWindow();
