@@ -407,12 +407,12 @@ public class RuleTests
 	{
 		Play.Start();
 		GameObject go = new GameObject("banner");
-		GameObject board = Child(go, "deco_home_banner_acc");
-		Child(board, "deco_home_etc_img_banner").AddComponent<UITexture>();
-		UIGrid grid = Child(board, "Grid").AddComponent<UIGrid>();
-		Child(board, "page_obj_00").AddComponent<UISprite>();
-		Child(board, "deco_home_ranking_event_end_mark");
-		Child(go, "deco_home_banner_anm").AddComponent<Animator>();
+		GameObject board = Part(go, "deco_home_banner_acc");
+		Part(board, "deco_home_etc_img_banner");
+		UIGrid grid = Part(board, "Grid").AddComponent<UIGrid>();
+		Part(board, "page_obj_00");
+		Part(board, "deco_home_ranking_event_end_mark");
+		Part(go, "deco_home_banner_anm").AddComponent<Animator>();
 		GameObject button = new GameObject("btn");
 		button.AddComponent<UIButton>();
 		Func<int, BannerInfo[]> list = n => Enumerable.Range(0, n).Select(i => new BannerInfo { TextureURL = "http://127.0.0.1:1/" + i, BannerType = BannerInfo.eBannerType.DoNothing }).ToArray();
@@ -431,13 +431,6 @@ public class RuleTests
 			UnityEngine.Object.DestroyImmediate(go);
 			UnityEngine.Object.DestroyImmediate(button);
 		}
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
 	}
 
 	// The puzzle counts each pickup of an item the board shows no count for, as it counts the
