@@ -12,11 +12,12 @@ public static class AnalyticsTokenList
 		"9t4og9", //	課金商品の購入者数  
 		"lskka0", //	課金商品の購入額  
 		"kbzm0e", //	チュートリアルを終えた数 
+		"d5ptk0", //	初回起動 (回) 
+		string.Empty, //	招待 (no token in this list) 
 		"3w667c", //	ユーザー数（年齢） 
 		"pmshc9", //	ユーザー数（性別・男） 
 		"s6eve9", //	ユーザー数（性別・女） 
 		"6ft9bq", //	ユーザー数（性別・他） 
-		"d5ptk0", //	初回起動 (回) 
 		"p9l0pd", //	Facebook x0の招待人数 
 		"fqklhs", //	Twitter x0の招待人数 
 		"hwyfq6", //	Line x0の招待人数 
@@ -95,8 +96,7 @@ public static class AnalyticsTokenList
 	};
 
 	/// <summary>
-	/// Each value is used directly as an index into ANDROID_ADJUST_EVET_TOKEN. The enum has more
-	/// entries than the array has tokens, so the later ids run past its end.
+	/// Each value is used directly as an index into ANDROID_ADJUST_EVET_TOKEN.
 	/// </summary>
 	public enum AdjustEventTokenID
 	{
@@ -106,8 +106,9 @@ public static class AnalyticsTokenList
 		eSaleValue,						// 課金商品の購入額 
 		eTutorialFinish,				// チュートリアルを終えた数 
 		/// <summary>
-		/// From here on the names do not line up one-for-one with the array's comments, so check
-		/// the array position, not the name, when adding an event.
+		/// The array holds no tokens of their own for the invite users (eInviteUser to
+		/// eInstagramInviteUser) or for the ids from eTapjoyPuzzle on, so check the array
+		/// position, not the name, when adding an event.
 		/// </summary>
 		eInitUser,
 		eInviteUser,
@@ -189,8 +190,7 @@ public static class AnalyticsTokenList
 		ePickelAutoTokkoUU,				//ヒットポイント不足自動連打案内表示		UU
 		ePickelAutoTokko,				//ヒットポイント不足自動連打購入
 		/// <summary>
-		/// eNone is the last entry and is past the end of the token array, so it must not be passed
-		/// to GetAdjustToken.
+		/// eNone is the last entry and names no event, so it must not be passed to GetAdjustToken.
 		/// </summary>
 		eNone,
 	}
