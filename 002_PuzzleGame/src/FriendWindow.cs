@@ -489,11 +489,10 @@ public class FriendWindow : UIBase
 					// ここに受信した履歴の情報が帰ってくる
 					CAPIData_Friend info = SystemRoot.Network_Ctrl_.paramReceiveFriendListAll.friend;
 					FriendData.SetList(info, FriendData.eType.eClap);
-					// The last-seen time is saved after the list has arrived but before the rows
-					// are built. Rows still compare against this time, so the "new" mark depends
-					// on what GetLatestTime_PlayerPrefs returns at that point.
-					UserInfo.SetLatestTime_PlayerPrefs(UserInfo.eLatestTimeKind.Clapped);
+					// The rows are built first, against the last-seen time of the previous visit,
+					// and only then is this visit's time saved.
 					SetClapLogListScrollView();
+					UserInfo.SetLatestTime_PlayerPrefs(UserInfo.eLatestTimeKind.Clapped);
 					clapLogPhase_ = eClapLogPhase.FriendInit;
 				}
 				break;
