@@ -500,9 +500,10 @@ public class SoundManager : MonoBehaviour
 
 	public void BgmPlay( eBgm source )
 	{
-		// Recorded before loading, even when the name turns out to be empty.
-		PlayBGM_ = source;
+		// Recorded after loading, as stopping the old track resets it, even when the name turns
+		// out to be empty.
 		BgmPlay( bgm_file[ (int)source ] );
+		PlayBGM_ = source;
 	}
 
 	public void BgmPlay( string source )
