@@ -100,8 +100,7 @@ public class UserFurniture
 		// There is no self-parent check here, unlike CreateRoomFurnitureData.
 		if (ParentUniqueId_ > 0) {	// 上に積まれている家具
 			UserFurniture parentUF = null;
-			// Only the direct parent is looked up in list. Its own chain is built by
-			// CreateRoomFurnitureData.
+			// The parent is looked up in list, and its own chain is built from the same list.
 			for (int i = 0; i < list.Count; i++) {
 
 				if (list[i].UniqueID == ParentUniqueId_) {
@@ -110,7 +109,7 @@ public class UserFurniture
 				}
 			}
 			// If no parent was found in list, parentUF is null and this throws.
-			return new RoomFurnitureData(ArrayId_, UniqueId_, FurnitureId_, Rotation_, Type_, parentUF.CreateRoomFurnitureData(), true);
+			return new RoomFurnitureData(ArrayId_, UniqueId_, FurnitureId_, Rotation_, Type_, parentUF.CreateFriendRoomFurnitureData(list), true);
 		}
 		else {
 			return new RoomFurnitureData(ArrayId_, UniqueId_, FurnitureId_, Rotation_, Type_, null);
