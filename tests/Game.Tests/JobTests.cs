@@ -121,7 +121,8 @@ public class JobTests
 	// furniture made from the materials a stage gave, placed in the room (sent with the placed
 	// door's id; the pieces not sent stay), and the room read back as a visit reads it;
 	// user/statusAll gives the pieces owned and placed, the room's cap and the score bonus of a
-	// furniture kind, and a sale the pieces left; another player's search gets the door a visit shows.
+	// furniture kind, and a sale the pieces left; another player's search gets the door a visit shows,
+	// and that player's visit stacks the door, three high, down to the owner's own bottom piece.
 	[Fact]
 	public void HomeRoom_CreatePlaceAndViewFurniture()
 	{
@@ -147,14 +148,19 @@ public class JobTests
 			UserInfo.AddFurniture(2, 3, 0, 0, 3, 0, true);
 			apiData_FurniturePos pos = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 1, furniture_id = 1, pos_idx = 7, is_set = 1 };
 			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { pos })));
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
+			Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
+			Assert.Equal(20, FriendData.MoveRoomData.getFurniture(2).ArrayID);
+
+			// Three high: piece 2 (left over) on the chair, the door on piece 2.
+			apiData_FurniturePos middle = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 3, furniture_id = 2, parent_furniture_id = 1, is_set = 1 };
+			apiData_FurniturePos top = new apiData_FurniturePos { room_id = UserInfo.HomeRoomId, set_furniture_id = 2, furniture_id = 3, parent_furniture_id = 3, is_set = 1 };
+			Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureUpdate(new List<apiData_FurniturePos> { middle, top })));
 		}
 		finally
 		{
 			door.category = category;
 		}
-		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(0, UserInfo.HomeRoomId)));
-		Assert.Equal(7, FriendData.MoveRoomData.getFurniture(1).ArrayID);
-		Assert.Equal(20, FriendData.MoveRoomData.getFurniture(2).ArrayID);
 
 		DecorationData chair = DecorationDataList.Instance.getDecorationData(1);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
@@ -169,6 +175,14 @@ public class JobTests
 		Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendSearch(owner)));
 		Assert.Equal(3, Ctrl.paramReceiveFriendSearch.friend.list.Single().door_id);
+
+		// Its room visited, the visitor's own pieces loaded as the title loads them: the door's
+		// chain goes down to the owner's chair.
+		UserInfo.InitFurniture();
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.UserStatusAll()));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FurnitureGetPos(owner, UserInfo.HomeRoomId)));
+		RoomFurnitureData stacked = FriendData.MoveRoomData.ConvertRoomFurniture().Single(f => f.UniqueID == 2);
+		Assert.Equal(1, stacked.ParentFurniture.ParentFurniture.FurnitureID);
 	}
 
 	// Home services: the login bonus list shows the first day stamped, and its gold was given;
