@@ -138,6 +138,18 @@ public class RuleTests
 		}
 	}
 
+	// SoundManager: the home's BGM played over the title's, as the game goes from the title to the
+	// home, is the one PlayBGM names.
+	[Fact]
+	public void Sound_NextBgmRecorded()
+	{
+		Play.Start();
+		SoundManager sound = SystemRoot.SoundManagerScript;
+		sound.BgmPlay(SoundManager.eBgm.TITLE);
+		sound.BgmPlay(SoundManager.eBgm.HOME_MORNING);
+		Assert.Equal(SoundManager.eBgm.HOME_MORNING, sound.PlayBGM);
+	}
+
 	// JsonLoad: a table is read once (scrambled with RandXor) and kept; removing another tag keeps
 	// it, removing its tag reads the file again; a missing table is null and not kept.
 	[Fact]
