@@ -673,12 +673,22 @@ public class JobTests
 		Assert.False(TutorialManager.IsSee((eTutorialLabel)6));
 	}
 
-	// Outside services: sign-in answers "not signed in", the offer wall takes the player's id
-	// and is not there, and a push token reaches the server.
+	// Outside services: once the title's user/create is answered, the first launch is counted on
+	// the server under that event's analytics token, and the home ranking's and offer wall shop's
+	// events take their own tokens; sign-in answers "not signed in", the offer wall takes the
+	// player's id and is not there, and a push token reaches the server.
 	[Fact]
 	public void OutsideServices_ThroughStandIns()
 	{
 		Play.NewPlayer();
+		SceneTitle title = new SceneTitle();
+		FieldInfo phase = typeof(SceneTitle).GetField("phase_", BindingFlags.NonPublic | BindingFlags.Instance);
+		phase.SetValue(title, System.Enum.Parse(phase.FieldType, "NetWork_UserCreateWait"));
+		Assert.True(Play.Until(() => { title.update(); return phase.GetValue(title).ToString().StartsWith("NetWork_TutorialTips"); }));
+		Assert.Equal(new[] { "d5ptk0" }, Play.Server.Routes.Players[UserInfo.Id].Tokens.Keys);
+		Assert.Equal(new[] { "w35v5q", "brlwkd", "mk45jl" }, new[] { AnalyticsTokenList.AdjustEventTokenID.eHomeRankingUU,
+			AnalyticsTokenList.AdjustEventTokenID.eHomeRanking, AnalyticsTokenList.AdjustEventTokenID.eTapjoyShop }.Select(AnalyticsTokenList.GetAdjustToken));
+
 		FacebookAppManager facebook = FacebookAppManager.getInstance();
 		facebook.LoginPost();
 		Assert.True(Play.Until(() => facebook.GetStatus() != FacebookAppManager.eStatus.eConnect));
