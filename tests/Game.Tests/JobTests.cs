@@ -450,13 +450,17 @@ public class JobTests
 	}
 
 	// Friends: one player asks, the other sees the request, allows it, and both are friends.
+	// The asker's applause since the other last looked shows new in the other's applause list
+	// (the window as the home opens it), and not new the next time it is opened.
 	[Fact]
 	public void Friends_RequestAllowAndList()
 	{
+		Play.Master();
 		int a = Play.NewPlayer();
 		string uuidA = Play.Uuid;
 		int b = Play.NewPlayer();
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendRequest(a)));
+		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.ApplauseSend(a, 0)));
 		Play.Login(uuidA);
 		Assert.Equal(ENetworkCode.OK, Play.Call(c => c.FriendListAll((int)FriendData.eFriendStatus.RECEIVE)));
 		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
@@ -465,6 +469,40 @@ public class JobTests
 		Assert.Equal(b, Ctrl.paramReceiveFriendListAll.friend.list.Single().friend_id);
 		Assert.Equal(ENetworkCode.eErrorId_FriendSearch_Player_not_Found, Play.Call(c => c.FriendSearch(b + 100)));
 		Assert.True(Ctrl.NetworkConnect_END());
+
+		GameObject window = new GameObject("admin_friend_list_test");
+		window.SetActive(false);
+		GameObject win = RuleTests.Part(window, "admin_friend_list_win");
+		GameObject inline = RuleTests.Part(win, "admin_friend_list_win_inline_00");
+		GameObject panel = RuleTests.Part(inline, "admin_friend_list_win_panel_all");
+		panel.AddComponent<UIScrollView>();
+		UIGrid grid = RuleTests.Part(panel, "admin_friend_list_win_panel_grid").AddComponent<UIGrid>();
+		GameObject row = RuleTests.Part(panel, "admin_friend_list_win_panel_base");
+		FriendListItem item = row.AddComponent<FriendListItem>();
+		item.rank = item.lastLogin = item.userName = item.nameFb = item.comment = row.GetComponent<UILabel>();
+		item.id = RuleTests.Part(row, "id").GetComponent<UILabel>();
+		item.fbMark = RuleTests.Part(row, "fb").GetComponent<UISprite>();
+		item.iconFb = row.GetComponent<UITexture>();
+		item.newObj = RuleTests.Part(row, "new");
+		RuleTests.Part(RuleTests.Part(inline, "admin_friend_list_win_inline_00_tex"), "fb_res_text");
+		GameObject cursor = RuleTests.Part(win, "admin_friend_list_win_cursor_all");
+		foreach (string name in new[] { "up", "dw" }) RuleTests.Part(cursor, "admin_friend_list_win_cursor_" + name);
+		GameObject num = RuleTests.Part(win, "admin_friend_list_win_num");
+		foreach (string name in new[] { "num_txt", "slash", "max_txt" }) RuleTests.Part(num, "admin_friend_list_win_" + name);
+		foreach (string name in new[] { "admin_friend_list_btn_cls", "admin_friend_list_win_title", "admin_friend_list_win_title_s" }) RuleTests.Part(win, name);
+		FriendWindow friends = window.AddComponent<FriendWindow>();
+		friends.initialize();
+		FriendListItem shown = null;
+		foreach (bool isNew in new[] { true, false })
+		{
+			FriendListItem last = shown;
+			friends.SetPhase(FriendWindow.eViewType.ClapList);
+			window.SetActive(true);
+			Assert.True(Play.Until(() => !last && (shown = grid.GetComponentInChildren<FriendListItem>()) != null));
+			window.SetActive(false);
+			Assert.Equal((b.ToString(), isNew), (shown.id.text, shown.newObj.activeSelf));
+		}
+		UnityEngine.Object.Destroy(window);
 	}
 
 	// Gift window: after today's gift to a player, that player's room as the gift list finds

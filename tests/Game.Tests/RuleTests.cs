@@ -570,7 +570,7 @@ public class RuleTests
 	}
 
 	// A child of that name holding the widgets the screens read from their parts.
-	static GameObject Part(GameObject parent, string name)
+	internal static GameObject Part(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
